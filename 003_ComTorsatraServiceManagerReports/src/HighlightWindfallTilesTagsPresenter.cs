@@ -1,0 +1,46 @@
+using System;
+using System.Collections.Generic;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Common.GameClientsAppearance.Tags;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Common.GameClientsAppearance.Tags.View;
+
+namespace
+  Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Common.GameClientsAppearance
+    .HighlightWindfallTiles {
+
+    /// <summary>
+    /// Maps each edited tile tag row to a view model holding its desktop and mobile icon data, and
+    /// maps it back on save.
+    /// </summary>
+    internal class HighlightWindfallTilesTagsPresenter :
+      GameClientsTagsPresenter<WindfallTileAppearanceViewModel, TileImagesRow> {
+      public HighlightWindfallTilesTagsPresenter(IGamesClientsTagsMenu menu,
+        IReadOnlyDictionary<TagType, IReadOnlyList<string>> predefinedTags) : base(menu, predefinedTags) { }
+
+      protected override WindfallTileAppearanceViewModel Convert(TileImagesRow tagAppearance) {
+        return new WindfallTileAppearanceViewModel {
+          Type = tagAppearance.Type,
+          Tag = tagAppearance.Tag,
+          DesktopIconData = tagAppearance.DesktopIconData,
+          MobileIconData = tagAppearance.MobileIconData
+        };
+      }
+
+      /// <summary>
+      /// Type is not copied back, so the returned row leaves it unset whatever the view model held.
+      /// </summary>
+      protected override TileImagesRow ConvertBack(WindfallTileAppearanceViewModel viewModel) {
+        return new TileImagesRow {
+          Tag = viewModel.Tag,
+          DesktopIconData = viewModel.DesktopIconData,
+          MobileIconData = viewModel.MobileIconData
+        };
+      }
+
+      /// <summary>
+      /// The type and tag arguments are ignored, so a new tag starts as an empty view model.
+      /// </summary>
+      protected override WindfallTileAppearanceViewModel CreateTag(TagType type, string tag) {
+        return new WindfallTileAppearanceViewModel();
+      }
+    }
+}

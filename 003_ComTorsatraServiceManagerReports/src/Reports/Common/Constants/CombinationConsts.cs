@@ -1,0 +1,31 @@
+namespace Com.Torsatra.ServiceManager.Reports.Reports.Common.Constants
+{
+    /// <summary>
+    /// Display names of hand combinations.
+    /// </summary>
+    public static class CombinationConsts
+    {
+        public const string JACKS_OR_BETTER = "Jacks or Better";
+
+        public const string TWO_PAIRS = "Two Pairs";
+
+        public const string THREE_OF_KIND = "Three of Kind";
+
+        public const string STRAIGHT = "Straight";
+
+        public const string FLUSH = "Flush";
+
+        public const string FULL_HOUSE = "Full House";
+
+        public const string FOUR_OF_A_KIND = "Four of a Kind";
+
+        public const string STRAIGHT_FLUSH = "Straight Flush";
+
+        public const string FIVE_OF_A_KIND = "Five of a Kind";
+
+        /// <summary>
+        /// The text reads "Royal Flash"; it is compared or shown as written.
+        /// </summary>
+        public const string ROYAL_FLASH = "Royal Flash";
+    }
+}

@@ -1,0 +1,15 @@
+namespace Com.Torsatra.ServiceManager.Reports.Reports.Common.WalletTabs
+{
+    /// <summary>
+    /// Accepts every value; its error text is empty because it can never fail.
+    /// </summary>
+    public class AnyValueSpecification : IValueSpecification
+    {
+        public bool IsValid(decimal value)
+        {
+            return true;
+        }
+
+        public string ErrorText => string.Empty;
+    }
+}

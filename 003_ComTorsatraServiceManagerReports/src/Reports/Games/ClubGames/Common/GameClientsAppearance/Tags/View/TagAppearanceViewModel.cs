@@ -1,0 +1,25 @@
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Common.GameClientsAppearance.View;
+
+namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Common.GameClientsAppearance.Tags.View
+{
+    /// <summary>
+    /// Tag formatting without an icon, so HasIcon is always false.
+    /// </summary>
+    internal class TagAppearanceViewModel : ColorAppearanceViewModel
+    {
+        public string Weight { get; set; }
+
+        public override bool HasIcon() => 
+            false;
+
+        /// <summary>
+        /// Copies only Weight and does not call the base CopyState, so the base colour state is not
+        /// copied here.
+        /// </summary>
+        public override void CopyState(AppearanceViewModel viewModel)
+        {
+            var concreteViewModel = (TagAppearanceViewModel) viewModel;
+            Weight = concreteViewModel.Weight;
+        }
+    }
+}

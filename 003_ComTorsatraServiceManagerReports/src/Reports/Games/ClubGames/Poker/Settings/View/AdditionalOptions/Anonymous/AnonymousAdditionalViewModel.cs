@@ -1,0 +1,31 @@
+using Com.Torsatra.ServiceManager.Helpers;
+using Com.Torsatra.ServiceManager.Reports.Common.Games;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Settings.View.AdditionalOptions.Common;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Settings.View.Common.Messages;
+using DevExpress.Mvvm;
+
+namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Settings.View.AdditionalOptions.Anonymous
+{
+    /// <summary>
+    /// Tracks the last game meta type received, only to choose its help page.
+    /// </summary>
+    internal class AnonymousAdditionalViewModel : BasePokerTableGroupOptionViewModel
+    {
+        private GameMetaType gameMetaType;
+
+        public AnonymousAdditionalViewModel(IMessenger messenger) : base(messenger, PokerTableGroupOptionType.Anonymous)
+        {
+            DisabledOptionTooltip = "On anonymous tables opponents' nicknames and avatars are replaced with generic ones, so player cannot track opponent through tables";
+            messenger.Register<GameMetaTypeChangedMessage>(this, message =>
+            {
+                gameMetaType = message.GameMetaType;
+            });
+        }
+
+        /// <summary>
+        /// Before any GameMetaTypeChangedMessage arrives, the enum's default value decides which
+        /// page is used.
+        /// </summary>
+        protected override WebDocPage DocPage => gameMetaType == GameMetaType.ChinesePoker ? WebDocPages.DOCS_URL_CHINESE_POKER_ANONYMOUS : WebDocPages.DOCS_URL_POKER_TABLE_ANONYMOUS;
+    }
+}
