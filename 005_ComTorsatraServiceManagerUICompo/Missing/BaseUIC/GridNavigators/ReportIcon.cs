@@ -1,0 +1,8 @@
+namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators
+{
+    public enum ReportIcon
+    {
+        None,
+        TreeActions
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.TooItems
+{
+    [Flags]
+    public enum ToolTypePosition
+    {
+        ContextMenu = 1,
+        ToolBar = 2
+    }
+}
