@@ -1,0 +1,7 @@
+namespace Com.Torsatra.ServiceManager.Assembly
+{
+    public static class AppConstants
+    {
+        public const string LogName_Main = "Main";
+    }
+}

@@ -1,0 +1,12 @@
+namespace Com.Torsatra.ServiceManager.BizLogic
+{
+    public enum ObjectStatus
+    {
+        Unchanged,
+        New,
+        Changed,
+        Modified,
+        Deleted,
+        Removed
+    }
+}

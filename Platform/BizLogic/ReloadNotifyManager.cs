@@ -1,0 +1,64 @@
+using System;
+using System.Collections.Generic;
+using Com.Torsatra.ServiceManager.Helpers;
+
+namespace Com.Torsatra.ServiceManager.BizLogic
+{
+    /// <summary>
+    /// Hands objects changed on a server to every registered viewer, on the calling thread.
+    /// </summary>
+    public class ReloadNotifyManager
+    {
+        private readonly List<IViewer> viewers = new List<IViewer>();
+
+        private ReloadNotifyManager()
+        {
+        }
+
+        public static ReloadNotifyManager Instance { get; } = new ReloadNotifyManager();
+
+        public void Register(IViewer viewer)
+        {
+            lock (viewers)
+            {
+                if (!viewers.Contains(viewer))
+                {
+                    viewers.Add(viewer);
+                }
+            }
+        }
+
+        public void Unregister(IViewer viewer)
+        {
+            lock (viewers)
+            {
+                viewers.Remove(viewer);
+            }
+        }
+
+        /// <summary>
+        /// A viewer that fails is logged and the others still get the objects.
+        /// </summary>
+        public void Notify(IReadOnlyList<BLBase> objects, IReadOnlyList<object> parameters = null)
+        {
+            IViewer[] current;
+
+            lock (viewers)
+            {
+                current = viewers.ToArray();
+            }
+
+            foreach (var viewer in current)
+            {
+                try
+                {
+                    viewer.Refresh(objects, parameters);
+                }
+                catch (Exception e)
+                {
+                    MessageHelper.LogError("Refresh of " + viewer.GetType().Name + " failed", e);
+                }
+            }
+        }
+    }
+}
