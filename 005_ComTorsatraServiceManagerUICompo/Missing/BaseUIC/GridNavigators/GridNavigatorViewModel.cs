@@ -1,0 +1,110 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Input;
+using Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators.Grid.Wpf;
+using Com.Torsatra.ServiceManager.UIComponents.WPF;
+using DevExpress.Mvvm;
+
+namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators
+{
+    /// <summary>
+    /// The current report: its rows as a grid or one object as a card, and the state of its load.
+    /// </summary>
+    public class GridNavigatorViewModel : BaseViewModel
+    {
+        private object card;
+        private IReadOnlyList<KeyValuePair<string, object>> cardFields = new KeyValuePair<string, object>[0];
+        private ILongTimeCallService callService;
+        private bool isLoading;
+        private double? progress;
+
+        public GridNavigatorViewModel()
+        {
+            ReportGrid.PropertyChanged += (sender, e) =>
+            {
+                if (e.PropertyName == nameof(SelectedRows))
+                {
+                    RaisePropertyChanged(nameof(SelectedRows));
+                }
+            };
+            CancelCommand = new DelegateCommand(() => callService?.CancelCall());
+        }
+
+        public event Action<object> RowDoubleClick
+        {
+            add => ReportGrid.RowDoubleClick += value;
+            remove => ReportGrid.RowDoubleClick -= value;
+        }
+
+        public ReportGridViewModel ReportGrid { get; } = new ReportGridViewModel();
+
+        public bool IsCard => card != null;
+
+        /// <summary>
+        /// Caption and value of each shown property of the card's object.
+        /// </summary>
+        public IReadOnlyList<KeyValuePair<string, object>> CardFields
+        {
+            get => cardFields;
+            private set => SetPropertyValue(ref cardFields, value);
+        }
+
+        public IReadOnlyList<object> SelectedRows => IsCard ? new[] { card } : ReportGrid.SelectedRows;
+
+        public bool IsLoading
+        {
+            get => isLoading;
+            private set => SetPropertyValue(ref isLoading, value);
+        }
+
+        /// <summary>
+        /// Progress of the load in percent; null while unknown.
+        /// </summary>
+        public double? Progress
+        {
+            get => progress;
+            private set => SetPropertyValue(ref progress, value);
+        }
+
+        public ICommand CancelCommand { get; }
+
+        public void ShowList(IEnumerable rows, Type rowType, IEnumerable<string> hiddenColumns = null)
+        {
+            SetCard(null);
+            ReportGrid.ShowRows(rows, rowType, hiddenColumns);
+        }
+
+        public void ShowCard(object row, IEnumerable<string> hiddenProperties = null)
+        {
+            CardFields = ReportColumn.FromType(row.GetType(), hiddenProperties)
+                .Where(column => column.Visible)
+                .Select(column => new KeyValuePair<string, object>(column.Caption, row.GetType().GetProperty(column.FieldName).GetValue(row)))
+                .ToList();
+            SetCard(row);
+        }
+
+        /// <summary>
+        /// Shows the load of the service as running, with its progress; null ends it.
+        /// </summary>
+        public void SetLoading(ILongTimeCallService service)
+        {
+            callService = service;
+            IsLoading = service != null;
+            UpdateProgress();
+        }
+
+        public void UpdateProgress()
+        {
+            Progress = callService?.Progress;
+        }
+
+        private void SetCard(object row)
+        {
+            card = row;
+            RaisePropertyChanged(nameof(IsCard));
+            RaisePropertyChanged(nameof(SelectedRows));
+        }
+    }
+}
