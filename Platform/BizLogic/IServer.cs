@@ -6,5 +6,7 @@ namespace Com.Torsatra.ServiceManager.BizLogic
     public interface IServer
     {
         string ServerName { get; }
+
+        string Url { get; }
     }
 }

@@ -37,6 +37,8 @@ namespace ServiceManager.Tests
         private class Server : IServer
         {
             public string ServerName => "main";
+
+            public string Url => "local";
         }
 
         [Fact]
