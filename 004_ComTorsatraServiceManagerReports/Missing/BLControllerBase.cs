@@ -21,11 +21,10 @@ namespace Com.Torsatra.ServiceManager.ReportsBase
     /// <summary>
     /// Controller of one explorer: a root node per server in the tree, the report of the selected
     /// node in the grid, the node's actions as the tree's tool items. It holds view models only;
-    /// the program shows them and opens the cards. It has the members of IController but
-    /// GridNavigator: the program's subclass adds that and ": IController" (a class implementing
-    /// IController, whose GridNavigator is a WPF type, cannot be loaded where WPF is missing).
+    /// the program shows them (GridNavigator, null until the program's window sets it) and opens
+    /// the cards.
     /// </summary>
-    public abstract class BLControllerBase
+    public abstract class BLControllerBase : IController
     {
         private readonly Dictionary<BLRootReportNode, ServerConnect> roots = new Dictionary<BLRootReportNode, ServerConnect>();
 
@@ -56,6 +55,8 @@ namespace Com.Torsatra.ServiceManager.ReportsBase
 
         public GridNavigatorViewModel Grid { get; } = new GridNavigatorViewModel();
 
+        public GridNavigatorView GridNavigator { get; set; }
+
         public string ExplorerName => Explorer.Name;
 
         public string ExplorerId => Explorer.Id;
@@ -72,7 +73,7 @@ namespace Com.Torsatra.ServiceManager.ReportsBase
 
         public ILinksManager LinksManager { get; }
 
-        private ActionArgs Args => new ActionArgs(this as IController);
+        private ActionArgs Args => new ActionArgs(this);
 
         public BLRootReportNode AddServer(ServerConnect server)
         {

@@ -166,10 +166,13 @@ namespace ServiceManager.Tests
 
             protected override string Permission => permission;
 
+            public static BLBase ExecutedOn { get; private set; }
+
             public override string GetCaption() => permission;
 
             protected override void Execute(BLBase selectedObject)
             {
+                ExecutedOn = selectedObject;
             }
         }
 
@@ -330,7 +333,11 @@ namespace ServiceManager.Tests
             Assert.All(balance.List, row => Assert.Equal("north", ((BalanceRow)row).Face));
             Assert.Equal(balance.List, controller.Grid.ReportGrid.Rows);
 
-            Assert.Equal(new[] { "Act" }, controller.TreeNavigator.ActionToolItems.OfType<ActionToolItemViewModel>().Select(tool => tool.Name));
+            var act = Assert.Single(controller.TreeNavigator.ActionToolItems.OfType<ActionToolItemViewModel>());
+            Assert.Equal("Act", act.Name);
+            controller.Grid.ReportGrid.SelectedRows = new object[] { balance.List[1] };
+            act.ClickCommand.Execute(false);
+            Assert.Same(balance.List[1], RowAction.ExecutedOn);
             Assert.Empty(controller.LoadAllReports());
         }
     }
