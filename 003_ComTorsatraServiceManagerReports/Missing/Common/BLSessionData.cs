@@ -1,0 +1,138 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using Com.Torsatra.ServiceManager.BizLogic;
+using Com.Torsatra.ServiceManager.CommManagers;
+using Com.Torsatra.ServiceManager.Reports.Common.Languages;
+using Com.Torsatra.ServiceManager.Reports.Common.ServerConstants;
+using Com.Torsatra.ServiceManager.Reports.Registrators;
+using Com.Torsatra.ServiceManager.TransportLayer;
+
+namespace Com.Torsatra.ServiceManager.Reports.Common
+{
+    /// <summary>
+    /// What the logged-in session of a server says about it: its constants, dictionaries, enabled
+    /// features, languages (dictionary DYID_LANGUAGES: code, name), options (constants of group
+    /// Options) and wallet types (dictionaries DYID_WALLET_TYPES: name, DYID_WALLET_CURRENCY_CODES,
+    /// DYID_WALLET_ATTRIBUTES: WalletAttribute flags as a number).
+    /// </summary>
+    public class BLSessionData
+    {
+        private readonly ServerConnect server;
+        private readonly IReadOnlyList<TSessionConstant> constants;
+        private readonly IReadOnlyList<TDictionary> dictionaries;
+        private readonly Dictionary<BLBaseGUID, BLWalletType> walletTypes;
+
+        public BLSessionData(ServerConnect server)
+        {
+            this.server = server;
+            constants = server.Constants;
+            dictionaries = server.Dictionaries;
+            Constants = new BLConstants(constants);
+            Dictionaries = new BLDictionaries(dictionaries);
+            Features = new HashSet<FeatureKeys>(server.Features.Select(name => Enum.TryParse(name, out FeatureKeys key) ? key : (FeatureKeys?)null).OfType<FeatureKeys>());
+            Languages = Dictionaries.GetDictionary("DYID_LANGUAGES").Select(pair => new Language(new LanguageCode(pair.Key.Value), pair.Value)).ToList();
+            Options = new BLOptions(constants.FirstOrDefault(constant => constant.group == "Options" && constant.name == "DefaultLanguageCode")?.id?.id);
+
+            var codes = Dictionaries.GetDictionary("DYID_WALLET_CURRENCY_CODES");
+            var attributes = Dictionaries.GetDictionary("DYID_WALLET_ATTRIBUTES");
+
+            walletTypes = Dictionaries.GetDictionary("DYID_WALLET_TYPES").ToDictionary(pair => pair.Key, pair => new BLWalletType(pair.Key, pair.Value,
+                codes.TryGetValue(pair.Key, out var code) ? code : pair.Value,
+                attributes.TryGetValue(pair.Key, out var flags) ? (WalletAttribute)int.Parse(flags, CultureInfo.InvariantCulture) : WalletAttribute.None));
+            ServerFormatProvider = new ServerFormatProvider(walletTypes);
+        }
+
+        public BLConstants Constants { get; }
+
+        public BLDictionaries Dictionaries { get; }
+
+        public ICollection<FeatureKeys> Features { get; }
+
+        public IReadOnlyList<Language> Languages { get; }
+
+        public BLOptions Options { get; }
+
+        public ServerFormatProvider ServerFormatProvider { get; }
+
+        /// <summary>
+        /// True while the server's session is the one this data was read from.
+        /// </summary>
+        public bool IsCurrent
+        {
+            get { return ReferenceEquals(constants, server.Constants) && ReferenceEquals(dictionaries, server.Dictionaries); }
+        }
+
+        public IReadOnlyDictionary<BLBaseGUID, BLWalletType> GetWalletTypes(WalletAttributes attributes)
+        {
+            return walletTypes.Values.Where(walletType => walletType.Matches(attributes)).ToDictionary(walletType => walletType.Guid);
+        }
+
+        public string GetWalletCurrencyCode(BLBaseGUID walletId)
+        {
+            return ServerFormatProvider.GetWalletCurrencyCode(walletId);
+        }
+    }
+
+    /// <summary>
+    /// Options of the server; the default language is English unless the server names another.
+    /// </summary>
+    public class BLOptions
+    {
+        public BLOptions(string defaultLanguageCode)
+        {
+            DefaultLanguageCode = defaultLanguageCode == null ? LanguageCode.English : new LanguageCode(defaultLanguageCode);
+        }
+
+        public LanguageCode DefaultLanguageCode { get; }
+    }
+
+    /// <summary>
+    /// The server dictionaries (DYID_*): the texts of a set of ids.
+    /// </summary>
+    public class BLDictionaries
+    {
+        private readonly IReadOnlyList<TDictionary> dictionaries;
+
+        public BLDictionaries(IReadOnlyList<TDictionary> dictionaries)
+        {
+            this.dictionaries = dictionaries;
+        }
+
+        /// <summary>
+        /// The texts by id; empty for a dictionary the server does not have.
+        /// </summary>
+        public IReadOnlyDictionary<BLBaseGUID, string> GetDictionary(string name)
+        {
+            var items = dictionaries.FirstOrDefault(dictionary => dictionary.name == name)?.items ?? new TDictionaryItem[0];
+            return items.ToDictionary(item => TLConverterBase.GetBaseGUID(item.id), item => item.value);
+        }
+    }
+
+    /// <summary>
+    /// The session data of each server, read again once the server logs in anew.
+    /// </summary>
+    public class SessionDataCache
+    {
+        private readonly Dictionary<IServer, BLSessionData> cache = new Dictionary<IServer, BLSessionData>();
+
+        public static SessionDataCache Instance { get; } = new SessionDataCache();
+
+        public BLSessionData this[IServer server]
+        {
+            get
+            {
+                lock (cache)
+                {
+                    if (!cache.TryGetValue(server, out var data) || !data.IsCurrent)
+                    {
+                        cache[server] = data = new BLSessionData((ServerConnect)server);
+                    }
+
+                    return data;
+                }
+            }
+        }
+    }
+}

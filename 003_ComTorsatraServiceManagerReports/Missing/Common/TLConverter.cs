@@ -1,0 +1,108 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Com.Torsatra.ServiceManager.BizLogic;
+using Com.Torsatra.ServiceManager.TransportLayer;
+
+namespace Com.Torsatra.ServiceManager.Reports.Common
+{
+    /// <summary>
+    /// Converts values between the business objects and the transport: Prepare* towards the
+    /// server, Get* from it. A missing id stays null both ways.
+    /// </summary>
+    public static class TLConverter
+    {
+        public static BLBaseGUID GetBaseGUID(this TGuid guid)
+        {
+            return TLConverterBase.GetBaseGUID(guid);
+        }
+
+        public static BLGUID GetGUID(this IServer server, TGuid guid)
+        {
+            var id = GetBaseGUID(guid);
+            return id == null ? null : new BLGUID(id, server);
+        }
+
+        public static TGuid PrepareGuid(this BLBaseGUID guid)
+        {
+            return guid == null ? null : new TGuid { id = guid.Value };
+        }
+
+        public static TGuid[] PrepareGuidArray(IEnumerable<BLBaseGUID> guids)
+        {
+            return guids.Select(PrepareGuid).ToArray();
+        }
+
+        public static TGuid[] PrepareGUIDArray(this IEnumerable<BLBaseGUID> guids)
+        {
+            return PrepareGuidArray(guids);
+        }
+
+        /// <summary>
+        /// The ids of the objects.
+        /// </summary>
+        public static TGuid[] PrepareGUIDArray(IEnumerable<BLBase> objects)
+        {
+            return PrepareGuidArray(objects.Select(obj => obj.Guid));
+        }
+
+        /// <summary>
+        /// The text trimmed; a blank text is null.
+        /// </summary>
+        public static string PrepareString(this string text)
+        {
+            return string.IsNullOrWhiteSpace(text) ? null : text.Trim();
+        }
+
+        public static DateTime GetDateTime(this DateTime? date)
+        {
+            return TLConverterBase.GetDateTime(date);
+        }
+
+        public static DateTime? GetDateTimeNullable(this DateTime? date)
+        {
+            return date.HasValue ? TLConverterBase.GetDateTime(date) : (DateTime?)null;
+        }
+
+        /// <summary>
+        /// DateTime.MinValue, the business form of no date, goes as null.
+        /// </summary>
+        public static DateTime? PrepareDateTime(DateTime date)
+        {
+            return date == DateTime.MinValue ? (DateTime?)null : DateTime.SpecifyKind(date, DateTimeKind.Utc);
+        }
+
+        public static TimeSpan GetTimeSpan(long milliseconds)
+        {
+            return TimeSpan.FromMilliseconds(milliseconds);
+        }
+
+        public static TimeSpan? GetTimeSpan(long? milliseconds)
+        {
+            return milliseconds.HasValue ? GetTimeSpan(milliseconds.Value) : (TimeSpan?)null;
+        }
+
+        public static long? PrepareMilliseconds(TimeSpan? time)
+        {
+            return (long?)time?.TotalMilliseconds;
+        }
+
+        /// <summary>
+        /// A missing amount is zero.
+        /// </summary>
+        public static Money GetMoney(this TMoney money)
+        {
+            return money == null ? Money.ZERO : new Money(money.amount, GetBaseGUID(money.wallet));
+        }
+
+        /// <summary>
+        /// The text of the id in the named dictionary of the server's session; null when it has
+        /// none.
+        /// </summary>
+        public static string GetDictionaryValueByKey(string dictionaryName, TGuid key, IServer server)
+        {
+            var id = GetBaseGUID(key);
+            return id != null && SessionDataCache.Instance[server].Dictionaries.GetDictionary(dictionaryName).TryGetValue(id, out var value) ? value : null;
+        }
+    }
+}

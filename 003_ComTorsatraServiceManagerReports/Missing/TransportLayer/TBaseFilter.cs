@@ -1,0 +1,10 @@
+namespace Com.Torsatra.ServiceManager.TransportLayer
+{
+    /// <summary>
+    /// Base of the transport filters; a set query id continues that server-side query.
+    /// </summary>
+    public class TBaseFilter
+    {
+        public string queryId;
+    }
+}
