@@ -4,13 +4,43 @@ using Com.Torsatra.ServiceManager.UIComponents.WPF;
 namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC
 {
     /// <summary>
-    /// Base of the program's WPF windows, bound to their view model.
+    /// Base of the program's WPF windows, bound to their view model: a loading view model loads
+    /// once the window is shown, and an editing one closes the window when it asks to and is
+    /// closed with it.
     /// </summary>
     public class BaseWindow : Window
     {
         public BaseWindow(BaseViewModel viewModel)
         {
             DataContext = viewModel;
+
+            if (viewModel is BaseSaveViewModel saveViewModel)
+            {
+                var isClosed = false;
+
+                saveViewModel.CloseRequested += () =>
+                {
+                    if (!isClosed)
+                    {
+                        Close();
+                    }
+                };
+                Closed += (sender, e) =>
+                {
+                    isClosed = true;
+                    saveViewModel.CloseCommand.Execute(null);
+                };
+            }
+
+            Loaded += async (sender, e) =>
+            {
+                (viewModel as ILoadViewModel)?.Load();
+
+                if (viewModel is IAsyncLoadViewModel asyncLoadViewModel)
+                {
+                    await asyncLoadViewModel.Load();
+                }
+            };
         }
     }
 }

@@ -27,5 +27,10 @@ namespace Com.Torsatra.ServiceManager.UIComponents.WPF
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
+
+        protected void OnPropertyChanged(string propertyName)
+        {
+            RaisePropertyChanged(propertyName);
+        }
     }
 }

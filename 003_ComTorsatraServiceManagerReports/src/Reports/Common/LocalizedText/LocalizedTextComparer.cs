@@ -43,8 +43,8 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Common.LocalizedText
             }
 
             // Reads the editor's Text, not the text with editor mode used by the text interface.
-            var larger = new LocalizedValue(first.LanguageCode, first.HtmlTextViewModel.Text);
-            var smaller = new LocalizedValue(next.LanguageCode, next.HtmlTextViewModel.Text);
+            var larger = new LocalizedValue(first.LanguageCode, first.Text);
+            var smaller = new LocalizedValue(next.LanguageCode, next.Text);
 
             return Compare(larger, smaller);
         }
