@@ -1,0 +1,35 @@
+using System;
+using Com.Torsatra.ServiceManager.Assembly;
+using Com.Torsatra.ServiceManager.BizLogic;
+using Com.Torsatra.ServiceManager.BizLogic.BusinessObjects;
+using Com.Torsatra.ServiceManager.Config.Settings;
+using Com.Torsatra.ServiceManager.Logging;
+using Com.Torsatra.ServiceManager.Reports.Registrators;
+using Com.Torsatra.ServiceManager.ReportsBase;
+using Com.Torsatra.ServiceManager.ReportsBase.Descriptors;
+using Com.Torsatra.ServiceManager.ReportsBase.Preferences;
+
+namespace Com.Torsatra.ServiceManager
+{
+    /// <summary>
+    /// Sets the program going without a window: settings, log, UI dispatcher, the explorer's
+    /// reports and features, the managers, and the controller with a root per configured server.
+    /// </summary>
+    public static class Bootstrap
+    {
+        public static ExplorerController Start(ExplorerDescriptor explorer)
+        {
+            var settings = ClientSettingsConfig.Instance;
+
+            Logger.Instance.GetLog(AppConstants.LogName_Main).info("Service Manager started, explorer " + explorer.Name);
+            MainManager.Start();
+            ConfigurationManager.Reports = new ReportsRegistry(explorer);
+            ConfigurationManager.SetFeaturesInitializer(new FeaturesInitializer(Enum.GetNames(typeof(FeatureKeys))));
+
+            // The managers the reports and actions share, made before the first node.
+            _ = new object[] { ActionManager.Instance, FilterManager.Instance, PreferenceManager.Instance, ReloadNotifyManager.Instance };
+
+            return new ExplorerController(explorer, settings);
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using System.Windows.Forms;
+using System.Windows.Forms.Integration;
+using Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators;
+using Com.Torsatra.ServiceManager.UIComponents.BaseUIC.TreeNavigator;
+using DevExpress.XtraBars;
+
+namespace Com.Torsatra.ServiceManager
+{
+    /// <summary>
+    /// The main window: the tool items as a menu bar, the explorer tree on the left and the report
+    /// grid or card of the selected node on the right.
+    /// </summary>
+    internal class MainForm : Form
+    {
+        public MainForm(ExplorerController controller)
+        {
+            Text = "Service Manager - " + controller.ExplorerName;
+            Width = 1280;
+            Height = 800;
+            controller.GridNavigator = new GridNavigatorView(controller.Grid) { Dock = DockStyle.Fill };
+
+            // Docked in reverse order of adding: the bar on top, then the tree, then the grid.
+            Controls.Add(controller.GridNavigator);
+            Controls.Add(new Splitter { Dock = DockStyle.Left });
+            Controls.Add(new ElementHost { Dock = DockStyle.Left, Width = 360, Child = new TreeNavigatorView { DataContext = controller.TreeNavigator } });
+            new ToolItemsBar(new Bar(this), controller.TreeNavigator);
+        }
+    }
+}

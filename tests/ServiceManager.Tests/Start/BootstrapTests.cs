@@ -1,0 +1,242 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Com.Torsatra.ServiceManager;
+using Com.Torsatra.ServiceManager.BizLogic;
+using Com.Torsatra.ServiceManager.CommManagers;
+using Com.Torsatra.ServiceManager.Config.Settings;
+using Com.Torsatra.ServiceManager.General;
+using Com.Torsatra.ServiceManager.Reports.Common.Server;
+using Com.Torsatra.ServiceManager.Reports.Diagnostics;
+using Com.Torsatra.ServiceManager.Reports.Diagnostics.Permissions;
+using Com.Torsatra.ServiceManager.Reports.Registrators;
+using Com.Torsatra.ServiceManager.ReportsBase;
+using Com.Torsatra.ServiceManager.ReportsBase.Descriptors;
+using Com.Torsatra.ServiceManager.ReportsBase.Nodes;
+using Com.Torsatra.ServiceManager.ReportsBase.Permissions;
+using Com.Torsatra.ServiceManager.ReportsBase.Preferences;
+using Com.Torsatra.ServiceManager.StandIn;
+using Com.Torsatra.ServiceManager.TransportLayer;
+using Com.Torsatra.ServiceManager.UIComponents.BaseUIC.TooItems;
+using Xunit;
+
+namespace ServiceManager.Tests
+{
+    [Collection("ConfigurationManager")]
+    public class BootstrapTests
+    {
+        private const string Explorer = "Start Explorer";
+
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "sm-start-" + Guid.NewGuid());
+
+        private readonly ClientSettingsConfig settings = ClientSettingsConfig.Instance;
+
+        public BootstrapTests()
+        {
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "seed.json"), $$"""
+                {
+                  "operators": [ { "user": "admin", "password": "secret", "permissions": [ "SM_APPLICATION_START", "View Balance", "Record" ] } ],
+                  "features": [ "GENERAL" ],
+                  "objects": { "{{typeof(TAccCasinoBalance).FullName}}": [ { "guid": { "id": "b1" }, "face": "north" }, { "guid": { "id": "b2" }, "face": "south" } ] }
+                }
+                """);
+            File.WriteAllText(Path.Combine(folder, "Servers.xml"), "<servers><server name=\"Main\" url=\"http://main/\" /></servers>");
+            settings.StandInSeed = Path.Combine(folder, "seed.json");
+            settings.UserSettingsPath = Path.Combine(folder, "Servers.xml");
+            PreferenceManager.Instance.Folder = folder;
+        }
+
+        public class TAccCasinoBalance : TBaseObject
+        {
+            public string face;
+        }
+
+        public class BalanceRow : BLBase
+        {
+            protected BalanceRow(TAccCasinoBalance transport, IServer server)
+                : base(transport, server)
+            {
+                Face = transport.face;
+            }
+
+            public string Face { get; }
+        }
+
+        private class TestReport : ReportDescriptor, ITreeConfigReportItem
+        {
+            private readonly string title;
+
+            public TestReport(string title)
+            {
+                this.title = title;
+            }
+
+            public override string Title => title;
+
+            public override MethodId LoadingMethodId => MethodIdCM.GET_ACC_CLUB_GAMES_BALANCE;
+
+            public override Type TargetObjectType => typeof(BalanceRow);
+
+            public override Type FilterReportType => typeof(BLEmptyFilter);
+
+            public override PermissionsInfo PermissionsInfo => new PermissionsInfo("View " + title);
+        }
+
+        private class BalanceReport : TestReport
+        {
+            public BalanceReport()
+                : base("Balance")
+            {
+            }
+        }
+
+        private class SecretReport : TestReport
+        {
+            public SecretReport()
+                : base("Secret")
+            {
+            }
+        }
+
+        private class RootReport : ReportDescriptor
+        {
+            public override string Title => string.Empty;
+
+            public override MethodId LoadingMethodId => null;
+
+            public override bool IsShowAsCard => true;
+
+            public override Type TargetObjectType => typeof(BLServerSummaryInfo);
+
+            public override Type FilterReportType => typeof(BLEmptyFilter);
+
+            public override PermissionsInfo PermissionsInfo => new PermissionsInfo("SM_APPLICATION_START");
+
+            public override Type DefaultActionType => typeof(EditServerAction);
+        }
+
+        private class StartExplorer : ExplorerDescriptor
+        {
+            public override string Id => "StartExplorer";
+
+            public override string Name => Explorer;
+
+            public override string ShortName => "ST";
+
+            public override ReportDescriptor RootReport => new RootReport();
+
+            public override ICollection<ITreeConfigReportItem> ReportTree => new ITreeConfigReportItem[]
+            {
+                new ReportFolder("Accounting", new BalanceReport(), new ReportSeparator(), new SecretReport())
+            };
+
+            public override IReadOnlyList<ITreeConfigActionItem> ActionTree => new ITreeConfigActionItem[] { new ActionFolder("Tools", new RecordAction()) };
+
+            public override IReadOnlyList<ITreeConfigActionItem> BottomActionTree => new ITreeConfigActionItem[]
+            {
+                new ActionSeparator(),
+                new LoginAction(),
+                new ActionSeparator(),
+                new LogoutAction(),
+                new LogoutFromAllServersAction()
+            };
+        }
+
+        private class RecordAction : ServerTreeAction
+        {
+            public static IServer RanOn { get; private set; }
+
+            protected override string Permission => "Record";
+
+            public override string GetCaption() => "Record";
+
+            protected override void Execute(IServer server)
+            {
+                RanOn = server;
+            }
+        }
+
+        private static ActionToolItemViewModel Tool(ExplorerController controller, string name)
+        {
+            return Tools(controller.TreeNavigator.ActionToolItems).Single(item => item.Name == name);
+        }
+
+        private static IEnumerable<ActionToolItemViewModel> Tools(IEnumerable<BaseToolItemViewModel> items)
+        {
+            return items.SelectMany(item => item is PopUpToolItemViewModel popUp ? Tools(popUp.ToolItems) : item is ActionToolItemViewModel tool ? new[] { tool } : new ActionToolItemViewModel[0]);
+        }
+
+        [Fact]
+        public async Task StartLoginReportActionAndLogout()
+        {
+            var controller = Bootstrap.Start(new StartExplorer());
+            var server = Assert.Single(controller.Servers);
+            var root = controller.GetRootNode(server);
+
+            Assert.Equal(new[] { "Main" }, controller.TreeNavigator.Nodes.Select(node => node.Name));
+            controller.SelectNode(root);
+            Assert.Equal("Not logged in", Assert.IsType<BLServerSummaryInfo>(Assert.Single(controller.Grid.SelectedRows)).State);
+            Assert.True(Tool(controller, "Login").Enabled);
+            Assert.False(Tool(controller, "Logout").Enabled);
+
+            Assert.False(await controller.Login(server, "admin", "wrong"));
+            Assert.True(await controller.Login(server, "admin", "secret"));
+
+            Assert.Equal(new[] { "Accounting" }, root.TreeNode.Nodes.Select(node => node.Name));
+            Assert.Equal(new[] { "Balance" }, root.GetByPath("Accounting").TreeNode.Nodes.Select(node => node.Name));
+            Assert.False(Tool(controller, "Login").Enabled);
+            Assert.True(Tool(controller, "Logout").Enabled);
+
+            var balance = (BLReportNode)root.GetByPath(@"Accounting\Balance");
+            var loaded = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+
+            balance.List.CompleteLoad += (list, isLoaded) => loaded.TrySetResult(isLoaded);
+            controller.SelectNode(balance);
+            Assert.True(await loaded.Task);
+            Assert.Equal(new[] { "north", "south" }, balance.List.Cast<BalanceRow>().Select(row => row.Face));
+            Assert.Equal(balance.List, controller.Grid.ReportGrid.Rows);
+
+            controller.SelectNode(root);
+            Tool(controller, "Record").ClickCommand.Execute(false);
+            Assert.Same(server, RecordAction.RanOn);
+            Assert.Equal(new[] { Explorer + ">Accounting>Balance", "----", Explorer + ">Accounting>Secret" },
+                CreateReportsMapTestAction.GetMap(server).Select(line => line.Replace("\tBalanceRow\t" + MethodIdCM.GET_ACC_CLUB_GAMES_BALANCE.Caption, string.Empty)));
+            Assert.Contains(GenerateGuiElementsAction.GetElements(controller.Explorer), element => element.Type == GuiElementType.Report && element.Path == Explorer + ">Accounting" && element.Name == "Secret");
+
+            Tool(controller, "Logout").ClickCommand.Execute(false);
+
+            Assert.Empty(root.TreeNode.Nodes);
+            Assert.False(server.IsAuthorized);
+            Assert.True(Tool(controller, "Login").Enabled);
+        }
+
+        [Fact]
+        public void ServerListChangesAreSaved()
+        {
+            var controller = Bootstrap.Start(new StartExplorer());
+            var second = controller.AddServer("Second", "http://second/");
+
+            Assert.Throws<LogicException>(() => controller.AddServer("Main", "http://other/"));
+            controller.ChangeServer(second, "Third", "http://third/");
+            controller.RemoveServer(controller.Servers.Single(server => server.ServerName == "Main"));
+
+            Assert.Equal(new[] { "Third" }, controller.TreeNavigator.Nodes.Select(node => node.Name));
+            Assert.Equal(new[] { "Third" }, controller.Servers.Select(server => server.ServerName));
+            settings.UserSettingsPath = settings.UserSettingsPath;
+            Assert.Equal(new[] { "Third http://third/" }, settings.Servers.Select(server => server.Name + " " + server.Url));
+        }
+
+        [Fact]
+        public async Task ShippedSeedHasTheOperator()
+        {
+            var server = new ServerConnect("Shipped", "local", new ServerStandIn(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "seed.json")));
+
+            Assert.True(await server.Login("admin", "admin"));
+            Assert.Contains("SM_APPLICATION_START", server.Permissions);
+            Assert.All(server.Features, feature => Assert.True(Enum.IsDefined(typeof(FeatureKeys), feature)));
+        }
+    }
+}
