@@ -1,0 +1,117 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Com.Torsatra.ServiceManager.BizLogic;
+using Com.Torsatra.ServiceManager.General;
+using Com.Torsatra.ServiceManager.Reports.Common.Languages;
+using Com.Torsatra.ServiceManager.Reports.Reports.Common.Formulas;
+using Com.Torsatra.ServiceManager.Reports.Reports.Common.Localization;
+using Com.Torsatra.ServiceManager.Reports.Reports.Common.WalletTabs;
+using Xunit;
+
+namespace ServiceManager.Tests
+{
+    public class ReportsCommonTests
+    {
+        private class Text : LocalizedContent
+        {
+            public Text(string code)
+                : base(code == null ? null : new LanguageCode(code))
+            {
+            }
+        }
+
+        /// <summary>
+        /// Works a formula out, and so shows which visitor method each node calls.
+        /// </summary>
+        private class Calculator : IFormulaNodeVisitor
+        {
+            private readonly Stack<decimal> values = new Stack<decimal>();
+
+            public decimal Calculate(IFormulaNode node)
+            {
+                node.Accept(this);
+                return values.Pop();
+            }
+
+            public void VisitMinusNode(MinusNode node) => values.Push(-Calculate(node.Operand));
+
+            public void VisitPlusNode(PlusNode node) => values.Push(Calculate(node.Operand));
+
+            public void VisitAdditionNode(AdditionNode node) => values.Push(Calculate(node.Left) + Calculate(node.Right));
+
+            public void VisitSubtractionNode(SubtractionNode node) => values.Push(Calculate(node.Left) - Calculate(node.Right));
+
+            public void VisitMultiplicationNode(MultiplicationNode node) => values.Push(Calculate(node.Left) * Calculate(node.Right));
+
+            public void VisitDivisionNode(DivisionNode node) => values.Push(Calculate(node.Left) / Calculate(node.Right));
+
+            public void VisitExponentiationNode(ExponentiationNode node) => values.Push((decimal)Math.Pow((double)Calculate(node.Left), (double)Calculate(node.Right)));
+
+            public void VisitVariableNode(VariableNode node) => values.Push(node.Name == "x" ? 10 : 0);
+
+            public void VisitNumberNode(NumberNode node) => values.Push(node.Value);
+
+            public void VisitFunctionCall(FunctionCallNode node) => values.Push(node.Arguments.Select(Calculate).Max());
+
+            public void VisitBracketsNode(BracketsNode node) => values.Push(Calculate(node.Operand));
+        }
+
+        [Fact]
+        public void MultiLanguageContentHoldsOneItemPerLanguageAndRequiredOneAtLeastOne()
+        {
+            var content = new MultiLanguageContent<Text>(new Text[0]);
+
+            content.SetLocalizedContent(new[] { new Text("en"), new Text("DE") });
+            Assert.Throws<TorsatraException>(() => content.SetLocalizedContent(new[] { new Text("de"), new Text("fr"), new Text("De") }));
+            Assert.Equal(new[] { "en", "de" }, content.LocalizedContent.Select(text => (string)text.LanguageCode));
+            Assert.Throws<ArgumentNullException>(() => new Text(null));
+            Assert.Throws<TorsatraException>(() => new RequiredMultiLanguageContent<Text>(new Text[0]));
+            Assert.Single(new RequiredMultiLanguageContent<Text>(new[] { new Text("en") }).LocalizedContent);
+            Assert.True(new LanguageCode("EN") == LanguageCode.English);
+        }
+
+        [Fact]
+        public void WalletTabsComeDefaultFirstThenFilledThenByName()
+        {
+            var tabs = new[]
+            {
+                new WalletParameters(new BLBaseGUID("3"), "EUR", true),
+                new WalletParameters(new BLBaseGUID("4"), "CP", false),
+                new WalletParameters(new BLBaseGUID("2"), "AUD", true),
+                new WalletParameters(new BLBaseGUID("1"), "USD", true),
+                new WalletParameters(new BLBaseGUID("5"), "BTC", false)
+            };
+
+            var sorted = tabs.OrderBy(tab => tab, new WalletComparer(new BLBaseGUID("1"))).Select(tab => tab.WalletName);
+
+            Assert.Equal(new[] { "USD", "BTC", "CP", "AUD", "EUR" }, sorted);
+        }
+
+        [Fact]
+        public void RangedValuesAreSortedAndEachRangeEndsBeforeTheNextBegins()
+        {
+            var values = new RangedValues(new BLBaseGUID("1"), new[] { new RangedValue(100, 3), new RangedValue(1, 1), new RangedValue(10, 2) });
+
+            Assert.Equal(new decimal[] { 1, 10, 100 }, values.Values.Select(value => value.Threshold));
+            Assert.Equal(new decimal?[] { 9.99m, 99.99m, null }, values.Values.Select(value => value.Range.To));
+            Assert.True(values.Equals(values.WithValues(values.Values.Reverse())));
+            Assert.False(values.Equals(values.WithValues(new[] { new RangedValue(1, 1) })));
+            Assert.Throws<ArgumentOutOfRangeException>(() => new RangedValue(0, 1));
+            Assert.Throws<ArgumentException>(() => new RangedValues(new BLBaseGUID("1"), new[] { new RangedValue(1, -1) }, new PositiveValueSpecification()));
+        }
+
+        [Fact]
+        public void FormulaNodesCallTheVisitorMethodOfTheirKind()
+        {
+            // max(2, x) * -(3 - 1) + (2 ^ 3) / +4
+            var formula = new AdditionNode(
+                new MultiplicationNode(
+                    new FunctionCallNode("max", new IFormulaNode[] { new NumberNode(2), new VariableNode("x") }),
+                    new MinusNode(new SubtractionNode(new NumberNode(3), new NumberNode(1)))),
+                new DivisionNode(new BracketsNode(new ExponentiationNode(new NumberNode(2), new NumberNode(3))), new PlusNode(new NumberNode(4))));
+
+            Assert.Equal(-18, new Calculator().Calculate(formula));
+        }
+    }
+}
