@@ -209,4 +209,11 @@ namespace Com.Torsatra.ServiceManager.Reports.Common.ServerConstants
     {
         public BLBaseGUID Player { get; private set; }
     }
+
+    /// <summary>
+    /// The kinds of GeoIP provider; no file of this code names one.
+    /// </summary>
+    public class BLGeoIpProviderTypes
+    {
+    }
 }
