@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
 using Com.Torsatra.ServiceManager.BizLogic;
@@ -10,6 +11,8 @@ using Com.Torsatra.ServiceManager.Reports.Common;
 using Com.Torsatra.ServiceManager.Reports.Common.Languages;
 using Com.Torsatra.ServiceManager.Reports.Common.ServerConstants;
 using Com.Torsatra.ServiceManager.Reports.Registrators;
+using Com.Torsatra.ServiceManager.Reports.Reports.Common.WalletTabs;
+using Com.Torsatra.ServiceManager.Reports.Reports.Common.WalletTabs.View;
 using Com.Torsatra.ServiceManager.StandIn;
 using Com.Torsatra.ServiceManager.TransportLayer;
 using Xunit;
@@ -162,6 +165,28 @@ namespace ServiceManager.Tests
 
             Assert.Equal(new Dictionary<PackStatus, string> { [PackStatus.Published] = "Live", [PackStatus.Archived] = "Old" }, converter.ConvertDictionary(names));
             Assert.Equal(new Dictionary<PackStatus, string> { [PackStatus.Archived] = "Old" }, converter.ConvertDictionary(names, new[] { PackStatus.Archived }));
+        }
+
+        [Fact]
+        public async Task WalletRangesTabLinksItsRangesAndIsFilledOnceTheyDifferFromTheDefault()
+        {
+            var context = new SessionContext(await LoggedIn());
+            var ranges = new WalletRangedValues(new[] { new RangedValue(1, 5) }, new AnyValueSpecification(), context);
+            var tab = new RangedValuesViewModel(ranges.Ranges.Single(), ranges.DefaultRange, context);
+
+            Assert.Equal(new BLBaseGUID("w1"), tab.WalletId);
+            Assert.Equal("USD", tab.WalletName);
+            Assert.True(ranges.IsDefault);
+            Assert.False(tab.IsFilled);
+
+            tab.AddCommand.Execute(null);
+            Assert.Throws<ArgumentOutOfRangeException>(() => tab.GetRangedValues());
+            Assert.False(tab.IsFilled);
+
+            tab.Items[1].From = 10;
+            Assert.Equal(new decimal?[] { 9.99m, null }, tab.GetRangedValues().Values.Select(value => value.Range.To));
+            Assert.True(tab.IsFilled);
+            Assert.False(ranges.WithRanges(new[] { tab.GetRangedValues() }).IsDefault);
         }
 
         private static IEnumerable<string> KeysOf(IReadOnlyDictionary<BLBaseGUID, BLWalletType> walletTypes)

@@ -3,6 +3,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Common.WalletTabs.View
     using System;
     using System.Linq;
     using Com.Torsatra.ServiceManager.BizLogic;
+    using Com.Torsatra.ServiceManager.Reports.Common;
     using Com.Torsatra.ServiceManager.UIComponents.WPF.LinkedRanges.MinInfinity;
     using DevExpress.Mvvm;
 
