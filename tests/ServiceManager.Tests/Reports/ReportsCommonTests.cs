@@ -6,6 +6,8 @@ using Com.Torsatra.ServiceManager.General;
 using Com.Torsatra.ServiceManager.Reports.Common.Languages;
 using Com.Torsatra.ServiceManager.Reports.Reports.Common.Formulas;
 using Com.Torsatra.ServiceManager.Reports.Reports.Common.Localization;
+using Com.Torsatra.ServiceManager.Reports.Reports.Common.Localization.Text.View;
+using Com.Torsatra.ServiceManager.Reports.Reports.Common.LocalizedText;
 using Com.Torsatra.ServiceManager.Reports.Reports.Common.WalletTabs;
 using Xunit;
 
@@ -69,6 +71,32 @@ namespace ServiceManager.Tests
             Assert.Throws<TorsatraException>(() => new RequiredMultiLanguageContent<Text>(new Text[0]));
             Assert.Single(new RequiredMultiLanguageContent<Text>(new[] { new Text("en") }).LocalizedContent);
             Assert.True(new LanguageCode("EN") == LanguageCode.English);
+        }
+
+        [Fact]
+        public void LanguagesComeDefaultFirstThenEnglishThenFilledThenByCode()
+        {
+            var texts = new MultiLanguageTextViewModel();
+
+            texts.AddLocalizedContent(new[] { "fr", "en", "es", "de", "it" }.Select(code => new Language(new LanguageCode(code), code)).ToList(), new LanguageCode("de"));
+            texts.SetContent(new Dictionary<LanguageCode, string> { [new LanguageCode("it")] = "Ciao", [new LanguageCode("es")] = " " });
+
+            Assert.Equal(new[] { "de", "en", "it", "es", "fr" }, texts.LocalizedContentViewModels.Select(text => (string)text.LanguageCode));
+            Assert.Equal("it", (string)texts.DefaultLanguageLocalizedContentViewModel.LanguageCode);
+            Assert.Equal(new[] { "it" }, texts.GetContent().Keys.Select(code => (string)code));
+
+            var comparer = new LocalizedTextComparer(new LanguageCode("de"));
+            var strings = new[] { ("fr", "Salut"), ("es", null), ("en", null), ("de", null), ("it", "") }
+                .Select(pair => new BLLocalizedString(new LanguageCode(pair.Item1)) { Text = pair.Item2 }).ToList();
+
+            strings.Sort(comparer);
+            Assert.Equal(new[] { "de", "en", "fr", "es", "it" }, strings.Select(text => (string)text.LanguageCode));
+            var filled = new LocalizedTextViewModel { Text = "a" };
+            var empty = new LocalizedTextViewModel();
+
+            filled.SetLanguage(new Language(new LanguageCode("fr"), "French"), false);
+            empty.SetLanguage(new Language(new LanguageCode("es"), "Spanish"), false);
+            Assert.True(comparer.Compare(filled, empty) < 0);
         }
 
         [Fact]
