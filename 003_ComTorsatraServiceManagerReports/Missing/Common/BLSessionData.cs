@@ -33,7 +33,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Common
             Dictionaries = new BLDictionaries(dictionaries);
             Features = new HashSet<FeatureKeys>(server.Features.Select(name => Enum.TryParse(name, out FeatureKeys key) ? key : (FeatureKeys?)null).OfType<FeatureKeys>());
             Languages = Dictionaries.GetDictionary("DYID_LANGUAGES").Select(pair => new Language(new LanguageCode(pair.Key.Value), pair.Value)).ToList();
-            Options = new BLOptions(constants.FirstOrDefault(constant => constant.group == "Options" && constant.name == "DefaultLanguageCode")?.id?.id);
+            Options = new BLOptions(constants.Where(constant => constant.group == "Options").ToDictionary(constant => constant.name, constant => constant.id?.id));
 
             var codes = Dictionaries.GetDictionary("DYID_WALLET_CURRENCY_CODES");
             var attributes = Dictionaries.GetDictionary("DYID_WALLET_ATTRIBUTES");
@@ -76,16 +76,31 @@ namespace Com.Torsatra.ServiceManager.Reports.Common
     }
 
     /// <summary>
-    /// Options of the server; the default language is English unless the server names another.
+    /// Options of the server, by name (each value in the id of its constant); the default language
+    /// is English and levels go down to the default level unless the server says otherwise.
     /// </summary>
     public class BLOptions
     {
-        public BLOptions(string defaultLanguageCode)
+        public BLOptions(IReadOnlyDictionary<string, string> options)
         {
-            DefaultLanguageCode = defaultLanguageCode == null ? LanguageCode.English : new LanguageCode(defaultLanguageCode);
+            DefaultLanguageCode = options.TryGetValue(nameof(DefaultLanguageCode), out var code) ? new LanguageCode(code) : LanguageCode.English;
+            DowngradeLevelRule = options.TryGetValue(nameof(DowngradeLevelRule), out var rule) ? (DowngradeLevelRule)Enum.Parse(typeof(DowngradeLevelRule), rule) : DowngradeLevelRule.ToDefaultLevel;
+            PlayerEmailConfirmationNewPlayerTemplateId = GetId(options, nameof(PlayerEmailConfirmationNewPlayerTemplateId));
+            PlayerEmailConfirmationExistingPlayerTemplateId = GetId(options, nameof(PlayerEmailConfirmationExistingPlayerTemplateId));
         }
 
         public LanguageCode DefaultLanguageCode { get; }
+
+        public DowngradeLevelRule DowngradeLevelRule { get; }
+
+        public BLBaseGUID PlayerEmailConfirmationNewPlayerTemplateId { get; }
+
+        public BLBaseGUID PlayerEmailConfirmationExistingPlayerTemplateId { get; }
+
+        private static BLBaseGUID GetId(IReadOnlyDictionary<string, string> options, string name)
+        {
+            return options.TryGetValue(name, out var id) ? new BLBaseGUID(id) : null;
+        }
     }
 
     /// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Com.Torsatra.ServiceManager.BizLogic;
+using Com.Torsatra.ServiceManager.Reports.Common.Languages;
 using Com.Torsatra.ServiceManager.TransportLayer;
 
 namespace Com.Torsatra.ServiceManager.Reports.Common
@@ -85,6 +86,29 @@ namespace Com.Torsatra.ServiceManager.Reports.Common
         public static long? PrepareMilliseconds(TimeSpan? time)
         {
             return (long?)time?.TotalMilliseconds;
+        }
+
+        public static decimal GetDecimal(this double value)
+        {
+            return (decimal)value;
+        }
+
+        public static double PrepareDecimal(decimal value)
+        {
+            return (double)value;
+        }
+
+        /// <summary>
+        /// The texts by language; a missing list is empty.
+        /// </summary>
+        public static IDictionary<LanguageCode, string> GetLocalizedStrings(this IEnumerable<TLocalizedString> strings)
+        {
+            return (strings ?? new TLocalizedString[0]).ToDictionary(text => text.language.Create(), text => text.value);
+        }
+
+        public static TLocalizedString[] PrepareLocalizedStrings(this IDictionary<LanguageCode, string> texts)
+        {
+            return texts.Select(text => new TLocalizedString { language = text.Key.ConvertToTransport(), value = text.Value }).ToArray();
         }
 
         /// <summary>

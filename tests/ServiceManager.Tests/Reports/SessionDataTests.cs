@@ -43,7 +43,8 @@ namespace ServiceManager.Tests
                       { "group": "AvatarsPackStatusIds", "name": "Published", "id": { "id": "p1" } },
                       { "group": "AvatarsPackStatusIds", "name": "Archived", "id": { "id": "p2" } },
                       { "group": "UserTypes", "name": "Player", "id": { "id": "u1" } },
-                      { "group": "Options", "name": "DefaultLanguageCode", "id": { "id": "DE" } } ],
+                      { "group": "Options", "name": "DefaultLanguageCode", "id": { "id": "DE" } },
+                      { "group": "Options", "name": "DowngradeLevelRule", "id": { "id": "ToPreviousLevel" } } ],
                     "TDictionary": [
                       { "name": "DYID_LANGUAGES", "items": [ { "id": { "id": "en" }, "value": "English" }, { "id": { "id": "de" }, "value": "German" } ] },
                       { "name": "DYID_AVATARS_PACK_STATUS", "items": [ { "id": { "id": "p1" }, "value": "Published" }, { "id": { "id": "p2" }, "value": "Archived" } ] },
@@ -78,7 +79,9 @@ namespace ServiceManager.Tests
             Assert.True(new Feature(FeatureKeys.SHORT_ID).IsEnabled(context.Features));
             Assert.False(new FeatureNot(FeatureKeys.SHORT_ID).IsEnabled(context.Features));
             Assert.Equal(new LanguageCode("de"), data.Options.DefaultLanguageCode);
-            Assert.Equal(new[] { new LanguageCode("de"), LanguageCode.English }, data.Languages.OrderByCode(data.Options.DefaultLanguageCode));
+            Assert.Equal(DowngradeLevelRule.ToPreviousLevel, data.Options.DowngradeLevelRule);
+            Assert.Null(data.Options.PlayerEmailConfirmationNewPlayerTemplateId);
+            Assert.Equal(new[] { "German", "English" }, data.Languages.OrderByCode(data.Options.DefaultLanguageCode).Select(language => language.Name));
             Assert.Equal(new[] { "w1" }, KeysOf(data.GetWalletTypes(WalletAttributes.General)));
             Assert.Equal(2, data.GetWalletTypes(WalletAttributes.All).Count);
             Assert.Equal("CP", data.GetWalletCurrencyCode(new BLGUID(new BLBaseGUID("w2"), context.Server)));

@@ -81,11 +81,11 @@ namespace Com.Torsatra.ServiceManager.Reports.Common.Languages
         }
 
         /// <summary>
-        /// The codes with the default one first, then the others by code.
+        /// The languages with the default one first, then the others by code.
         /// </summary>
-        public static IReadOnlyList<LanguageCode> OrderByCode(this IEnumerable<Language> languages, LanguageCode defaultCode)
+        public static IReadOnlyList<Language> OrderByCode(this IEnumerable<Language> languages, LanguageCode defaultCode)
         {
-            return languages.Select(language => language.Code).OrderBy(code => code != defaultCode).ThenBy(code => (string)code, StringComparer.Ordinal).ToList();
+            return languages.OrderBy(language => language.Code != defaultCode).ThenBy(language => (string)language.Code, StringComparer.Ordinal).ToList();
         }
     }
 }

@@ -32,6 +32,8 @@ namespace Com.Torsatra.ServiceManager.Reports.Common.ServerConstants
 
         public BLAvatarStatuses AvatarStatuses { get; private set; }
 
+        public BLBonusSettingTypes BonusSettingTypes { get; private set; }
+
         public AvatarTypeIds AvatarTypeIds { get; private set; }
 
         public AvatarsPackStatusIds AvatarsPackStatusIds { get; private set; }
@@ -42,7 +44,15 @@ namespace Com.Torsatra.ServiceManager.Reports.Common.ServerConstants
 
         public GameClientAppearanceGamesListTypeId GameClientAppearanceGamesListTypeId { get; private set; }
 
+        public BLGameMetaTypes GameMetaTypes { get; private set; }
+
+        public BLGamesConfigOptions GamesConfigOptions { get; private set; }
+
+        public BLLevelExpirationType LevelExpirationTypes { get; private set; }
+
         public BLLevelsVisibility LevelsVisibility { get; private set; }
+
+        public BLMessageInternalLinkTypes MessageInternalLinkTypes { get; private set; }
 
         public BLMessageStatuses MessageStatuses { get; private set; }
 
@@ -94,6 +104,23 @@ namespace Com.Torsatra.ServiceManager.Reports.Common.ServerConstants
         public BLBaseGUID Deleted { get; private set; }
     }
 
+    public class BLBonusSettingTypes
+    {
+        public BLBaseGUID FlatAmount { get; private set; }
+
+        public BLBaseGUID TicketToSettings { get; private set; }
+
+        public BLBaseGUID TicketToTournament { get; private set; }
+
+        public BLBaseGUID OfflinePrize { get; private set; }
+
+        public BLBaseGUID IncludeToGroup { get; private set; }
+
+        public BLBaseGUID ExcludeFromGroup { get; private set; }
+
+        public BLBaseGUID RandomPrize { get; private set; }
+    }
+
     public class BLGameClientAppearanceTypes
     {
         public BLBaseGUID DesktopClient { get; private set; }
@@ -117,9 +144,39 @@ namespace Com.Torsatra.ServiceManager.Reports.Common.ServerConstants
         public BLBaseGUID TableBanners { get; private set; }
     }
 
+    /// <summary>
+    /// The meta types of games; no file of this code names one.
+    /// </summary>
+    public class BLGameMetaTypes
+    {
+    }
+
+    public class BLGamesConfigOptions
+    {
+        public BLBaseGUID MachineLobby { get; private set; }
+
+        public BLBaseGUID RoomLobby { get; private set; }
+    }
+
+    public class BLLevelExpirationType
+    {
+        public BLBaseGUID Never { get; private set; }
+
+        public BLBaseGUID AfterObtainPeriod { get; private set; }
+
+        public BLBaseGUID InSpecificDate { get; private set; }
+    }
+
     public class BLLevelsVisibility
     {
         public BLBaseGUID PlayersChoice { get; private set; }
+    }
+
+    /// <summary>
+    /// The kinds of link a message may hold; no file of this code names one.
+    /// </summary>
+    public class BLMessageInternalLinkTypes
+    {
     }
 
     public class BLMessageStatuses
