@@ -62,11 +62,14 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "GET_GAME_CLIENTS_APPEARANCE_SETTINGS", List("TGameClientAppearance") },
                 { "GET_COMMON_GAME_CONFIG", List("TCommonGameConfig") },
                 { "GET_EXTERNAL_REMOTE_GAMES_FOR_FILTER", List("TExternalRemoteSystemGames") },
+                { "GET_PLAYER_NOTIFICATIONS", List("TPlayerNotificationListItem") },
                 { "GET_PLAYER_NOTIFICATION", Get("TPlayerNotification") },
+                { "GET_PLAYER_NOTIFICATION_SENDING_HISTORY", p => Objects("TPlayerNotificationSendingHistoryItem").Where(obj => TryGet(obj, "notification", out var id) && Key(id) == Key(p[0])) },
                 { "GET_AVATARS_PACK_FOR_EDIT", Get("TAvatarsPack") },
                 { "GET_CASINO_GAME_SETTINGS", Get("TCasinoGameSettings") },
                 { "GET_REMOTE_GAME", Get("TRemoteGameSettings") },
-                { "SET_PLAYER_NOTIFICATION", Set },
+                { "SET_PLAYER_NOTIFICATION", SetPlayerNotification },
+                { "CANCEL_PLAYER_NOTIFICATION", CancelPlayerNotification },
                 { "SET_STANDARD_AVATARS_PACK", Set },
                 { "SET_SYSTEM_AVATARS_PACK", Set },
                 { "SET_COMMON_GAME_CONFIG", Set },
@@ -239,6 +242,79 @@ namespace Com.Torsatra.ServiceManager.StandIn
             }
 
             return new[] { obj };
+        }
+
+        /// <summary>
+        /// Stores the notification and returns its list item, made on the first save by the
+        /// operator: active when it is sent at once, else scheduled.
+        /// </summary>
+        private IEnumerable<object> SetPlayerNotification(object[] p)
+        {
+            var notification = Set(p).Single();
+            var items = Objects("TPlayerNotificationListItem");
+            var item = (TBaseObject)items.FirstOrDefault(old => Id(old) == Id(notification));
+
+            if (item == null)
+            {
+                items.Add(item = (TBaseObject)Activator.CreateInstance(FindType("TPlayerNotificationListItem")));
+                SetField(item, "creationDate", DateTime.UtcNow);
+                SetField(item, "creator", Initiator(item, "creator"));
+            }
+
+            foreach (var name in new[] { "guid", "types", "filter", "schedule" })
+            {
+                TryGet(notification, name, out var value);
+                SetField(item, name, value);
+            }
+
+            TryGet(notification, "texts", out var texts);
+            SetField(item, "message", ((IEnumerable)texts)?.Cast<object>().FirstOrDefault());
+            TryGet(notification, "schedule", out var schedule);
+            TryGet(schedule, "scheduleType", out var type);
+            var immediately = Key(type) == Key(Constant("PlayerNotificationScheduleType", "Immediately").id);
+
+            SetField(item, "status", Constant("MessageStatuses", immediately ? "Active" : "Scheduled").id);
+            SetField(item, "startedDate", immediately ? DateTime.UtcNow : (object)null);
+            item.objectStatus = ((TBaseObject)notification).objectStatus;
+
+            return new[] { item };
+        }
+
+        private IEnumerable<object> CancelPlayerNotification(object[] p)
+        {
+            var items = Objects("TPlayerNotificationListItem").Where(obj => Id(obj) == Key(p[0])).Cast<TBaseObject>().ToList();
+
+            foreach (var item in items)
+            {
+                SetField(item, "status", Constant("MessageStatuses", "Canceled").id);
+                SetField(item, "finisher", Initiator(item, "finisher"));
+                SetField(item, "finishedDate", DateTime.UtcNow);
+                item.objectStatus = ObjectStatus.Changed;
+            }
+
+            return items;
+        }
+
+        private static void SetField(object obj, string name, object value)
+        {
+            obj.GetType().GetField(name, Members).SetValue(obj, value);
+        }
+
+        /// <summary>
+        /// The logged-in operator as the initiator type of the object's field.
+        /// </summary>
+        private object Initiator(object obj, string field)
+        {
+            var initiator = Activator.CreateInstance(obj.GetType().GetField(field, Members).FieldType);
+
+            SetField(initiator, "name", current?.user);
+
+            return initiator;
+        }
+
+        private TSessionConstant Constant(string group, string name)
+        {
+            return Objects("TSessionConstant").Cast<TSessionConstant>().First(constant => constant.group == group && constant.name == name);
         }
 
         private IEnumerable<object> Login(object[] p)

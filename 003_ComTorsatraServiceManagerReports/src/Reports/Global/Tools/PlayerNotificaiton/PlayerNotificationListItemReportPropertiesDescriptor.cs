@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Com.Torsatra.ServiceManager.Reports.Base.Property;
-using Com.Torsatra.ServiceManager.Reports.Base.Property.Accessors;
 using Com.Torsatra.ServiceManager.Reports.Base.Property.Formatters;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Common.Tournament;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Common.Tournament.CaptionData;

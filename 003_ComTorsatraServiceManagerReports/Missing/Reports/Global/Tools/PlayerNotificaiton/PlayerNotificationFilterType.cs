@@ -1,0 +1,8 @@
+namespace Com.Torsatra.ServiceManager.Reports.Reports.Global.Tools.PlayerNotificaiton
+{
+    public enum PlayerNotificationFilterType
+    {
+        PlayersByRule,
+        SpecificPlayers
+    }
+}

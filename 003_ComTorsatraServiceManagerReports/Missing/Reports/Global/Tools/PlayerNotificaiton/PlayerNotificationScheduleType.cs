@@ -1,0 +1,9 @@
+namespace Com.Torsatra.ServiceManager.Reports.Reports.Global.Tools.PlayerNotificaiton
+{
+    public enum PlayerNotificationScheduleType
+    {
+        Immediately,
+        OnSpecificDate,
+        Daily
+    }
+}

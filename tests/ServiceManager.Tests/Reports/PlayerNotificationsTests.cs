@@ -1,0 +1,197 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Com.Torsatra.ServiceManager.BizLogic;
+using Com.Torsatra.ServiceManager.CommManagers;
+using Com.Torsatra.ServiceManager.Helpers;
+using Com.Torsatra.ServiceManager.Reports.Common;
+using Com.Torsatra.ServiceManager.Reports.Common.Languages;
+using Com.Torsatra.ServiceManager.Reports.Reports.Common.FileStorage;
+using Com.Torsatra.ServiceManager.Reports.Reports.Global.Tools.PlayerNotificaiton;
+using Com.Torsatra.ServiceManager.Reports.Reports.Global.Tools.PlayerNotificaiton.Transport;
+using Com.Torsatra.ServiceManager.Reports.Reports.Global.Tools.PlayerNotificaiton.View;
+using Com.Torsatra.ServiceManager.StandIn;
+using Com.Torsatra.ServiceManager.TransportLayer;
+using Xunit;
+
+namespace ServiceManager.Tests
+{
+    public class PlayerNotificationsTests
+    {
+        private static readonly string SeedPath = WriteSeed();
+
+        private static string WriteSeed()
+        {
+            var path = Path.GetTempFileName();
+            var constants = new Dictionary<string, string[]>
+            {
+                ["MessageStatuses"] = new[] { "Active", "Canceled", "Finished", "Scheduled" },
+                ["PlayerNotificationType"] = new[] { "MainLobby", "Tables", "PushAndroid", "PushIos", "PushWeb", "SmsMessage" },
+                ["PlayerNotificationScheduleType"] = new[] { "Immediately", "OnSpecificDate", "Daily" },
+                ["PlayerNotificationImageTypeIds"] = new[] { "Icon", "Picture" }
+            };
+            var seedConstants = string.Join(",", constants.SelectMany(group => group.Value.Select(name =>
+                $$"""{ "group": "{{group.Key}}", "name": "{{name}}", "id": { "id": "{{group.Key}}.{{name}}" } }""")));
+#if PLAYER_NOTIFICATIONS
+            var history = """
+                , "TPlayerNotificationSendingHistoryItem": [
+                  { "notification": { "id": "n1" }, "startedDate": "2024-05-01T10:00:00Z", "types": [ { "id": "PlayerNotificationType.Tables" } ],
+                    "ruleName": "VIP", "texts": [ { "language": { "code": "en" }, "text": "Hi" } ], "numberOfViews": 3, "numberOfClicks": 1 },
+                  { "notification": { "id": "n2" }, "startedDate": "2024-05-02T10:00:00Z", "types": [], "texts": [] } ]
+                """;
+#else
+            var history = string.Empty;
+#endif
+
+            File.WriteAllText(path, $$"""
+                {
+                  "operators": [ { "user": "admin", "password": "secret", "permissions": [ "Cancel notification" ] } ],
+                  "objects": {
+                    "TSessionConstant": [ {{seedConstants}} ]{{history}}
+                  }
+                }
+                """);
+
+            return path;
+        }
+
+        private static async Task<ServerConnect> LogIn()
+        {
+            var server = new ServerConnect("pn-" + Guid.NewGuid(), "local", new ServerStandIn(SeedPath));
+
+            Assert.True(await server.Login("admin", "secret"));
+
+            return server;
+        }
+
+        [Fact]
+        public void TypesShowByGroupInAFixedOrder()
+        {
+            var types = new[] { PlayerNotificationType.SmsMessage, PlayerNotificationType.PushWeb, PlayerNotificationType.Tables, PlayerNotificationType.PushAndroid, PlayerNotificationType.MainLobby };
+
+            Assert.Equal("In-app (lobby, tables), Push (Android, Web), SMS", new PlayerNotificationTypeListFormatter().Format(types));
+            Assert.Equal("Push (iOS)", new PlayerNotificationTypeListFormatter().Format(new[] { PlayerNotificationType.PushIos }));
+        }
+
+        [Fact]
+        public async Task DailyScheduleGoesAsServerIdsAndMillisecondsAndBack()
+        {
+            var server = await LogIn();
+            var schedule = new PlayerNotificationSchedule(PlayerNotificationScheduleType.Daily, new DateTime(2030, 1, 1), new DateTime(2030, 2, 1),
+                new[] { new TimeSpan(9, 30, 0), new TimeSpan(23, 15, 0) });
+
+            var transport = schedule.ConvertToTransport(server);
+            var back = transport.Create(server);
+
+            Assert.Equal("PlayerNotificationScheduleType.Daily", transport.scheduleType.id);
+            Assert.Equal(new[] { 34200000, 83700000 }, transport.times);
+            Assert.Equal(PlayerNotificationScheduleType.Daily, back.Type);
+            Assert.Equal(schedule.Times, back.Times);
+            Assert.Equal(schedule.EndDate, back.EndDate);
+            Assert.Empty(new TPlayerNotificationSchedule { scheduleType = transport.scheduleType }.Create(server).Times);
+        }
+
+        // The tests below need the job's files that wait in NotYet of Reports.csproj.
+#if PLAYER_NOTIFICATIONS
+        [Fact]
+        public void DailyTimeMustLieInsideARangeShorterThanADay()
+        {
+            var day = TimeZoneManager.Instance.GetLocalToday().AddDays(2);
+            var item = new DailyDateTimeItemViewModel(day.AddHours(6), true);
+
+            item.UpdateSelectedScheduleType(PlayerNotificationScheduleType.Daily);
+            item.UpdateDateTime(day, day.AddHours(12));
+            Assert.Empty(item.GetErrors(nameof(item.Date)));
+
+            item.UpdateDateTime(day, day.AddHours(5));
+            Assert.NotEmpty(item.GetErrors(nameof(item.Date)));
+
+            item.UpdateDateTime(day, day.AddDays(1));
+            Assert.Empty(item.GetErrors(nameof(item.Date)));
+        }
+
+        [Fact]
+        public async Task ImagesFollowTheChosenTypes()
+        {
+            var server = await LogIn();
+            var messenger = new DevExpress.Mvvm.Messenger();
+            var viewModel = PlayerNotificationViewModel.CreateNotification(messenger, new SessionContext(server), new PlayerNotificationService(server, messenger));
+            var types = viewModel.SendMessageTypeGroupViewModel;
+
+            types.PushMessageChecked = true;
+            types.SelectedPushTypes = new[] { PlayerNotificationType.PushAndroid };
+
+            Assert.False(viewModel.MessageIconViewModel.IsEnable);
+            Assert.True(viewModel.BigImageViewModel.IsEnable);
+
+            types.SelectedPushTypes = new[] { PlayerNotificationType.PushWeb };
+            Assert.True(viewModel.MessageIconViewModel.IsEnable);
+
+            types.PushMessageChecked = false;
+            types.InAppMessageChecked = true;
+            types.SelectedOnlineTypes = new[] { PlayerNotificationType.Tables };
+            Assert.True(viewModel.MessageIconViewModel.IsEnable);
+            Assert.False(viewModel.BigImageViewModel.IsEnable);
+        }
+
+        [Fact]
+        public async Task SentNotificationIsListedReadBackAndCanceled()
+        {
+            var server = await LogIn();
+            var repository = new PlayerNotificationRepository(server);
+            var start = new DateTime(2030, 1, 2, 9, 30, 0, DateTimeKind.Utc);
+            var sent = new PlayerNotification(null, new[] { PlayerNotificationType.PushIos, PlayerNotificationType.Tables },
+                new PlayerNotificationFilter(new BLBaseGUID("r1"), "VIP"),
+                new PlayerNotificationSchedule(PlayerNotificationScheduleType.OnSpecificDate, start, default, new TimeSpan[0]),
+                new FileStorageItem(null), new FileStorageItem(null),
+                new[] { new PlayerNotificationText(LanguageCode.English, "Hello", null, null) });
+
+            Assert.True(await repository.SetPlayerNotification(sent));
+
+            var list = await SimplifiedServiceCall.AsyncCallTask(MethodIdCM.GET_PLAYER_NOTIFICATIONS, server, new object[0], typeof(BLPlayerNotificationListItem));
+            var item = Assert.IsType<BLPlayerNotificationListItem>(Assert.Single(list.Objects));
+
+            Assert.Equal(MessageStatus.Scheduled, item.Status);
+            Assert.Equal("admin", item.Creator);
+            Assert.Equal("Hello", item.Message);
+            Assert.Equal("r1", item.Filter.RuleGuid.Value);
+            Assert.Equal(new[] { PlayerNotificationType.PushIos, PlayerNotificationType.Tables }, item.NotificationTypes);
+
+            var read = (await repository.GetPlayerNotification(item.Guid)).Value;
+
+            Assert.Equal(item.Guid.Value, read.Id.Value);
+            Assert.Equal(start, read.Schedule.StartDate);
+            Assert.Equal(PlayerNotificationScheduleType.OnSpecificDate, read.Schedule.Type);
+            Assert.Equal("Hello", read.Messages.Single().Message);
+
+            repository.Cancel(item.Guid);
+
+            for (var i = 0; i < 100 && item.Status != MessageStatus.Canceled; i++)
+            {
+                await Task.Delay(20);
+                list = await SimplifiedServiceCall.AsyncCallTask(MethodIdCM.GET_PLAYER_NOTIFICATIONS, server, new object[0], typeof(BLPlayerNotificationListItem));
+                item = (BLPlayerNotificationListItem)list.Objects.Single();
+            }
+
+            Assert.Equal(MessageStatus.Canceled, item.Status);
+            Assert.Equal("admin", item.Finisher.Name);
+        }
+
+        [Fact]
+        public async Task HistoryHasOnlyTheSendingsOfTheNotification()
+        {
+            var server = await LogIn();
+
+            var history = await new PlayerNotificationRepository(server).GetHistory(new BLBaseGUID("n1"));
+            var sending = Assert.Single(history.Value);
+
+            Assert.Equal("VIP", sending.RuleName);
+            Assert.Equal(new[] { PlayerNotificationType.Tables }, sending.SendTo);
+            Assert.Equal("Hi", sending.Messages[LanguageCode.English]);
+            Assert.Null(sending.Icon.Bytes);
+        }
+#endif
+    }
+}
