@@ -23,6 +23,8 @@ namespace Com.Torsatra.ServiceManager.StandIn
     {
         private const BindingFlags Members = BindingFlags.Public | BindingFlags.Instance;
 
+        private static readonly string[] Packs = { "TAvatarsPack", "TAvatarsPackListItem" };
+
         private readonly Dictionary<string, List<object>> store = new Dictionary<string, List<object>>();
 
         private readonly Dictionary<string, Func<object[], IEnumerable<object>>> table;
@@ -64,14 +66,20 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "GET_EXTERNAL_REMOTE_GAMES_FOR_FILTER", List("TExternalRemoteSystemGames") },
                 { "GET_PLAYER_NOTIFICATION", Get("TPlayerNotification") },
                 { "GET_AVATARS_PACK_FOR_EDIT", Get("TAvatarsPack") },
+                { "GET_AVATARS_PACKS_LIST", List("TAvatarsPackListItem") },
+                { "GET_AVATARS_PACK_COMBO_CONTENT", FindPacks },
                 { "GET_CASINO_GAME_SETTINGS", Get("TCasinoGameSettings") },
                 { "GET_REMOTE_GAME", Get("TRemoteGameSettings") },
                 { "SET_PLAYER_NOTIFICATION", Set },
-                { "SET_STANDARD_AVATARS_PACK", Set },
-                { "SET_SYSTEM_AVATARS_PACK", Set },
+                { "SET_STANDARD_AVATARS_PACK", SetPack },
+                { "SET_SYSTEM_AVATARS_PACK", SetPack },
+                { "PUBLISH_AVATARS_PACKS", PublishPacks },
+                { "ARCHIVE_AVATARS_PACKS", p => SetPacksStatus(p[0], "Archived") },
+                { "MERGE_AVATARS_PACK", MergePacks },
+                { "SET_PREDEFINED_AVATARS_SETTINGS", SetPredefinedAvatars },
                 { "SET_COMMON_GAME_CONFIG", Set },
                 { "DELETE_PLAYER_COMMENT", Delete("TPlayerComment") },
-                { "DELETE_AVATARS_PACKS", Delete("TAvatarsPack") }
+                { "DELETE_AVATARS_PACKS", Delete(Packs) }
             };
         }
 
@@ -166,6 +174,50 @@ namespace Com.Torsatra.ServiceManager.StandIn
             return TryGet(obj, "guid", out var guid) ? Key(guid) : null;
         }
 
+        private static object Member(object obj, string name)
+        {
+            return obj != null && TryGet(obj, name, out var value) ? value : null;
+        }
+
+        /// <summary>
+        /// Sets the field of that name, if the object has one, to the value as the field's type.
+        /// </summary>
+        private static void Put(object obj, string name, object value)
+        {
+            var field = obj.GetType().GetField(name, Members);
+
+            field?.SetValue(obj, value == null ? null : JToken.FromObject(value).ToObject(field.FieldType));
+        }
+
+        private static int Count(object array)
+        {
+            return (array as Array)?.Length ?? 0;
+        }
+
+        /// <summary>
+        /// A copy in which the parts at the paths that have no id yet get new ones, as the server
+        /// gives them; a file without a file id gets its id as one.
+        /// </summary>
+        private static object GiveIds(object obj, params string[] paths)
+        {
+            var json = JObject.FromObject(obj);
+
+            foreach (var part in paths.SelectMany(json.SelectTokens).OfType<JObject>().ToList())
+            {
+                if (part["guid"]?.Type != JTokenType.Object)
+                {
+                    part["guid"] = JObject.FromObject(new TGuid { id = Guid.NewGuid().ToString() });
+                }
+
+                if (part["clientFileId"]?.Type == JTokenType.Null)
+                {
+                    part["clientFileId"] = part["guid"]["id"];
+                }
+            }
+
+            return json.ToObject(obj.GetType());
+        }
+
         private List<object> Objects(string type)
         {
             if (!store.TryGetValue(type, out var objects))
@@ -187,16 +239,28 @@ namespace Com.Torsatra.ServiceManager.StandIn
         }
 
         /// <summary>
+        /// The stored objects of the types whose ids are the given id or ids.
+        /// </summary>
+        private List<object> Stored(object ids, params string[] types)
+        {
+            var keys = Keys(ids);
+
+            return types.SelectMany(Objects).Where(obj => keys.Contains(Id(obj))).ToList();
+        }
+
+        /// <summary>
         /// Deletes the objects with the given id or ids and returns them marked deleted.
         /// </summary>
-        private Func<object[], IEnumerable<object>> Delete(string type)
+        private Func<object[], IEnumerable<object>> Delete(params string[] types)
         {
             return p =>
             {
-                var ids = Keys(p[0]);
-                var deleted = Objects(type).Where(obj => ids.Contains(Id(obj))).ToList();
+                var deleted = Stored(p[0], types);
 
-                Objects(type).RemoveAll(deleted.Contains);
+                foreach (var type in types)
+                {
+                    Objects(type).RemoveAll(deleted.Contains);
+                }
 
                 foreach (var obj in deleted.OfType<TBaseObject>())
                 {
@@ -239,6 +303,111 @@ namespace Com.Torsatra.ServiceManager.StandIn
             }
 
             return new[] { obj };
+        }
+
+        private TGuid PackStatus(string name)
+        {
+            return Objects("TSessionConstant").Cast<TSessionConstant>().FirstOrDefault(constant => constant.group == "AvatarsPackStatusIds" && constant.name == name)?.id;
+        }
+
+        private IEnumerable<object> SetPacksStatus(object ids, string status)
+        {
+            var packs = Stored(ids, Packs);
+
+            packs.ForEach(pack => Put(pack, "status", PackStatus(status)));
+
+            return packs;
+        }
+
+        /// <summary>
+        /// Packs whose name contains the mask, published ones only if asked, at most as many as asked.
+        /// </summary>
+        private IEnumerable<object> FindPacks(object[] p)
+        {
+            return Objects("TAvatarsPack")
+                .Where(pack => ((string)Member(pack, "name") ?? string.Empty).IndexOf((string)p[0] ?? string.Empty, StringComparison.OrdinalIgnoreCase) >= 0)
+                .Where(pack => !(bool)p[1] || Key(Member(pack, "status")) == PackStatus("Published")?.id)
+                .Take((int)p[2]);
+        }
+
+        /// <summary>
+        /// Saves a pack as Set does, but the server keeps its status (a new one is unpublished) and
+        /// gives its new avatars and their files ids; its list row gets the new name and avatars.
+        /// </summary>
+        private IEnumerable<object> SetPack(object[] p)
+        {
+            var pack = GiveIds(p[0], "avatars[*]", "avatars[*].image");
+
+            Put(pack, "status", Member(Stored(Id(pack), "TAvatarsPack").FirstOrDefault(), "status") ?? PackStatus("Unpublished"));
+            pack = Set(new[] { pack }).Single();
+
+            foreach (var item in Stored(Id(pack), "TAvatarsPackListItem"))
+            {
+                Put(item, "name", Member(pack, "name"));
+                Put(item, "avatars", Member(pack, "avatars"));
+                Put(item, "total", Count(Member(pack, "avatars")));
+            }
+
+            return new[] { pack };
+        }
+
+        /// <summary>
+        /// Publishes the packs; the archive date and time zone given (or none) become the packs'.
+        /// </summary>
+        private IEnumerable<object> PublishPacks(object[] p)
+        {
+            var guids = Member(p[0], "guids");
+
+            foreach (var pack in Stored(guids, "TAvatarsPack"))
+            {
+                Put(pack, "archiveDate", Member(p[0], "archiveDate"));
+                Put(pack, "timezone", Member(p[0], "timezone") ?? Member(pack, "timezone"));
+            }
+
+            return SetPacksStatus(guids, "Published");
+        }
+
+        /// <summary>
+        /// The first pack gets the avatars of the others, which are deleted.
+        /// </summary>
+        private IEnumerable<object> MergePacks(object[] p)
+        {
+            var ids = Keys(p[0]);
+
+            foreach (var type in Packs)
+            {
+                var packs = ids.SelectMany(id => Stored(id, type)).ToList();
+
+                if (packs.Count > 1)
+                {
+                    Put(packs[0], "avatars", packs.SelectMany(pack => (IEnumerable<object>)Member(pack, "avatars") ?? new object[0]).ToList());
+                    Put(packs[0], "total", packs.Sum(pack => (int?)Member(pack, "total") ?? 0));
+                    Objects(type).RemoveAll(packs.Skip(1).Contains);
+                }
+            }
+
+            return Stored(ids.FirstOrDefault(), Packs);
+        }
+
+        /// <summary>
+        /// The predefined packs become the stored packs of the given ids, in that order.
+        /// </summary>
+        private IEnumerable<object> SetPredefinedAvatars(object[] p)
+        {
+            var type = FindType("TPredefinedAvatarsSettingsPack");
+            var settings = Keys(Member(p[0], "packIds")).SelectMany(id => Stored(id, "TAvatarsPack")).Select(pack =>
+            {
+                var item = JToken.FromObject(pack).ToObject(type);
+
+                Put(item, "total", Count(Member(pack, "avatars")));
+
+                return item;
+            }).ToList();
+
+            Objects(type.Name).Clear();
+            Objects(type.Name).AddRange(settings);
+
+            return settings;
         }
 
         private IEnumerable<object> Login(object[] p)

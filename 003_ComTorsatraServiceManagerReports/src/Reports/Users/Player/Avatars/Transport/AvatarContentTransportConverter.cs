@@ -4,8 +4,8 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Avatars.Trans
     using System.Linq;
     using System.Threading.Tasks;
     using BizLogic;
-    using Common;
-    using Common.FileStorage.Transport;
+    using Com.Torsatra.ServiceManager.Reports.Common;
+    using Reports.Common.FileStorage.Transport;
     using TransportLayer;
     using TL = Com.Torsatra.ServiceManager.Reports.Common.TLConverter;
 

@@ -124,7 +124,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Avatars.Prede
             SettingPacks = new ObservableCollection<PredefinedAvatarsSettingsPackViewModel>(settingsPackViewModels);
 
             // Lists every pack as a candidate to add, including ones not yet published.
-            var packsResult = await repository.Find(null, false);
+            var packsResult = await repository.Find(null, false, int.MaxValue);
             var packItemViewModels = packsResult.Value.Select(item => new AvatarsPackItemViewModel(item));
             
             PackItems = new ObservableCollection<AvatarsPackItemViewModel>(packItemViewModels);

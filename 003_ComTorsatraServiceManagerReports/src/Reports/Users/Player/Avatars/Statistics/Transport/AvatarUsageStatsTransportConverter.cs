@@ -4,9 +4,9 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Avatars.Stati
     using System.Threading.Tasks;
     using BizLogic;
     using Com.Torsatra.ServiceManager.Reports.Common;
-    using Common.FileStorage;
+    using Reports.Common.FileStorage;
     using TransportLayer;
-    using File = Common.FileStorage.Transport.FileStorageItemTransportConverter;
+    using File = Reports.Common.FileStorage.Transport.FileStorageItemTransportConverter;
 
     public static class AvatarUsageStatsTransportConverter
     {
