@@ -189,11 +189,6 @@ namespace Com.Torsatra.ServiceManager.StandIn
             field?.SetValue(obj, value == null ? null : JToken.FromObject(value).ToObject(field.FieldType));
         }
 
-        private static int Count(object array)
-        {
-            return (array as Array)?.Length ?? 0;
-        }
-
         /// <summary>
         /// A copy in which the parts at the paths that have no id yet get new ones, as the server
         /// gives them; a file without a file id gets its id as one.
@@ -332,23 +327,15 @@ namespace Com.Torsatra.ServiceManager.StandIn
 
         /// <summary>
         /// Saves a pack as Set does, but the server keeps its status (a new one is unpublished) and
-        /// gives its new avatars and their files ids; its list row gets the new name and avatars.
+        /// gives its new avatars and their files ids.
         /// </summary>
         private IEnumerable<object> SetPack(object[] p)
         {
             var pack = GiveIds(p[0], "avatars[*]", "avatars[*].image");
 
             Put(pack, "status", Member(Stored(Id(pack), "TAvatarsPack").FirstOrDefault(), "status") ?? PackStatus("Unpublished"));
-            pack = Set(new[] { pack }).Single();
 
-            foreach (var item in Stored(Id(pack), "TAvatarsPackListItem"))
-            {
-                Put(item, "name", Member(pack, "name"));
-                Put(item, "avatars", Member(pack, "avatars"));
-                Put(item, "total", Count(Member(pack, "avatars")));
-            }
-
-            return new[] { pack };
+            return Set(new[] { pack });
         }
 
         /// <summary>
@@ -399,7 +386,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
             {
                 var item = JToken.FromObject(pack).ToObject(type);
 
-                Put(item, "total", Count(Member(pack, "avatars")));
+                Put(item, "total", (Member(pack, "avatars") as Array)?.Length ?? 0);
 
                 return item;
             }).ToList();
