@@ -1,0 +1,28 @@
+using Com.Torsatra.ServiceManager.ReportsBase.Descriptors;
+
+namespace Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer.PokerGames
+{
+    public class PokerGamesFolder : ReportFolder
+    {
+        public PokerGamesFolder()
+            : base("Poker games",
+                // The reports of this folder: their descriptors are added to this list.
+                new ITreeConfigReportItem[]
+                {
+                })
+        {
+        }
+    }
+
+    public class TournamentTicketDescriptor : PlaceholderReport
+    {
+        public TournamentTicketDescriptor()
+            : base("Tournament tickets", typeof(BLTournamentTicket))
+        {
+        }
+    }
+
+    public class BLTournamentTicket : PlaceholderRow
+    {
+    }
+}

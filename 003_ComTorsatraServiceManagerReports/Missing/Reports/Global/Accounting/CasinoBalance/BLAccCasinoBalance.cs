@@ -1,0 +1,59 @@
+using System;
+using System.Runtime.Serialization;
+using Com.Torsatra.ServiceManager.BizLogic;
+using Com.Torsatra.ServiceManager.Reports.Registrators;
+using Com.Torsatra.ServiceManager.TransportLayer;
+
+namespace Com.Torsatra.ServiceManager.Reports.Reports.Global.Accounting.CasinoBalance
+{
+    public class BLAccCasinoBalance : PlaceholderRow
+    {
+        protected BLAccCasinoBalance()
+        {
+        }
+
+        protected BLAccCasinoBalance(TAccCasinoBalance transport, IServer server)
+            : base(transport, server)
+        {
+            ExpenseOrRevenue = transport.expenseOrRevenue;
+        }
+
+        public string ExpenseOrRevenue { get; }
+    }
+
+    [Serializable]
+    public class BLAccCasinoBalanceFilter : PlaceholderFilter
+    {
+        public BLAccCasinoBalanceFilter()
+        {
+        }
+
+        public BLAccCasinoBalanceFilter(IServer server)
+            : base(server)
+        {
+        }
+
+        protected BLAccCasinoBalanceFilter(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+        }
+    }
+
+    [Serializable]
+    public class ClubGameWalletAccountingReportFilter : PlaceholderFilter
+    {
+        public ClubGameWalletAccountingReportFilter()
+        {
+        }
+
+        public ClubGameWalletAccountingReportFilter(IServer server)
+            : base(server)
+        {
+        }
+
+        protected ClubGameWalletAccountingReportFilter(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+        }
+    }
+}

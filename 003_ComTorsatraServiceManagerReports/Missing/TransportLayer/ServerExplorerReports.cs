@@ -1,0 +1,76 @@
+namespace Com.Torsatra.ServiceManager.TransportLayer
+{
+    // The rows of the Server Explorer's report lists; no file of this code shows more of them.
+    public class TAccSummary : TBaseObject
+    {
+    }
+
+    public class TAccCasinoBalance : TBaseObject
+    {
+        public string expenseOrRevenue;
+    }
+
+    public class TAccPlayerBalance : TBaseObject
+    {
+    }
+
+    public class TAccAffiliatesWebmasterPayments : TBaseObject
+    {
+    }
+
+    public class TAccAffiliateExpense : TBaseObject
+    {
+    }
+
+    public class TAgentsBalance : TBaseObject
+    {
+    }
+
+    public class TPromoUsage : TBaseObject
+    {
+    }
+
+    public class TReferringSettings : TBaseObject
+    {
+    }
+
+    public class TRequestedReport : TBaseObject
+    {
+    }
+
+    public class TPlayerStatistics : TBaseObject
+    {
+    }
+
+    public class TRemoteSystem : TBaseObject
+    {
+    }
+
+    public class TRemoteGame : TBaseObject
+    {
+    }
+
+    public class TRemoteGameSession : TBaseObject
+    {
+    }
+
+    public class TRemoteActivitySummary : TBaseObject
+    {
+    }
+
+    public class TRemoteActivityHistory : TBaseObject
+    {
+    }
+
+    public class TRummyTableGroup : TBaseObject
+    {
+    }
+
+    public class TRummyTable : TBaseObject
+    {
+    }
+
+    public class TRummyHand : TBaseObject
+    {
+    }
+}
