@@ -2,7 +2,6 @@ using System;
 using Com.Torsatra.ServiceManager.CommManagers;
 using Com.Torsatra.ServiceManager.Reports.Common.Resources;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Webmaster.Accounting.AffiliateExpenses;
-using Com.Torsatra.ServiceManager.ReportsBase.Attributes;
 using Com.Torsatra.ServiceManager.ReportsBase.Descriptors;
 using Com.Torsatra.ServiceManager.ReportsBase.Permissions;
 

@@ -3,7 +3,6 @@ using Com.Torsatra.ServiceManager.CommManagers;
 using Com.Torsatra.ServiceManager.Reports.Common.Resources;
 using Com.Torsatra.ServiceManager.Reports.Reports.Common.Filters;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Webmaster.Accounting.AffiliateBalance;
-using Com.Torsatra.ServiceManager.ReportsBase.Attributes;
 using Com.Torsatra.ServiceManager.ReportsBase.Descriptors;
 using Com.Torsatra.ServiceManager.ReportsBase.Permissions;
 
