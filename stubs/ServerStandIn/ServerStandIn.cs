@@ -81,6 +81,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "MERGE_AVATARS_PACK", MergePacks },
                 { "SET_PREDEFINED_AVATARS_SETTINGS", SetPredefinedAvatars },
                 { "SET_COMMON_GAME_CONFIG", Set },
+                { "UPDATE_COMP_POINTS_LEVELS_AND_RECALCULATE_PLAYERS", p => ((IEnumerable)p[0]).Cast<object>().SelectMany(level => Set(new[] { level })).ToList() },
                 { "DELETE_PLAYER_COMMENT", Delete("TPlayerComment") },
                 { "DELETE_AVATARS_PACKS", Delete(Packs) }
             };
