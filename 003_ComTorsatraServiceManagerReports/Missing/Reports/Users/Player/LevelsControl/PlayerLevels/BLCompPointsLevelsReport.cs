@@ -46,7 +46,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.LevelsControl
 
         public override string[] GetOrderProperties()
         {
-            return new[] { nameof(Priority) };
+            return new[] { nameof(Name), nameof(Priority), nameof(Default), nameof(Manual) };
         }
     }
 }

@@ -8,7 +8,7 @@ using Com.Torsatra.ServiceManager.ReportsBase.Permissions;
 namespace Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer.Comppoints
 {
     /// <summary>
-    /// The comp-points levels, ordered by priority. Its actions (manage levels, level benefit
+    /// The comp-points levels. Its actions (manage levels, level benefit
     /// details) join its ActionTree when they compile.
     /// </summary>
     public class CompPointsLevelsDescriptor : ReportDescriptor, ITreeConfigReportItem
