@@ -26,7 +26,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.LevelsControl
         public bool LevelBenefitDetailsEnabled { get; set; }
         public Action<string, BLBaseGUID> OpenLevelBenefitDetails;
         public IReadOnlyList<CompPointsLevel> Levels { get; set; }
-        public IReadOnlyDictionary<Common.DatePeriod, string> PeriodNames { get; set; }
+        public IReadOnlyDictionary<Reports.Common.DatePeriod, string> PeriodNames { get; set; }
 
         public BLBaseGUID SelectedLevelId { get; set; }
         public BonusSettingsBean BonusSettingsBean { get; set; }
