@@ -82,7 +82,10 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "SET_PREDEFINED_AVATARS_SETTINGS", SetPredefinedAvatars },
                 { "SET_COMMON_GAME_CONFIG", Set },
                 { "DELETE_PLAYER_COMMENT", Delete("TPlayerComment") },
-                { "DELETE_AVATARS_PACKS", Delete(Packs) }
+                { "DELETE_AVATARS_PACKS", Delete(Packs) },
+                { "GET_SMS_PROVIDERS", List("TSmsProviderListItem") },
+                { "GET_SMS_PROVIDER", Get("TSmsProvider") },
+                { "SET_SMS_PROVIDER", SetSmsProvider }
             };
         }
 
@@ -337,6 +340,18 @@ namespace Com.Torsatra.ServiceManager.StandIn
             item.objectStatus = ((TBaseObject)notification).objectStatus;
 
             return new[] { item };
+        }
+
+        /// <summary>
+        /// Stores the provider's settings; the statistics stay the server's.
+        /// </summary>
+        private IEnumerable<object> SetSmsProvider(object[] p)
+        {
+            var provider = Copy(p[0]);
+
+            Put(provider, "faceStatistics", Member(Stored(Id(provider), "TSmsProvider").FirstOrDefault(), "faceStatistics"));
+
+            return Set(new[] { provider });
         }
 
         private IEnumerable<object> CancelPlayerNotification(object[] p)
