@@ -1,0 +1,18 @@
+namespace Com.Torsatra.ServiceManager.TransportLayer
+{
+    /// <summary>
+    /// A link of a message: its type (a MessageInternalLinkTypes constant) and the target the type uses.
+    /// </summary>
+    public class TInternalLink
+    {
+        public TGuid type;
+
+        public string name;
+
+        public string url;
+
+        public TGuid tournament;
+
+        public TGuid tournamentSetting;
+    }
+}
