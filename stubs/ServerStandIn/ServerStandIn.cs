@@ -101,7 +101,10 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "SET_COMMON_GAME_CONFIG", Set },
                 { "UPDATE_COMP_POINTS_LEVELS_AND_RECALCULATE_PLAYERS", p => ((IEnumerable)p[0]).Cast<object>().SelectMany(level => Set(new[] { level })).ToList() },
                 { "DELETE_PLAYER_COMMENT", Delete("TPlayerComment") },
-                { "DELETE_AVATARS_PACKS", Delete(Packs) }
+                { "DELETE_AVATARS_PACKS", Delete(Packs) },
+                { "GET_SMS_PROVIDERS", List("TSmsProviderListItem") },
+                { "GET_SMS_PROVIDER", Get("TSmsProvider") },
+                { "SET_SMS_PROVIDER", SetSmsProvider }
             };
         }
 
@@ -356,6 +359,18 @@ namespace Com.Torsatra.ServiceManager.StandIn
             item.objectStatus = ((TBaseObject)notification).objectStatus;
 
             return new[] { item };
+        }
+
+        /// <summary>
+        /// Stores the provider's settings; the statistics stay the server's.
+        /// </summary>
+        private IEnumerable<object> SetSmsProvider(object[] p)
+        {
+            var provider = Copy(p[0]);
+
+            Put(provider, "faceStatistics", Member(Stored(Id(provider), "TSmsProvider").FirstOrDefault(), "faceStatistics"));
+
+            return Set(new[] { provider });
         }
 
         private IEnumerable<object> CancelPlayerNotification(object[] p)

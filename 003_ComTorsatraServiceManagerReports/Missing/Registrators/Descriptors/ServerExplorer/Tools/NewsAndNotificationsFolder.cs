@@ -1,3 +1,4 @@
+using Com.Torsatra.ServiceManager.Reports.Reports.Global.Tools.SmsProviders;
 using Com.Torsatra.ServiceManager.ReportsBase.Descriptors;
 
 namespace Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer.Tools
@@ -9,6 +10,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExp
                 // The reports of this folder: their descriptors are added to this list.
                 new ITreeConfigReportItem[]
                 {
+                    new SmsProvidersDescriptor()
                 })
         {
         }
