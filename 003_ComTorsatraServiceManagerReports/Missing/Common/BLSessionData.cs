@@ -42,6 +42,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Common
                 codes.TryGetValue(pair.Key, out var code) ? code : pair.Value,
                 attributes.TryGetValue(pair.Key, out var flags) ? (WalletAttribute)int.Parse(flags, CultureInfo.InvariantCulture) : WalletAttribute.None));
             ServerFormatProvider = new ServerFormatProvider(walletTypes);
+            AccCoarseningConfig = new BLCoarseningConfig(TimeSpan.FromMinutes(Options.AccCoarseningMinutes));
         }
 
         public BLConstants Constants { get; }
@@ -55,6 +56,11 @@ namespace Com.Torsatra.ServiceManager.Reports.Common
         public BLOptions Options { get; }
 
         public ServerFormatProvider ServerFormatProvider { get; }
+
+        /// <summary>
+        /// The step in which the server keeps accounting sums (option AccCoarseningMinutes).
+        /// </summary>
+        public BLCoarseningConfig AccCoarseningConfig { get; }
 
         /// <summary>
         /// True while the server's session is the one this data was read from.
@@ -87,6 +93,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Common
             DowngradeLevelRule = options.TryGetValue(nameof(DowngradeLevelRule), out var rule) ? (DowngradeLevelRule)Enum.Parse(typeof(DowngradeLevelRule), rule) : DowngradeLevelRule.ToDefaultLevel;
             PlayerEmailConfirmationNewPlayerTemplateId = GetId(options, nameof(PlayerEmailConfirmationNewPlayerTemplateId));
             PlayerEmailConfirmationExistingPlayerTemplateId = GetId(options, nameof(PlayerEmailConfirmationExistingPlayerTemplateId));
+            AccCoarseningMinutes = options.TryGetValue(nameof(AccCoarseningMinutes), out var minutes) ? int.Parse(minutes, CultureInfo.InvariantCulture) : 60;
         }
 
         public LanguageCode DefaultLanguageCode { get; }
@@ -96,6 +103,8 @@ namespace Com.Torsatra.ServiceManager.Reports.Common
         public BLBaseGUID PlayerEmailConfirmationNewPlayerTemplateId { get; }
 
         public BLBaseGUID PlayerEmailConfirmationExistingPlayerTemplateId { get; }
+
+        public int AccCoarseningMinutes { get; }
 
         private static BLBaseGUID GetId(IReadOnlyDictionary<string, string> options, string name)
         {

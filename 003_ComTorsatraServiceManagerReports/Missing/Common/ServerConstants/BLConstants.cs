@@ -32,6 +32,8 @@ namespace Com.Torsatra.ServiceManager.Reports.Common.ServerConstants
 
         public BLAvatarStatuses AvatarStatuses { get; private set; }
 
+        public DatePeriodIds DatePeriodIds { get; private set; }
+
         public BLBonusSettingTypes BonusSettingTypes { get; private set; }
 
         public AvatarTypeIds AvatarTypeIds { get; private set; }
@@ -73,6 +75,30 @@ namespace Com.Torsatra.ServiceManager.Reports.Common.ServerConstants
         public BLUserAccessAreas UserAccessAreas { get; private set; }
 
         public BLUserTypes UserTypes { get; private set; }
+    }
+
+    /// <summary>
+    /// The ids of the date periods, named as the values of DatePeriod.
+    /// </summary>
+    public class DatePeriodIds
+    {
+        public BLBaseGUID Minute { get; private set; }
+
+        public BLBaseGUID Hour { get; private set; }
+
+        public BLBaseGUID Day { get; private set; }
+
+        public BLBaseGUID Week { get; private set; }
+
+        public BLBaseGUID Month { get; private set; }
+
+        public BLBaseGUID MonthOf31Days { get; private set; }
+
+        public BLBaseGUID Quarter { get; private set; }
+
+        public BLBaseGUID Year { get; private set; }
+
+        public BLBaseGUID Era { get; private set; }
     }
 
     public class BLAvatarStatuses
