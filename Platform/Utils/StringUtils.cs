@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using System.Linq;
+
 namespace Com.Torsatra.ServiceManager.Utils
 {
     public static class StringUtils
@@ -8,6 +11,19 @@ namespace Com.Torsatra.ServiceManager.Utils
         public static string ReplaceEndsOfLines(string text)
         {
             return text.Replace("\r\n", "\n").Replace('\r', '\n').Replace("\n", "\r\n");
+        }
+
+        /// <summary>
+        /// The parts of the text between separators, trimmed; blank parts are left out.
+        /// </summary>
+        public static IReadOnlyList<string> SplitAndTrim(string text, char separator)
+        {
+            return (text ?? string.Empty).Split(separator).Select(part => part.Trim()).Where(part => part.Length > 0).ToList();
+        }
+
+        public static bool IsEmpty<T>(this IEnumerable<T> items)
+        {
+            return items == null || !items.Any();
         }
     }
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.Reports.Common.Languages;
+using Com.Torsatra.ServiceManager.Reports.Reports.Users.Common;
 using Com.Torsatra.ServiceManager.TransportLayer;
 
 namespace Com.Torsatra.ServiceManager.Reports.Common
@@ -71,6 +72,21 @@ namespace Com.Torsatra.ServiceManager.Reports.Common
         public static DateTime? PrepareDateTime(DateTime date)
         {
             return date == DateTime.MinValue ? (DateTime?)null : DateTime.SpecifyKind(date, DateTimeKind.Utc);
+        }
+
+        public static BLPlayer GetPlayer(TUser player, IServer server)
+        {
+            return player == null ? null : new BLPlayer(player, server);
+        }
+
+        /// <summary>
+        /// The user who did it, or the system when no user did.
+        /// </summary>
+        public static BLInitiator GetInitiator(TInitiator initiator)
+        {
+            var user = initiator?.user;
+
+            return user == null ? new BLInitiator("System", null) : new BLInitiator(user.name, GetBaseGUID(user.guid));
         }
 
         public static TimeSpan GetTimeSpan(long milliseconds)

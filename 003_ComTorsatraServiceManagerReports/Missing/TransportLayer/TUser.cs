@@ -1,0 +1,36 @@
+namespace Com.Torsatra.ServiceManager.TransportLayer
+{
+    /// <summary>
+    /// A user of the server (player, operator, agent, ...): login, full name, face, user type.
+    /// </summary>
+    public class TUser : TBaseObject
+    {
+        public string name;
+
+        public string fullName;
+
+        public string face;
+
+        public TGuid userType;
+    }
+
+    /// <summary>
+    /// Who did something: a user, or nobody (the system).
+    /// </summary>
+    public class TInitiator
+    {
+        public TUser user;
+    }
+
+    /// <summary>
+    /// The users one login mask found; single when the mask names one user.
+    /// </summary>
+    public class TFoundUsersList
+    {
+        public string searchMask;
+
+        public bool single;
+
+        public TUser[] users;
+    }
+}
