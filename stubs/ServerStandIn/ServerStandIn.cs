@@ -6,6 +6,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.CommManagers;
 using Com.Torsatra.ServiceManager.TransportLayer;
@@ -55,6 +56,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "GET_PERMISSIONS", p => (current ?? throw new UnauthorizedAccessException("Not logged in.")).permissions },
                 { "GET_SESSION_CONSTANTS", List("TSessionConstant") },
                 { "GET_DICTIONARIES", List("TDictionary") },
+                { "FIND_USERS_BY_LOGIN", FindUsers },
                 { "GET_ACC_CLUB_GAMES_BALANCE", List("TAccCasinoBalance") },
                 { "LIST_COMP_POINTS_LEVELS", List("TCompPointsLevel") },
                 { "GET_PREDEFINED_AVATARS_SETTINGS", List("TPredefinedAvatarsSettingsPack") },
@@ -239,6 +241,25 @@ namespace Com.Torsatra.ServiceManager.StandIn
             }
 
             return new[] { obj };
+        }
+
+        /// <summary>
+        /// For each login mask ('*' any text, case ignored) the stored users of the given types
+        /// (none: any) and face (null: any), marked single when there is exactly one.
+        /// </summary>
+        private IEnumerable<object> FindUsers(object[] p)
+        {
+            var types = Keys(p[1]);
+            var users = Objects("TUser").Where(user => (types.Count == 0 || TryGet(user, "userType", out var type) && types.Contains(Key(type)))
+                && (p[2] == null || TryGet(user, "face", out var face) && Equals(face, p[2]))).ToList();
+
+            return ((IEnumerable<string>)p[0]).Select(mask =>
+            {
+                var pattern = new Regex("^" + Regex.Escape(mask).Replace("\\*", ".*") + "$", RegexOptions.IgnoreCase);
+                var found = users.Where(user => TryGet(user, "name", out var name) && name is string text && pattern.IsMatch(text)).ToList();
+
+                return JObject.FromObject(new { searchMask = mask, single = found.Count == 1, users = found }).ToObject(FindType("TFoundUsersList"));
+            }).ToList();
         }
 
         private IEnumerable<object> Login(object[] p)
