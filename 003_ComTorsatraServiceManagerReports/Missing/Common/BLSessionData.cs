@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Linq;
 using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.CommManagers;
+using Com.Torsatra.ServiceManager.Reports.Common.Games;
 using Com.Torsatra.ServiceManager.Reports.Common.Languages;
 using Com.Torsatra.ServiceManager.Reports.Common.ServerConstants;
 using Com.Torsatra.ServiceManager.Reports.Registrators;
@@ -23,6 +24,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Common
         private readonly IReadOnlyList<TSessionConstant> constants;
         private readonly IReadOnlyList<TDictionary> dictionaries;
         private readonly Dictionary<BLBaseGUID, BLWalletType> walletTypes;
+        private readonly Lazy<BLGamesConfig> gamesConfig;
 
         public BLSessionData(ServerConnect server)
         {
@@ -43,6 +45,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Common
                 attributes.TryGetValue(pair.Key, out var flags) ? (WalletAttribute)int.Parse(flags, CultureInfo.InvariantCulture) : WalletAttribute.None));
             ServerFormatProvider = new ServerFormatProvider(walletTypes);
             AccCoarseningConfig = new BLCoarseningConfig(TimeSpan.FromMinutes(Options.AccCoarseningMinutes));
+            gamesConfig = new Lazy<BLGamesConfig>(() => new BLGamesConfig(server.Transport.Call(MethodIdCM.GET_GAMES_CONFIG.Name, new object[0]).Objects.OfType<TGamesConfig>().FirstOrDefault(), Constants.GameMetaTypes));
         }
 
         public BLConstants Constants { get; }
@@ -61,6 +64,11 @@ namespace Com.Torsatra.ServiceManager.Reports.Common
         /// The step in which the server keeps accounting sums (option AccCoarseningMinutes).
         /// </summary>
         public BLCoarseningConfig AccCoarseningConfig { get; }
+
+        /// <summary>
+        /// The games config, asked of the server (GET_GAMES_CONFIG) when first read.
+        /// </summary>
+        public BLGamesConfig GamesConfig => gamesConfig.Value;
 
         /// <summary>
         /// True while the server's session is the one this data was read from.

@@ -171,10 +171,19 @@ namespace Com.Torsatra.ServiceManager.Reports.Common.ServerConstants
     }
 
     /// <summary>
-    /// The meta types of games; no file of this code names one.
+    /// The ids of the game meta types, named as the values of GameMetaType.
     /// </summary>
     public class BLGameMetaTypes
     {
+        public BLBaseGUID Poker { get; private set; }
+
+        public BLBaseGUID ChinesePoker { get; private set; }
+
+        public BLBaseGUID Casino { get; private set; }
+
+        public BLBaseGUID Rummy { get; private set; }
+
+        public BLBaseGUID Remote { get; private set; }
     }
 
     public class BLGamesConfigOptions
