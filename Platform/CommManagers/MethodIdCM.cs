@@ -15,6 +15,7 @@ namespace Com.Torsatra.ServiceManager.CommManagers
         public static readonly MethodId GET_DICTIONARIES = Id("Get dictionaries");
         public static readonly MethodId FIND_USERS_BY_LOGIN = Id("Find users by login masks");
         public static readonly MethodId GET_GAMES_CONFIG = Id("Get games config");
+        public static readonly MethodId GET_PLAYER_LEVEL_NAMES = Id("Get player level names");
 
         public static readonly MethodId GET_ACC_SUMMARY = Id("Get accounting summary");
         public static readonly MethodId GET_ACC_CASINO_BALANCE = Id("Get house balance");

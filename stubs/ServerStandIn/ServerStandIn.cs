@@ -58,6 +58,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "GET_DICTIONARIES", List("TDictionary") },
                 { "FIND_USERS_BY_LOGIN", FindUsers },
                 { "GET_GAMES_CONFIG", List("TGamesConfig") },
+                { "GET_PLAYER_LEVEL_NAMES", List("TPlayerLevelNames") },
                 { "GET_ACC_CLUB_GAMES_BALANCE", List("TAccCasinoBalance") },
                 { "LIST_COMP_POINTS_LEVELS", List("TCompPointsLevel") },
                 { "GET_PREDEFINED_AVATARS_SETTINGS", List("TPredefinedAvatarsSettingsPack") },

@@ -33,4 +33,12 @@ namespace Com.Torsatra.ServiceManager.TransportLayer
 
         public TUser[] users;
     }
+
+    /// <summary>
+    /// The names of the players' levels (GET_PLAYER_LEVEL_NAMES).
+    /// </summary>
+    public class TPlayerLevelNames
+    {
+        public TDictionaryItem[] compPointsLevelNames;
+    }
 }

@@ -80,7 +80,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Common.Games
 
         public string Name { get; }
 
-        public IReadOnlyDictionary<BLBaseGUID, BLRemoteGame> Games { get; }
+        public Dictionary<BLBaseGUID, BLRemoteGame> Games { get; }
     }
 
     public class BLGameFilterCategory
