@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -6,6 +7,9 @@ using System.Threading.Tasks;
 using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.CommManagers;
 using Com.Torsatra.ServiceManager.Reports.Common;
+using Com.Torsatra.ServiceManager.Reports.Common.Games;
+using Com.Torsatra.ServiceManager.Reports.Reports.Common.GameFilterItem;
+using Com.Torsatra.ServiceManager.ReportsBase.Selectors;
 using Com.Torsatra.ServiceManager.Reports.Reports.Common.Filters;
 using Com.Torsatra.ServiceManager.Reports.Reports.Common.FindObjects.User;
 using Com.Torsatra.ServiceManager.Reports.Reports.Common.FindObjects.User.View;
@@ -42,13 +46,23 @@ namespace ServiceManager.Tests
                   "objects": {
                     "TSessionConstant": [
                       { "group": "UserTypes", "name": "Player", "id": { "id": "u1" } },
+                      { "group": "GameMetaTypes", "name": "Casino", "id": { "id": "mc" } },
+                      { "group": "GameMetaTypes", "name": "Remote", "id": { "id": "mr" } },
                       { "group": "Options", "name": "AccCoarseningMinutes", "id": { "id": "30" } } ],
                     "TDictionary": [ { "name": "DYID_USER_TYPE", "items": [ { "id": { "id": "u1" }, "value": "Player" }, { "id": { "id": "u2" }, "value": "Agent" } ] } ],
                     "TUser": [
                       { "guid": { "id": "1" }, "name": "ann", "userType": { "id": "u1" } },
                       { "guid": { "id": "2" }, "name": "bob", "userType": { "id": "u1" } },
                       { "guid": { "id": "3" }, "name": "Bill", "userType": { "id": "u1" } },
-                      { "guid": { "id": "4" }, "name": "ben", "userType": { "id": "u2" } } ]
+                      { "guid": { "id": "4" }, "name": "ben", "userType": { "id": "u2" } } ],
+                    "TGamesConfig": [ {
+                      "casinoGames": [ { "guid": { "id": "c1" }, "name": "slots", "caption": "Slots", "metaTypes": [ { "id": "mc" } ] } ],
+                      "remoteSystems": [
+                        { "guid": { "id": "s1" }, "name": "Beta", "games": [
+                          { "guid": { "id": "r1" }, "caption": "Dice", "metaTypes": [ { "id": "mr" } ], "wallets": [ { "id": "w1" } ] },
+                          { "guid": { "id": "r2" }, "caption": "Dice", "wallets": [ { "id": "w2" } ] } ] },
+                        { "guid": { "id": "s2" }, "name": "Alpha", "games": [ { "guid": { "id": "r3" }, "caption": "Wheel", "wallets": [ { "id": "w1" }, { "id": "w2" } ] } ] } ]
+                    } ]
                   }
                 }
                 """);
@@ -115,6 +129,27 @@ namespace ServiceManager.Tests
 
             model.Clear();
             Assert.NotEmpty(model.GetErrors(nameof(model.FilterMask)));
+        }
+    
+        [Fact]
+        public async Task RemoteGamesFilterNarrowsGamesByWallets()
+        {
+            var server = await LoggedIn();
+            var config = SessionDataCache.Instance[server].GamesConfig;
+
+            Assert.Equal(GameMetaType.Casino, config.CasinoGamesDictionary["slots"].MetaType);
+            Assert.Equal(GameMetaType.Remote, config.RemoteGamesDictionary[new BLBaseGUID("r1")].MetaType);
+
+            var filter = new RemoteGamesFilter(new SelectorParameters(null, server));
+            IGroupedMultiSelector selector = filter;
+            static List<BLBaseGUID> Ids(params string[] ids) => ids.Select(id => new BLBaseGUID(id)).ToList();
+
+            Assert.Equal(new object[] { "Alpha", "Beta" }, selector.Dictionary.Keys);
+            Assert.Equal(Ids("r3", "r1", "r2"), filter.GetGameIds(Ids()));
+            Assert.Equal(Ids("r3", "r1"), filter.GetGameIds(Ids("w1")));
+
+            selector.SelectedItems = selector.Dictionary["Beta"];
+            Assert.Equal(Ids("r2"), filter.GetGameIds(Ids("w2")));
         }
     }
 }
