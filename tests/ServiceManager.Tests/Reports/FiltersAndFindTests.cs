@@ -9,6 +9,10 @@ using Com.Torsatra.ServiceManager.CommManagers;
 using Com.Torsatra.ServiceManager.Reports.Common;
 using Com.Torsatra.ServiceManager.Reports.Common.Games;
 using Com.Torsatra.ServiceManager.Reports.Reports.Common.GameFilterItem;
+using Com.Torsatra.ServiceManager.Reports.Reports.Common.LevelsFilter;
+using Com.Torsatra.ServiceManager.Reports.Reports.Common.LevelsFilter.View;
+using Com.Torsatra.ServiceManager.Reports.Reports.Users.Common;
+using Com.Torsatra.ServiceManager.UIComponents.BaseUIC.LayoutItems.Value;
 using Com.Torsatra.ServiceManager.ReportsBase.Selectors;
 using Com.Torsatra.ServiceManager.Reports.Reports.Common.Filters;
 using Com.Torsatra.ServiceManager.Reports.Reports.Common.FindObjects.User;
@@ -55,6 +59,7 @@ namespace ServiceManager.Tests
                       { "guid": { "id": "2" }, "name": "bob", "userType": { "id": "u1" } },
                       { "guid": { "id": "3" }, "name": "Bill", "userType": { "id": "u1" } },
                       { "guid": { "id": "4" }, "name": "ben", "userType": { "id": "u2" } } ],
+                    "TPlayerLevelNames": [ { "compPointsLevelNames": [ { "id": { "id": "l1" }, "value": "Bronze" }, { "id": { "id": "l2" }, "value": "Silver" } ] } ],
                     "TGamesConfig": [ {
                       "casinoGames": [ { "guid": { "id": "c1" }, "name": "slots", "caption": "Slots", "metaTypes": [ { "id": "mc" } ] } ],
                       "remoteSystems": [
@@ -150,6 +155,21 @@ namespace ServiceManager.Tests
 
             selector.SelectedItems = selector.Dictionary["Beta"];
             Assert.Equal(Ids("r2"), filter.GetGameIds(Ids("w2")));
+        }
+    
+        [Fact]
+        public async Task LevelsSelectorLoadsLevelNamesAndKeepsKnownSelection()
+        {
+            var server = await LoggedIn();
+            var filter = new LevelsFilter(new SelectorParameters(new LevelSelectorAttribute(true), server));
+            var model = new PlayerLevelsSelectorLayoutItemValueViewModel(new PlayerLevelRepository(server)) { Value = filter };
+
+            filter.SelectItems(new[] { new BLBaseGUID("l2"), new BLBaseGUID("gone") });
+            Assert.True(await ((IAsyncLoadItemValueViewModel)model).Load());
+
+            Assert.Equal(new[] { "N/A", "Bronze", "Silver" }, filter.Items.Values);
+            Assert.Equal(new[] { new BLBaseGUID("l2") }, filter.GetSelectedIds());
+            Assert.Equal("Silver", filter.ToString());
         }
     }
 }
