@@ -12,6 +12,8 @@ namespace Com.Torsatra.ServiceManager.TransportLayer
         public string face;
 
         public TGuid userType;
+
+        public long shortId;
     }
 
     /// <summary>

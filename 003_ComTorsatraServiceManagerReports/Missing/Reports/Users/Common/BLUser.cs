@@ -42,6 +42,9 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Common
         public BLPlayer(TUser transport, IServer server)
             : base(transport, server)
         {
+            ShortId = new ShortId(transport.shortId);
         }
+
+        public ShortId ShortId { get; }
     }
 }
