@@ -40,7 +40,7 @@ namespace Com.Torsatra.ServiceManager.TransportLayer
     /// <summary>
     /// A game of a remote system, with the wallets it is played in.
     /// </summary>
-    public class TRemoteGame : TBaseGame
+    public class TRemoteSystemGame : TBaseGame
     {
         public TGuid[] wallets;
     }
@@ -51,7 +51,7 @@ namespace Com.Torsatra.ServiceManager.TransportLayer
 
         public string name;
 
-        public TRemoteGame[] games;
+        public TRemoteSystemGame[] games;
     }
 
     public class TExternalRemoteSystemGames

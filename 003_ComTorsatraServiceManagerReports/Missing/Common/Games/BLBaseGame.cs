@@ -58,7 +58,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Common.Games
 
     public class BLRemoteGame : BLBaseGame
     {
-        public BLRemoteGame(TRemoteGame transport, BLGameMetaTypes gameMetaTypes)
+        public BLRemoteGame(TRemoteSystemGame transport, BLGameMetaTypes gameMetaTypes)
             : base(transport, gameMetaTypes)
         {
             Wallets = TLConverterBase.GetGUIDsList(transport.wallets);
@@ -73,7 +73,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Common.Games
         {
             Guid = transport.guid.GetBaseGUID();
             Name = transport.name;
-            Games = (transport.games ?? new TRemoteGame[0]).Select(game => new BLRemoteGame(game, gameMetaTypes)).ToDictionary(game => game.Guid);
+            Games = (transport.games ?? new TRemoteSystemGame[0]).Select(game => new BLRemoteGame(game, gameMetaTypes)).ToDictionary(game => game.Guid);
         }
 
         public BLBaseGUID Guid { get; }
