@@ -21,16 +21,6 @@ namespace Com.Torsatra.ServiceManager.ReportsBase.Selectors
         public IServer Server { get; }
     }
 
-    /// <summary>
-    /// A choice of items shown in groups.
-    /// </summary>
-    public interface IGroupedMultiSelector
-    {
-        IReadOnlyList<object> SelectedItems { get; set; }
-
-        IReadOnlyDictionary<object, IReadOnlyList<object>> Dictionary { get; }
-    }
-
     public interface IBaseMultiSelector<T>
     {
         void SetSelectedIds(IReadOnlyList<T> keys);

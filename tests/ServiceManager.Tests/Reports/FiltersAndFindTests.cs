@@ -14,6 +14,7 @@ using Com.Torsatra.ServiceManager.Reports.Reports.Common.LevelsFilter.View;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Common;
 using Com.Torsatra.ServiceManager.UIComponents.BaseUIC.LayoutItems.Value;
 using Com.Torsatra.ServiceManager.Utils;
+using Com.Torsatra.ServiceManager.UIComponents.UserGUI.GroupedCheckedListBoxControl;
 using Com.Torsatra.ServiceManager.ReportsBase.Selectors;
 using Com.Torsatra.ServiceManager.Reports.Reports.Common.Filters;
 using Com.Torsatra.ServiceManager.Reports.Reports.Common.FindObjects.User;
@@ -156,6 +157,16 @@ namespace ServiceManager.Tests
 
             selector.SelectedItems = selector.Dictionary["Beta"];
             Assert.Equal(Ids("r2"), filter.GetGameIds(Ids("w2")));
+
+            var converter = new RemoteGamesGroupedMultiSelectorGuiConverter { Value = filter };
+            var list = (GroupedCheckedListBox)converter.Editor;
+
+            Assert.False(list.Groups[0].Checked);
+            Assert.True(list.Groups[1].Checked);
+            list.Groups[0].Nodes[0].Checked = true;
+            list.Groups[1].Nodes[0].Checked = false;
+            Assert.Same(filter, converter.Value);
+            Assert.Equal(Ids("r3"), filter.GetSelectedIds());
         }
     
         [Fact]
