@@ -2,6 +2,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Windows.Forms;
+using DevExpress.Utils.Svg;
 
 namespace Com.Torsatra.ServiceManager.UIComponents.UserGUI.Common
 {
@@ -13,6 +14,11 @@ namespace Com.Torsatra.ServiceManager.UIComponents.UserGUI.Common
         public static Image ToImage(this byte[] bytes)
         {
             return bytes == null ? null : Image.FromStream(new MemoryStream(bytes));
+        }
+
+        public static SvgImage ToSvgImage(byte[] bytes)
+        {
+            return new SvgImage(new MemoryStream(bytes));
         }
 
         public static byte[] ToByteArray(Image image, ImageFormat format)
