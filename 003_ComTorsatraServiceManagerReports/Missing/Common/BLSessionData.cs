@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Linq;
 using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.CommManagers;
+using Com.Torsatra.ServiceManager.Reports.Common.Games;
 using Com.Torsatra.ServiceManager.Reports.Common.Languages;
 using Com.Torsatra.ServiceManager.Reports.Common.ServerConstants;
 using Com.Torsatra.ServiceManager.Reports.Registrators;
@@ -23,6 +24,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Common
         private readonly IReadOnlyList<TSessionConstant> constants;
         private readonly IReadOnlyList<TDictionary> dictionaries;
         private readonly Dictionary<BLBaseGUID, BLWalletType> walletTypes;
+        private readonly Lazy<BLGamesConfig> gamesConfig;
 
         public BLSessionData(ServerConnect server)
         {
@@ -42,6 +44,8 @@ namespace Com.Torsatra.ServiceManager.Reports.Common
                 codes.TryGetValue(pair.Key, out var code) ? code : pair.Value,
                 attributes.TryGetValue(pair.Key, out var flags) ? (WalletAttribute)int.Parse(flags, CultureInfo.InvariantCulture) : WalletAttribute.None));
             ServerFormatProvider = new ServerFormatProvider(walletTypes);
+            AccCoarseningConfig = new BLCoarseningConfig(TimeSpan.FromMinutes(Options.AccCoarseningMinutes));
+            gamesConfig = new Lazy<BLGamesConfig>(() => new BLGamesConfig(server.Transport.Call(MethodIdCM.GET_GAMES_CONFIG.Name, new object[0]).Objects.OfType<TGamesConfig>().FirstOrDefault(), Constants.GameMetaTypes));
         }
 
         public BLConstants Constants { get; }
@@ -55,6 +59,16 @@ namespace Com.Torsatra.ServiceManager.Reports.Common
         public BLOptions Options { get; }
 
         public ServerFormatProvider ServerFormatProvider { get; }
+
+        /// <summary>
+        /// The step in which the server keeps accounting sums (option AccCoarseningMinutes).
+        /// </summary>
+        public BLCoarseningConfig AccCoarseningConfig { get; }
+
+        /// <summary>
+        /// The games config, asked of the server (GET_GAMES_CONFIG) when first read.
+        /// </summary>
+        public BLGamesConfig GamesConfig => gamesConfig.Value;
 
         /// <summary>
         /// True while the server's session is the one this data was read from.
@@ -87,6 +101,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Common
             DowngradeLevelRule = options.TryGetValue(nameof(DowngradeLevelRule), out var rule) ? (DowngradeLevelRule)Enum.Parse(typeof(DowngradeLevelRule), rule) : DowngradeLevelRule.ToDefaultLevel;
             PlayerEmailConfirmationNewPlayerTemplateId = GetId(options, nameof(PlayerEmailConfirmationNewPlayerTemplateId));
             PlayerEmailConfirmationExistingPlayerTemplateId = GetId(options, nameof(PlayerEmailConfirmationExistingPlayerTemplateId));
+            AccCoarseningMinutes = options.TryGetValue(nameof(AccCoarseningMinutes), out var minutes) ? int.Parse(minutes, CultureInfo.InvariantCulture) : 60;
         }
 
         public LanguageCode DefaultLanguageCode { get; }
@@ -96,6 +111,8 @@ namespace Com.Torsatra.ServiceManager.Reports.Common
         public BLBaseGUID PlayerEmailConfirmationNewPlayerTemplateId { get; }
 
         public BLBaseGUID PlayerEmailConfirmationExistingPlayerTemplateId { get; }
+
+        public int AccCoarseningMinutes { get; }
 
         private static BLBaseGUID GetId(IReadOnlyDictionary<string, string> options, string name)
         {

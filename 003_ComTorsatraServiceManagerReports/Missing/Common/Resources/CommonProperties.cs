@@ -1,7 +1,7 @@
 namespace Com.Torsatra.ServiceManager.Reports.Common.Resources
 {
     /// <summary>
-    /// Captions of the properties that many reports share.
+    /// Captions of the properties that many reports and filters share.
     /// </summary>
     public static class CommonProperties
     {
