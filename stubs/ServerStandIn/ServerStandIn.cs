@@ -81,6 +81,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "MERGE_AVATARS_PACK", MergePacks },
                 { "SET_PREDEFINED_AVATARS_SETTINGS", SetPredefinedAvatars },
                 { "SET_COMMON_GAME_CONFIG", Set },
+                { "SET_GAME_CLIENTS_APPEARANCE_SETTINGS", SetAppearance },
                 { "DELETE_PLAYER_COMMENT", Delete("TPlayerComment") },
                 { "DELETE_AVATARS_PACKS", Delete(Packs) }
             };
@@ -469,6 +470,19 @@ namespace Com.Torsatra.ServiceManager.StandIn
 
             Objects(type.Name).Clear();
             Objects(type.Name).AddRange(settings);
+
+            return settings;
+        }
+
+        /// <summary>
+        /// The settings of every face and the default replace the stored ones.
+        /// </summary>
+        private IEnumerable<object> SetAppearance(object[] p)
+        {
+            var settings = ((IEnumerable)Member(p[0], "settings")).Cast<object>().Select(Copy).ToList();
+
+            Objects("TGameClientAppearance").Clear();
+            Objects("TGameClientAppearance").AddRange(settings);
 
             return settings;
         }

@@ -1,0 +1,26 @@
+using System;
+using Com.Torsatra.ServiceManager.BizLogic;
+using Com.Torsatra.ServiceManager.CommManagers;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Common.GameClientsAppearance;
+using Com.Torsatra.ServiceManager.ReportsBase.Descriptors;
+using Com.Torsatra.ServiceManager.ReportsBase.Permissions;
+
+namespace Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer.PokerGames
+{
+    /// <summary>
+    /// The appearance of the game clients, one row per face and one for the default. Its
+    /// ChangeAppearanceAction joins the action tree once its form compiles.
+    /// </summary>
+    public class GameClientAppearanceDescriptor : ReportDescriptor, ITreeConfigReportItem
+    {
+        public override string Title => "Game client appearance";
+
+        public override MethodId LoadingMethodId => MethodIdCM.GET_GAME_CLIENTS_APPEARANCE_SETTINGS;
+
+        public override Type TargetObjectType => typeof(BLGameClientAppearanceReport);
+
+        public override Type FilterReportType => typeof(BLEmptyFilter);
+
+        public override PermissionsInfo PermissionsInfo => new PermissionsInfo("Game client appearance (Server Explorer)");
+    }
+}
