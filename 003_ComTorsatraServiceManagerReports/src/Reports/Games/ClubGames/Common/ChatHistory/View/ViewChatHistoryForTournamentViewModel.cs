@@ -191,7 +191,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Common.Cha
             {
                 // Keeps the current table selected when it still exists; "All" has no history
                 // entry, so the selection then moves to the first filtered table.
-                var selectedTableMessages = tournamentChatHistory.FirstOrDefault(table => table.Name == SelectedTable?.TableName);
+                var selectedTableMessages = tableMessages.FirstOrDefault(table => table.Name == SelectedTable?.TableName);
                 FilteredTables = FilterTables(tableMessages);
                 IsNotFoundNickname = false;
                 SelectedTable =  selectedTableMessages != null 
