@@ -7,6 +7,8 @@ using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.CommManagers;
 using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer.PokerGames;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Common.GameClientsAppearance;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Common.GameClientsAppearance.GamesFilterAppearance;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Common.GameClientsAppearance.GamesInListHighlighting;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Common.GameClientsAppearance.Tags;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Common.GameClientsAppearance.Transport;
 using Com.Torsatra.ServiceManager.StandIn;
@@ -117,6 +119,33 @@ namespace ServiceManager.Tests
             Assert.Equal(rows.Select(row => (row.Tag, row.Type, row.DesktopColor, row.MobileColor)), saved.GamesInListHighlighting.Tags.Select(row => (row.Tag, row.Type, row.DesktopColor, row.MobileColor)));
             Assert.Equal(new[] { ("turbo", TagType.TableAttribute) }, saved.GamesFilterAppearance.Tags.Select(tag => (tag.Tag, tag.Type)));
             Assert.Contains((await LoadReport(server)), row => row.Face == "Brand" && row.Appearance == "Custom");
+        }
+
+        private class ListControl : IAppearanceControl
+        {
+            public int Saves { get; private set; }
+
+            public void Save() => Saves++;
+        }
+
+        [Fact]
+        public void FilterCopiesTheListHighlightingTagsOrTheDefaultOnesWhenItIsOff()
+        {
+            ClientsTagAppearanceRow Row(string tag) => new ClientsTagAppearanceRow(TagType.TableAttribute) { Tag = tag, DesktopIconData = new byte[] { 1 } };
+            var control = new ListControl();
+            var presenter = new GamesFilterAppearanceTagsPresenter(null, control, new Dictionary<TagType, IReadOnlyList<string>>());
+            var own = new BLGameClientGamesInListHighlighting(true, new List<ClientsTagAppearanceRow> { Row("turbo") });
+            var defaults = new BLGameClientGamesInListHighlighting(true, new List<ClientsTagAppearanceRow> { Row("deep"), Row("fast") });
+
+            presenter.CopyFromGamesInListHighlighting(own, defaults);
+
+            Assert.Equal(new[] { ("turbo", TagType.TableAttribute) }, presenter.Tags.Select(tag => (tag.Tag, tag.Type)));
+
+            own.Enabled = false;
+            presenter.CopyFromGamesInListHighlighting(own, defaults);
+
+            Assert.Equal(new[] { "deep", "fast" }, presenter.Tags.Select(tag => tag.Tag));
+            Assert.Equal(2, control.Saves);
         }
     }
 }
