@@ -1,8 +1,9 @@
 using System;
-using System.Threading.Tasks;
+using System.IO;
+using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.Reports.Reports.Common.FileStorage;
-using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Settings.Timeouts.Transport;
-using Com.Torsatra.ServiceManager.TransportLayer;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Settings.Timeouts;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Settings.Timeouts.View;
 using Xunit;
 
 namespace ServiceManager.Tests
@@ -10,21 +11,28 @@ namespace ServiceManager.Tests
     public class PokerTimeoutsTests
     {
         [Fact]
-        public async Task AnimationSendsItsFileOnlyWhenUploadedAndUntilReset()
+        public void KoAnimationUploadsAtOnceResetsToTheDefaultAndSavesItsTimeInSeconds()
         {
-            var animation = await new TAnimationConfig { enabled = true, timeMillis = 1500 }.CreateAsync(null);
+            var config = new AnimationConfig(new FileStorageItem(new BLBaseGUID("f0"), "default.zip", new byte[] { 1 })) { Enabled = true, Time = TimeSpan.FromMilliseconds(2500) };
+            var viewModel = new BustedPlayerAnimationKoTournamentsViewModel();
+            var upload = Path.Combine(Path.GetTempPath(), "ko-" + Guid.NewGuid() + ".zip");
 
-            Assert.Equal((true, TimeSpan.FromMilliseconds(1500)), (animation.Enabled, animation.Time));
-            Assert.Null(animation.ConvertToTransport().file);
+            File.WriteAllBytes(upload, new byte[] { 7 });
+            viewModel.Init(config);
 
-            animation.SetFile(new FileStorageItem("ko.zip", new byte[] { 7 }));
-            var sent = animation.ConvertToTransport();
+            Assert.Equal((2.5m, "default.zip", "f0"), (viewModel.Time, viewModel.FileName, viewModel.FileId));
 
-            Assert.Equal(("ko.zip", 1500L), (sent.file.fileName, sent.timeMillis));
+            viewModel.UploadFileCommand.Execute(upload);
 
-            animation.Reset();
+            Assert.Equal((false, Path.GetFileName(upload)), (config.IsDefault, viewModel.FileName));
+            Assert.Equal(new byte[] { 7 }, config.File.Bytes);
 
-            Assert.Null(animation.ConvertToTransport().file);
+            viewModel.ResetFileCommand.Execute(null);
+            viewModel.Time = 1.5m;
+            viewModel.Enabled = false;
+            viewModel.Save();
+
+            Assert.Equal((true, "default.zip", TimeSpan.FromMilliseconds(1500), false), (config.IsDefault, viewModel.FileName, config.Time, config.Enabled));
         }
     }
 }

@@ -18,7 +18,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Sett
 
         public bool Enabled { get; set; }
 
-        public TimeSpan? Time { get; set; }
+        public TimeSpan Time { get; set; }
 
         public FileStorageItem File { get; private set; }
 

@@ -46,7 +46,7 @@ namespace Com.Torsatra.ServiceManager.TransportLayer
     public class TAnimationConfig
     {
         public bool enabled;
-        public long? timeMillis;
+        public long timeMillis;
         public TFileStorageItem file;
         public TFileStorageItem defaultFile;
     }
