@@ -104,6 +104,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "SET_PREDEFINED_AVATARS_SETTINGS", SetPredefinedAvatars },
                 { "SET_COMMON_GAME_CONFIG", Set },
                 { "UPDATE_COMP_POINTS_LEVELS_AND_RECALCULATE_PLAYERS", p => ((IEnumerable)p[0]).Cast<object>().SelectMany(level => Set(new[] { level })).ToList() },
+                { "SET_GAME_CLIENTS_APPEARANCE_SETTINGS", SetAppearance },
                 { "DELETE_PLAYER_COMMENT", Delete("TPlayerComment") },
                 { "DELETE_AVATARS_PACKS", Delete(Packs) },
                 { "GET_SMS_PROVIDERS", List("TSmsProviderListItem") },
@@ -528,6 +529,19 @@ namespace Com.Torsatra.ServiceManager.StandIn
 
                 return JObject.FromObject(new { searchMask = mask, single = found.Count == 1, users = found }).ToObject(FindType("TFoundUsersList"));
             }).ToList();
+        }
+
+        /// <summary>
+        /// The settings of every face and the default replace the stored ones.
+        /// </summary>
+        private IEnumerable<object> SetAppearance(object[] p)
+        {
+            var settings = ((IEnumerable)Member(p[0], "settings")).Cast<object>().Select(Copy).ToList();
+
+            Objects("TGameClientAppearance").Clear();
+            Objects("TGameClientAppearance").AddRange(settings);
+
+            return settings;
         }
 
         private IEnumerable<object> Login(object[] p)
