@@ -88,6 +88,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "GET_EXTERNAL_REMOTE_GAMES_FOR_FILTER", List("TExternalRemoteSystemGames") },
                 { "GET_PLAYER_NOTIFICATIONS", List("TPlayerNotificationListItem") },
                 { "GET_PLAYER_NOTIFICATION", Get("TPlayerNotification") },
+                { "GET_ACCESS_RULES", p => Objects("TAccessRuleItem").Where(rule => Key(Member(rule, "userType")) == Key(p[0]) && Keys(Member(rule, "accessAreas")).Intersect(Keys(p[1])).Any()) },
                 { "GET_PLAYER_NOTIFICATION_SENDING_HISTORY", p => Objects("TPlayerNotificationSendingHistoryItem").Where(obj => TryGet(obj, "notification", out var id) && Key(id) == Key(p[0])) },
                 { "GET_AVATARS_PACK_FOR_EDIT", Get("TAvatarsPack") },
                 { "GET_AVATARS_PACKS_LIST", List("TAvatarsPackListItem") },
@@ -343,7 +344,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
             {
                 items.Add(item = (TBaseObject)Activator.CreateInstance(FindType("TPlayerNotificationListItem")));
                 SetField(item, "creationDate", DateTime.UtcNow);
-                SetField(item, "creator", Initiator(item, "creator"));
+                Put(item, "creator", new { name = current?.user });
             }
 
             foreach (var name in new[] { "guid", "types", "filter", "schedule" })
@@ -384,7 +385,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
             foreach (var item in items)
             {
                 SetField(item, "status", Constant("MessageStatuses", "Canceled").id);
-                SetField(item, "finisher", Initiator(item, "finisher"));
+                Put(item, "finisher", new { user = new { name = current?.user } });
                 SetField(item, "finishedDate", DateTime.UtcNow);
                 item.objectStatus = ObjectStatus.Changed;
             }
@@ -395,18 +396,6 @@ namespace Com.Torsatra.ServiceManager.StandIn
         private static void SetField(object obj, string name, object value)
         {
             obj.GetType().GetField(name, Members).SetValue(obj, value);
-        }
-
-        /// <summary>
-        /// The logged-in operator as the initiator type of the object's field.
-        /// </summary>
-        private object Initiator(object obj, string field)
-        {
-            var initiator = Activator.CreateInstance(obj.GetType().GetField(field, Members).FieldType);
-
-            SetField(initiator, "name", current?.user);
-
-            return initiator;
         }
 
         private TSessionConstant Constant(string group, string name)

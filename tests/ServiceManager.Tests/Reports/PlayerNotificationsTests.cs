@@ -34,16 +34,12 @@ namespace ServiceManager.Tests
             };
             var seedConstants = string.Join(",", constants.SelectMany(group => group.Value.Select(name =>
                 $$"""{ "group": "{{group.Key}}", "name": "{{name}}", "id": { "id": "{{group.Key}}.{{name}}" } }""")));
-#if PLAYER_NOTIFICATIONS
             var history = """
                 , "TPlayerNotificationSendingHistoryItem": [
                   { "notification": { "id": "n1" }, "startedDate": "2024-05-01T10:00:00Z", "types": [ { "id": "PlayerNotificationType.Tables" } ],
                     "ruleName": "VIP", "texts": [ { "language": { "code": "en" }, "text": "Hi" } ], "numberOfViews": 3, "numberOfClicks": 1 },
                   { "notification": { "id": "n2" }, "startedDate": "2024-05-02T10:00:00Z", "types": [], "texts": [] } ]
                 """;
-#else
-            var history = string.Empty;
-#endif
 
             File.WriteAllText(path, $$"""
                 {
@@ -93,8 +89,6 @@ namespace ServiceManager.Tests
             Assert.Empty(new TPlayerNotificationSchedule { scheduleType = transport.scheduleType }.Create(server).Times);
         }
 
-        // The tests below need the job's files that wait in NotYet of Reports.csproj.
-#if PLAYER_NOTIFICATIONS
         [Fact]
         public void DailyTimeMustLieInsideARangeShorterThanADay()
         {
@@ -150,7 +144,7 @@ namespace ServiceManager.Tests
 
             Assert.True(await repository.SetPlayerNotification(sent));
 
-            var list = await SimplifiedServiceCall.AsyncCallTask(MethodIdCM.GET_PLAYER_NOTIFICATIONS, server, new object[0], typeof(BLPlayerNotificationListItem));
+            var list = await SimplifiedServiceCall.AsyncCallTask(PlayerNotificationMethodIds.GET_PLAYER_NOTIFICATIONS, server, new object[0], typeof(BLPlayerNotificationListItem));
             var item = Assert.IsType<BLPlayerNotificationListItem>(Assert.Single(list.Objects));
 
             Assert.Equal(MessageStatus.Scheduled, item.Status);
@@ -171,7 +165,7 @@ namespace ServiceManager.Tests
             for (var i = 0; i < 100 && item.Status != MessageStatus.Canceled; i++)
             {
                 await Task.Delay(20);
-                list = await SimplifiedServiceCall.AsyncCallTask(MethodIdCM.GET_PLAYER_NOTIFICATIONS, server, new object[0], typeof(BLPlayerNotificationListItem));
+                list = await SimplifiedServiceCall.AsyncCallTask(PlayerNotificationMethodIds.GET_PLAYER_NOTIFICATIONS, server, new object[0], typeof(BLPlayerNotificationListItem));
                 item = (BLPlayerNotificationListItem)list.Objects.Single();
             }
 
@@ -192,6 +186,5 @@ namespace ServiceManager.Tests
             Assert.Equal("Hi", sending.Messages[LanguageCode.English]);
             Assert.Null(sending.Icon.Bytes);
         }
-#endif
     }
 }

@@ -1,3 +1,4 @@
+using Com.Torsatra.ServiceManager.Reports.Reports.Global.Tools.PlayerNotificaiton;
 using Com.Torsatra.ServiceManager.Reports.Reports.Global.Tools.SmsProviders;
 using Com.Torsatra.ServiceManager.ReportsBase.Descriptors;
 
@@ -10,7 +11,8 @@ namespace Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExp
                 // The reports of this folder: their descriptors are added to this list.
                 new ITreeConfigReportItem[]
                 {
-                    new SmsProvidersDescriptor()
+                    new SmsProvidersDescriptor(),
+                    new PlayerNotificationsDescriptor()
                 })
         {
         }

@@ -14,7 +14,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Global.Tools.PlayerNotific
     {
         public override string Title => "Player notifications";
 
-        public override MethodId LoadingMethodId => MethodIdCM.GET_PLAYER_NOTIFICATIONS;
+        public override MethodId LoadingMethodId => PlayerNotificationMethodIds.GET_PLAYER_NOTIFICATIONS;
 
         public override Type TargetObjectType => typeof(BLPlayerNotificationListItem);
 

@@ -9,7 +9,6 @@ using Com.Torsatra.ServiceManager.Reports.Reports.Common;
 using Com.Torsatra.ServiceManager.Reports.Reports.Global.Tools.Common.InternalLinks;
 using Com.Torsatra.ServiceManager.Reports.Reports.Global.Tools.Common.InternalLinks.BLConverters;
 using Com.Torsatra.ServiceManager.Reports.Reports.Global.Tools.Common.InternalLinks.Transport;
-using Com.Torsatra.ServiceManager.Reports.Reports.Global.Tools.Common.InternalLinks.Transport.v56780;
 using Com.Torsatra.ServiceManager.Reports.Reports.Global.Tools.PlayerNotificaiton.Transport;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Common;
 

@@ -42,7 +42,7 @@ namespace Com.Torsatra.ServiceManager.TransportLayer
     {
         public DateTime? creationDate;
 
-        public TInitiator creator;
+        public TUser creator;
 
         public TPlayerNotificationSchedule schedule;
 
@@ -78,7 +78,7 @@ namespace Com.Torsatra.ServiceManager.TransportLayer
 
         public TGuid[] types;
 
-        public TUser[] players;
+        public TUserLogin[] players;
 
         public string ruleName;
 
@@ -89,5 +89,10 @@ namespace Com.Torsatra.ServiceManager.TransportLayer
         public int numberOfViews;
 
         public int numberOfClicks;
+    }
+
+    public class TUserLogin
+    {
+        public string login;
     }
 }

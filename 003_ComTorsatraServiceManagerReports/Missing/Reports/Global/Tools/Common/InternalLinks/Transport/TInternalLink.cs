@@ -14,5 +14,12 @@ namespace Com.Torsatra.ServiceManager.TransportLayer
         public TGuid tournament;
 
         public TGuid tournamentSetting;
+
+        /// <summary>
+        /// The target's caption, which the server adds to the links it lists.
+        /// </summary>
+        public TTournamentCaption tournamentCaption;
+
+        public TTournamentSettingsCaption tournamentSettingsCaption;
     }
 }
