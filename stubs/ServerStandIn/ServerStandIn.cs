@@ -331,8 +331,8 @@ namespace Com.Torsatra.ServiceManager.StandIn
         }
 
         /// <summary>
-        /// Stores the notification and returns its list item, made on the first save by the
-        /// operator: active when it is sent at once, else scheduled.
+        /// Stores the notification, its rule named, and returns its list item, made on the first
+        /// save by the operator: active when it is sent at once, else scheduled.
         /// </summary>
         private IEnumerable<object> SetPlayerNotification(object[] p)
         {
@@ -353,6 +353,8 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 SetField(item, name, value);
             }
 
+            TryGet(notification, "filter", out var filter);
+            Put(filter, "ruleName", Member(Stored(Member(filter, "ruleGuid"), "TAccessRuleItem").FirstOrDefault(), "name"));
             TryGet(notification, "texts", out var texts);
             SetField(item, "message", ((IEnumerable)texts)?.Cast<object>().FirstOrDefault());
             TryGet(notification, "schedule", out var schedule);

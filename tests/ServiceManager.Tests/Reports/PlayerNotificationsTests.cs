@@ -14,6 +14,7 @@ using Com.Torsatra.ServiceManager.Reports.Reports.Global.Tools.PlayerNotificaito
 using Com.Torsatra.ServiceManager.Reports.Reports.Global.Tools.PlayerNotificaiton.View;
 using Com.Torsatra.ServiceManager.StandIn;
 using Com.Torsatra.ServiceManager.TransportLayer;
+using Com.Torsatra.ServiceManager.UIComponents.WPF.Validation;
 using Xunit;
 
 namespace ServiceManager.Tests
@@ -30,22 +31,28 @@ namespace ServiceManager.Tests
                 ["MessageStatuses"] = new[] { "Active", "Canceled", "Finished", "Scheduled" },
                 ["PlayerNotificationType"] = new[] { "MainLobby", "Tables", "PushAndroid", "PushIos", "PushWeb", "SmsMessage" },
                 ["PlayerNotificationScheduleType"] = new[] { "Immediately", "OnSpecificDate", "Daily" },
-                ["PlayerNotificationImageTypeIds"] = new[] { "Icon", "Picture" }
+                ["PlayerNotificationImageTypeIds"] = new[] { "Icon", "Picture" },
+                ["UserTypes"] = new[] { "Player" },
+                ["UserAccessAreas"] = new[] { "PlayerNotification" }
             };
             var seedConstants = string.Join(",", constants.SelectMany(group => group.Value.Select(name =>
                 $$"""{ "group": "{{group.Key}}", "name": "{{name}}", "id": { "id": "{{group.Key}}.{{name}}" } }""")));
-            var history = """
-                , "TPlayerNotificationSendingHistoryItem": [
-                  { "notification": { "id": "n1" }, "startedDate": "2024-05-01T10:00:00Z", "types": [ { "id": "PlayerNotificationType.Tables" } ],
-                    "ruleName": "VIP", "texts": [ { "language": { "code": "en" }, "text": "Hi" } ], "numberOfViews": 3, "numberOfClicks": 1 },
-                  { "notification": { "id": "n2" }, "startedDate": "2024-05-02T10:00:00Z", "types": [], "texts": [] } ]
-                """;
+            var area = """[ { "id": "UserAccessAreas.PlayerNotification" } ]""";
 
             File.WriteAllText(path, $$"""
                 {
                   "operators": [ { "user": "admin", "password": "secret", "permissions": [ "Cancel notification" ] } ],
                   "objects": {
-                    "TSessionConstant": [ {{seedConstants}} ]{{history}}
+                    "TSessionConstant": [ {{seedConstants}} ],
+                    "TDictionary": [ { "name": "DYID_LANGUAGES", "items": [ { "id": { "id": "en" }, "value": "English" } ] } ],
+                    "TPlayerNotificationSendingHistoryItem": [
+                      { "notification": { "id": "n1" }, "startedDate": "2024-05-01T10:00:00Z", "types": [ { "id": "PlayerNotificationType.Tables" } ],
+                        "ruleName": "VIP", "texts": [ { "language": { "code": "en" }, "text": "Hi" } ], "numberOfViews": 3, "numberOfClicks": 1 },
+                      { "notification": { "id": "n2" }, "startedDate": "2024-05-02T10:00:00Z", "types": [], "texts": [] } ],
+                    "TAccessRuleItem": [
+                      { "guid": { "id": "r1" }, "name": "VIP", "userType": { "id": "UserTypes.Player" }, "accessAreas": {{area}} },
+                      { "guid": { "id": "r2" }, "name": "From Spain", "userSessionDependent": true, "userType": { "id": "UserTypes.Player" }, "accessAreas": {{area}} },
+                      { "guid": { "id": "r3" }, "name": "Agents", "userType": { "id": "UserTypes.Agent" }, "accessAreas": {{area}} } ]
                   }
                 }
                 """);
@@ -171,6 +178,45 @@ namespace ServiceManager.Tests
 
             Assert.Equal(MessageStatus.Canceled, item.Status);
             Assert.Equal("admin", item.Finisher.Name);
+        }
+
+        [Fact]
+        public async Task EditedNotificationShowsItsRuleAndWarnsOfSessionConditionsForPush()
+        {
+            var server = await LogIn();
+            var messenger = new DevExpress.Mvvm.Messenger();
+            var service = new PlayerNotificationService(server, messenger);
+            var sent = new PlayerNotification(null, new[] { PlayerNotificationType.Tables }, new PlayerNotificationFilter(new BLBaseGUID("r2"), null),
+                new PlayerNotificationSchedule(PlayerNotificationScheduleType.OnSpecificDate, new DateTime(2030, 1, 2), default, new TimeSpan[0]),
+                new FileStorageItem(null), new FileStorageItem(null), new[] { new PlayerNotificationText(LanguageCode.English, "Hola", null, null) });
+
+            Assert.True(await service.PlayerNotificationRepository.SetPlayerNotification(sent));
+
+            var list = await SimplifiedServiceCall.AsyncCallTask(PlayerNotificationMethodIds.GET_PLAYER_NOTIFICATIONS, server, new object[0], typeof(BLPlayerNotificationListItem));
+            var item = (BLPlayerNotificationListItem)list.Objects.Single();
+            var viewModel = PlayerNotificationViewModel.EditNotification(messenger, new SessionContext(server), service, item.Guid);
+
+            await viewModel.Load();
+
+            var rules = viewModel.PlayerAccessRulesViewModel;
+            Assert.Equal(new[] { "VIP", "From Spain" }, rules.Items.Select(rule => rule.Value));
+            Assert.Equal(PlayerNotificationFilterType.PlayersByRule, viewModel.SelectedFilterType);
+            Assert.Equal("From Spain", rules.SelectedItem.Value);
+            Assert.Empty(rules.GetErrors(nameof(rules.SelectedItem)));
+
+            viewModel.SendMessageTypeGroupViewModel.PushMessageChecked = true;
+            viewModel.SendMessageTypeGroupViewModel.SelectedPushTypes = new[] { PlayerNotificationType.PushAndroid };
+            Assert.Equal(ErrorType.Warning, Assert.Single(rules.GetErrors(nameof(rules.SelectedItem))).ErrorType);
+            Assert.False(rules.HasErrors);
+
+            rules.SelectedKey = new BLBaseGUID("r1");
+            Assert.Empty(rules.GetErrors(nameof(rules.SelectedItem)));
+
+            rules.SelectedKey = null;
+            Assert.True(rules.HasErrors);
+            viewModel.SelectedFilterType = PlayerNotificationFilterType.SpecificPlayers;
+            rules.Validate(nameof(rules.SelectedItem));
+            Assert.False(rules.HasErrors);
         }
 
         [Fact]
