@@ -47,6 +47,7 @@ namespace Com.Torsatra.ServiceManager.ReportsBase
                 }
             };
             LinksManager = new LinksManager(this);
+            Reports.Base.OpenObjectManager.Instance.Controller = this;
         }
 
         public ExplorerDescriptor Explorer { get; }

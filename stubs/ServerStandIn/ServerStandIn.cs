@@ -109,7 +109,17 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "DELETE_AVATARS_PACKS", Delete(Packs) },
                 { "GET_SMS_PROVIDERS", List("TSmsProviderListItem") },
                 { "GET_SMS_PROVIDER", Get("TSmsProvider") },
-                { "SET_SMS_PROVIDER", SetSmsProvider }
+                { "SET_SMS_PROVIDER", SetSmsProvider },
+                { "GET_PLAYER_COMMENTS", List("TPlayerComment") },
+                { "SET_PLAYER_COMMENT", SetPlayerComment },
+                { "GET_MONTHLY_SPEND", List("TMonthlySpendRecord") },
+                { "GET_PLAYER_TO_PLAYER_TRANSFERS", List("TPlayerToPlayerTransfer") },
+                { "APPROVE_PLAYER_TO_PLAYER_TRANSFER", p => SetTransferStatus(p[0], "Approved") },
+                { "CANCEL_PLAYER_TO_PLAYER_TRANSFER", p => SetTransferStatus(p[0], "Cancelled") },
+                { "GET_CUSTOM_AVATARS", List("TCustomAvatar") },
+                { "SET_CUSTOM_AVATAR_STATUS", p => Stored(p[1], "TCustomAvatar").Select(avatar => { Put(avatar, "status", new TGuid { id = Key(p[0]) }); return avatar; }).ToList() },
+                { "MAKE_PLAYER_WALLET_PREFERRED", MakeWalletPreferred },
+                { "MAKE_AGENT_WALLET_PREFERRED", MakeWalletPreferred }
             };
         }
 
@@ -376,6 +386,50 @@ namespace Com.Torsatra.ServiceManager.StandIn
             Put(provider, "faceStatistics", Member(Stored(Id(provider), "TSmsProvider").FirstOrDefault(), "faceStatistics"));
 
             return Set(new[] { provider });
+        }
+
+        /// <summary>
+        /// Stores the comment the args describe: a changed one keeps its author and date, a new one
+        /// is the logged-in operator's, now, on the stored player.
+        /// </summary>
+        private IEnumerable<object> SetPlayerComment(object[] p)
+        {
+            var args = p[0].GetType().GetMethod("GetTransport")?.Invoke(p[0], null) ?? p[0];
+            var admin = Objects("TUser").FirstOrDefault(user => Equals(Member(user, "name"), current?.user)) ?? new { name = current?.user };
+            var comment = Stored(Member(args, "commentGuid"), "TPlayerComment").FirstOrDefault()
+                ?? JObject.FromObject(new { admin, player = Stored(Member(args, "playerGuid"), "TUser").Single(), date = DateTime.UtcNow }).ToObject(FindType("TPlayerComment"));
+
+            Put(comment, "comment", Member(args, "commentText"));
+
+            return Set(new[] { comment });
+        }
+
+        /// <summary>
+        /// The pending ones of the transfers get the status.
+        /// </summary>
+        private IEnumerable<object> SetTransferStatus(object ids, string status)
+        {
+            var transfers = Stored(ids, "TPlayerToPlayerTransfer").Where(transfer => Key(Member(transfer, "status")) == Constant("TransferStatuses", "Pending").id.id).ToList();
+
+            foreach (var transfer in transfers.Cast<TBaseObject>())
+            {
+                Put(transfer, "status", Constant("TransferStatuses", status).id);
+                transfer.objectStatus = ObjectStatus.Changed;
+            }
+
+            return transfers;
+        }
+
+        /// <summary>
+        /// Of the user's wallets, the one of the wallet type becomes preferred, the others not.
+        /// </summary>
+        private IEnumerable<object> MakeWalletPreferred(object[] p)
+        {
+            var wallets = Objects("TUserWallet").Where(wallet => Key(Member(wallet, "user")) == Key(p[0])).ToList();
+
+            wallets.ForEach(wallet => Put(wallet, "preferred", Key(Member(wallet, "walletType")) == Key(p[1])));
+
+            return wallets;
         }
 
         private IEnumerable<object> CancelPlayerNotification(object[] p)

@@ -1,3 +1,7 @@
+using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Additional.Comments;
+using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Avatars.Custom;
+using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.MonthlySpend;
+using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.P2PTransfers.PlayerToPlayerTransfer;
 using Com.Torsatra.ServiceManager.ReportsBase.Descriptors;
 
 namespace Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer.PlayerControl
@@ -10,7 +14,11 @@ namespace Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExp
                 new ITreeConfigReportItem[]
                 {
                     new AvatarsPacksDescriptor(),
-                    new PredefinedAvatarsSettingsDescriptor()
+                    new PredefinedAvatarsSettingsDescriptor(),
+                    new CustomAvatarsDescriptor(),
+                    new PlayerCommentsDescriptor(),
+                    new PlayerToPlayerTransfersDescriptor(),
+                    new MonthlySpendDescriptor()
                 })
         {
         }

@@ -1,6 +1,5 @@
 using System;
 using Com.Torsatra.ServiceManager.BaseUI;
-using Com.Torsatra.ServiceManager.BaseUI.Feedback;
 using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.BizLogic.Interfaces;
 using Com.Torsatra.ServiceManager.Helpers;

@@ -1,13 +1,11 @@
 using System.Collections.Generic;
 using Com.Torsatra.ServiceManager.BaseUI;
-using Com.Torsatra.ServiceManager.BaseUI.Feedback;
 using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.CommManagers;
 using Com.Torsatra.ServiceManager.Helpers;
 using Com.Torsatra.ServiceManager.ReportsBase;
 using Com.Torsatra.ServiceManager.Reports.Base;
 using Com.Torsatra.ServiceManager.Reports.Common;
-using Com.Torsatra.ServiceManager.Reports.Common.Security;
 using Com.Torsatra.ServiceManager.Reports.Properties;
 
 namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Avatars.Custom

@@ -1,0 +1,33 @@
+using Com.Torsatra.ServiceManager.BizLogic;
+using Com.Torsatra.ServiceManager.Reports.Base;
+using Com.Torsatra.ServiceManager.TransportLayer;
+
+namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Cashier.Summary
+{
+    /// <summary>
+    /// One wallet of the player.
+    /// </summary>
+    internal class BLPlayerWallet : BLReportBase
+    {
+        protected BLPlayerWallet(TUserWallet transport, IServer server)
+            : base(transport, server)
+        {
+            UserId = TLConverterBase.GetBaseGUID(transport.user);
+            WalletType = TLConverterBase.GetBaseGUID(transport.walletType);
+        }
+
+        public BLBaseGUID UserId { get; }
+
+        public BLBaseGUID WalletType { get; }
+
+        public override string GetCaption()
+        {
+            return "Player wallet";
+        }
+
+        public override string[] GetOrderProperties()
+        {
+            return new string[0];
+        }
+    }
+}
