@@ -14,9 +14,19 @@ namespace Com.Torsatra.ServiceManager.BaseUI
 
         public string Url { get; }
 
+        /// <summary>
+        /// The image itself, for an image that has no address.
+        /// </summary>
+        public byte[] Bytes { get; private set; }
+
         public bool IsEmpty
         {
-            get { return Url == null; }
+            get { return Url == null && Bytes == null; }
+        }
+
+        public static ImageData Create(byte[] bytes)
+        {
+            return new ImageData(null) { Bytes = bytes };
         }
     }
 }

@@ -118,6 +118,10 @@ namespace DevExpress.Xpf.Grid
 
     public class GridControl : DataControlBase
     {
+        public static readonly DependencyProperty SelectedItemProperty = DependencyProperty.Register(
+            nameof(SelectedItem), typeof(object), typeof(GridControl),
+            new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+
         private TableView view;
 
         public event EventHandler<ItemsSourceChangedEventArgs> ItemsSourceChanged;
@@ -127,6 +131,13 @@ namespace DevExpress.Xpf.Grid
         public AutoGenerateColumnsMode AutoGenerateColumns { get; set; }
 
         public bool EnableSmartColumnsGeneration { get; set; }
+
+        // The row selected in the view, both ways.
+        public object SelectedItem
+        {
+            get => GetValue(SelectedItemProperty);
+            set => SetValue(SelectedItemProperty, value);
+        }
 
         public TableView View
         {
@@ -143,6 +154,7 @@ namespace DevExpress.Xpf.Grid
 
                 ShowSearchPanel(view.ShowSearchPanelMode == ShowSearchPanelMode.Always, false);
                 SetView(view);
+                view.SetBinding(DataGrid.SelectedItemProperty, new Binding(nameof(SelectedItem)) { Source = this, Mode = BindingMode.TwoWay });
             }
         }
 

@@ -9,8 +9,7 @@ using Com.Torsatra.ServiceManager.ReportsBase.Permissions;
 namespace Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer.PlayerControl
 {
     /// <summary>
-    /// The packs offered to players as predefined avatars, in their order. EditSettingsAction
-    /// joins the action tree once its window compiles.
+    /// The packs offered to players as predefined avatars, in their order.
     /// </summary>
     public class PredefinedAvatarsSettingsDescriptor : ReportDescriptor, ITreeConfigReportItem
     {
@@ -28,7 +27,8 @@ namespace Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExp
 
         public override IList<ITreeConfigActionItem> ActionTree => new ITreeConfigActionItem[]
         {
-            new OpenAvatarsPackAction()
+            new OpenAvatarsPackAction(),
+            new EditSettingsAction()
         };
     }
 }
