@@ -5,7 +5,10 @@ using System.Linq;
 using System.Threading.Tasks;
 using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.CommManagers;
-using Com.Torsatra.ServiceManager.Reports.Base;
+using Com.Torsatra.ServiceManager.Reports.Common;
+using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Avatars;
+using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Avatars.Pack;
+using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Avatars.Predefined.View;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Additional.Comments;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Avatars.Custom;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.MonthlySpend;
@@ -72,10 +75,20 @@ namespace ServiceManager.Tests
                       { "group": "TransferStatuses", "name": "Cancelled", "id": { "id": "t-cancelled" } },
                       { "group": "AvatarStatuses", "name": "Awaiting", "id": { "id": "a-awaiting" } },
                       { "group": "AvatarStatuses", "name": "Rejected", "id": { "id": "a-rejected" } },
-                      { "group": "AvatarStatuses", "name": "Approved", "id": { "id": "a-approved" } } ],
+                      { "group": "AvatarStatuses", "name": "Approved", "id": { "id": "a-approved" } },
+                      { "group": "AvatarsPackStatusIds", "name": "Unpublished", "id": { "id": "s0" } },
+                      { "group": "AvatarsPackStatusIds", "name": "Published", "id": { "id": "s1" } },
+                      { "group": "AvatarsPackStatusIds", "name": "Archived", "id": { "id": "s2" } },
+                      { "group": "AvatarsPackStatusIds", "name": "Deleted", "id": { "id": "s3" } } ],
                     "TDictionary": [
                       { "name": "DYID_TRANSFER_STATUS", "items": [ { "id": { "id": "t-pending" }, "value": "Pending" }, { "id": { "id": "t-approved" }, "value": "Approved" } ] },
-                      { "name": "DYID_AVATAR_STATUS", "items": [ { "id": { "id": "a-awaiting" }, "value": "Awaiting" }, { "id": { "id": "a-approved" }, "value": "Approved" } ] } ],
+                      { "name": "DYID_AVATAR_STATUS", "items": [ { "id": { "id": "a-awaiting" }, "value": "Awaiting" }, { "id": { "id": "a-approved" }, "value": "Approved" } ] },
+                      { "name": "DYID_AVATARS_PACK_STATUS", "items": [ { "id": { "id": "s0" }, "value": "Unpublished" }, { "id": { "id": "s1" }, "value": "Published" },
+                        { "id": { "id": "s2" }, "value": "Archived" }, { "id": { "id": "s3" }, "value": "Deleted" } ] } ],
+                    "TAvatarsPack": [ { "guid": { "id": "p1" }, "name": "Animals", "status": { "id": "s1" }, "timezone": { "id": "Europe/Paris" }, "publishDate": "2024-05-01T08:00:00", "plannedPublishDate": "2024-05-01T06:00:00Z", "avatars": [] },
+                      { "guid": { "id": "p2" }, "name": "Cars", "status": { "id": "s0" }, "timezone": { "id": "Europe/Paris" }, "publishDate": "2024-05-01T08:00:00", "plannedPublishDate": "2024-05-01T06:00:00Z", "avatars": [] } ],
+                    "TAvatarsPackListItem": [ { "guid": { "id": "p1" }, "name": "Animals", "status": { "id": "s1" } }, { "guid": { "id": "p2" }, "name": "Cars", "status": { "id": "s0" } } ],
+                    "TPredefinedAvatarsSettingsPack": [ { "guid": { "id": "p1" }, "name": "Animals", "status": { "id": "s1" }, "avatars": [] } ],
                     "TUser": [
                       { "guid": { "id": "u-admin" }, "name": "admin" },
                       { "guid": { "id": "u-bob" }, "name": "bob", "shortId": 42 } ],
@@ -184,6 +197,37 @@ namespace ServiceManager.Tests
             Assert.Equal(ActionState.Normal, State(approve, avatars[0], avatars[1]));
             Assert.Equal(ActionState.Disabled, State(approve, avatars[0], avatars[2]));
             Assert.Equal(ActionState.Disabled, State(approve, avatars[3], avatars[0]));
+        }
+
+        [Fact]
+        public async Task PredefinedPacksAreAddedOnceAndSavedInTheirOrder()
+        {
+            var server = await LogIn();
+            var repository = new AvatarsPackRepository(server);
+            var viewModel = new PredefinedAvatarsSettingsViewModel(repository, new SessionContext(server), new AvatarsPackService(server));
+            var saved = new TaskCompletionSource<bool>();
+            viewModel.Saved += saved.SetResult;
+
+            await viewModel.Load();
+
+            Assert.Equal(new[] { "Animals", "Cars" }, viewModel.PackItems.Select(item => item.Value));
+            Assert.Equal("Published", viewModel.SettingPacks.Single().StatusName);
+
+            viewModel.AddPackCommand.Execute(new BLBaseGUID("p1"));
+            viewModel.AddPackCommand.Execute(new BLBaseGUID("p2"));
+
+            for (var wait = 0; viewModel.SettingPacks.Count < 2 && wait < 100; wait++)
+            {
+                await Task.Delay(20);
+            }
+
+            viewModel.SettingPacks.Move(1, 0);
+            viewModel.SaveCommand.Execute(null);
+
+            Assert.True(await saved.Task);
+            Assert.Equal(new[] { ("Cars", AvatarsPackStatus.Unpublished), ("Animals", AvatarsPackStatus.Published) },
+                (await repository.GetSettings()).Value.Select(pack => (pack.Name, pack.Status)));
+            ReloadNotifyManager.Instance.Unregister(viewModel);
         }
 
         [Fact]
