@@ -1,11 +1,5 @@
 using System.Windows;
 using Com.Torsatra.ServiceManager.UIComponents.BaseUIC;
-using Com.Torsatra.ServiceManager.UIComponents.Wpftk.Const;
-using Com.Torsatra.ServiceManager.UIComponents.Wpftk.Controls.ILWrapper;
-using Com.Torsatra.ServiceManager.UIComponents.Wpftk.Storages;
-using Com.Torsatra.ServiceManager.UIComponents.Wpftk.Util;
-using Com.Torsatra.ServiceManager.Reports.Reports.BaseView.Themes;
-using PluginImport.BaseUserControl;
 
 namespace Com.Torsatra.ServiceManager.Reports.Reports.Contests.Settings.EnableContestSetting.View {
 	/// <summary>

@@ -1,0 +1,114 @@
+using Com.Torsatra.ServiceManager.Helpers;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Settings.Windfall.Core.Messages;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Settings.Windfall.Core.Services;
+using Com.Torsatra.ServiceManager.UIComponents.WPF;
+
+namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Settings.Windfall.Core.ViewModels
+{
+    /// <summary>
+    /// One additional option of a windfall setting: it is offered while the game allows it and no
+    /// option that excludes it is checked; Save writes it, or resets it when it is not in effect.
+    /// </summary>
+    internal abstract class WindfallOptionViewModel : BaseValidateViewModel
+    {
+        protected PokerWindfallSetting windfallSetting;
+        protected PokerWindfallSettingBean bean;
+        private bool optionChecked;
+        private bool optionVisible = true;
+        private bool optionAllowed = true;
+        private bool excludedByOther;
+
+        protected WindfallOptionViewModel(WindfallOptionType optionType)
+        {
+            OptionType = optionType;
+        }
+
+        public WindfallOptionType OptionType { get; }
+
+        public bool OptionChecked
+        {
+            get => optionChecked;
+            set
+            {
+                if (SetPropertyValue(ref optionChecked, value))
+                {
+                    OnCheckOption(value);
+                }
+            }
+        }
+
+        public bool OptionVisible
+        {
+            get => optionVisible;
+            set => SetPropertyValue(ref optionVisible, value);
+        }
+
+        public bool OptionEnabled => optionAllowed && !excludedByOther;
+
+        protected abstract WebDocPage DocPage { get; }
+
+        public void Init(PokerWindfallSetting windfallSetting, PokerWindfallSettingBean bean)
+        {
+            this.windfallSetting = windfallSetting;
+            this.bean = bean;
+            if (CalcCheckOption(windfallSetting))
+            {
+                InitCheckedOption(windfallSetting);
+                OptionChecked = true;
+            }
+        }
+
+        public void Save(PokerWindfallSetting windfallSetting)
+        {
+            if (OptionVisible && OptionEnabled && OptionChecked)
+            {
+                SaveInternal(windfallSetting);
+            }
+            else
+            {
+                Reset(windfallSetting);
+            }
+        }
+
+        protected void Show(bool visible)
+        {
+            OptionVisible = visible;
+        }
+
+        protected void OnOptionEnabledMessage(OptionEnabledMessage message)
+        {
+            optionAllowed = message.Enabled;
+            UpdateEnabled();
+        }
+
+        protected void OnOptionCheckedMessage(OptionCheckedMessage message)
+        {
+            excludedByOther = message.OptionChecked;
+            UpdateEnabled();
+        }
+
+        protected virtual void InitCheckedOption(PokerWindfallSetting windfallSetting)
+        {
+        }
+
+        protected abstract bool CalcCheckOption(PokerWindfallSetting windfallSetting);
+
+        protected abstract void SaveInternal(PokerWindfallSetting windfallSetting);
+
+        protected abstract void Reset(PokerWindfallSetting windfallSetting);
+
+        protected virtual void OnCheckOption(bool optionChecked)
+        {
+        }
+
+        private void UpdateEnabled()
+        {
+            if (!OptionEnabled)
+            {
+                OptionChecked = false;
+            }
+
+            RaisePropertyChanged(nameof(OptionEnabled));
+        }
+    }
+}
