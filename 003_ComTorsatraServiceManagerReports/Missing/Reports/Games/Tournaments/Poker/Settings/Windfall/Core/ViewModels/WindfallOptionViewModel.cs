@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using Com.Torsatra.ServiceManager.Helpers;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Settings.Windfall.Core.Messages;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Settings.Windfall.Core.Services;
@@ -11,12 +13,12 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Se
     /// </summary>
     internal abstract class WindfallOptionViewModel : BaseValidateViewModel
     {
+        private readonly HashSet<Type> checkedExcluding = new HashSet<Type>();
         protected PokerWindfallSetting windfallSetting;
         protected PokerWindfallSettingBean bean;
         private bool optionChecked;
         private bool optionVisible = true;
         private bool optionAllowed = true;
-        private bool excludedByOther;
 
         protected WindfallOptionViewModel(WindfallOptionType optionType)
         {
@@ -43,7 +45,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Se
             set => SetPropertyValue(ref optionVisible, value);
         }
 
-        public bool OptionEnabled => optionAllowed && !excludedByOther;
+        public bool OptionEnabled => optionAllowed && checkedExcluding.Count == 0;
 
         protected abstract WebDocPage DocPage { get; }
 
@@ -83,7 +85,15 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Se
 
         protected void OnOptionCheckedMessage(OptionCheckedMessage message)
         {
-            excludedByOther = message.OptionChecked;
+            if (message.OptionChecked)
+            {
+                checkedExcluding.Add(message.GetType());
+            }
+            else
+            {
+                checkedExcluding.Remove(message.GetType());
+            }
+
             UpdateEnabled();
         }
 
