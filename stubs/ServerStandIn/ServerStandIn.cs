@@ -109,7 +109,9 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "DELETE_AVATARS_PACKS", Delete(Packs) },
                 { "GET_SMS_PROVIDERS", List("TSmsProviderListItem") },
                 { "GET_SMS_PROVIDER", Get("TSmsProvider") },
-                { "SET_SMS_PROVIDER", SetSmsProvider }
+                { "SET_SMS_PROVIDER", SetSmsProvider },
+                { "GET_SETTING_TOURNAMENTS_TIMELINE", p => Objects("TTournamentTimelineItem").Where(obj => Key(Member(obj, "setting")) == Key(p[0])) },
+                { "GET_SCHEDULE_TIMELINE", ScheduleTimeline }
             };
         }
 
@@ -126,6 +128,32 @@ namespace Com.Torsatra.ServiceManager.StandIn
 
                 return new TransportReply(objects, objects.Count);
             }
+        }
+
+        /// <summary>
+        /// The starts of a periodical schedule after the given time (p[0]): from its start every
+        /// repeat period until its end, at most p[3] of them.
+        /// </summary>
+        private static IEnumerable<object> ScheduleTimeline(object[] p)
+        {
+            var repeat = TimeSpan.FromMinutes(Convert.ToDouble(Member(p[1], "repeatMinutes")));
+            var end = (DateTime?)Member(p[1], "end") ?? DateTime.MaxValue - repeat;
+            var events = new JArray();
+
+            for (var time = (DateTime)Member(p[1], "start"); time <= end && events.Count < (int)p[3]; time += repeat)
+            {
+                if (time > (DateTime)p[0])
+                {
+                    events.Add(new JObject { ["time"] = time, ["skipped"] = false });
+                }
+
+                if (repeat <= TimeSpan.Zero)
+                {
+                    break;
+                }
+            }
+
+            return new[] { new JObject { ["events"] = events }.ToObject(FindType("TScheduleTimeline")) };
         }
 
         private static Type FindType(string name)

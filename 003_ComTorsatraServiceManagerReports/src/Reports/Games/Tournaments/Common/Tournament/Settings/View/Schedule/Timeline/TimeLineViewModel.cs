@@ -184,7 +184,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Common.T
          this.bean = bean;
          IsReadOnly = bean.IsScheduleSettingsReadOnly;
          var operationType = bean.OperationType;
-         IsCreateMode = operationType is OperationType.New or OperationType.Clone;
+         IsCreateMode = operationType is OperationType.Create or OperationType.Clone;
       }
 
       public async void SetTournamentSetting(BLBaseTournamentSetting tournamentSetting)
