@@ -1,8 +1,18 @@
+using System;
+using System.Globalization;
+using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
+using Com.Torsatra.ServiceManager.BizLogic;
+using Com.Torsatra.ServiceManager.CommManagers;
+using Com.Torsatra.ServiceManager.Reports.Base;
+using Com.Torsatra.ServiceManager.Reports.Common;
 using Com.Torsatra.ServiceManager.Reports.Common.Games;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Common.Tournament.History.Report.SitNGo;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Settings.Windfall.Core.Messages;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Settings.Windfall.Core.Services;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Settings.Windfall.Core.ViewModels;
+using Com.Torsatra.ServiceManager.StandIn;
 using DevExpress.Mvvm;
 using Xunit;
 
@@ -10,6 +20,36 @@ namespace ServiceManager.Tests
 {
     public class TournamentsTests
     {
+        private static Money Usd(decimal amount)
+        {
+            return new Money(amount, new BLBaseGUID("w1"));
+        }
+
+        [Fact]
+        public async Task ActualOverlayShowsADashUnlessTheHouseSpentAndFeesListReturnedFeesOnlyWhenThereAreSome()
+        {
+            var path = Path.GetTempFileName();
+            File.WriteAllText(path, """
+                { "operators": [ { "user": "admin", "password": "secret" } ],
+                  "objects": { "TDictionary": [
+                    { "name": "DYID_WALLET_TYPES", "items": [ { "id": { "id": "w1" }, "value": "US dollar" } ] },
+                    { "name": "DYID_WALLET_CURRENCY_CODES", "items": [ { "id": { "id": "w1" }, "value": "USD" } ] },
+                    { "name": "DYID_WALLET_ATTRIBUTES", "items": [ { "id": { "id": "w1" }, "value": "1" } ] } ] } }
+                """);
+            var server = new ServerConnect("sng-" + Guid.NewGuid(), "http://localhost", new ServerStandIn(path));
+            Assert.True(await server.Login("admin", "secret"));
+            CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+            var row = new Row(server);
+            var overlay = new ActualOverlayDetailsReportPropertyDescriptor();
+            var fees = new ActualFeesDetailsReportPropertyDescriptor();
+
+            Assert.Equal("-", overlay.FormatValue(new ActualOverlayDetails(Usd(0), Usd(20), Usd(20)), row));
+            Assert.Equal("12.50 USD", overlay.FormatValue(new ActualOverlayDetails(Usd(12.5m), Usd(20), Usd(7.5m)), row));
+            Assert.EndsWith("+ 20.00 USD total overlay" + Environment.NewLine + "- 7.50 USD overlay fees", overlay.FormatDescription(new ActualOverlayDetails(Usd(12.5m), Usd(20), Usd(7.5m)), row));
+            Assert.EndsWith("- 7.50 USD overlay fees", fees.FormatDescription(new ActualFeesDetails(Usd(42.5m), Usd(50), Usd(7.5m), Usd(0)), row));
+            Assert.EndsWith("- 7.50 USD overlay fees" + Environment.NewLine + "- 3.00 USD remaining players fees", fees.FormatDescription(new ActualFeesDetails(Usd(39.5m), Usd(50), Usd(7.5m), Usd(3)), row));
+        }
+
         [Fact]
         public void WindfallFlipoutAndForcedShowdownExcludeEachOtherAndSaveOnlyTheCheckedOne()
         {
@@ -84,6 +124,23 @@ namespace ServiceManager.Tests
             viewModel.Save(saved);
 
             Assert.Equal((false, 0), (saved.DealMakingSettings.Enabled, saved.DealMakingSettings.MakeDealTimeoutMinutes));
+        }
+    
+        private class Row : BLReportBase
+        {
+            public Row(IServer server) : base(server)
+            {
+            }
+
+            public override string GetCaption()
+            {
+                return null;
+            }
+
+            public override string[] GetOrderProperties()
+            {
+                return new string[0];
+            }
         }
     }
 }
