@@ -111,7 +111,8 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "GET_SMS_PROVIDER", Get("TSmsProvider") },
                 { "SET_SMS_PROVIDER", SetSmsProvider },
                 { "GET_SETTING_TOURNAMENTS_TIMELINE", p => Objects("TTournamentTimelineItem").Where(obj => Key(Member(obj, "setting")) == Key(p[0])) },
-                { "GET_SCHEDULE_TIMELINE", ScheduleTimeline }
+                { "GET_SCHEDULE_TIMELINE", ScheduleTimeline },
+                { "GET_TOURNAMENT_PLAYERS", List("TTournamentPlayer") }
             };
         }
 

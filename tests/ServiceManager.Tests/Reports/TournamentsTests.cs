@@ -9,6 +9,7 @@ using Com.Torsatra.ServiceManager.Reports.Base;
 using Com.Torsatra.ServiceManager.Reports.Common;
 using Com.Torsatra.ServiceManager.Reports.Common.Games;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Common.Tournament.History.Report.SitNGo;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.History.Players;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Settings.Windfall.Core.Messages;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Settings.Windfall.Core.Services;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Settings.Windfall.Core.ViewModels;
@@ -23,6 +24,25 @@ namespace ServiceManager.Tests
         private static Money Usd(decimal amount)
         {
             return new Money(amount, new BLBaseGUID("w1"));
+        }
+
+        [Fact]
+        public async Task TournamentPlayersReportShowsEachPlayerUnderItsTournamentName()
+        {
+            var path = Path.GetTempFileName();
+            File.WriteAllText(path, """
+                { "operators": [ { "user": "admin", "password": "secret" } ],
+                  "objects": { "TTournamentPlayer": [ { "guid": { "id": "p1" }, "name": "Sunday Million" }, { "guid": { "id": "p2" }, "name": "Daily Turbo" } ] } }
+                """);
+            var server = new ServerConnect("players-" + Guid.NewGuid(), "http://localhost", new ServerStandIn(path));
+            Assert.True(await server.Login("admin", "secret"));
+            var descriptor = new TournamentPlayersDescriptor();
+
+            var list = await SimplifiedServiceCall.AsyncCallTask(descriptor.LoadingMethodId, server, new object[0], descriptor.TargetObjectType);
+            var rows = list.Objects.Cast<BLTournamentPlayers>().ToList();
+
+            Assert.Equal(new[] { "Sunday Million", "Daily Turbo" }, rows.Select(row => row.TournamentName));
+            Assert.Equal("TournamentName", rows[0].GetOrderProperties()[0]);
         }
 
         [Fact]
