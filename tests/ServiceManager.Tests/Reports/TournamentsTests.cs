@@ -1,0 +1,166 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Com.Torsatra.ServiceManager.BizLogic;
+using Com.Torsatra.ServiceManager.CommManagers;
+using Com.Torsatra.ServiceManager.Reports.Base;
+using Com.Torsatra.ServiceManager.Reports.Common;
+using Com.Torsatra.ServiceManager.Reports.Common.Games;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Common.Tournament.History.Report.SitNGo;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.History.Players;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Settings.Windfall.Core.Messages;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Settings.Windfall.Core.Services;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Settings.Windfall.Core.ViewModels;
+using Com.Torsatra.ServiceManager.StandIn;
+using DevExpress.Mvvm;
+using Xunit;
+
+namespace ServiceManager.Tests
+{
+    public class TournamentsTests
+    {
+        private static Money Usd(decimal amount)
+        {
+            return new Money(amount, new BLBaseGUID("w1"));
+        }
+
+        [Fact]
+        public async Task TournamentPlayersReportShowsEachPlayerUnderItsTournamentName()
+        {
+            var path = Path.GetTempFileName();
+            File.WriteAllText(path, """
+                { "operators": [ { "user": "admin", "password": "secret" } ],
+                  "objects": { "TTournamentPlayer": [ { "guid": { "id": "p1" }, "name": "Sunday Million" }, { "guid": { "id": "p2" }, "name": "Daily Turbo" } ] } }
+                """);
+            var server = new ServerConnect("players-" + Guid.NewGuid(), "http://localhost", new ServerStandIn(path));
+            Assert.True(await server.Login("admin", "secret"));
+            var descriptor = new TournamentPlayersDescriptor();
+
+            var list = await SimplifiedServiceCall.AsyncCallTask(descriptor.LoadingMethodId, server, new object[0], descriptor.TargetObjectType);
+            var rows = list.Objects.Cast<BLTournamentPlayers>().ToList();
+
+            Assert.Equal(new[] { "Sunday Million", "Daily Turbo" }, rows.Select(row => row.TournamentName));
+            Assert.Equal("TournamentName", rows[0].GetOrderProperties()[0]);
+        }
+
+        [Fact]
+        public async Task ActualOverlayShowsADashUnlessTheHouseSpentAndFeesListReturnedFeesOnlyWhenThereAreSome()
+        {
+            var path = Path.GetTempFileName();
+            File.WriteAllText(path, """
+                { "operators": [ { "user": "admin", "password": "secret" } ],
+                  "objects": { "TDictionary": [
+                    { "name": "DYID_WALLET_TYPES", "items": [ { "id": { "id": "w1" }, "value": "US dollar" } ] },
+                    { "name": "DYID_WALLET_CURRENCY_CODES", "items": [ { "id": { "id": "w1" }, "value": "USD" } ] },
+                    { "name": "DYID_WALLET_ATTRIBUTES", "items": [ { "id": { "id": "w1" }, "value": "1" } ] } ] } }
+                """);
+            var server = new ServerConnect("sng-" + Guid.NewGuid(), "http://localhost", new ServerStandIn(path));
+            Assert.True(await server.Login("admin", "secret"));
+            CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+            var row = new Row(server);
+            var overlay = new ActualOverlayDetailsReportPropertyDescriptor();
+            var fees = new ActualFeesDetailsReportPropertyDescriptor();
+
+            Assert.Equal("-", overlay.FormatValue(new ActualOverlayDetails(Usd(0), Usd(20), Usd(20)), row));
+            Assert.Equal("12.50 USD", overlay.FormatValue(new ActualOverlayDetails(Usd(12.5m), Usd(20), Usd(7.5m)), row));
+            Assert.EndsWith("+ 20.00 USD total overlay" + Environment.NewLine + "- 7.50 USD overlay fees", overlay.FormatDescription(new ActualOverlayDetails(Usd(12.5m), Usd(20), Usd(7.5m)), row));
+            Assert.EndsWith("- 7.50 USD overlay fees", fees.FormatDescription(new ActualFeesDetails(Usd(42.5m), Usd(50), Usd(7.5m), Usd(0)), row));
+            Assert.EndsWith("- 7.50 USD overlay fees" + Environment.NewLine + "- 3.00 USD remaining players fees", fees.FormatDescription(new ActualFeesDetails(Usd(39.5m), Usd(50), Usd(7.5m), Usd(3)), row));
+        }
+
+        [Fact]
+        public void WindfallFlipoutAndForcedShowdownExcludeEachOtherAndSaveOnlyTheCheckedOne()
+        {
+            var messenger = new Messenger();
+            var flipout = new FlipoutAdditionalViewModel(messenger);
+            var forcedShowdown = new ForcedShowdownAdditionalViewModel(messenger);
+            var setting = new PokerWindfallSetting { Flipout = true, ForcedShowdown = false };
+            var bean = new PokerWindfallSettingBean();
+
+            flipout.Init(setting, bean);
+            forcedShowdown.Init(setting, bean);
+
+            Assert.Equal((true, false), (flipout.OptionChecked, forcedShowdown.OptionEnabled));
+
+            flipout.OptionChecked = false;
+            forcedShowdown.OptionChecked = true;
+            messenger.Send(new AllInOrFoldOptionCheckedMessage(false));
+
+            Assert.Equal((false, true), (flipout.OptionEnabled, forcedShowdown.OptionChecked));
+
+            var saved = new PokerWindfallSetting { Flipout = true };
+            flipout.Save(saved);
+            forcedShowdown.Save(saved);
+
+            Assert.Equal((false, true), (saved.Flipout, saved.ForcedShowdown));
+
+            forcedShowdown.GameMetaTypeChanged(GameMetaType.Casino);
+            forcedShowdown.Save(saved);
+
+            Assert.Equal((false, false, true), (forcedShowdown.OptionChecked, saved.ForcedShowdown, flipout.OptionEnabled));
+        }
+
+        [Fact]
+        public void DealMakingKeepsOneDealTypeAndSavesARatioOnlyForThePrizePoolCondition()
+        {
+            var viewModel = new DealMakingAdditionalViewModel();
+            var setting = new PokerWindfallSetting();
+            setting.DealMakingSettings.Enabled = true;
+            setting.DealMakingSettings.Equal = true;
+            setting.DealMakingSettings.MakeDealTimeoutMinutes = 15;
+            setting.DealMakingSettings.ProposedDealTimeoutSeconds = 5;
+
+            viewModel.SetDefault();
+            viewModel.Init(setting, new PokerWindfallSettingBean { DealMakingFeatureEnabled = true });
+            viewModel.Load();
+
+            Assert.Equal((true, true, false, false, 1m), (viewModel.OptionChecked, viewModel.DealTypeEqual, viewModel.DealTypeIcm, viewModel.ForPrizePoolChecked, viewModel.MinPrizePoolBuyInRatio));
+
+            viewModel.DealTypeEqual = false;
+            viewModel.ClickDealTypeEqualCommand.Execute(null);
+
+            Assert.True(viewModel.DealTypeEqual);
+            Assert.False(viewModel.Validate());
+            Assert.Single(viewModel.GetErrors("ProposedDealTimeoutSeconds"));
+
+            viewModel.ProposedDealTimeoutSeconds = 20;
+            viewModel.MinPrizePoolBuyInRatio = 0.5m;
+
+            Assert.True(viewModel.Validate());
+
+            var saved = new PokerWindfallSetting();
+            viewModel.Save(saved);
+
+            Assert.Equal((true, true, 15, 20, 0m), (saved.DealMakingSettings.Enabled, saved.DealMakingSettings.Equal, saved.DealMakingSettings.MakeDealTimeoutMinutes, saved.DealMakingSettings.ProposedDealTimeoutSeconds, saved.DealMakingSettings.MinPrizePoolBuyInRatio));
+
+            viewModel.ForPrizePoolChecked = true;
+
+            Assert.False(viewModel.Validate());
+
+            viewModel.Init(setting, new PokerWindfallSettingBean());
+            viewModel.Load();
+            viewModel.Save(saved);
+
+            Assert.Equal((false, 0), (saved.DealMakingSettings.Enabled, saved.DealMakingSettings.MakeDealTimeoutMinutes));
+        }
+    
+        private class Row : BLReportBase
+        {
+            public Row(IServer server) : base(server)
+            {
+            }
+
+            public override string GetCaption()
+            {
+                return null;
+            }
+
+            public override string[] GetOrderProperties()
+            {
+                return new string[0];
+            }
+        }
+    }
+}
