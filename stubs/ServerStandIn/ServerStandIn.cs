@@ -120,7 +120,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "GET_CUSTOM_AVATARS", List("TCustomAvatar") },
                 { "SET_CUSTOM_AVATAR_STATUS", p => Stored(p[1], "TCustomAvatar").Select(avatar => { Put(avatar, "status", new TGuid { id = Key(p[0]) }); return avatar; }).ToList() },
                 { "MAKE_PLAYER_WALLET_PREFERRED", MakeWalletPreferred },
-                { "MAKE_AGENT_WALLET_PREFERRED", MakeWalletPreferred }
+                { "MAKE_AGENT_WALLET_PREFERRED", MakeWalletPreferred },
                 { "GET_SETTING_TOURNAMENTS_TIMELINE", p => Objects("TTournamentTimelineItem").Where(obj => Key(Member(obj, "setting")) == Key(p[0])) },
                 { "GET_SCHEDULE_TIMELINE", ScheduleTimeline },
                 { "GET_TOURNAMENT_PLAYERS", List("TTournamentPlayer") }
