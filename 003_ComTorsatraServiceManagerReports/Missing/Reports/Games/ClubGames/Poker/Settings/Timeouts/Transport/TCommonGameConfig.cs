@@ -55,5 +55,12 @@ namespace Com.Torsatra.ServiceManager.TransportLayer
     {
         public int period;
         public TGuid periodUnit;
+        public TNamedEmailTemplate template;
+    }
+
+    public class TNamedEmailTemplate
+    {
+        public TGuid id;
+        public string name;
     }
 }
