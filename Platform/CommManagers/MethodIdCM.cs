@@ -77,6 +77,7 @@ namespace Com.Torsatra.ServiceManager.CommManagers
         public static readonly MethodId GET_GAME_CLIENT_APPEARANCE_GAME = Id("Get game appearance");
         public static readonly MethodId GET_GAME_CLIENTS_APPEARANCE_SETTINGS = Id("Get game clients appearance");
         public static readonly MethodId SET_GAME_CLIENTS_APPEARANCE_SETTINGS = Id("Set game clients appearance");
+        public static readonly MethodId GET_USED_TAGS = Id("Get used game tags");
         public static readonly MethodId GET_COMMON_GAME_CONFIG = Id("Get common game config");
         public static readonly MethodId SET_COMMON_GAME_CONFIG = Id("Set common game config");
 

@@ -84,6 +84,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "GET_PREDEFINED_AVATARS_SETTINGS", List("TPredefinedAvatarsSettingsPack") },
                 { "GET_AVATARS_USAGE_STATISTICS", List("TAvatarUsageStats") },
                 { "GET_GAME_CLIENTS_APPEARANCE_SETTINGS", List("TGameClientAppearance") },
+                { "GET_USED_TAGS", List("String") },
                 { "GET_COMMON_GAME_CONFIG", List("TCommonGameConfig") },
                 { "GET_EXTERNAL_REMOTE_GAMES_FOR_FILTER", List("TExternalRemoteSystemGames") },
                 { "GET_PLAYER_NOTIFICATIONS", List("TPlayerNotificationListItem") },

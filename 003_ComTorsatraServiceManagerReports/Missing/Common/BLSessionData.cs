@@ -54,6 +54,11 @@ namespace Com.Torsatra.ServiceManager.Reports.Common
 
         public ICollection<FeatureKeys> Features { get; }
 
+        /// <summary>
+        /// The ids of the server's faces by name (dictionary DYID_FACES).
+        /// </summary>
+        public IReadOnlyDictionary<string, BLBaseGUID> FacesDictionary => Dictionaries.GetDictionary("DYID_FACES").ToDictionary(pair => pair.Value, pair => pair.Key);
+
         public IReadOnlyList<Language> Languages { get; }
 
         public BLOptions Options { get; }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.CommManagers;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Common.GameClientsAppearance;
@@ -8,8 +9,7 @@ using Com.Torsatra.ServiceManager.ReportsBase.Permissions;
 namespace Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer.PokerGames
 {
     /// <summary>
-    /// The appearance of the game clients, one row per face and one for the default. Its
-    /// ChangeAppearanceAction joins the action tree once its form compiles.
+    /// The appearance of the game clients, one row per face and one for the default.
     /// </summary>
     public class GameClientAppearanceDescriptor : ReportDescriptor, ITreeConfigReportItem
     {
@@ -22,5 +22,12 @@ namespace Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExp
         public override Type FilterReportType => typeof(BLEmptyFilter);
 
         public override PermissionsInfo PermissionsInfo => new PermissionsInfo("Game client appearance (Server Explorer)");
+
+        public override Type DefaultActionType => typeof(ChangeAppearanceAction);
+
+        public override IList<ITreeConfigActionItem> ActionTree => new ITreeConfigActionItem[]
+        {
+            new ChangeAppearanceAction()
+        };
     }
 }

@@ -13,6 +13,6 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Common.Gam
 
         public List<string> TournamentStatuses { get; set; }
 
-        public List<string> CustomTags { get; set; }
+        public IReadOnlyList<string> CustomTags { get; set; }
     }
 }
