@@ -103,7 +103,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "ARCHIVE_AVATARS_PACKS", p => SetPacksStatus(p[0], "Archived") },
                 { "MERGE_AVATARS_PACK", MergePacks },
                 { "SET_PREDEFINED_AVATARS_SETTINGS", SetPredefinedAvatars },
-                { "SET_COMMON_GAME_CONFIG", Set },
+                { "SET_COMMON_GAME_CONFIG", SetSingle },
                 { "UPDATE_COMP_POINTS_LEVELS_AND_RECALCULATE_PLAYERS", p => ((IEnumerable)p[0]).Cast<object>().SelectMany(level => Set(new[] { level })).ToList() },
                 { "SET_GAME_CLIENTS_APPEARANCE_SETTINGS", SetAppearance },
                 { "DELETE_PLAYER_COMMENT", Delete("TPlayerComment") },
@@ -301,6 +301,15 @@ namespace Com.Torsatra.ServiceManager.StandIn
         /// Replaces the stored object of the same type and id (a type without ids holds one object)
         /// or adds it, with a new id when it has none.
         /// </summary>
+        /// <summary>
+        /// Replaces the one stored object of a server-wide config.
+        /// </summary>
+        private IEnumerable<object> SetSingle(object[] p)
+        {
+            Objects(p[0].GetType().Name).Clear();
+            return Set(p);
+        }
+
         private IEnumerable<object> Set(object[] p)
         {
             var obj = Copy(p[0]);

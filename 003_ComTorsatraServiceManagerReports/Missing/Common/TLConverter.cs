@@ -104,6 +104,16 @@ namespace Com.Torsatra.ServiceManager.Reports.Common
             return (long?)time?.TotalMilliseconds;
         }
 
+        public static long PrepareMilliseconds(TimeSpan time)
+        {
+            return (long)time.TotalMilliseconds;
+        }
+
+        public static TimeSpan? GetTimeSpanFromMinutes(int? minutes)
+        {
+            return minutes.HasValue ? TimeSpan.FromMinutes(minutes.Value) : (TimeSpan?)null;
+        }
+
         public static decimal GetDecimal(this double value)
         {
             return (decimal)value;
@@ -112,6 +122,16 @@ namespace Com.Torsatra.ServiceManager.Reports.Common
         public static double PrepareDecimal(decimal value)
         {
             return (double)value;
+        }
+
+        public static decimal? GetDecimal(double? value)
+        {
+            return (decimal?)value;
+        }
+
+        public static double PrepareDecimal(decimal? value)
+        {
+            return (double)value.GetValueOrDefault();
         }
 
         /// <summary>

@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using System.Threading.Tasks;
+using Com.Torsatra.ServiceManager.CommManagers;
+using Com.Torsatra.ServiceManager.StandIn;
 using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.Reports.Reports.Common.FileStorage;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Settings.Timeouts;
@@ -33,6 +36,50 @@ namespace ServiceManager.Tests
             viewModel.Save();
 
             Assert.Equal((true, "default.zip", TimeSpan.FromMilliseconds(1500), false), (config.IsDefault, viewModel.FileName, config.Time, config.Enabled));
+        }
+    
+        [Fact]
+        public async Task RepositoryReadsMinutesAndMillisecondsAndSavesWhatWasEdited()
+        {
+            var seed = Path.GetTempFileName();
+
+            File.WriteAllText(seed, """
+                {
+                  "operators": [ { "user": "admin", "password": "secret" } ],
+                  "features": [ "TICKETS", "EMAIL_NOTIFICATION" ],
+                  "objects": {
+                    "TCommonGameConfig": [ {
+                      "timeConfig": { "delayBetweenHandsMillis": 1500, "kickInactivePlayersFromBoostAfterMinutes": 5 },
+                      "animationConfigs": { "bustedKo": { "enabled": true, "timeMillis": 2500 }, "bustedNonKo": {}, "bombPot": {} },
+                      "allInCashoutPlayerEquity": 0.25,
+                      "ticketExpirationReminderConfig": { "period": 3, "periodUnit": { "id": "day" }, "template": { "id": { "id": "t1" }, "name": "Reminder" } } } ]
+                  }
+                }
+                """);
+
+            var server = new ServerConnect("timeouts-" + Guid.NewGuid(), "http://127.0.0.1:9", new ServerStandIn(seed));
+
+            Assert.True(await server.Login("admin", "secret"));
+
+            var repository = new TimeoutsSettingsRepository(server);
+            var config = (await repository.GetPokerTimeoutSettings()).Value;
+
+            Assert.Equal((TimeSpan.FromSeconds(1.5), TimeSpan.FromMinutes(5), 0.25m), (config.DelayBetweenHands, config.KickInactivePlayersFromBoostAfterTime, config.AllInCashoutPlayerEquity));
+            Assert.Equal((true, TimeSpan.FromSeconds(2.5)), (config.BustedPlayerAnimationKoTournaments.Enabled, config.BustedPlayerAnimationKoTournaments.Time));
+            Assert.Null(config.TimeToBuyChips);
+            Assert.Equal("Reminder", config.TicketExpirationReminderConfig.Template.Name);
+
+            config.DelayBetweenHands = TimeSpan.FromSeconds(3);
+            config.KickInactivePlayersFromBoostAfterTime = TimeSpan.FromMinutes(10);
+            config.TicketExpirationReminderConfig.Period = 7;
+
+            Assert.True((await repository.SetPokerTimeoutSettings(config)).IsLoaded);
+
+            var saved = (await repository.GetPokerTimeoutSettings()).Value;
+
+            Assert.Equal((TimeSpan.FromSeconds(3), TimeSpan.FromMinutes(10), 0.25m, 7), (saved.DelayBetweenHands, saved.KickInactivePlayersFromBoostAfterTime, saved.AllInCashoutPlayerEquity, saved.TicketExpirationReminderConfig.Period));
+            Assert.Equal(("t1", TimeSpan.FromSeconds(2.5)), (saved.TicketExpirationReminderConfig.Template.Id.Value, saved.BustedPlayerAnimationKoTournaments.Time));
+            Assert.Null(saved.TimeToBuyChips);
         }
     }
 }
