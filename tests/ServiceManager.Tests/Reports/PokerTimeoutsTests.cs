@@ -1,7 +1,9 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using Com.Torsatra.ServiceManager.CommManagers;
+using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer.PokerGames;
 using Com.Torsatra.ServiceManager.StandIn;
 using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.Reports.Reports.Common.FileStorage;
@@ -80,6 +82,11 @@ namespace ServiceManager.Tests
             Assert.Equal((TimeSpan.FromSeconds(3), TimeSpan.FromMinutes(10), 0.25m, 7), (saved.DelayBetweenHands, saved.KickInactivePlayersFromBoostAfterTime, saved.AllInCashoutPlayerEquity, saved.TicketExpirationReminderConfig.Period));
             Assert.Equal(("t1", TimeSpan.FromSeconds(2.5)), (saved.TicketExpirationReminderConfig.Template.Id.Value, saved.BustedPlayerAnimationKoTournaments.Time));
             Assert.Null(saved.TimeToBuyChips);
+
+            var descriptor = new PokerTimeoutsSettingsDescriptor();
+            var row = (BLPokerTimeoutsSettings)(await SimplifiedServiceCall.AsyncCallTask(descriptor.LoadingMethodId, server, new object[0], descriptor.TargetObjectType)).Objects.Single();
+
+            Assert.Equal((TimeSpan.FromSeconds(3), 10, true, 7), (row.DelayBetweenHands, row.KickInactivePlayersFromBoost, row.BustedKoAnimation, row.Notification.Period));
         }
     }
 }
