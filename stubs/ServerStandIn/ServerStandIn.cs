@@ -72,6 +72,14 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "GET_AVATARS_PACK_COMBO_CONTENT", FindPacks },
                 { "GET_CASINO_GAME_SETTINGS", Get("TCasinoGameSettings") },
                 { "GET_REMOTE_GAME", Get("TRemoteGameSettings") },
+                { "GET_GAME_CLIENT_APPEARANCE_GAMES_LIST_CONFIG", ByFace("TGamesClientAppearanceGamesListConfig") },
+                { "GET_GAME_CLIENT_APPEARANCE_SELECT_GAMES", ByFace("TGameClientAppearanceSelectGames") },
+                { "GET_GAME_CLIENT_APPEARANCE_GAME", p => ((IEnumerable)Member(p[0], "ids")).Cast<object>().SelectMany(id => Objects("TGameClientAppearanceGame").Where(game => SameGame(game, JObject.FromObject(id)))) },
+                { "SET_CASINO_GAME_SETTINGS", SetCasinoGameSettings },
+                { "SET_REMOTE_GAME", SetRemoteGame },
+                { "SET_EXTERNAL_REMOTE_GAME", SetRemoteGame },
+                { "SET_GAME_CLIENT_APPEARANCE_GAMES_LIST_CONFIG", SetGamesListConfig },
+                { "DELETE_EXTERNAL_REMOTE_GAME", Delete("TRemoteGameSettings") },
                 { "SET_PLAYER_NOTIFICATION", SetPlayerNotification },
                 { "CANCEL_PLAYER_NOTIFICATION", CancelPlayerNotification },
                 { "SET_STANDARD_AVATARS_PACK", SetPack },
@@ -471,6 +479,110 @@ namespace Com.Torsatra.ServiceManager.StandIn
             Objects(type.Name).AddRange(settings);
 
             return settings;
+        }
+
+        private Func<object[], IEnumerable<object>> ByFace(string type)
+        {
+            return p => Objects(type).Where(obj => (string)Member(obj, "face") == (string)p[0]);
+        }
+
+        private static bool SameGame(object game, JToken id)
+        {
+            return (string)Member(game, "id") == (string)id["id"] && Key(Member(game, "type")) == (string)id["type"]?["id"];
+        }
+
+        /// <summary>
+        /// Stores sent image bytes as a new file of the object; no bytes keep the image it has.
+        /// </summary>
+        private static void PutImage(object obj, object bytes)
+        {
+            var id = Guid.NewGuid().ToString();
+
+            if (bytes != null)
+            {
+                Put(obj, "image", new { guid = new TGuid { id = id }, clientFileId = id, bytes });
+            }
+        }
+
+        /// <summary>
+        /// The game's image and, for each wallet it has parameters for, the sent values.
+        /// </summary>
+        private IEnumerable<object> SetCasinoGameSettings(object[] p)
+        {
+            var games = Stored(Id(p[0]), "TCasinoGameSettings");
+
+            foreach (var game in games)
+            {
+                PutImage(game, Member(p[0], "image"));
+
+                foreach (var set in ((IEnumerable)Member(p[0], "parameters") ?? new object[0]).Cast<object>())
+                {
+                    var group = ((IEnumerable)Member(game, "parameters") ?? new object[0]).Cast<object>().FirstOrDefault(old => Key(Member(old, "walletType")) == Key(Member(set, "walletType")));
+
+                    if (group != null)
+                    {
+                        Put(group, "autoplay", Member(set, "autoplayParameters"));
+                        Put(group, "doubleUp", Member(set, "doubleUp"));
+                        Put(group, "minimumReelSpinTime", Member(set, "minimumReelSpinTime"));
+                        Put(group, "payoutPercent", new { value = Member(set, "payoutPercent"), availableValues = Member(Member(group, "payoutPercent"), "availableValues") });
+                    }
+                }
+            }
+
+            return games;
+        }
+
+        /// <summary>
+        /// Enables or disables a remote game and sets its image; an external game also gets the
+        /// sent name, system and external id, and one without an id is added as a new external game.
+        /// </summary>
+        private IEnumerable<object> SetRemoteGame(object[] p)
+        {
+            var game = Stored(Id(p[0]), "TRemoteGameSettings").FirstOrDefault();
+
+            if (game == null)
+            {
+                Objects("TRemoteGameSettings").Add(game = Activator.CreateInstance(FindType("TRemoteGameSettings")));
+                Put(game, "guid", new TGuid { id = Guid.NewGuid().ToString() });
+                Put(game, "remoteGameType", Constant("RemoteGameTypeIds", "External").id);
+            }
+
+            Put(game, "enabled", Member(p[0], "active"));
+            PutImage(game, Member(p[0], "image"));
+
+            foreach (var name in new[] { "name", "remoteSystemId", "externalGameId" })
+            {
+                var value = Member(p[0], name);
+
+                if (value != null)
+                {
+                    Put(game, name, value);
+                }
+            }
+
+            return new[] { game };
+        }
+
+        /// <summary>
+        /// Replaces the face's games list config: new tabs get ids, and each game named becomes the
+        /// stored game of that id and type.
+        /// </summary>
+        private IEnumerable<object> SetGamesListConfig(object[] p)
+        {
+            var type = FindType("TGamesClientAppearanceGamesListConfig");
+            var json = JObject.FromObject(GiveIds(p[0], "tabs[*]", "banners"));
+
+            foreach (var games in json.SelectTokens("tabs[*].games").Concat(json.SelectTokens("banners.games")).OfType<JArray>().ToList())
+            {
+                games.Replace(new JArray(games.SelectMany(id => Objects("TGameClientAppearanceGame").Where(game => SameGame(game, id))).Select(JObject.FromObject)));
+            }
+
+            var config = json.ToObject(type);
+
+            Objects(type.Name).RemoveAll(old => (string)Member(old, "face") == (string)json["face"]);
+            Objects(type.Name).Add(config);
+
+            return new[] { config };
         }
 
         private IEnumerable<object> Login(object[] p)
