@@ -505,7 +505,8 @@ namespace Com.Torsatra.ServiceManager.StandIn
         }
 
         /// <summary>
-        /// The game's image and, for each wallet it has parameters for, the sent values.
+        /// The game's image and, for each wallet it has parameters for, the sent values of the
+        /// parameters the game has (the client sends those it lacks as defaults).
         /// </summary>
         private IEnumerable<object> SetCasinoGameSettings(object[] p)
         {
@@ -519,12 +520,17 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 {
                     var group = ((IEnumerable)Member(game, "parameters") ?? new object[0]).Cast<object>().FirstOrDefault(old => Key(Member(old, "walletType")) == Key(Member(set, "walletType")));
 
-                    if (group != null)
+                    foreach (var (name, sent) in new[] { ("autoplay", "autoplayParameters"), ("doubleUp", "doubleUp"), ("minimumReelSpinTime", "minimumReelSpinTime") })
                     {
-                        Put(group, "autoplay", Member(set, "autoplayParameters"));
-                        Put(group, "doubleUp", Member(set, "doubleUp"));
-                        Put(group, "minimumReelSpinTime", Member(set, "minimumReelSpinTime"));
-                        Put(group, "payoutPercent", new { value = Member(set, "payoutPercent"), availableValues = Member(Member(group, "payoutPercent"), "availableValues") });
+                        if (Member(group, name) != null)
+                        {
+                            Put(group, name, Member(set, sent));
+                        }
+                    }
+
+                    if (Member(group, "payoutPercent") is object payout)
+                    {
+                        Put(payout, "value", Member(set, "payoutPercent"));
                     }
                 }
             }

@@ -1,0 +1,215 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Com.Torsatra.ServiceManager.BizLogic;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Games.CasinoGamesAppearance;
+using Com.Torsatra.ServiceManager.UIComponents.WPF;
+using Com.Torsatra.ServiceManager.UIComponents.WPF.Validation;
+
+namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Games.View
+{
+    /// <summary>
+    /// Settings of one game: a casino game's parameters for one wallet (payout percent, double-up,
+    /// reel spin time, autoplay when the game has it), whether a remote game is enabled, an
+    /// external game's name and id; the image is kept as loaded.
+    /// </summary>
+    internal class GameSettingsViewModel : AsyncValidateSaveViewModel, IAsyncLoadViewModel
+    {
+        private readonly BLBaseGUID id;
+        private readonly BLBaseGUID wallet;
+        private readonly CasinoGamesSettingsRepository casinoRepository;
+        private readonly RemoteGamesRepository remoteRepository;
+        private CasinoGameSettings casinoSettings;
+        private CasinoGameSettingsParameter parameter;
+        private RemoteGameSettings remoteSettings;
+        private string caption;
+        private string gameName;
+        private string externalGameId;
+        private bool enabled;
+        private IReadOnlyList<int> payoutPercents;
+        private int? payoutPercent;
+        private bool? doubleUp;
+        private int? minimumReelSpinTime;
+        private bool autoplayEnabled;
+        private AutoplayItemViewModel maximumSpins;
+        private AutoplayLimitItemViewModel singleWinLimits;
+        private AutoplayLimitItemViewModel totalLossLimits;
+
+        public GameSettingsViewModel(CasinoGameClientAppearanceType type, BLBaseGUID id, BLBaseGUID wallet, CasinoGamesSettingsRepository casinoRepository, RemoteGamesRepository remoteRepository)
+        {
+            Type = type;
+            this.id = id;
+            this.wallet = wallet;
+            this.casinoRepository = casinoRepository;
+            this.remoteRepository = remoteRepository;
+        }
+
+        public CasinoGameClientAppearanceType Type { get; }
+
+        public bool IsCasino => Type == CasinoGameClientAppearanceType.Casino;
+
+        public bool IsExternal => Type == CasinoGameClientAppearanceType.External;
+
+        public byte[] Image { get; private set; }
+
+        public string Caption
+        {
+            get { return caption; }
+            private set { SetPropertyValue(ref caption, value); }
+        }
+
+        public string GameName
+        {
+            get { return gameName; }
+            set { SetPropertyValue(ref gameName, value); }
+        }
+
+        public string ExternalGameId
+        {
+            get { return externalGameId; }
+            set { SetPropertyValue(ref externalGameId, value); }
+        }
+
+        public bool Enabled
+        {
+            get { return enabled; }
+            set { SetPropertyValue(ref enabled, value); }
+        }
+
+        public IReadOnlyList<int> PayoutPercents
+        {
+            get { return payoutPercents; }
+            private set { SetPropertyValue(ref payoutPercents, value); }
+        }
+
+        public int? PayoutPercent
+        {
+            get { return payoutPercent; }
+            set { SetPropertyValue(ref payoutPercent, value); }
+        }
+
+        public bool? DoubleUp
+        {
+            get { return doubleUp; }
+            set { SetPropertyValue(ref doubleUp, value); }
+        }
+
+        public int? MinimumReelSpinTime
+        {
+            get { return minimumReelSpinTime; }
+            set { SetPropertyValue(ref minimumReelSpinTime, value); }
+        }
+
+        public bool AutoplayEnabled
+        {
+            get { return autoplayEnabled; }
+            set { SetPropertyValue(ref autoplayEnabled, value); }
+        }
+
+        public AutoplayItemViewModel MaximumSpins
+        {
+            get { return maximumSpins; }
+            private set { SetPropertyValue(ref maximumSpins, value); }
+        }
+
+        public AutoplayLimitItemViewModel SingleWinLimits
+        {
+            get { return singleWinLimits; }
+            private set { SetPropertyValue(ref singleWinLimits, value); }
+        }
+
+        public AutoplayLimitItemViewModel TotalLossLimits
+        {
+            get { return totalLossLimits; }
+            private set { SetPropertyValue(ref totalLossLimits, value); }
+        }
+
+        public async Task Load()
+        {
+            IsLoading = true;
+
+            if (IsCasino)
+            {
+                casinoSettings = (await casinoRepository.GetCasinoGameSettings(id)).Value;
+                parameter = casinoSettings?.Parameters.FirstOrDefault(item => Equals(item.WalletType, wallet));
+                Caption = casinoSettings?.Name;
+                Image = casinoSettings?.Image;
+
+                if (parameter != null)
+                {
+                    PayoutPercents = parameter.AvailablePayoutPercent;
+                    PayoutPercent = parameter.PayoutPercent;
+                    DoubleUp = parameter.DoubleUp;
+                    MinimumReelSpinTime = parameter.MinimumReelSpinTime;
+
+                    if (parameter.Autoplay != null)
+                    {
+                        AutoplayEnabled = parameter.Autoplay.Enabled;
+                        MaximumSpins = new AutoplayItemViewModel(parameter.Autoplay.MaximumSpins);
+                        SingleWinLimits = new AutoplayLimitItemViewModel(parameter.Autoplay.SingleWinLimits ?? new CasinoAutoplayLimit(false, null));
+                        TotalLossLimits = new AutoplayLimitItemViewModel(parameter.Autoplay.TotalLossLimits ?? new CasinoAutoplayLimit(false, null));
+                        TotalLossLimits.ShowCurrency = SingleWinLimits.ShowCurrency = true;
+                    }
+                }
+            }
+            else
+            {
+                remoteSettings = IsExternal ? (await remoteRepository.GetExternalRemoteGameSettings(id)).Value : (await remoteRepository.GetRemoteGameSettings(id)).Value;
+                Caption = GameName = remoteSettings?.GameName;
+                ExternalGameId = (remoteSettings as ExternalRemoteGameSettings)?.ExternalGameId;
+                Image = remoteSettings?.Image;
+                Enabled = remoteSettings?.Enable ?? false;
+            }
+
+            IsLoading = false;
+        }
+
+        protected override IEnumerable<ValidationError> ValidateProperty(string propertyName)
+        {
+            if (propertyName == nameof(MinimumReelSpinTime) && MinimumReelSpinTime < 0)
+            {
+                yield return new ValidationError("Reel spin time can't be negative");
+            }
+
+            if (IsExternal && (propertyName == nameof(GameName) && string.IsNullOrWhiteSpace(GameName) || propertyName == nameof(ExternalGameId) && string.IsNullOrWhiteSpace(ExternalGameId)))
+            {
+                yield return new ValidationError("Value can't be empty");
+            }
+        }
+
+        /// <summary>
+        /// A casino game is saved with all its wallets' parameters, this wallet's as edited.
+        /// </summary>
+        protected override async Task Save()
+        {
+            bool saved;
+
+            if (casinoSettings != null)
+            {
+                if (parameter != null)
+                {
+                    parameter.PayoutPercent = PayoutPercent;
+                    parameter.DoubleUp = DoubleUp;
+                    parameter.MinimumReelSpinTime = MinimumReelSpinTime;
+
+                    if (parameter.Autoplay != null)
+                    {
+                        parameter.Autoplay = new CasinoAutoplayParameters { Enabled = AutoplayEnabled, MaximumSpins = MaximumSpins.GetValues(), SingleWinLimits = SingleWinLimits.GetLimit(), TotalLossLimits = TotalLossLimits.GetLimit() };
+                    }
+                }
+
+                saved = await casinoRepository.SetCasinoGameSettings(new CasinoGameSettings(casinoSettings.Id, Image, casinoSettings.Parameters));
+            }
+            else if (remoteSettings is ExternalRemoteGameSettings external)
+            {
+                saved = await remoteRepository.SetExternalRemoteGameSettings(new ExternalRemoteGameSettings(external.Id, GameName, external.RemoteSystemId, ExternalGameId, Image, Enabled));
+            }
+            else
+            {
+                saved = remoteSettings != null && await remoteRepository.SetRemoteGameSettings(new RemoteGameSettings(remoteSettings.Id, Image, Enabled));
+            }
+
+            OnSave(saved);
+        }
+    }
+}
