@@ -111,7 +111,7 @@ namespace ServiceManager.Tests
             Assert.False(refused.IsAuthorized);
             Assert.Empty(refused.Permissions);
             Assert.Contains("Login of admin to " + refused.ServerName + " failed: Wrong user name or password.",
-                File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Logs", "Main.log")));
+                TestLog.ReadMain());
         }
 
         [Fact]

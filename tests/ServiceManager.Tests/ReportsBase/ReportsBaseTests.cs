@@ -247,7 +247,7 @@ namespace ServiceManager.Tests
             Assert.Equal(new[] { "Accounting|Balance", @"Accounting\_FOLDER_SEPARATOR_Inner|Other", "|Top" },
                 new TestController().GetSupportTypes(server).Select(report => report.DefaultFolder + "|" + report.Title));
             Assert.Contains("Report " + typeof(BalanceReport).FullName + " already exists",
-                File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Logs", "Main.log")));
+                TestLog.ReadMain());
             Assert.True(Features.IsEnabled("F1", server));
             Assert.False(Features.IsEnabled("Unknown", server));
             Assert.Throws<TorsatraException>(() => configuration.Init(features, server));
