@@ -104,6 +104,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "SET_PREDEFINED_AVATARS_SETTINGS", SetPredefinedAvatars },
                 { "SET_COMMON_GAME_CONFIG", Set },
                 { "UPDATE_COMP_POINTS_LEVELS_AND_RECALCULATE_PLAYERS", p => ((IEnumerable)p[0]).Cast<object>().SelectMany(level => Set(new[] { level })).ToList() },
+                { "GET_PROMOTION_PAYOUT_DETAILS", p => Objects("TPlayerLevelPayoutDetails").Where(obj => Id(obj) == Key(p[1])) },
                 { "DELETE_PLAYER_COMMENT", Delete("TPlayerComment") },
                 { "DELETE_AVATARS_PACKS", Delete(Packs) },
                 { "GET_SMS_PROVIDERS", List("TSmsProviderListItem") },

@@ -262,9 +262,13 @@ namespace DevExpress.Utils
 
         public event ToolTipControllerGetActiveObjectInfoEventHandler GetActiveObjectInfo;
 
+        public int InitialDelay { get { return toolTip.InitialDelay; } set { toolTip.InitialDelay = value; } }
+
+        public int AutoPopDelay { get; set; } = 5000;
+
         public void ShowHint(string toolTip, Control control, ToolTipLocation toolTipLocation)
         {
-            this.toolTip.Show(toolTip, control, 0, control.Height, 5000);
+            this.toolTip.Show(toolTip, control, 0, control.Height, AutoPopDelay);
         }
 
         internal void Track(Control control, Point point)
@@ -282,7 +286,7 @@ namespace DevExpress.Utils
             else if (!Equals(e.Info.Object, shownObject))
             {
                 shownObject = e.Info.Object;
-                toolTip.Show(e.Info.Text, control, point.X + 12, point.Y + 18, 5000);
+                toolTip.Show(e.Info.Text, control, point.X + 12, point.Y + 18, AutoPopDelay);
             }
         }
     }

@@ -118,4 +118,12 @@ namespace DevExpress.XtraBars
             strip.Items.Clear();
         }
     }
+
+    /// <summary>
+    /// The bar manager of a form, which its bars belong to.
+    /// </summary>
+    public class BarManager : Component
+    {
+        public Control Form { get; set; }
+    }
 }

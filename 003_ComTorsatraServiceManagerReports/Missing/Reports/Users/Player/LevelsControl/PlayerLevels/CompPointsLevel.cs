@@ -18,6 +18,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.LevelsControl
             Manual = manual;
             Priority = priority;
             Requirements = requirements;
+            DefaultRequirements = requirements?.Copy();
             Expirations = expirations;
             Benefits = benefits;
             CompPointsLevelNames = names;
@@ -33,6 +34,13 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.LevelsControl
 
         public BLCompPointsLevelRequirements Requirements { get; }
 
+        /// <summary>
+        /// The requirements as loaded.
+        /// </summary>
+        public BLCompPointsLevelRequirements DefaultRequirements { get; }
+
+        public bool IsRegular => !IsDefault && !Manual;
+
         public BLCompPointsLevelExpirations Expirations { get; }
 
         public BLCompPointsLevelBenefits Benefits { get; }
@@ -42,6 +50,15 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.LevelsControl
         public FileStorageItem IconItem { get; set; }
 
         public FileStorageItem ImageItem { get; set; }
+
+        /// <summary>
+        /// Whether the requirements differ from those loaded.
+        /// </summary>
+        public bool IsChanged()
+        {
+            return Requirements != null && (!Requirements.ObtainCompPoints.Equals(DefaultRequirements.ObtainCompPoints)
+                || !Requirements.MaintainCompPoints.Equals(DefaultRequirements.MaintainCompPoints) || Requirements.Period != DefaultRequirements.Period);
+        }
 
         public void SetLevelNames(IReadOnlyList<CompPointsLevelName> names)
         {

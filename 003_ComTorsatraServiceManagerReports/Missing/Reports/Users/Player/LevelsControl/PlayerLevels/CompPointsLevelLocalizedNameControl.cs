@@ -1,5 +1,7 @@
+using System;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.DXErrorProvider;
 
 namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.LevelsControl.PlayerLevels
 {
@@ -16,7 +18,13 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.LevelsControl
         {
             Controls.Add(descriptionMemoEdit);
             Controls.Add(nameTextEdit);
+            nameTextEdit.TextChanged += (sender, e) => NameChanged?.Invoke(LevelName);
         }
+
+        /// <summary>
+        /// Raised with the new name.
+        /// </summary>
+        public Action<string> NameChanged { get; set; }
 
         public string LevelName
         {
@@ -28,6 +36,11 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.LevelsControl
         {
             get { return descriptionMemoEdit.Text; }
             set { descriptionMemoEdit.Text = value; }
+        }
+
+        public void SetNameValidationRule(DXValidationProvider provider, ValidationRule rule)
+        {
+            provider.SetValidationRule(nameTextEdit, rule);
         }
     }
 }

@@ -16,6 +16,14 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.LevelsControl
         }
 
         public T Content { get; }
+
+        /// <summary>
+        /// Shows the content's text (such as a level name in this language) as the tab's hint.
+        /// </summary>
+        public void OnContentChanged(string text)
+        {
+            Tooltip = text;
+        }
     }
 
     /// <summary>

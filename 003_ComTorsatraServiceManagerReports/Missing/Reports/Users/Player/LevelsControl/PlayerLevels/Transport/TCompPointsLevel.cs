@@ -48,5 +48,7 @@ namespace Com.Torsatra.ServiceManager.TransportLayer
     public class TCompPointsLevelBenefits
     {
         public double? compPointsMultiplier;
+
+        public TAbstractBonusSetting[] bonusesSettings;
     }
 }
