@@ -115,6 +115,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "SET_COMMON_GAME_CONFIG", SetSingle },
                 { "UPDATE_COMP_POINTS_LEVELS_AND_RECALCULATE_PLAYERS", p => ((IEnumerable)p[0]).Cast<object>().SelectMany(level => Set(new[] { level })).ToList() },
                 { "SET_GAME_CLIENTS_APPEARANCE_SETTINGS", SetAppearance },
+                { "GET_PROMOTION_PAYOUT_DETAILS", p => Objects("TPlayerLevelPayoutDetails").Where(obj => Id(obj) == Key(p[1])) },
                 { "DELETE_PLAYER_COMMENT", Delete("TPlayerComment") },
                 { "DELETE_AVATARS_PACKS", Delete(Packs) },
                 { "GET_SMS_PROVIDERS", List("TSmsProviderListItem") },
