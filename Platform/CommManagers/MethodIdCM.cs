@@ -51,6 +51,11 @@ namespace Com.Torsatra.ServiceManager.CommManagers
         public static readonly MethodId MAKE_AGENT_WALLET_PREFERRED = Id("Make agent wallet preferred");
         public static readonly MethodId LIST_COMP_POINTS_LEVELS = Id("List comp points levels");
         public static readonly MethodId UPDATE_COMP_POINTS_LEVELS_AND_RECALCULATE_PLAYERS = Id("Update comp points levels and recalculate players");
+        public static readonly MethodId GET_PLAYER_GROUPS = Id("Get player groups");
+        public static readonly MethodId GET_PLAYER_GROUP_USAGES = Id("Get player group usages");
+        public static readonly MethodId SET_PLAYER_GROUP = Id("Set player group");
+        public static readonly MethodId DELETE_PLAYER_GROUPS = Id("Delete player groups");
+        public static readonly MethodId GET_ONE_TIME_AUTHORIZATION_INFO = Id("Get one-time authorization");
 
         public static readonly MethodId GET_AVATARS_PACK_FOR_EDIT = Id("Get avatars pack");
         public static readonly MethodId GET_AVATARS_PACK_COMBO_CONTENT = Id("Find avatars packs");

@@ -9,6 +9,7 @@ using System.Reflection;
 using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.CommManagers;
 using Com.Torsatra.ServiceManager.TransportLayer;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
 namespace Com.Torsatra.ServiceManager.StandIn
@@ -22,6 +23,11 @@ namespace Com.Torsatra.ServiceManager.StandIn
     public class ServerStandIn : IServerTransport
     {
         private const BindingFlags Members = BindingFlags.Public | BindingFlags.Instance;
+
+        /// <summary>
+        /// Keeps the types of objects held in fields of a base type ("$type" in the seed).
+        /// </summary>
+        private static readonly JsonSerializer Json = JsonSerializer.Create(new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Auto });
 
         private readonly Dictionary<string, List<object>> store = new Dictionary<string, List<object>>();
 
@@ -44,7 +50,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
             {
                 var type = FindType(property.Name);
 
-                Objects(type.Name).AddRange(property.Value.Select(item => item.ToObject(type)));
+                Objects(type.Name).AddRange(property.Value.Select(item => item.ToObject(type, Json)));
             }
 
             table = new Dictionary<string, Func<object[], IEnumerable<object>>>
@@ -62,6 +68,9 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "GET_GAME_CLIENTS_APPEARANCE_SETTINGS", List("TGameClientAppearance") },
                 { "GET_COMMON_GAME_CONFIG", List("TCommonGameConfig") },
                 { "GET_EXTERNAL_REMOTE_GAMES_FOR_FILTER", List("TExternalRemoteSystemGames") },
+                { "GET_PLAYER_GROUPS", List("TPlayerGroup") },
+                { "GET_PLAYER_GROUP_USAGES", List("TPlayerGroupUsage") },
+                { "GET_ONE_TIME_AUTHORIZATION_INFO", List("TOneTimeAuthorizationInfo") },
                 { "GET_PLAYER_NOTIFICATION", Get("TPlayerNotification") },
                 { "GET_AVATARS_PACK_FOR_EDIT", Get("TAvatarsPack") },
                 { "GET_CASINO_GAME_SETTINGS", Get("TCasinoGameSettings") },
@@ -70,8 +79,10 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "SET_STANDARD_AVATARS_PACK", Set },
                 { "SET_SYSTEM_AVATARS_PACK", Set },
                 { "SET_COMMON_GAME_CONFIG", Set },
+                { "SET_PLAYER_GROUP", Set },
                 { "DELETE_PLAYER_COMMENT", Delete("TPlayerComment") },
-                { "DELETE_AVATARS_PACKS", Delete("TAvatarsPack") }
+                { "DELETE_AVATARS_PACKS", Delete("TAvatarsPack") },
+                { "DELETE_PLAYER_GROUPS", Delete("TPlayerGroup") }
             };
         }
 
@@ -99,7 +110,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
 
         private static object Copy(object obj)
         {
-            return JToken.FromObject(obj).ToObject(obj.GetType());
+            return JToken.FromObject(obj, Json).ToObject(obj.GetType(), Json);
         }
 
         /// <summary>

@@ -150,7 +150,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Groups.Manage
             var playerGroup = new BLPlayerGroup(StringUtils.GenerateName(GetPlayerGroups(), NEW_PLAYER_GROUP));
             var lastSelectedPlayerGroup = SelectedPlayerGroup;
             playerGroupsControl.AddValue(playerGroup);
-            if (!playerGroupsControl.Check(lastSelectedPlayerGroup))
+            if (lastSelectedPlayerGroup != null && !playerGroupsControl.Check(lastSelectedPlayerGroup))
             {
                 return;
             }

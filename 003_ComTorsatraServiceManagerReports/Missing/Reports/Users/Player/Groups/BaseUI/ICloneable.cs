@@ -1,0 +1,7 @@
+namespace Com.Torsatra.ServiceManager.BaseUI
+{
+    public interface ICloneable<out T>
+    {
+        T Clone();
+    }
+}
