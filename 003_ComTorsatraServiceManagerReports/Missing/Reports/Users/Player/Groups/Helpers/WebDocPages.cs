@@ -1,9 +1,9 @@
 namespace Com.Torsatra.ServiceManager.Helpers
 {
     /// <summary>
-    /// The pages of the web documentation (partial: other windows add theirs).
+    /// The pages of the web documentation.
     /// </summary>
-    public static partial class WebDocPages
+    public static class WebDocPages
     {
         public static readonly WebDocPage DOCS_URL_SEGMENTATION_START = new WebDocPage("segmentation/start");
     }

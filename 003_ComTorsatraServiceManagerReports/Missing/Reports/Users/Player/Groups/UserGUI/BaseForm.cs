@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using DevExpress.Utils;
 using DevExpress.XtraEditors;
 
 namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC
@@ -7,7 +6,7 @@ namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC
     /// <summary>
     /// Base of the WinForms windows (also of the levels window).
     /// </summary>
-    public partial class BaseForm : XtraForm
+    public class BaseForm : XtraForm
     {
     }
 
@@ -16,22 +15,6 @@ namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC
     /// </summary>
     public class BaseInvokeControl : XtraUserControl
     {
-    }
-
-    /// <summary>
-    /// Gives forms and controls the suite's common setup; the stand-in suite has no bar manager and
-    /// no tool tip settings, so there is nothing to set up (also used by the levels window and
-    /// ImageHelper).
-    /// </summary>
-    public static partial class DevExpressControlHelper
-    {
-        public static void IncludeBarManager(Form form)
-        {
-        }
-
-        public static void ConfigureDefaultToolTip(ToolTipController toolTipController)
-        {
-        }
     }
 }
 
