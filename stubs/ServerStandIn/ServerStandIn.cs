@@ -10,6 +10,7 @@ using System.Text.RegularExpressions;
 using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.CommManagers;
 using Com.Torsatra.ServiceManager.TransportLayer;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
 namespace Com.Torsatra.ServiceManager.StandIn
@@ -25,6 +26,10 @@ namespace Com.Torsatra.ServiceManager.StandIn
         private const BindingFlags Members = BindingFlags.Public | BindingFlags.Instance;
 
         private static readonly string[] Packs = { "TAvatarsPack", "TAvatarsPackListItem" };
+        /// <summary>
+        /// Keeps the types of objects held in fields of a base type ("$type" in the seed).
+        /// </summary>
+        private static readonly JsonSerializer Json = JsonSerializer.Create(new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Auto });
 
         private readonly Dictionary<string, List<object>> store = new Dictionary<string, List<object>>();
 
@@ -47,7 +52,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
             {
                 var type = FindType(property.Name);
 
-                Objects(type.Name).AddRange(property.Value.Select(item => item.ToObject(type)));
+                Objects(type.Name).AddRange(property.Value.Select(item => item.ToObject(type, Json)));
             }
 
             table = new Dictionary<string, Func<object[], IEnumerable<object>>>
@@ -88,6 +93,9 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "GET_COMMON_GAME_CONFIG", List("TCommonGameConfig") },
                 { "GET_EXTERNAL_REMOTE_GAMES_FOR_FILTER", List("TExternalRemoteSystemGames") },
                 { "GET_PLAYER_NOTIFICATIONS", List("TPlayerNotificationListItem") },
+                { "GET_PLAYER_GROUPS", List("TPlayerGroup") },
+                { "GET_PLAYER_GROUP_USAGES", List("TPlayerGroupUsage") },
+                { "GET_ONE_TIME_AUTHORIZATION_INFO", List("TOneTimeAuthorizationInfo") },
                 { "GET_PLAYER_NOTIFICATION", Get("TPlayerNotification") },
                 { "GET_ACCESS_RULES", p => Objects("TAccessRuleItem").Where(rule => Key(Member(rule, "userType")) == Key(p[0]) && Keys(Member(rule, "accessAreas")).Intersect(Keys(p[1])).Any()) },
                 { "GET_PLAYER_NOTIFICATION_SENDING_HISTORY", p => Objects("TPlayerNotificationSendingHistoryItem").Where(obj => TryGet(obj, "notification", out var id) && Key(id) == Key(p[0])) },
@@ -133,7 +141,9 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "MAKE_AGENT_WALLET_PREFERRED", MakeWalletPreferred },
                 { "GET_SETTING_TOURNAMENTS_TIMELINE", p => Objects("TTournamentTimelineItem").Where(obj => Key(Member(obj, "setting")) == Key(p[0])) },
                 { "GET_SCHEDULE_TIMELINE", ScheduleTimeline },
-                { "GET_TOURNAMENT_PLAYERS", List("TTournamentPlayer") }
+                { "GET_TOURNAMENT_PLAYERS", List("TTournamentPlayer") },
+                { "SET_PLAYER_GROUP", Set },
+                { "DELETE_PLAYER_GROUPS", Delete("TPlayerGroup") }
             };
         }
 
@@ -187,7 +197,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
 
         private static object Copy(object obj)
         {
-            return JToken.FromObject(obj).ToObject(obj.GetType());
+            return JToken.FromObject(obj, Json).ToObject(obj.GetType(), Json);
         }
 
         /// <summary>

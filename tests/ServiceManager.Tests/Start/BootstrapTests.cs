@@ -12,6 +12,7 @@ using Com.Torsatra.ServiceManager.Reports.Common.Server;
 using Com.Torsatra.ServiceManager.Reports.Diagnostics;
 using Com.Torsatra.ServiceManager.Reports.Diagnostics.Permissions;
 using Com.Torsatra.ServiceManager.Reports.Registrators;
+using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer;
 using Com.Torsatra.ServiceManager.ReportsBase;
 using Com.Torsatra.ServiceManager.ReportsBase.Descriptors;
 using Com.Torsatra.ServiceManager.ReportsBase.Nodes;
@@ -227,6 +228,30 @@ namespace ServiceManager.Tests
             Assert.Equal(new[] { "Third" }, controller.Servers.Select(server => server.ServerName));
             settings.UserSettingsPath = settings.UserSettingsPath;
             Assert.Equal(new[] { "Third http://third/" }, settings.Servers.Select(server => server.Name + " " + server.Url));
+        }
+
+        [Fact]
+        public async Task ServerExplorerTreeIsBuiltForTheShippedOperator()
+        {
+            settings.StandInSeed = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "seed.json");
+            var controller = Bootstrap.Start(new ServerExplorerDescriptor());
+            var server = Assert.Single(controller.Servers);
+            var root = controller.GetRootNode(server);
+
+            Assert.True(await controller.Login(server, "admin", "admin"));
+
+            Assert.Contains("Accounting", root.TreeNode.Nodes.Select(node => node.Name));
+            Assert.Contains("Player control", root.TreeNode.Nodes.Select(node => node.Name));
+            var levels = (BLReportNode)root.GetByPath(@"Comppoints\Levels");
+            var loaded = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+
+            levels.List.CompleteLoad += (list, isLoaded) => loaded.TrySetResult(isLoaded);
+            controller.SelectNode(levels);
+            Assert.True(await loaded.Task);
+
+            controller.SelectNode(root);
+            Tool(controller, "Logout").ClickCommand.Execute(false);
+            Assert.Empty(root.TreeNode.Nodes);
         }
 
         [Fact]

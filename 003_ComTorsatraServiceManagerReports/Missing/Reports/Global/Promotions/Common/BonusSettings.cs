@@ -3,15 +3,17 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Com.Torsatra.ServiceManager.BizLogic;
+using Com.Torsatra.ServiceManager.BizLogic.Interfaces;
 using Com.Torsatra.ServiceManager.Reports.Common;
 using Com.Torsatra.ServiceManager.TransportLayer;
 
 namespace Com.Torsatra.ServiceManager.Reports.Reports.Global.Promotions.Common
 {
     /// <summary>
-    /// One bonus setting, known by its type (an id of the BonusSettingTypes constants).
+    /// One bonus setting, known by its type (an id of the BonusSettingTypes constants), with its
+    /// amount; equal by both.
     /// </summary>
-    public class BLBaseBonusSetting
+    public class BLBaseBonusSetting : ITransportable<TAbstractBonusSetting>
     {
         private readonly TAbstractBonusSetting transport;
 
@@ -19,13 +21,40 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Global.Promotions.Common
         {
             this.transport = transport;
             Type = transport.type.GetBaseGUID();
+            Amount = transport.amount;
+        }
+
+        public BLBaseBonusSetting(BLBaseGUID type, decimal amount)
+        {
+            Type = type;
+            Amount = amount;
         }
 
         public BLBaseGUID Type { get; }
 
+        public decimal Amount { get; }
+
+        /// <summary>
+        /// A setting read from the server goes back as it came.
+        /// </summary>
         public TAbstractBonusSetting CreateTransport()
         {
-            return transport;
+            return transport ?? new TAbstractBonusSetting { type = Type.PrepareGuid(), amount = Amount };
+        }
+
+        public BLBaseBonusSetting Clone()
+        {
+            return new BLBaseBonusSetting(Type, Amount);
+        }
+
+        public override bool Equals(object obj)
+        {
+            return obj is BLBaseBonusSetting other && Equals(other.Type, Type) && other.Amount == Amount;
+        }
+
+        public override int GetHashCode()
+        {
+            return Amount.GetHashCode();
         }
     }
 

@@ -6,6 +6,8 @@ namespace Com.Torsatra.ServiceManager.TransportLayer
     public class TAbstractBonusSetting
     {
         public TGuid type;
+
+        public decimal amount;
     }
 
     /// <summary>
