@@ -28,39 +28,6 @@ namespace ServiceManager.Tests
 
         private static readonly DateTimeZone Paris = DateTimeZoneProviders.Tzdb["Europe/Paris"];
 
-        private class Controller : IController
-        {
-            public Controller(params BLBase[] selected)
-            {
-                SelectedObjects = selected;
-            }
-
-            public ServerConnect CurrentServer => (ServerConnect)SelectedObjects.FirstOrDefault()?.Server;
-
-            public BLNode CurrentNode => null;
-
-            public BLBase FirstSelectedObject => SelectedObjects.FirstOrDefault();
-
-            public IReadOnlyList<BLBase> SelectedObjects { get; }
-
-            public GridNavigatorView GridNavigator => null;
-
-            public string ExplorerName => "Server Explorer";
-
-            public IReportContext CurrentReportContext => null;
-
-            public ILinksManager LinksManager => null;
-
-            public object GetRootObject() => null;
-
-            public void OpenServer(BLBase obj) => throw new NotSupportedException();
-
-            public void RefreshSelectedObject() => throw new NotSupportedException();
-
-            public void OpenObject(BLBase obj, bool readOnly) => throw new NotSupportedException();
-
-            public bool IsRootObject(ILinkValue value) => false;
-        }
 
         private class Clock : IClock
         {
@@ -139,9 +106,9 @@ namespace ServiceManager.Tests
             Assert.Equal(new[] { AvatarsPackStatus.Published, AvatarsPackStatus.Unpublished, AvatarsPackStatus.Published }, packs.Select(pack => pack.Status).ToArray());
             Assert.Equal("Published", packs[0].StatusName);
             Assert.Equal(Instant.FromUtc(2024, 5, 1, 6, 0), packs[0].PlannedPublishInstant);
-            Assert.Equal(ActionState.Disabled, merge.CheckActionState(new ActionArgs(new Controller(packs[0], packs[2]))));
-            Assert.Equal(ActionState.Normal, merge.CheckActionState(new ActionArgs(new Controller(packs[0], packs[1], packs[2]))));
-            Assert.Equal(ActionState.Normal, Action("Publish pack").CheckActionState(new ActionArgs(new Controller(packs[2], packs[1]))));
+            Assert.Equal(ActionState.Disabled, merge.CheckActionState(new ActionArgs(new SelectionController(packs[0], packs[2]))));
+            Assert.Equal(ActionState.Normal, merge.CheckActionState(new ActionArgs(new SelectionController(packs[0], packs[1], packs[2]))));
+            Assert.Equal(ActionState.Normal, Action("Publish pack").CheckActionState(new ActionArgs(new SelectionController(packs[2], packs[1]))));
 
             await new AvatarsPackRepository(server).Merge(packs.Take(2).GetIdList());
 

@@ -26,39 +26,6 @@ namespace ServiceManager.Tests
     {
         private static readonly string SeedPath = WriteSeed();
 
-        private class Controller : IController
-        {
-            public Controller(params BLBase[] selected)
-            {
-                SelectedObjects = selected;
-            }
-
-            public ServerConnect CurrentServer => (ServerConnect)SelectedObjects.FirstOrDefault()?.Server;
-
-            public BLNode CurrentNode => null;
-
-            public BLBase FirstSelectedObject => SelectedObjects.FirstOrDefault();
-
-            public IReadOnlyList<BLBase> SelectedObjects { get; }
-
-            public GridNavigatorView GridNavigator => null;
-
-            public string ExplorerName => "Server Explorer";
-
-            public IReportContext CurrentReportContext => null;
-
-            public ILinksManager LinksManager => null;
-
-            public object GetRootObject() => null;
-
-            public void OpenServer(BLBase obj) => throw new NotSupportedException();
-
-            public void RefreshSelectedObject() => throw new NotSupportedException();
-
-            public void OpenObject(BLBase obj, bool readOnly) => throw new NotSupportedException();
-
-            public bool IsRootObject(ILinkValue value) => false;
-        }
 
         private static string WriteSeed()
         {
@@ -132,7 +99,7 @@ namespace ServiceManager.Tests
 
         private static ActionState State(object action, params BLBase[] selected)
         {
-            return ((IAction)action).CheckActionState(new ActionArgs(new Controller(selected)));
+            return ((IAction)action).CheckActionState(new ActionArgs(new SelectionController(selected)));
         }
 
         [Fact]
