@@ -17,6 +17,16 @@ namespace Com.Torsatra.ServiceManager.TransportLayer
     }
 
     /// <summary>
+    /// A player at a game: the player's id, login and table nickname.
+    /// </summary>
+    public class TGamer : TBaseObject
+    {
+        public string login;
+
+        public string nickname;
+    }
+
+    /// <summary>
     /// Who did something: a user, or nobody (the system).
     /// </summary>
     public class TInitiator

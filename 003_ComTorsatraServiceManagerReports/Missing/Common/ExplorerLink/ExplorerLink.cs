@@ -1,5 +1,6 @@
 using System;
 using Com.Torsatra.ServiceManager.BizLogic;
+using Com.Torsatra.ServiceManager.Reports.Reports.Users.Common;
 using Com.Torsatra.ServiceManager.ReportsBase;
 using Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators;
 
@@ -45,5 +46,20 @@ namespace Com.Torsatra.ServiceManager.Reports.Common.ExplorerLink
             : base(ExplorerType.PLAYER_EXPLORER_ID, playerGuid, login, isEnabled)
         {
         }
+    }
+
+    /// <summary>
+    /// A link to the player behind a gamer, shown as the given value (login or nickname); it opens
+    /// the Player Explorer of that player.
+    /// </summary>
+    public class GamerExplorerLink : PlayerExplorerLink
+    {
+        public GamerExplorerLink(BLGamer gamer, IComparable value)
+            : base(gamer.Guid, value?.ToString(), true)
+        {
+            Gamer = gamer;
+        }
+
+        public BLGamer Gamer { get; }
     }
 }
