@@ -129,6 +129,8 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "GET_SMS_PROVIDERS", List("TSmsProviderListItem") },
                 { "GET_SMS_PROVIDER", Get("TSmsProvider") },
                 { "SET_SMS_PROVIDER", SetSmsProvider },
+                { "GET_NEWS", Get("TNews") },
+                { "SET_NEWS", Set },
                 { "GET_PLAYER_COMMENTS", List("TPlayerComment") },
                 { "SET_PLAYER_COMMENT", SetPlayerComment },
                 { "GET_MONTHLY_SPEND", List("TMonthlySpendRecord") },

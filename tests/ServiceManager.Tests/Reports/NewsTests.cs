@@ -1,4 +1,8 @@
+using System;
+using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
+using Com.Torsatra.ServiceManager.CommManagers;
 using Com.Torsatra.ServiceManager.Reports.Common.Languages;
 using Com.Torsatra.ServiceManager.Reports.Common.ServerConstants;
 using Com.Torsatra.ServiceManager.Reports.Reports.Common.Localization;
@@ -11,6 +15,8 @@ using Com.Torsatra.ServiceManager.Reports.Reports.Global.Tools.News.Content.Shor
 using Com.Torsatra.ServiceManager.Reports.Reports.Global.Tools.News.Content.ShortFull.View;
 using Com.Torsatra.ServiceManager.Reports.Reports.Global.Tools.News.Content.Text;
 using Com.Torsatra.ServiceManager.Reports.Reports.Global.Tools.News.Content.Text.View;
+using Com.Torsatra.ServiceManager.Reports.Reports.Global.Tools.News.View;
+using Com.Torsatra.ServiceManager.StandIn;
 using Com.Torsatra.ServiceManager.TransportLayer;
 using Xunit;
 
@@ -24,6 +30,51 @@ namespace ServiceManager.Tests
             new[] { new Language(LanguageCode.English, "English"), new Language(French, "French") }, LanguageCode.English);
 
         private static readonly InternalLinkType[] LinkTypes = { InternalLinkType.Web };
+
+        private static ServerConnect LoggedIn()
+        {
+            var path = Path.GetTempFileName();
+            File.WriteAllText(path, $$"""
+                {
+                  "operators": [ { "user": "admin", "password": "secret", "permissions": [ "Create news (Server Explorer)" ] } ],
+                  "objects": { "TDictionary": [ {{PlayerGroupsTests.Dictionary("DYID_LANGUAGES", "en=English", "fr=French")}},
+                    {{PlayerGroupsTests.Dictionary("DYID_NEWS_TEXT_PARAMETERS", "p1={name}")}} ] }
+                }
+                """);
+
+            return PlayerGroupsTests.LoggedIn(path);
+        }
+
+        [Fact]
+        public async Task CreatedNewsIsKeptByTheServerAndReadBack()
+        {
+            var server = LoggedIn();
+            var viewModel = NewsViewModel.CreateNews(server);
+            var saved = new TaskCompletionSource<bool>();
+            viewModel.Saved += saved.SetResult;
+
+            viewModel.SelectedContentViewModel = viewModel.ContentViewModels.Single(content => content.NewsContentFormat == NewsContentFormat.ShortFullText);
+            var french = (ShortFullNewsLocalizedContentViewModel)viewModel.SelectedContentViewModel.LocalizedContentViewModels.Single(language => language.LanguageCode == French);
+            Assert.Equal(new[] { "{name}" }, french.ShortTextViewModel.Parameters);
+            french.ShortTextViewModel.Text = "Tournoi {name}";
+            french.FullTextViewModel.Text = "Ce soir";
+            viewModel.SaveCommand.Execute(null);
+
+            Assert.True(await saved.Task);
+            var content = (await new NewsRepository(server).Get(viewModel.NewsId)).Value;
+            var back = (LocalizedShortFullNewsContent)Assert.Single(content.LocalizedContent);
+            Assert.Equal(NewsContentFormat.ShortFullText, content.ContentFormat);
+            Assert.Equal((French, "Tournoi {name}", "Ce soir"), (back.LanguageCode, back.ShortText, back.FullText));
+        }
+
+        [Fact]
+        public void NewsWithoutAnyFilledLanguageIsRefused()
+        {
+            var viewModel = NewsViewModel.CreateNews(LoggedIn());
+
+            Assert.False(viewModel.Validate());
+            Assert.True(viewModel.SelectedContentViewModel.DefaultLanguageLocalizedContentViewModel.ShowErrorsInTab);
+        }
 
         [Fact]
         public void TextNewsGivesOnlyTheFilledLanguagesAndNeedsOne()

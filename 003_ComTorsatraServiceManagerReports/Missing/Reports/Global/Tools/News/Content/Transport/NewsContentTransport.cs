@@ -1,5 +1,15 @@
 namespace Com.Torsatra.ServiceManager.TransportLayer
 {
+    /// <summary>
+    /// A news item: the content of its format is set, the other is null.
+    /// </summary>
+    public class TNews : TBaseObject
+    {
+        public TTextNewsContent textContent;
+
+        public TShortFullNewsContent shortFullContent;
+    }
+
     public class TTextNewsContent
     {
         public TLocalizedTextNewsContent[] localizedContent;

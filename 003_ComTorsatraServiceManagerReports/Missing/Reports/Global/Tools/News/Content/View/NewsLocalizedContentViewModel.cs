@@ -27,7 +27,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Global.Tools.News.Content.
     /// <summary>
     /// A news format's editor, T being its language tab.
     /// </summary>
-    internal interface INewsContentViewModel<T>
+    internal interface INewsContentViewModel<out T> : IContentViewModel<T> where T : LocalizedContentViewModel
     {
         string Caption { get; }
 
@@ -40,5 +40,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Global.Tools.News.Content.
         void SetContent(INewsContent<LocalizedContent> newsContent);
 
         void SetData(InternalLinksData internalLinksData);
+
+        bool Validate();
     }
 }
