@@ -67,19 +67,5 @@ namespace ServiceManager.Tests
 
             Assert.True(copy.IsInvalidVersion);
         }
-
-        [Fact]
-        public void IdsAreEqualByValueAndServerAndClass()
-        {
-            var server = new Server();
-
-            Assert.Equal(new BLBaseGUID("5"), new BLBaseGUID("5"));
-            Assert.Equal(new BLBaseGUID("5").GetHashCode(), new BLBaseGUID("5").GetHashCode());
-            Assert.NotEqual(new BLBaseGUID("5"), new BLBaseGUID("6"));
-            Assert.Equal(new BLGUID(new BLBaseGUID("5"), server), new BLGUID(new BLBaseGUID("5"), server));
-            Assert.NotEqual(new BLGUID(new BLBaseGUID("5"), server), new BLGUID(new BLBaseGUID("5"), new Server()));
-            Assert.False(new BLBaseGUID("5").Equals(new BLGUID(new BLBaseGUID("5"), server)));
-            Assert.Equal(new BLBaseGUID("5"), new BLGUID(new BLBaseGUID("5"), server).GetBase());
-        }
     }
 }

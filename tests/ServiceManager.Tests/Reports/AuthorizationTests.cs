@@ -8,6 +8,7 @@ using Com.Torsatra.ServiceManager.TransportLayer;
 using DevExpress.XtraEditors;
 using Xunit;
 using static ServiceManager.Tests.PlayerGroupsTests;
+using static ServiceManager.Tests.WinFormsContext;
 
 namespace ServiceManager.Tests
 {
@@ -43,9 +44,10 @@ namespace ServiceManager.Tests
             return Application.OpenForms.OfType<AuthorizationViaUserForm>().Single();
         }
 
-        [Fact(Skip = "Times out in some full runs under Mono, where windows of other tests interfere; passes alone")]
+        [Fact]
         public void PlayerRowGivesThatPlayersOneTimePassword()
         {
+            using var context = Install();
             var server = LoggedIn(SeedPath);
             var form = Run(new AuthorizationViaPlayerAction(), server, "p1");
 
@@ -60,6 +62,7 @@ namespace ServiceManager.Tests
         [Fact]
         public void OperatorChoosesTypeAndLoginAndOnlyThatUserAnswers()
         {
+            using var context = Install();
             var server = LoggedIn(SeedPath);
             var form = Run(new AuthorizationViaUserAction(), server, "any");
             var authorize = Find<SimpleButton>(form, "authorizeSimpleButton");

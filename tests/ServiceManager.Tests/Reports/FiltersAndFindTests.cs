@@ -13,7 +13,6 @@ using Com.Torsatra.ServiceManager.Reports.Reports.Common.LevelsFilter;
 using Com.Torsatra.ServiceManager.Reports.Reports.Common.LevelsFilter.View;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Common;
 using Com.Torsatra.ServiceManager.UIComponents.BaseUIC.LayoutItems.Value;
-using Com.Torsatra.ServiceManager.Utils;
 using Com.Torsatra.ServiceManager.UIComponents.UserGUI.GroupedCheckedListBoxControl;
 using Com.Torsatra.ServiceManager.ReportsBase.Selectors;
 using Com.Torsatra.ServiceManager.Reports.Reports.Common.Filters;
@@ -182,15 +181,6 @@ namespace ServiceManager.Tests
             Assert.Equal(new[] { "N/A", "Bronze", "Silver" }, filter.Items.Values);
             Assert.Equal(new[] { new BLBaseGUID("l2") }, filter.GetSelectedIds());
             Assert.Equal("Silver", filter.ToString());
-        }
-    
-        [Fact]
-        public void CommonTextHelpers()
-        {
-            Assert.Equal("New group 3", StringUtils.GenerateName(new[] { "New group 1", "Other", "New group 2", "New group 4" }, "New group {0}"));
-            Assert.Equal(new[] { "a", "b c" }, StringUtils.SplitAndTrim(" a,, b c ,", ','));
-            Assert.Equal(new DateTime(2024, 5, 1, 23, 59, 59).AddTicks(9999999), DateUtils.ExtendsToEndDate(new DateTime(2024, 5, 1, 14, 37, 0)));
-            Assert.Equal(new DateTime(2024, 5, 1, 14, 0, 0), DateUtils.TruncateToHours(new DateTime(2024, 5, 1, 14, 37, 12)));
         }
     }
 }

@@ -171,44 +171,17 @@ namespace ServiceManager.Tests
     [Collection("WinForms windows")]
     public class LevelsFormTests
     {
-        /// <summary>
-        /// Runs the body with a WinForms message loop, as the program's windows run.
-        /// </summary>
-        private static void RunOnUiThread(Func<Task> body)
-        {
-            var previous = SynchronizationContext.Current;
-
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-
-            try
-            {
-                var task = body();
-
-                while (!task.IsCompleted)
-                {
-                    Application.DoEvents();
-                    Thread.Sleep(5);
-                }
-
-                task.GetAwaiter().GetResult();
-            }
-            finally
-            {
-                SynchronizationContext.SetSynchronizationContext(previous);
-            }
-        }
-
         private static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
-        [Fact(Skip = "Hangs the whole suite under Mono after other tests' WinForms threads; passes alone (dotnet test --filter LevelsTests)")]
+        [Fact]
         public void LevelsFormSavesTheEditedLevelAndItsBonuses()
         {
             var server = LevelsTests.LogIn(LevelsTests.FormSeedPath).Result;
 
-            RunOnUiThread(async () =>
+            WinFormsContext.RunOnUiThread(async () =>
             {
                 var saved = new TaskCompletionSource<bool>();
                 var logic = new CompPointsLevelsActionLogic(new BLBaseGUID("l2"), server) { OnSave = saved.SetResult };

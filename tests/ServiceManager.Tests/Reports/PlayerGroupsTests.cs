@@ -20,6 +20,7 @@ using Com.Torsatra.ServiceManager.UIComponents.UserGUI;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList;
 using Xunit;
+using static ServiceManager.Tests.WinFormsContext;
 
 // Mono's WinForms and GDI+ are not safe to start from two threads at once.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -134,18 +135,6 @@ namespace ServiceManager.Tests
             return server;
         }
 
-        internal static void WaitFor(Func<bool> condition)
-        {
-            var end = DateTime.Now.AddSeconds(20);
-
-            while (!condition())
-            {
-                Assert.True(DateTime.Now < end, "Timed out");
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-        }
-
         internal static T Find<T>(Control parent, string name) where T : Control
         {
             return (T)parent.Controls.Find(name, true).Single();
@@ -166,9 +155,10 @@ namespace ServiceManager.Tests
             return form;
         }
 
-        [Fact(Skip = "Times out in some full runs under Mono, where windows of other tests interfere; passes alone")]
+        [Fact]
         public void GroupsOpenWithTheSelectedOneAndAreSavedToTheServer()
         {
+            using var context = Install();
             var server = LoggedIn(WriteSeed(Groups));
             var form = OpenForm(server, "g1");
             var actionsTreeList = Find<PlayerGroupActionsControl>(form, "playerGroupActionsControl").Controls.OfType<DevExpress.XtraTreeList.TreeList>().Single();
@@ -190,9 +180,10 @@ namespace ServiceManager.Tests
             form.Close();
         }
 
-        [Fact(Skip = "Times out in some full runs under Mono, where windows of other tests interfere; passes alone")]
+        [Fact]
         public void EditedGroupsReachTheServerAndDeletedOnesLeaveIt()
         {
+            using var context = Install();
             var server = LoggedIn(WriteSeed($$"""{ "guid": { "id": "g1" }, "name": "Whales" }, { "guid": { "id": "g2" }, "name": "Minnows" }"""));
             var form = OpenForm(server, "none");
             var groupsControl = Find<PlayerGroupsControl>(form, "playerGroupsControl");
@@ -222,9 +213,10 @@ namespace ServiceManager.Tests
             Assert.NotNull(stored[1].guid);
         }
 
-        [Fact(Skip = "Times out in some full runs under Mono, where windows of other tests interfere; passes alone")]
+        [Fact]
         public void WithoutGroupsTheFormStartsANewOne()
         {
+            using var context = Install();
             var server = LoggedIn(WriteSeed(""));
             var form = OpenForm(server, "none");
 
@@ -296,9 +288,10 @@ namespace ServiceManager.Tests
             Application.Idle += idle;
         }
 
-        [Fact(Skip = "Times out in some full runs under Mono, where windows of other tests interfere; passes alone")]
+        [Fact]
         public void ActionWindowReplacesADeletedTemplateAndAddsCheckedActions()
         {
+            using var context = Install();
             var server = LoggedIn(WriteSeed(Groups));
             var form = OpenForm(server, "g3");
             var actionsControl = Find<PlayerGroupActionsControl>(form, "playerGroupActionsControl");

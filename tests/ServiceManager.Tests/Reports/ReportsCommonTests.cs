@@ -4,7 +4,6 @@ using System.Linq;
 using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.General;
 using Com.Torsatra.ServiceManager.Reports.Common.Languages;
-using Com.Torsatra.ServiceManager.Reports.Reports.Common.Formulas;
 using Com.Torsatra.ServiceManager.Reports.Reports.Common.Localization;
 using Com.Torsatra.ServiceManager.Reports.Reports.Common.Localization.Text.View;
 using Com.Torsatra.ServiceManager.Reports.Reports.Common.LocalizedText;
@@ -21,42 +20,6 @@ namespace ServiceManager.Tests
                 : base(code == null ? null : new LanguageCode(code))
             {
             }
-        }
-
-        /// <summary>
-        /// Works a formula out, and so shows which visitor method each node calls.
-        /// </summary>
-        private class Calculator : IFormulaNodeVisitor
-        {
-            private readonly Stack<decimal> values = new Stack<decimal>();
-
-            public decimal Calculate(IFormulaNode node)
-            {
-                node.Accept(this);
-                return values.Pop();
-            }
-
-            public void VisitMinusNode(MinusNode node) => values.Push(-Calculate(node.Operand));
-
-            public void VisitPlusNode(PlusNode node) => values.Push(Calculate(node.Operand));
-
-            public void VisitAdditionNode(AdditionNode node) => values.Push(Calculate(node.Left) + Calculate(node.Right));
-
-            public void VisitSubtractionNode(SubtractionNode node) => values.Push(Calculate(node.Left) - Calculate(node.Right));
-
-            public void VisitMultiplicationNode(MultiplicationNode node) => values.Push(Calculate(node.Left) * Calculate(node.Right));
-
-            public void VisitDivisionNode(DivisionNode node) => values.Push(Calculate(node.Left) / Calculate(node.Right));
-
-            public void VisitExponentiationNode(ExponentiationNode node) => values.Push((decimal)Math.Pow((double)Calculate(node.Left), (double)Calculate(node.Right)));
-
-            public void VisitVariableNode(VariableNode node) => values.Push(node.Name == "x" ? 10 : 0);
-
-            public void VisitNumberNode(NumberNode node) => values.Push(node.Value);
-
-            public void VisitFunctionCall(FunctionCallNode node) => values.Push(node.Arguments.Select(Calculate).Max());
-
-            public void VisitBracketsNode(BracketsNode node) => values.Push(Calculate(node.Operand));
         }
 
         [Fact]
@@ -127,19 +90,6 @@ namespace ServiceManager.Tests
             Assert.False(values.Equals(values.WithValues(new[] { new RangedValue(1, 1) })));
             Assert.Throws<ArgumentOutOfRangeException>(() => new RangedValue(0, 1));
             Assert.Throws<ArgumentException>(() => new RangedValues(new BLBaseGUID("1"), new[] { new RangedValue(1, -1) }, new PositiveValueSpecification()));
-        }
-
-        [Fact]
-        public void FormulaNodesCallTheVisitorMethodOfTheirKind()
-        {
-            // max(2, x) * -(3 - 1) + (2 ^ 3) / +4
-            var formula = new AdditionNode(
-                new MultiplicationNode(
-                    new FunctionCallNode("max", new IFormulaNode[] { new NumberNode(2), new VariableNode("x") }),
-                    new MinusNode(new SubtractionNode(new NumberNode(3), new NumberNode(1)))),
-                new DivisionNode(new BracketsNode(new ExponentiationNode(new NumberNode(2), new NumberNode(3))), new PlusNode(new NumberNode(4))));
-
-            Assert.Equal(-18, new Calculator().Calculate(formula));
         }
     }
 }

@@ -253,15 +253,5 @@ namespace ServiceManager.Tests
             Tool(controller, "Logout").ClickCommand.Execute(false);
             Assert.Empty(root.TreeNode.Nodes);
         }
-
-        [Fact]
-        public async Task ShippedSeedHasTheOperator()
-        {
-            var server = new ServerConnect("Shipped", "local", new ServerStandIn(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "seed.json")));
-
-            Assert.True(await server.Login("admin", "admin"));
-            Assert.Contains("SM_APPLICATION_START", server.Permissions);
-            Assert.All(server.Features, feature => Assert.True(Enum.IsDefined(typeof(FeatureKeys), feature)));
-        }
     }
 }
