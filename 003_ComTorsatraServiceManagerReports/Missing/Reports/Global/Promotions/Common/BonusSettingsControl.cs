@@ -1,43 +1,67 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Com.Torsatra.ServiceManager.BizLogic;
-using Com.Torsatra.ServiceManager.Reports.Common;
 using Com.Torsatra.ServiceManager.Reports.Common.GUI;
-using Com.Torsatra.ServiceManager.TransportLayer;
 using DevExpress.XtraEditors;
 
 namespace Com.Torsatra.ServiceManager.Reports.Reports.Global.Promotions.Common
 {
     /// <summary>
-    /// The bonuses to give: one check box per offered bonus type; Save writes the choice back
-    /// into the bean's settings.
+    /// The bonuses to give: one check box per offered bonus type and the amount of the selected
+    /// type; Save writes the choice back into the bean's settings.
     /// </summary>
     public class BonusSettingsControl : XtraUserControl
     {
         private readonly CheckedListBox typesListBox = new CheckedListBox { Dock = DockStyle.Fill, CheckOnClick = true };
+        private readonly SpinEdit amountSpinEdit = new SpinEdit { Name = "bonusAmountSpinEdit", Dock = DockStyle.Bottom, Enabled = false };
+        private readonly Dictionary<BLBaseGUID, decimal> amounts = new Dictionary<BLBaseGUID, decimal>();
 
         private BonusSettingsBean bean;
 
         public BonusSettingsControl()
         {
             Controls.Add(typesListBox);
+            Controls.Add(amountSpinEdit);
+            typesListBox.SelectedIndexChanged += (sender, e) => ShowAmount();
+            amountSpinEdit.EditValueChanged += (sender, e) =>
+            {
+                if (SelectedType != null)
+                {
+                    amounts[SelectedType] = System.Convert.ToDecimal(amountSpinEdit.EditValue ?? 0m);
+                }
+            };
         }
+
+        private BLBaseGUID SelectedType => (typesListBox.SelectedItem as ComboDictionaryItem<BLBaseGUID>)?.Key;
 
         public void Init(BonusSettingsBean bean)
         {
             this.bean = bean;
             bean.OnLoad = loaded => typesListBox.Enabled = loaded;
             typesListBox.Items.Clear();
+            amounts.Clear();
 
             foreach (var type in bean.BonusTypes)
             {
-                typesListBox.Items.Add(new ComboDictionaryItem<BLBaseGUID>(type.Key, type.Value),
-                    bean.BonusSettings.Any(setting => type.Key.Equals(setting.Type)));
+                var setting = bean.BonusSettings.FirstOrDefault(bonusSetting => type.Key.Equals(bonusSetting.Type));
+                amounts[type.Key] = setting?.Amount ?? 0m;
+                typesListBox.Items.Add(new ComboDictionaryItem<BLBaseGUID>(type.Key, type.Value), setting != null);
             }
+
+            typesListBox.SelectedIndex = typesListBox.Items.Count > 0 ? 0 : -1;
+            ShowAmount();
+        }
+
+        private void ShowAmount()
+        {
+            amountSpinEdit.Enabled = SelectedType != null;
+            amountSpinEdit.EditValue = SelectedType != null ? amounts[SelectedType] : 0m;
         }
 
         /// <summary>
-        /// Settings of unchecked types are dropped; a checked type without one gets one.
+        /// Settings of unchecked types are dropped; a checked type gets its amount, in a new setting
+        /// when the amount changed.
         /// </summary>
         public void Save()
         {
@@ -51,14 +75,19 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Global.Promotions.Common
             for (var index = 0; index < items.Count; index++)
             {
                 var type = items[index].Key;
+                var settingIndex = bean.BonusSettings.FindIndex(setting => type.Equals(setting.Type));
 
                 if (!typesListBox.GetItemChecked(index))
                 {
                     bean.BonusSettings.RemoveAll(setting => type.Equals(setting.Type));
                 }
-                else if (!bean.BonusSettings.Any(setting => type.Equals(setting.Type)))
+                else if (settingIndex < 0)
                 {
-                    bean.BonusSettings.Add(new BLBaseBonusSetting(new TAbstractBonusSetting { type = type.PrepareGuid() }, null));
+                    bean.BonusSettings.Add(new BLBaseBonusSetting(type, amounts[type]));
+                }
+                else if (bean.BonusSettings[settingIndex].Amount != amounts[type])
+                {
+                    bean.BonusSettings[settingIndex] = new BLBaseBonusSetting(type, amounts[type]);
                 }
             }
         }

@@ -11,6 +11,7 @@ using Com.Torsatra.ServiceManager.Reports.Common.GUI;
 using Com.Torsatra.ServiceManager.Reports.Registrators;
 using Com.Torsatra.ServiceManager.Reports.Reports.Common.Conditions;
 using Com.Torsatra.ServiceManager.Reports.Reports.Global.Promotions.Common;
+using Com.Torsatra.ServiceManager.Reports.Reports.Global.Tools.Templates.TemplatesList;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Groups.Common;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Groups.ManageGroups.TriggerActions;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Groups.ManageGroups.Usages;
@@ -142,19 +143,27 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Groups.Manage
         }
 
         /// <summary>
-        /// Edits a copy of the action (a new one when null) in the action window; its target groups
-        /// are the saved groups.
+        /// Edits a copy of the action in the action window, beside a new action of each other type;
+        /// its target groups are the saved groups.
         /// </summary>
         private void EditAction(BLPlayerGroupTriggerAction action, PlayerGroupActionTriggerType actionTriggerType, IWin32Window owner)
         {
+            var data = bean.PlayerGroupData;
+            var actions = data.ActionTypes.Keys.ToDictionary(type => type, type => action?.ActionType == type ? action.Clone() : CreateAction(type));
+            var bonusSetting = (actions[PlayerGroupActionType.GiveBonus] as BLGiveBonusPlayerGroupTriggerAction)?.BonusesSetting;
             var actionBean = new PlayerGroupActionBean
             {
-                PlayerGroupData = bean.PlayerGroupData,
+                PlayerGroupData = data,
+                PlayerGroupTriggerActions = actions,
+                BonusSettingsBean = new BonusSettingsBean { BonusTypes = data.BonusTypes.ToDictionary(type => type, type => data.BonusSettingsData.BonusTypes[type]) },
+                MessageTemplatesViewModel = new MessageTemplatesViewModel(data.EmailTemplates, (action as BLNotificationPlayerGroupTriggerAction)?.EmailTemplateGuid),
                 PlayerGroupTriggerAction = action,
                 ActionTriggerType = actionTriggerType,
                 OperationType = action == null ? OperationType.Create : OperationType.Edit,
                 PlayerGroupNames = loadedPlayerGroups.ToDictionary(playerGroup => playerGroup.Guid.GetBase(), playerGroup => new BLPlayerGroupName(playerGroup.Guid.GetBase(), playerGroup.Name))
             };
+
+            actionBean.BonusSettingsBean.SetBonusSettings(bonusSetting == null ? new BLBaseBonusSetting[0] : new[] { bonusSetting });
 
             using (var form = new PlayerGroupActionForm(actionBean))
             {
@@ -165,6 +174,25 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Groups.Manage
             }
 
             (action == null ? bean.OnAddAction : bean.OnEditAction)?.Invoke(actionBean.ActionTriggerType, actionBean.PlayerGroupTriggerAction);
+        }
+
+        private static BLPlayerGroupTriggerAction CreateAction(PlayerGroupActionType actionType)
+        {
+            switch (actionType)
+            {
+                case PlayerGroupActionType.SendNotification:
+                    return new BLNotificationPlayerGroupTriggerAction();
+                case PlayerGroupActionType.ChangePlayerStatus:
+                    return new BLSetStatusPlayerGroupTriggerAction();
+                case PlayerGroupActionType.GiveBonus:
+                    return new BLGiveBonusPlayerGroupTriggerAction();
+                case PlayerGroupActionType.IncludeToGroup:
+                    return new BLIncludeToGroupPlayerGroupTriggerAction();
+                case PlayerGroupActionType.ExcludeFromGroup:
+                    return new BLExcludeFromGroupPlayerGroupTriggerAction();
+                default:
+                    return new BLResetCpCountersPlayerGroupTriggerAction();
+            }
         }
     }
 }

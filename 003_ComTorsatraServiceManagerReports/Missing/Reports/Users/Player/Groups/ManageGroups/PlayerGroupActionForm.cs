@@ -17,8 +17,9 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Groups.Manage
 {
     /// <summary>
     /// Adds or edits one action of a group: when it runs, its condition, its type and what it
-    /// sends, sets or gives. OK puts a new action of the chosen type into the bean; the trigger of
-    /// an edited action stays.
+    /// sends, sets or gives. Each type edits its own action of the bean's PlayerGroupTriggerActions
+    /// (the template through the MessageTemplatesViewModel, the bonus through the BonusSettingsBean);
+    /// OK puts the chosen type's action into the bean; the trigger of an edited action stays.
     /// </summary>
     internal class PlayerGroupActionForm : BaseForm
     {
@@ -29,6 +30,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Groups.Manage
         private readonly ComboBoxEdit actionTypeComboBoxEdit = new ComboBoxEdit { Name = "actionTypeComboBoxEdit" };
         private readonly ComboBoxEdit valueComboBoxEdit = new ComboBoxEdit { Name = "valueComboBoxEdit" };
         private readonly SpinEdit amountSpinEdit = new SpinEdit { Name = "amountSpinEdit" };
+        private readonly BonusSettingsControl bonusSettingsControl = new BonusSettingsControl { Name = "bonusSettingsControl", Height = 80 };
         private readonly XtraConditionsControl conditionsControl = new XtraConditionsControl { Name = "conditionsControl", Height = 60 };
         private readonly DXErrorProvider dxErrorProvider = new DXErrorProvider();
         private readonly TableLayoutPanel layoutPanel = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, Padding = new Padding(8) };
@@ -41,7 +43,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Groups.Manage
             var cancelSimpleButton = new SimpleButton { Text = "Cancel", DialogResult = DialogResult.Cancel };
 
             Text = bean.OperationType == OperationType.Edit ? "Edit action" : "Add action";
-            ClientSize = new Size(420, 230);
+            ClientSize = new Size(420, 310);
             AcceptButton = okSimpleButton;
             CancelButton = cancelSimpleButton;
             dxErrorProvider.ContainerControl = this;
@@ -52,6 +54,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Groups.Manage
             AddRow("Action:", actionTypeComboBoxEdit);
             AddRow("Value:", valueComboBoxEdit);
             AddRow("Amount:", amountSpinEdit);
+            AddRow("Bonus:", bonusSettingsControl);
             layoutPanel.Controls.Add(okSimpleButton);
             layoutPanel.Controls.Add(cancelSimpleButton);
             Controls.Add(layoutPanel);
@@ -63,12 +66,15 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Groups.Manage
             triggerTypeComboBoxEdit.Enabled = bean.OperationType != OperationType.Edit;
             conditionsControl.Init(data.ConditionsData, data.PlayerGroupRuleEditorConfigForExclusions);
             conditionsControl.SetConditions(bean.PlayerGroupTriggerAction?.ActionCondition);
+            bonusSettingsControl.Init(bean.BonusSettingsBean);
             actionTypeComboBoxEdit.SelectedIndexChanged += (sender, e) => ShowAction();
             Select(actionTypeComboBoxEdit, bean.PlayerGroupTriggerAction?.ActionType ?? actionTypeComboBoxEdit.Properties.Items.Cast<ComboDictionaryItem<PlayerGroupActionType>>().First().Key);
             okSimpleButton.Click += okSimpleButton_Click;
         }
 
         private PlayerGroupActionType ActionType => ((ComboDictionaryItem<PlayerGroupActionType>)actionTypeComboBoxEdit.EditValue).Key;
+
+        private BLPlayerGroupTriggerAction Action => bean.PlayerGroupTriggerActions[ActionType];
 
         private void AddRow(string caption, Control control)
         {
@@ -90,19 +96,18 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Groups.Manage
         }
 
         /// <summary>
-        /// Shows the choices of the action type, with the edited action's values when it has that
-        /// type.
+        /// Shows the choices of the action type with the values of its action.
         /// </summary>
         private void ShowAction()
         {
             var choices = GetChoices(ActionType);
-            var action = bean.PlayerGroupTriggerAction?.ActionType == ActionType ? bean.PlayerGroupTriggerAction : null;
 
             SetItems(valueComboBoxEdit, choices ?? new Dictionary<BLBaseGUID, string>());
-            Select(valueComboBoxEdit, GetChoice(action));
-            amountSpinEdit.EditValue = GetAmount(action);
+            Select(valueComboBoxEdit, GetChoice(Action));
+            amountSpinEdit.EditValue = (decimal)((Action as BLResetCpCountersPlayerGroupTriggerAction)?.Amount ?? 0);
             ShowRow(valueComboBoxEdit, choices != null);
-            ShowRow(amountSpinEdit, ActionType == PlayerGroupActionType.GiveBonus || ActionType == PlayerGroupActionType.ResetCpCounters);
+            ShowRow(amountSpinEdit, ActionType == PlayerGroupActionType.ResetCpCounters);
+            ShowRow(bonusSettingsControl, ActionType == PlayerGroupActionType.GiveBonus);
         }
 
         private void ShowRow(Control control, bool visible)
@@ -117,11 +122,10 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Groups.Manage
             switch (actionType)
             {
                 case PlayerGroupActionType.SendNotification:
-                    return data.EmailTemplates.ToDictionary(template => template.Key, template => template.Value);
+                    return bean.MessageTemplatesViewModel.Templates.ToDictionary(template => template.Key, template => template.Value);
                 case PlayerGroupActionType.ChangePlayerStatus:
                     return data.PlayerStatuses;
                 case PlayerGroupActionType.GiveBonus:
-                    return data.BonusTypes.ToDictionary(type => type, type => data.BonusSettingsData.BonusTypes[type]);
                 case PlayerGroupActionType.ResetCpCounters:
                     return null;
                 default:
@@ -129,16 +133,14 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Groups.Manage
             }
         }
 
-        private static BLBaseGUID GetChoice(BLPlayerGroupTriggerAction action)
+        private BLBaseGUID GetChoice(BLPlayerGroupTriggerAction action)
         {
             switch (action)
             {
-                case BLNotificationPlayerGroupTriggerAction notification:
-                    return notification.EmailTemplateGuid;
+                case BLNotificationPlayerGroupTriggerAction _:
+                    return bean.MessageTemplatesViewModel.SelectedTemplate?.Key;
                 case BLSetStatusPlayerGroupTriggerAction setStatus:
                     return setStatus.PlayerStatus;
-                case BLGiveBonusPlayerGroupTriggerAction giveBonus:
-                    return giveBonus.BonusesSetting?.Type;
                 case BLPlayerGroupPlayerGroupTriggerAction playerGroupAction:
                     return playerGroupAction.Group?.Id;
                 default:
@@ -146,42 +148,46 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Groups.Manage
             }
         }
 
-        private static decimal GetAmount(BLPlayerGroupTriggerAction action)
+        /// <summary>
+        /// Writes the chosen value into the action; a bonus action takes the first checked bonus.
+        /// </summary>
+        private void SetValue(BLPlayerGroupTriggerAction action, BLBaseGUID choice)
         {
-            return action is BLResetCpCountersPlayerGroupTriggerAction resetCpCounters ? resetCpCounters.Amount
-                : (action as BLGiveBonusPlayerGroupTriggerAction)?.BonusesSetting?.Amount ?? 0;
-        }
-
-        private BLPlayerGroupTriggerAction CreateAction(BLBaseGUID choice, decimal amount)
-        {
-            switch (ActionType)
+            switch (action)
             {
-                case PlayerGroupActionType.SendNotification:
-                    return new BLNotificationPlayerGroupTriggerAction { EmailTemplateGuid = choice };
-                case PlayerGroupActionType.ChangePlayerStatus:
-                    return new BLSetStatusPlayerGroupTriggerAction { PlayerStatus = choice };
-                case PlayerGroupActionType.GiveBonus:
-                    return new BLGiveBonusPlayerGroupTriggerAction { BonusesSetting = new BLBaseBonusSetting(choice, amount) };
-                case PlayerGroupActionType.IncludeToGroup:
-                    return new BLIncludeToGroupPlayerGroupTriggerAction { Group = bean.PlayerGroupNames[choice] };
-                case PlayerGroupActionType.ExcludeFromGroup:
-                    return new BLExcludeFromGroupPlayerGroupTriggerAction { Group = bean.PlayerGroupNames[choice] };
-                default:
-                    return new BLResetCpCountersPlayerGroupTriggerAction { Amount = (int)amount };
+                case BLNotificationPlayerGroupTriggerAction notification:
+                    bean.MessageTemplatesViewModel.SelectedTemplate = bean.MessageTemplatesViewModel.Templates.First(template => Equals(template.Key, choice));
+                    notification.EmailTemplateGuid = bean.MessageTemplatesViewModel.SelectedTemplate.Key;
+                    break;
+                case BLSetStatusPlayerGroupTriggerAction setStatus:
+                    setStatus.PlayerStatus = choice;
+                    break;
+                case BLGiveBonusPlayerGroupTriggerAction giveBonus:
+                    giveBonus.BonusesSetting = bean.BonusSettingsBean.BonusSettings.FirstOrDefault();
+                    break;
+                case BLPlayerGroupPlayerGroupTriggerAction playerGroupAction:
+                    playerGroupAction.Group = bean.PlayerGroupNames[choice];
+                    break;
+                case BLResetCpCountersPlayerGroupTriggerAction resetCpCounters:
+                    resetCpCounters.Amount = (int)Convert.ToDecimal(amountSpinEdit.EditValue ?? 0m);
+                    break;
             }
         }
 
         private void okSimpleButton_Click(object sender, EventArgs e)
         {
             var choice = (valueComboBoxEdit.EditValue as ComboDictionaryItem<BLBaseGUID>)?.Key;
-            var missing = choice == null && ActionType != PlayerGroupActionType.ResetCpCounters;
-            dxErrorProvider.SetError(valueComboBoxEdit, missing ? VALUE_REQUIRED : null);
+            bonusSettingsControl.Save();
+            var missing = ActionType == PlayerGroupActionType.GiveBonus ? bean.BonusSettingsBean.BonusSettings.Count == 0
+                : choice == null && ActionType != PlayerGroupActionType.ResetCpCounters;
+            dxErrorProvider.SetError(ActionType == PlayerGroupActionType.GiveBonus ? (Control)bonusSettingsControl : valueComboBoxEdit, missing ? VALUE_REQUIRED : null);
             if (missing || !conditionsControl.GetConditions(out string conditions))
             {
                 return;
             }
 
-            bean.PlayerGroupTriggerAction = CreateAction(choice, Convert.ToDecimal(amountSpinEdit.EditValue ?? 0m));
+            SetValue(Action, choice);
+            bean.PlayerGroupTriggerAction = Action;
             bean.PlayerGroupTriggerAction.ActionCondition = conditions;
             bean.ActionTriggerType = ((ComboDictionaryItem<PlayerGroupActionTriggerType>)triggerTypeComboBoxEdit.EditValue).Key;
             DialogResult = DialogResult.OK;
