@@ -42,13 +42,14 @@ namespace ServiceManager.Tests
             return path;
         }
 
-        [Fact(Skip = "Times out in some full runs under Mono, where windows of other tests interfere; passes alone")]
+        [Fact]
         public void ActionWindowEditsTheBonusAmountThroughTheBonusSettings()
         {
+            using var context = WinFormsContext.Install();
             var server = PlayerGroupsTests.LoggedIn(WriteSeed());
             new ManagePlayerGroupsReportAction().Call(new ActionArgs(new PlayerGroupsTests.Controller(server, new PlayerGroupsTests.Row("g1", server))));
             var form = Application.OpenForms.OfType<ManagePlayerGroupsForm>().Single();
-            PlayerGroupsTests.WaitFor(() => PlayerGroupsTests.Find<SimpleButton>(form, "saveSimpleButton").Enabled);
+            WinFormsContext.WaitFor(() => PlayerGroupsTests.Find<SimpleButton>(form, "saveSimpleButton").Enabled);
             var actionsControl = PlayerGroupsTests.Find<PlayerGroupActionsControl>(form, "playerGroupActionsControl");
             var actionsTreeList = actionsControl.Controls.OfType<TreeList>().Single();
 
@@ -63,6 +64,7 @@ namespace ServiceManager.Tests
                 }
                 Application.Idle -= idle;
                 var types = (CheckedListBox)PlayerGroupsTests.Find<Control>(window, "bonusSettingsControl").Controls[0];
+                types.SelectedIndex = 0;
                 Assert.Equal(25m, PlayerGroupsTests.Find<SpinEdit>(window, "bonusAmountSpinEdit").EditValue);
                 types.SetItemChecked(0, false);
                 types.SetItemChecked(1, true);
@@ -76,7 +78,7 @@ namespace ServiceManager.Tests
             Assert.Equal("Give bonus (Free spins = 40)" + Environment.NewLine, actionsTreeList.Nodes[0].Nodes[0][actionsTreeList.Columns[0]].ToString());
 
             PlayerGroupsTests.Find<SimpleButton>(form, "saveSimpleButton").PerformClick();
-            PlayerGroupsTests.WaitFor(() => form.IsDisposed);
+            WinFormsContext.WaitFor(() => form.IsDisposed);
 
             var stored = SimplifiedServiceCall.AsyncCallTask(MethodIdCM.GET_PLAYER_GROUPS, server).Result.Objects.Cast<TPlayerGroup>().Single();
             var bonus = Assert.IsType<TGiveBonusPlayerGroupTriggerAction>(stored.actionsOnInclude.Single()).bonusesSettings.Single();

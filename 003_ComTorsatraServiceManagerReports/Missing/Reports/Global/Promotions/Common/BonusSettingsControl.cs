@@ -49,7 +49,6 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Global.Promotions.Common
                 typesListBox.Items.Add(new ComboDictionaryItem<BLBaseGUID>(type.Key, type.Value), setting != null);
             }
 
-            typesListBox.SelectedIndex = typesListBox.Items.Count > 0 ? 0 : -1;
             ShowAmount();
         }
 
