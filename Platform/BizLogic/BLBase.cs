@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Reflection;
 using Com.Torsatra.ServiceManager.TransportLayer;
 
@@ -32,10 +33,13 @@ namespace Com.Torsatra.ServiceManager.BizLogic
             StatusState = transport.objectStatus;
         }
 
+        [Browsable(false)]
         public BLGUID Guid { get; protected set; }
 
+        [Browsable(false)]
         public IServer Server { get; protected set; }
 
+        [Browsable(false)]
         public ObjectStatus StatusState { get; set; }
 
         /// <summary>

@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.Reports.Common;
 using Com.Torsatra.ServiceManager.Reports.Common.ServerConstants;
@@ -25,16 +26,19 @@ namespace Com.Torsatra.ServiceManager.Reports.Base
         {
         }
 
+        [Browsable(false)]
         public BLSessionData SessionData
         {
             get { return SessionDataCache.Instance[Server]; }
         }
 
+        [Browsable(false)]
         public BLConstants Constants
         {
             get { return SessionData.Constants; }
         }
 
+        [Browsable(false)]
         public ServerFormatProvider ServerFormatProvider
         {
             get { return SessionData.ServerFormatProvider; }
@@ -43,6 +47,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Base
         /// <summary>
         /// Name of the property whose link a double click opens; null opens the row itself.
         /// </summary>
+        [Browsable(false)]
         public virtual string DefaultExplorer
         {
             get { return null; }

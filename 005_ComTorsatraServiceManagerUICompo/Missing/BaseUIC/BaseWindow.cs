@@ -13,6 +13,8 @@ namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC
         public BaseWindow(BaseViewModel viewModel)
         {
             DataContext = viewModel;
+            // Shown with Show() from the WinForms main loop, the window gets its keys through it.
+            System.Windows.Forms.Integration.ElementHost.EnableModelessKeyboardInterop(this);
 
             if (viewModel is BaseSaveViewModel saveViewModel)
             {

@@ -248,6 +248,9 @@ namespace ServiceManager.Tests
             levels.List.CompleteLoad += (list, isLoaded) => loaded.TrySetResult(isLoaded);
             controller.SelectNode(levels);
             Assert.True(await loaded.Task);
+            var columns = controller.Grid.ReportGrid.Columns.Select(column => column.FieldName).ToList();
+            Assert.NotEmpty(columns);
+            Assert.Empty(columns.Intersect(new[] { "SessionData", "Constants", "ServerFormatProvider", "DefaultExplorer", "Guid", "Server", "StatusState" }));
 
             controller.SelectNode(root);
             Tool(controller, "Logout").ClickCommand.Execute(false);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
 using Com.Torsatra.ServiceManager.BaseUI;
@@ -25,14 +26,14 @@ namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators
         public bool Visible { get; }
 
         /// <summary>
-        /// Every readable public instance property of the type, captioned by its DisplayText when
-        /// it has one; the named ones are hidden.
+        /// Every readable public instance property of the type but those marked Browsable(false),
+        /// captioned by its DisplayText when it has one; the named ones are hidden.
         /// </summary>
         public static IReadOnlyList<ReportColumn> FromType(Type rowType, IEnumerable<string> hiddenColumns = null)
         {
             var hidden = new HashSet<string>(hiddenColumns ?? Enumerable.Empty<string>());
             return rowType.GetProperties(BindingFlags.Instance | BindingFlags.Public)
-                .Where(property => property.CanRead && property.GetIndexParameters().Length == 0)
+                .Where(property => property.CanRead && property.GetIndexParameters().Length == 0 && property.GetCustomAttribute<BrowsableAttribute>()?.Browsable != false)
                 .Select(property => new ReportColumn(property, !hidden.Contains(property.Name)))
                 .ToList();
         }

@@ -92,6 +92,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Additional.Co
         }
 
         /// <exclude />
+        [System.ComponentModel.Browsable(false)]
         public BLGUID ContextId
         {
             get
