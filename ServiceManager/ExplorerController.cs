@@ -97,7 +97,7 @@ namespace Com.Torsatra.ServiceManager
                 _ = Logout(server);
             }
 
-            TreeNavigator.RemoveRootTreeNode(GetRootNode(server).TreeNode);
+            RemoveRoot(server);
             TreeNavigator.AddActionToolItems(new BaseToolItemViewModel[0]);
             Grid.ShowList(new object[0], typeof(object));
             servers.Remove(server);

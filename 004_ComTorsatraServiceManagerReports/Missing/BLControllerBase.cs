@@ -86,6 +86,17 @@ namespace Com.Torsatra.ServiceManager.ReportsBase
             return root;
         }
 
+        /// <summary>
+        /// Takes the server's root out of the tree and out of the controller.
+        /// </summary>
+        public void RemoveRoot(ServerConnect server)
+        {
+            var root = GetRootNode(server);
+
+            TreeNavigator.RemoveRootTreeNode(root.TreeNode);
+            roots.Remove(root);
+        }
+
         public BLRootReportNode GetRootNode(IServer server)
         {
             return roots.FirstOrDefault(pair => pair.Value == server).Key;

@@ -231,6 +231,22 @@ namespace ServiceManager.Tests
         }
 
         [Fact]
+        public async Task ServerRemovedAndAddedAgainGetsANewRoot()
+        {
+            var controller = Bootstrap.Start(new StartExplorer());
+            var removed = Assert.Single(controller.Servers);
+            var oldRoot = controller.GetRootNode(removed);
+
+            controller.RemoveServer(removed);
+            var server = controller.AddServer("Main", "http://main/");
+
+            Assert.Null(controller.GetServer(oldRoot));
+            Assert.Null(controller.GetRootNode(removed));
+            Assert.True(await controller.Login(server, "admin", "secret"));
+            Assert.Equal(new[] { "Accounting" }, controller.GetRootNode(server).TreeNode.Nodes.Select(node => node.Name));
+        }
+
+        [Fact]
         public async Task ServerExplorerTreeIsBuiltForTheShippedOperator()
         {
             settings.StandInSeed = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "seed.json");
