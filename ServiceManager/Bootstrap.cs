@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Com.Torsatra.ServiceManager.Assembly;
 using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.BizLogic.BusinessObjects;
@@ -14,16 +15,17 @@ namespace Com.Torsatra.ServiceManager
     /// <summary>
     /// Sets the program going without a window: settings, log, UI dispatcher, the explorer's
     /// reports and features, the managers, and the controller with a root per configured server.
+    /// The linked explorers are those that links of the explorer's reports open.
     /// </summary>
     public static class Bootstrap
     {
-        public static ExplorerController Start(ExplorerDescriptor explorer)
+        public static ExplorerController Start(ExplorerDescriptor explorer, params ExplorerDescriptor[] linked)
         {
             var settings = ClientSettingsConfig.Instance;
 
             Logger.Instance.GetLog(AppConstants.LogName_Main).info("Service Manager started, explorer " + explorer.Name);
             MainManager.Start();
-            ConfigurationManager.Reports = new ReportsRegistry(explorer);
+            ConfigurationManager.Reports = new ReportsRegistry(linked.Prepend(explorer).ToArray());
             ConfigurationManager.SetFeaturesInitializer(new FeaturesInitializer(Enum.GetNames(typeof(FeatureKeys))));
 
             // The managers the reports and actions share, made before the first node.

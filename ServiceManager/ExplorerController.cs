@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Com.Torsatra.ServiceManager.BizLogic;
@@ -34,6 +35,11 @@ namespace Com.Torsatra.ServiceManager
             }
         }
 
+        /// <summary>
+        /// An explorer was opened from a link; the program shows it in a window of its own.
+        /// </summary>
+        public event Action<BLControllerBase> ExplorerOpened;
+
         public IReadOnlyList<ServerConnect> Servers => servers;
 
         public ServerConnect AddServer(string name, string url)
@@ -65,6 +71,16 @@ namespace Com.Torsatra.ServiceManager
         public override void OpenObject(BLBase obj, bool readOnly, ISaver saver)
         {
             new ObjectCardForm(obj, readOnly ? null : saver, this).Show();
+        }
+
+        public override void OpenExplorer(IExplorerLink link)
+        {
+            if (!ConfigurationManager.Reports.Explorers.TryGetValue(link.Explorer, out var explorer))
+            {
+                base.OpenExplorer(link);
+            }
+
+            ExplorerOpened?.Invoke(new ObjectExplorerController(explorer, this, link));
         }
 
         private void Check(string name, string url, ServerConnect changed)

@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using System.Windows.Forms.Integration;
+using Com.Torsatra.ServiceManager.ReportsBase;
 using Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators;
 using Com.Torsatra.ServiceManager.UIComponents.BaseUIC.TreeNavigator;
 using DevExpress.XtraBars;
@@ -7,12 +8,13 @@ using DevExpress.XtraBars;
 namespace Com.Torsatra.ServiceManager
 {
     /// <summary>
-    /// The main window: the tool items as a menu bar, the explorer tree on the left and the report
-    /// grid or card of the selected node on the right.
+    /// The window of an explorer (the main one, or one opened from a link): the tool items as a
+    /// menu bar, the explorer tree on the left and the report grid or card of the selected node on
+    /// the right.
     /// </summary>
     internal class MainForm : Form
     {
-        public MainForm(ExplorerController controller)
+        public MainForm(BLControllerBase controller)
         {
             Text = "Service Manager - " + controller.ExplorerName;
             Width = 1280;
@@ -24,6 +26,11 @@ namespace Com.Torsatra.ServiceManager
             Controls.Add(new Splitter { Dock = DockStyle.Left });
             Controls.Add(new ElementHost { Dock = DockStyle.Left, Width = 360, Child = new TreeNavigatorView { DataContext = controller.TreeNavigator } });
             new ToolItemsBar(new Bar(this), controller.TreeNavigator);
+
+            if (controller is ExplorerController main)
+            {
+                main.ExplorerOpened += opened => new MainForm(opened).Show();
+            }
         }
     }
 }

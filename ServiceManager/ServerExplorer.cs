@@ -1,3 +1,4 @@
+using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.PlayerExplorer;
 using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer;
 using Com.Torsatra.ServiceManager.ReportsBase.Descriptors;
 
@@ -8,6 +9,11 @@ namespace Com.Torsatra.ServiceManager
         private static ExplorerDescriptor CreateExplorer()
         {
             return new ServerExplorerDescriptor();
+        }
+
+        private static ExplorerDescriptor[] CreateLinkedExplorers()
+        {
+            return new ExplorerDescriptor[] { new PlayerExplorerDescriptor() };
         }
     }
 }

@@ -39,6 +39,7 @@ namespace Com.Torsatra.ServiceManager.ReportsBase
             TreeNavigator.ExplorerName = explorer.Name;
             TreeNavigator.OnClick += OnNodeClick;
             Grid.RowDoubleClick += row => (CurrentNode as BLReportNode)?.DefaultAction?.Call(Args);
+            Grid.LinkClick += OnLinkClick;
             Grid.PropertyChanged += (sender, e) =>
             {
                 if (e.PropertyName == nameof(Grid.SelectedRows))
@@ -76,9 +77,12 @@ namespace Com.Torsatra.ServiceManager.ReportsBase
 
         private ActionArgs Args => new ActionArgs(this);
 
-        public BLRootReportNode AddServer(ServerConnect server)
+        /// <summary>
+        /// Adds the server's root, named as the server unless a name is given.
+        /// </summary>
+        public BLRootReportNode AddServer(ServerConnect server, string name = null)
         {
-            var root = new BLRootReportNode(Explorer, server, server.ServerName, (BLViewListBase)Activator.CreateInstance(Explorer.RootReport.ListType));
+            var root = new BLRootReportNode(Explorer, server, name ?? server.ServerName, (BLViewListBase)Activator.CreateInstance(Explorer.RootReport.ListType));
 
             roots.Add(root, server);
             AddReportNode(root, null);
@@ -224,7 +228,7 @@ namespace Com.Torsatra.ServiceManager.ReportsBase
 
                     list.Init(node.ReportType, path);
                     list.FilterLoad = node.Filter;
-                    list.SetContextIdObject(server);
+                    list.SetContextIdObject(GetRootObject());
                     list.Load();
                     loads.Add(new KeyValuePair<string, BLViewListBase>(path, list));
                 }
@@ -277,6 +281,14 @@ namespace Com.Torsatra.ServiceManager.ReportsBase
         /// Shows the object's card; an editable one is saved through the saver.
         /// </summary>
         public abstract void OpenObject(BLBase obj, bool readOnly, ISaver saver);
+
+        /// <summary>
+        /// Opens the linked object in its explorer; the program's controller knows the explorers.
+        /// </summary>
+        public virtual void OpenExplorer(IExplorerLink link)
+        {
+            throw new LogicException("The " + link.Explorer + " cannot be opened from the " + ExplorerName + ".");
+        }
 
         public bool IsRootObject(ILinkValue value)
         {
@@ -351,12 +363,24 @@ namespace Com.Torsatra.ServiceManager.ReportsBase
             if (CurrentNode is BLReportNode node)
             {
                 CurrentReportContext = new ReportContext(this, node);
-                LoadReport(node, context ?? new object[] { CurrentServer });
+                LoadReport(node, context ?? new[] { GetRootObject() });
             }
             else
             {
                 Grid.SetLoading(null);
                 Grid.ShowList(new object[0], typeof(object));
+            }
+        }
+
+        private void OnLinkClick(object row, string fieldName)
+        {
+            try
+            {
+                LinksManager.Goto(new[] { (BLBase)row }, fieldName);
+            }
+            catch (Exception e)
+            {
+                MessageHelper.ProcessError(e);
             }
         }
 

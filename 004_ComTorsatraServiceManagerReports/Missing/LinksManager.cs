@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Reflection;
 using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.General;
 using Com.Torsatra.ServiceManager.ReportsBase.Nodes;
@@ -6,8 +7,10 @@ using Com.Torsatra.ServiceManager.ReportsBase.Nodes;
 namespace Com.Torsatra.ServiceManager.ReportsBase
 {
     /// <summary>
-    /// Follows a link: the key is the path of a report under the root of the objects' server, which
-    /// is opened for those objects.
+    /// Follows a link. When the key names a property of the first object that holds an explorer
+    /// link, that object opens in its explorer; otherwise the key (or the property's ShowLinkButton
+    /// key) is the path of a report under the root of the objects' server, which is opened for
+    /// those objects.
     /// </summary>
     public class LinksManager : ILinksManager
     {
@@ -20,8 +23,17 @@ namespace Com.Torsatra.ServiceManager.ReportsBase
 
         public void Goto(IReadOnlyList<BLBase> objects, string linkKey)
         {
-            var node = controller.GetRootNode(objects[0].Server)?.GetByPath(linkKey) as BLReportNode
-                ?? throw new TorsatraException("No report " + linkKey + " in " + controller.ExplorerName);
+            var property = objects[0].GetType().GetProperty(linkKey);
+
+            if (property?.GetValue(objects[0]) is IExplorerLink link)
+            {
+                controller.OpenExplorer(link);
+                return;
+            }
+
+            var path = property?.GetCustomAttribute<ShowLinkButtonAttribute>()?.LinkKey ?? linkKey;
+            var node = controller.GetRootNode(objects[0].Server)?.GetByPath(path) as BLReportNode
+                ?? throw new TorsatraException("No report " + path + " in " + controller.ExplorerName);
 
             controller.OpenReport(node, objects);
         }

@@ -131,7 +131,9 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "SET_SMS_PROVIDER", SetSmsProvider },
                 { "GET_NEWS", Get("TNews") },
                 { "SET_NEWS", Set },
-                { "GET_PLAYER_COMMENTS", List("TPlayerComment") },
+                { "GET_PLAYER_COMMENTS", OfIds("TPlayerComment", "player") },
+                { "GET_PLAYER_SUMMARY_INFO", p => OfIds("TUser", "guid")(p).Select(PlayerSummary) },
+                { "GET_PLAYER_WALLETS", OfIds("TUserWallet", "user") },
                 { "SET_PLAYER_COMMENT", SetPlayerComment },
                 { "GET_MONTHLY_SPEND", List("TMonthlySpendRecord") },
                 { "GET_PLAYER_TO_PLAYER_TRANSFERS", List("TPlayerToPlayerTransfer") },
@@ -318,6 +320,25 @@ namespace Com.Torsatra.ServiceManager.StandIn
         private Func<object[], IEnumerable<object>> List(string type)
         {
             return p => Objects(type).Where(obj => p.Length == 0 || p[0] == null || Matches(p[0], obj));
+        }
+
+        /// <summary>
+        /// The stored objects whose member (an id, or an object with one) is one of the ids of the
+        /// filter (p[0]); all of them when it names none.
+        /// </summary>
+        private Func<object[], IEnumerable<object>> OfIds(string type, string member)
+        {
+            return p =>
+            {
+                var ids = p.Length == 0 ? null : Member(p[0], "Ids");
+
+                return ids == null ? Objects(type) : Objects(type).Where(obj => Keys(ids).Contains(Key(Member(obj, member)) ?? Id(Member(obj, member))));
+            };
+        }
+
+        private static object PlayerSummary(object user)
+        {
+            return JObject.FromObject(new { guid = Member(user, "guid"), player = user }).ToObject(FindType("TPlayerSummaryInfo"));
         }
 
         private Func<object[], IEnumerable<object>> Get(string type)

@@ -160,7 +160,7 @@ namespace ServiceManager.Tests
             }
         }
 
-        private static ActionToolItemViewModel Tool(ExplorerController controller, string name)
+        internal static ActionToolItemViewModel Tool(BLControllerBase controller, string name)
         {
             return Tools(controller.TreeNavigator.ActionToolItems).Single(item => item.Name == name);
         }

@@ -38,6 +38,12 @@ namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators
             remove => ReportGrid.RowDoubleClick -= value;
         }
 
+        public event Action<object, string> LinkClick
+        {
+            add => ReportGrid.LinkClick += value;
+            remove => ReportGrid.LinkClick -= value;
+        }
+
         public ReportGridViewModel ReportGrid { get; } = new ReportGridViewModel();
 
         public bool IsCard => card != null;

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using System.Windows.Media;
 using DevExpress.Xpf.Grid;
 
 namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators.Grid.Wpf
@@ -76,6 +77,21 @@ namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators.Grid.W
             if (ItemsControl.ContainerFromElement(TableView, (DependencyObject)e.OriginalSource) is DataGridRow row)
             {
                 ViewModel?.OnRowDoubleClick(row.Item);
+            }
+        }
+
+        private void OnMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        {
+            var element = e.OriginalSource as DependencyObject;
+
+            while (element != null && !(element is DataGridCell))
+            {
+                element = VisualTreeHelper.GetParent(element);
+            }
+
+            if (element is DataGridCell cell && cell.Column is GridColumn column)
+            {
+                ViewModel?.OnCellClick(cell.DataContext, column.FieldName);
             }
         }
     }

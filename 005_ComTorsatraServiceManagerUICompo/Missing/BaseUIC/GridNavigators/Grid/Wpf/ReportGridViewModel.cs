@@ -17,6 +17,11 @@ namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators.Grid.W
 
         public event Action<object> RowDoubleClick;
 
+        /// <summary>
+        /// A link cell was clicked: its row and field.
+        /// </summary>
+        public event Action<object, string> LinkClick;
+
         public IReadOnlyList<object> Rows
         {
             get => rows;
@@ -52,6 +57,17 @@ namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators.Grid.W
         public void OnRowDoubleClick(object row)
         {
             RowDoubleClick?.Invoke(row);
+        }
+
+        /// <summary>
+        /// Only a cell whose value is a link counts.
+        /// </summary>
+        public void OnCellClick(object row, string fieldName)
+        {
+            if (row?.GetType().GetProperty(fieldName)?.GetValue(row) is ILinkValue)
+            {
+                LinkClick?.Invoke(row, fieldName);
+            }
         }
     }
 }

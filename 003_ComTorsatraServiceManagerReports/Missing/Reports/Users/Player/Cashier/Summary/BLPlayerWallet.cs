@@ -1,3 +1,4 @@
+using Com.Torsatra.ServiceManager.BaseUI;
 using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.Reports.Base;
 using Com.Torsatra.ServiceManager.TransportLayer;
@@ -14,11 +15,15 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Cashier.Summa
         {
             UserId = TLConverterBase.GetBaseGUID(transport.user);
             WalletType = TLConverterBase.GetBaseGUID(transport.walletType);
+            Preferred = transport.preferred;
         }
 
         public BLBaseGUID UserId { get; }
 
         public BLBaseGUID WalletType { get; }
+
+        [DisplayText("Preferred")]
+        public bool Preferred { get; }
 
         public override string GetCaption()
         {

@@ -1,0 +1,91 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Com.Torsatra.ServiceManager;
+using Com.Torsatra.ServiceManager.BizLogic;
+using Com.Torsatra.ServiceManager.Config.Settings;
+using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.PlayerExplorer;
+using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer;
+using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Additional.Comments;
+using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.SummaryInfo;
+using Com.Torsatra.ServiceManager.ReportsBase;
+using Com.Torsatra.ServiceManager.ReportsBase.Preferences;
+using Xunit;
+using static ServiceManager.Tests.BootstrapTests;
+using static ServiceManager.Tests.WinFormsContext;
+
+namespace ServiceManager.Tests
+{
+    [Collection("WinForms windows")]
+    public class PlayerExplorerTests
+    {
+        private readonly ClientSettingsConfig settings = ClientSettingsConfig.Instance;
+
+        public PlayerExplorerTests()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "sm-player-" + Guid.NewGuid());
+
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "seed.json"), """
+                {
+                  "operators": [ { "user": "admin", "password": "secret", "permissions": [ "Monthly spend (Server Explorer)", "Player summary (Player Explorer)",
+                    "Player wallets (Player Explorer)", "Player comments (Player Explorer)", "Edit player comment (Player Explorer)" ] } ],
+                  "features": [ "GENERAL", "SHORT_ID" ],
+                  "objects": {
+                    "TUser": [ { "guid": { "id": "u-bob" }, "name": "bob", "shortId": 42 }, { "guid": { "id": "u-eve" }, "name": "eve" } ],
+                    "TMonthlySpendRecord": [ { "guid": { "id": "m1" }, "playerGuid": { "id": "u-bob" }, "playerLogin": "bob", "shortId": 42 } ],
+                    "TPlayerComment": [
+                      { "guid": { "id": "c1" }, "admin": { "name": "ann" }, "player": { "guid": { "id": "u-bob" }, "name": "bob" }, "comment": "Asked for a bonus" },
+                      { "guid": { "id": "c2" }, "admin": { "name": "ann" }, "player": { "guid": { "id": "u-eve" }, "name": "eve" }, "comment": "Self-excluded" } ]
+                  }
+                }
+                """);
+            File.WriteAllText(Path.Combine(folder, "Servers.xml"), "<servers><server name=\"Main\" url=\"http://main/\" /></servers>");
+            settings.StandInSeed = Path.Combine(folder, "seed.json");
+            settings.UserSettingsPath = Path.Combine(folder, "Servers.xml");
+            PreferenceManager.Instance.Folder = folder;
+        }
+
+        [Fact]
+        public void PlayerLinkOpensThePlayerExplorerWhereThePlayersCommentIsEdited()
+        {
+            // The explorers post their loads to the UI thread the test pumps; later tests get theirs back.
+            try
+            {
+                RunOnUiThread(async () =>
+                {
+                    var controller = Bootstrap.Start(new ServerExplorerDescriptor(), new PlayerExplorerDescriptor());
+                    var server = controller.Servers.Single();
+                    BLControllerBase player = null;
+
+                    controller.ExplorerOpened += opened => player = opened;
+                    Assert.True(await controller.Login(server, "admin", "secret"));
+                    controller.SelectNode(controller.GetRootNode(server).GetByPath(@"Player control\Monthly spend"));
+                    WaitFor(() => controller.Grid.ReportGrid.Rows.Count == 1);
+                    controller.Grid.ReportGrid.OnCellClick(controller.Grid.ReportGrid.Rows[0], "PlayerLogin");
+
+                    WaitFor(() => player?.Grid.IsCard == true);
+                    Assert.Equal("bob", ((BLPlayerSummaryInfo)player.FirstSelectedObject).Player.Name);
+                    Assert.Equal(new[] { "Wallets", "Player comments" }, player.TreeNavigator.Nodes.Single().Nodes.Select(node => node.Name));
+
+                    player.SelectNode(player.GetRootNode(server).GetByPath("Player comments"));
+                    WaitFor(() => player.Grid.ReportGrid.Rows.Count > 0);
+                    player.Grid.ReportGrid.SelectedRows = player.Grid.ReportGrid.Rows;
+                    Tool(player, "Edit comment").ClickCommand.Execute(false);
+
+                    var card = Application.OpenForms.OfType<Form>().Single(form => form.Text == nameof(BLPlayerCommentEditable));
+
+                    ((BLPlayerCommentEditable)card.Controls.OfType<PropertyGrid>().Single().SelectedObject).Comment = "Asked twice";
+                    card.Controls.OfType<Button>().Single().PerformClick();
+                    WaitFor(() => card.IsDisposed);
+                    WaitFor(() => ((BLPlayerComment)player.Grid.ReportGrid.Rows.Single()).Comment == "Asked twice");
+                });
+            }
+            finally
+            {
+                MainManager.Start();
+            }
+        }
+    }
+}
