@@ -134,6 +134,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "GET_PLAYER_COMMENTS", OfIds("TPlayerComment", "player") },
                 { "GET_PLAYER_SUMMARY_INFO", p => OfIds("TUser", "guid")(p).Select(PlayerSummary) },
                 { "GET_PLAYER_WALLETS", OfIds("TUserWallet", "user") },
+                { "GET_PLAYERS", p => Objects("TUser").Where(user => Key(Member(user, "userType")) == PlayerType()).Select(PlayerSummary) },
                 { "SET_PLAYER_COMMENT", SetPlayerComment },
                 { "GET_MONTHLY_SPEND", List("TMonthlySpendRecord") },
                 { "GET_PLAYER_TO_PLAYER_TRANSFERS", List("TPlayerToPlayerTransfer") },
@@ -539,6 +540,11 @@ namespace Com.Torsatra.ServiceManager.StandIn
         private TSessionConstant Constant(string group, string name)
         {
             return Objects("TSessionConstant").Cast<TSessionConstant>().First(constant => constant.group == group && constant.name == name);
+        }
+
+        private string PlayerType()
+        {
+            return Objects("TSessionConstant").Cast<TSessionConstant>().FirstOrDefault(constant => constant.group == "UserTypes" && constant.name == "Player")?.id.id;
         }
 
         private TGuid PackStatus(string name)

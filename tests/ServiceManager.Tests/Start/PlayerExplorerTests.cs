@@ -18,7 +18,7 @@ using static ServiceManager.Tests.WinFormsContext;
 namespace ServiceManager.Tests
 {
     [Collection("WinForms windows")]
-    public class PlayerExplorerTests
+    public class PlayerExplorerTests : IDisposable
     {
         private readonly ClientSettingsConfig settings = ClientSettingsConfig.Instance;
 
@@ -29,11 +29,13 @@ namespace ServiceManager.Tests
             Directory.CreateDirectory(folder);
             File.WriteAllText(Path.Combine(folder, "seed.json"), """
                 {
-                  "operators": [ { "user": "admin", "password": "secret", "permissions": [ "Monthly spend (Server Explorer)", "Player summary (Player Explorer)",
+                  "operators": [ { "user": "admin", "password": "secret", "permissions": [ "Monthly spend (Server Explorer)", "Players (Server Explorer)", "Send notification (Server Explorer)", "Player summary (Player Explorer)",
                     "Player wallets (Player Explorer)", "Player comments (Player Explorer)", "Edit player comment (Player Explorer)" ] } ],
                   "features": [ "GENERAL", "SHORT_ID" ],
                   "objects": {
-                    "TUser": [ { "guid": { "id": "u-bob" }, "name": "bob", "shortId": 42 }, { "guid": { "id": "u-eve" }, "name": "eve" } ],
+                    "TSessionConstant": [ { "group": "UserTypes", "name": "Player", "id": { "id": "t-player" } } ],
+                    "TUser": [ { "guid": { "id": "u-bob" }, "name": "bob", "userType": { "id": "t-player" } }, { "guid": { "id": "u-ann" }, "name": "ann" },
+                      { "guid": { "id": "u-eve" }, "name": "eve", "userType": { "id": "t-player" } } ],
                     "TMonthlySpendRecord": [ { "guid": { "id": "m1" }, "playerGuid": { "id": "u-bob" }, "playerLogin": "bob", "shortId": 42 } ],
                     "TPlayerComment": [
                       { "guid": { "id": "c1" }, "admin": { "name": "ann" }, "player": { "guid": { "id": "u-bob" }, "name": "bob" }, "comment": "Asked for a bonus" },
@@ -47,45 +49,65 @@ namespace ServiceManager.Tests
             PreferenceManager.Instance.Folder = folder;
         }
 
+        /// <summary>
+        /// The explorers post their loads to the UI thread the test pumps; later tests get theirs back.
+        /// </summary>
+        public void Dispose()
+        {
+            MainManager.Start();
+        }
+
         [Fact]
         public void PlayerLinkOpensThePlayerExplorerWhereThePlayersCommentIsEdited()
         {
-            // The explorers post their loads to the UI thread the test pumps; later tests get theirs back.
-            try
+            RunOnUiThread(async () =>
             {
-                RunOnUiThread(async () =>
-                {
-                    var controller = Bootstrap.Start(new ServerExplorerDescriptor(), new PlayerExplorerDescriptor());
-                    var server = controller.Servers.Single();
-                    BLControllerBase player = null;
+                var controller = Bootstrap.Start(new ServerExplorerDescriptor(), new PlayerExplorerDescriptor());
+                var server = controller.Servers.Single();
+                BLControllerBase player = null;
 
-                    controller.ExplorerOpened += opened => player = opened;
-                    Assert.True(await controller.Login(server, "admin", "secret"));
-                    controller.SelectNode(controller.GetRootNode(server).GetByPath(@"Player control\Monthly spend"));
-                    WaitFor(() => controller.Grid.ReportGrid.Rows.Count == 1);
-                    controller.Grid.ReportGrid.OnCellClick(controller.Grid.ReportGrid.Rows[0], "PlayerLogin");
+                controller.ExplorerOpened += opened => player = opened;
+                Assert.True(await controller.Login(server, "admin", "secret"));
+                controller.SelectNode(controller.GetRootNode(server).GetByPath(@"Player control\Monthly spend"));
+                WaitFor(() => controller.Grid.ReportGrid.Rows.Count == 1);
+                controller.Grid.ReportGrid.OnCellClick(controller.Grid.ReportGrid.Rows[0], "PlayerLogin");
 
-                    WaitFor(() => player?.Grid.IsCard == true);
-                    Assert.Equal("bob", ((BLPlayerSummaryInfo)player.FirstSelectedObject).Player.Name);
-                    Assert.Equal(new[] { "Wallets", "Player comments" }, player.TreeNavigator.Nodes.Single().Nodes.Select(node => node.Name));
+                WaitFor(() => player?.Grid.IsCard == true);
+                Assert.Equal("bob", ((BLPlayerSummaryInfo)player.FirstSelectedObject).Player.Name);
+                Assert.Equal(new[] { "Wallets", "Player comments" }, player.TreeNavigator.Nodes.Single().Nodes.Select(node => node.Name));
 
-                    player.SelectNode(player.GetRootNode(server).GetByPath("Player comments"));
-                    WaitFor(() => player.Grid.ReportGrid.Rows.Count > 0);
-                    player.Grid.ReportGrid.SelectedRows = player.Grid.ReportGrid.Rows;
-                    Tool(player, "Edit comment").ClickCommand.Execute(false);
+                player.SelectNode(player.GetRootNode(server).GetByPath("Player comments"));
+                WaitFor(() => player.Grid.ReportGrid.Rows.Count > 0);
+                player.Grid.ReportGrid.SelectedRows = player.Grid.ReportGrid.Rows;
+                Tool(player, "Edit comment").ClickCommand.Execute(false);
 
-                    var card = Application.OpenForms.OfType<Form>().Single(form => form.Text == nameof(BLPlayerCommentEditable));
+                var card = Application.OpenForms.OfType<Form>().Single(form => form.Text == nameof(BLPlayerCommentEditable));
 
-                    ((BLPlayerCommentEditable)card.Controls.OfType<PropertyGrid>().Single().SelectedObject).Comment = "Asked twice";
-                    card.Controls.OfType<Button>().Single().PerformClick();
-                    WaitFor(() => card.IsDisposed);
-                    WaitFor(() => ((BLPlayerComment)player.Grid.ReportGrid.Rows.Single()).Comment == "Asked twice");
-                });
-            }
-            finally
+                ((BLPlayerCommentEditable)card.Controls.OfType<PropertyGrid>().Single().SelectedObject).Comment = "Asked twice";
+                card.Controls.OfType<Button>().Single().PerformClick();
+                WaitFor(() => card.IsDisposed);
+                WaitFor(() => ((BLPlayerComment)player.Grid.ReportGrid.Rows.Single()).Comment == "Asked twice");
+            });
+        }
+    
+
+        [Fact]
+        public void PlayersListHoldsThePlayersThatCanBeSentANotification()
+        {
+            RunOnUiThread(async () =>
             {
-                MainManager.Start();
-            }
+                var controller = Bootstrap.Start(new ServerExplorerDescriptor());
+                var server = controller.Servers.Single();
+
+                Assert.True(await controller.Login(server, "admin", "secret"));
+                controller.SelectNode(controller.GetRootNode(server).GetByPath(@"Player control\Players"));
+                WaitFor(() => controller.Grid.ReportGrid.Rows.Count > 0);
+                Assert.Equal(new[] { "bob", "eve" }, controller.Grid.ReportGrid.Rows.Cast<BLPlayerSummaryInfo>().Select(row => row.Login.ToString()));
+                Assert.False(Tool(controller, "Send notification").Enabled);
+
+                controller.Grid.ReportGrid.SelectedRows = controller.Grid.ReportGrid.Rows;
+                Assert.True(Tool(controller, "Send notification").Enabled);
+            });
         }
     }
 }

@@ -2,6 +2,7 @@ using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Additional.Commen
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Avatars.Custom;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.MonthlySpend;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.P2PTransfers.PlayerToPlayerTransfer;
+using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.SummaryInfo;
 using Com.Torsatra.ServiceManager.ReportsBase.Descriptors;
 
 namespace Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer.PlayerControl
@@ -13,6 +14,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExp
                 // The reports of this folder: their descriptors are added to this list.
                 new ITreeConfigReportItem[]
                 {
+                    new PlayersDescriptor(),
                     new AvatarsPacksDescriptor(),
                     new PredefinedAvatarsSettingsDescriptor(),
                     new CustomAvatarsDescriptor(),

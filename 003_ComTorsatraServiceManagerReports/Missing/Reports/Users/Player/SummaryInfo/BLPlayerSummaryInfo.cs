@@ -1,11 +1,13 @@
+using Com.Torsatra.ServiceManager.BaseUI;
 using Com.Torsatra.ServiceManager.BizLogic;
+using Com.Torsatra.ServiceManager.Reports.Common.ExplorerLink;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Common;
 using Com.Torsatra.ServiceManager.TransportLayer;
 
 namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.SummaryInfo
 {
     /// <summary>
-    /// The summary row of a player (Player Explorer); the Player Explorer is not part of this code.
+    /// The summary of a player: the card of the Player Explorer and a row of the players list.
     /// </summary>
     public class BLPlayerSummaryInfo : BLBase
     {
@@ -16,6 +18,10 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.SummaryInfo
         }
 
         public BLPlayer Player { get; }
+
+        [DisplayText("Login")]
+        [ShowLinkButton]
+        public PlayerExplorerLink Login => new(Guid, Player.Name, true);
     }
 }
 
