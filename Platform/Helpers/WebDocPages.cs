@@ -10,6 +10,7 @@ namespace Com.Torsatra.ServiceManager.Helpers
         public static readonly WebDocPage DOCS_URL_CHINESE_POKER_ANONYMOUS = new WebDocPage("chinese-poker-anonymous");
         public static readonly WebDocPage DOCS_URL_CREATE_WINDFALL_ADDITIONAL_OPTIONS = new WebDocPage("create-windfall-additional-options");
         public static readonly WebDocPage DOCS_URL_FLIPOUT = new WebDocPage("flipout");
+        public static readonly WebDocPage DOCS_URL_GAME_CLIENTS_APPEARANCE = new WebDocPage("game-clients-appearance");
         public static readonly WebDocPage DOCS_URL_PLAYER_NOTIFICATION = new WebDocPage("player-notification");
         public static readonly WebDocPage DOCS_URL_POKER_TABLE_ADDITIONAL_OPTIONS = new WebDocPage("poker-table-additional-options");
         public static readonly WebDocPage DOCS_URL_POKER_TABLE_ALL_IN_CASHOUT = new WebDocPage("poker-table-all-in-cashout");

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -9,9 +11,12 @@ using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.CommManagers;
 using Com.Torsatra.ServiceManager.Reports.Registrators;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Common.GameClientsAppearance;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Common.GameClientsAppearance.Tags;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Common.GameClientsAppearance.Tags.View;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Common.GameClientsAppearance.Transport;
 using Com.Torsatra.ServiceManager.ReportsBase;
 using Com.Torsatra.ServiceManager.StandIn;
+using Com.Torsatra.ServiceManager.TransportLayer;
 using Xunit;
 
 namespace ServiceManager.Tests
@@ -40,6 +45,7 @@ namespace ServiceManager.Tests
                       { "group": "LevelsVisibility", "name": "PlayersChoice", "id": { "id": "lv0" } } ],
                     "TDictionary": [
                       { "name": "DYID_FACES", "items": [ { "id": { "id": "f1" }, "value": "Brand" }, { "id": { "id": "f2" }, "value": "North" } ] },
+                      { "name": "SYNTH_SORTED_POKER_TABLE_ATTRIBUTES", "items": [ { "id": { "id": "a1" }, "value": "turbo" } ] },
                       { "name": "DYID_LEVELS_VISIBILITY", "items": [ { "id": { "id": "lv0" }, "value": "Players' choice" }, { "id": { "id": "lv1" }, "value": "Hidden" } ] } ],
                     "System.String": [ "hot", "new" ]
                   }
@@ -95,66 +101,55 @@ namespace ServiceManager.Tests
         }
 
         [Fact]
-        public async Task ChangeAppearanceEditsTheFaceAndSavesEveryFaceOfTheSession()
+        public void ChangeAppearanceEditsTheFaceAndSavesEveryFaceOfTheSession()
         {
-            var server = await LogIn();
+            var server = LogIn().Result;
             var context = new ReportContext();
-            string[] shown = null;
-            Exception failure = null;
 
-            void Pump(Func<bool> until, string what)
+            using (WinFormsContext.Install())
             {
-                for (var i = 0; i < 1000 && !until(); i++)
-                {
-                    Application.DoEvents();
-                    Thread.Sleep(10);
-                }
-
-                Assert.True(until(), what);
-            }
-
-            var thread = new Thread(() =>
-            {
-                // Mono's WinForms queue does not serve a second UI thread: the calls return on the pool.
-                WindowsFormsSynchronizationContext.AutoInstall = false;
-
+                MainManager.Start();
                 try
                 {
                     new ChangeAppearanceActionLogic("Brand", server, context).Call();
 
                     var form = Application.OpenForms.OfType<GameClientsAppearanceForm>().Single();
-                    var sections = form.Controls.OfType<CheckedListBox>().Single();
+                    WinFormsContext.WaitFor(() => PlayerGroupsTests.Find<Button>(form, "save").Enabled);
+                    var pages = PlayerGroupsTests.Find<TabControl>(form, "sectionsTabControl").TabPages.Cast<TabPage>().ToList();
+                    var menu = (ContextMenuStrip)typeof(GameClientsAppearanceForm).GetField("tagsMenu", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                    var gamesInList = PlayerGroupsTests.Find<AppearanceTagsControl<ClientsTagAppearanceRowViewModel, ClientsTagAppearanceRow>>(form, "gamesInListTagsControl").Presenter;
 
-                    Pump(() => form.Controls.OfType<Button>().Single().Enabled, "shown");
-                    shown = sections.Items.Cast<string>().ToArray();
-                    sections.SetItemChecked(0, true);
+                    Assert.Equal(6, pages.Count);
+                    ((CheckBox)pages[0].Controls["enabledCheckBox"]).Checked = true;
+                    PlayerGroupsTests.Find<TextBox>(PlayerGroupsTests.Find<Control>(form, "DesktopTextFormatControl"), "colorTextBox").Text = "#00FF00";
+                    gamesInList.ShowTagsMenu();
+                    Assert.Equal(new[] { "TableAttribute: turbo", "CustomTag: hot, new" }, menu.Items.Cast<ToolStripMenuItem>()
+                        .Select(item => item.Text + ": " + string.Join(", ", item.DropDownItems.Cast<ToolStripItem>().Select(tag => tag.Text))));
+                    ((ToolStripMenuItem)menu.Items[0]).DropDownItems[0].PerformClick();
+                    gamesInList.Tags.Single().DesktopColor = Color.Red;
+                    gamesInList.ShowTagsMenu();
+                    Assert.Equal(new[] { "CustomTag" }, menu.Items.Cast<ToolStripItem>().Select(item => item.Text));
+                    menu.Close();
+
                     form.Save();
-                    Pump(() => form.IsDisposed, "closed " + context.Reloads);
-                }
-                catch (Exception e)
-                {
-                    failure = e;
+                    WinFormsContext.WaitFor(() => form.IsDisposed);
                 }
                 finally
                 {
-                    WindowsFormsSynchronizationContext.AutoInstall = true;
+                    MainManager.Start();
                 }
-            });
-
-            thread.IsBackground = true;
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            Assert.True(thread.Join(TimeSpan.FromSeconds(30)));
-            Assert.Null(failure);
-            Assert.Equal(6, shown.Length);
+            }
+            MainManager.Start();
             Assert.Equal(1, context.Reloads);
 
-            var result = await SimplifiedServiceCall.AsyncCallTask(MethodIdCM.GET_GAME_CLIENTS_APPEARANCE_SETTINGS, server, typeof(GameClientAppearanceTransportConverter));
-            var saved = await Task.WhenAll(result.Objects.Cast<GameClientAppearanceTransportConverter>().Select(converter => converter.CreateAsync()));
+            var saved = SimplifiedServiceCall.AsyncCallTask(MethodIdCM.GET_GAME_CLIENTS_APPEARANCE_SETTINGS, server).Result.Objects.Cast<TGameClientAppearance>().ToList();
+            var brand = saved.Single(face => face.face == "Brand");
 
-            Assert.Equal(new[] { "", "Brand", "North" }, saved.Select(face => face.Face ?? "").OrderBy(face => face));
-            Assert.True(saved.Single(face => face.Face == "Brand").MyGamesHighlighting.Enabled);
-            Assert.False(saved.Single(face => face.Face == "North").MyGamesHighlighting.Enabled);
+            Assert.Equal(new[] { "", "Brand", "North" }, saved.Select(face => face.face ?? "").OrderBy(face => face));
+            Assert.True(brand.myGamesHighlighting.enabled);
+            Assert.Equal(new[] { "#00FF00", null }, brand.myGamesHighlighting.formats.Select(format => format.color));
+            Assert.Equal(new[] { ("turbo", "#FF0000"), ("turbo", null) }, brand.gamesInListHighlighting.tableAttributes.Select(tag => (tag.tag, tag.color)));
+            Assert.False(saved.Single(face => face.face == "North").myGamesHighlighting.enabled);
         }
     }
 }
