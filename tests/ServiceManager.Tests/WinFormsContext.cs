@@ -1,15 +1,18 @@
 using System;
 using System.Collections.Concurrent;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using Com.Torsatra.ServiceManager.BizLogic;
 using Xunit;
 
 namespace ServiceManager.Tests
 {
     /// <summary>
     /// The window tests' own context: Mono's WindowsFormsSynchronizationContext posts every continuation to the thread
-    /// that first touched it, so the windows' awaited continuations queue here instead and run where the test pumps.
+    /// that first touched it, so the windows' awaited continuations (and MainManager's calls) queue here instead and run
+    /// where the test pumps.
     /// Use: <c>using (WinFormsContext.Install()) { ... WinFormsContext.WaitFor(() => ...); }</c> on the test's thread.
     /// </summary>
     internal sealed class WinFormsContext : SynchronizationContext, IDisposable
@@ -29,6 +32,7 @@ namespace ServiceManager.Tests
             WindowsFormsSynchronizationContext.AutoInstall = false;
             installed = new WinFormsContext();
             SetSynchronizationContext(installed);
+            MainManager.Start();
 
             return installed;
         }
@@ -44,13 +48,17 @@ namespace ServiceManager.Tests
         }
 
         /// <summary>
-        /// Runs what was posted so far, then the window messages.
+        /// Runs what was posted so far, then the window messages; without the context installed, nothing.
         /// </summary>
         public static void Pump()
         {
             Tuple<SendOrPostCallback, object> callback;
 
-            while (installed != null && installed.posted.TryDequeue(out callback))
+            if (installed == null)
+            {
+                return;
+            }
+            while (installed.posted.TryDequeue(out callback))
             {
                 callback.Item1(callback.Item2);
             }
@@ -70,6 +78,26 @@ namespace ServiceManager.Tests
         }
 
         /// <summary>
+        /// Gives the answer to the next message box the code shows (Mono's MessageBox is a form of its own).
+        /// </summary>
+        public static void AnswerNextMessage(DialogResult answer)
+        {
+            EventHandler idle = null;
+
+            idle = (sender, e) =>
+            {
+                var box = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.GetType().Name == "MessageBoxForm");
+
+                if (box != null)
+                {
+                    Application.Idle -= idle;
+                    box.DialogResult = answer;
+                }
+            };
+            Application.Idle += idle;
+        }
+
+        /// <summary>
         /// Runs the body with the context installed, pumping until it ends.
         /// </summary>
         public static void RunOnUiThread(Func<Task> body, int seconds = 30)
@@ -83,9 +111,22 @@ namespace ServiceManager.Tests
             }
         }
 
+        /// <summary>
+        /// Lets MainManager run its calls at once again, as before the program's start bound it to a context.
+        /// </summary>
+        public static void UnbindMainManager()
+        {
+            var current = Current;
+
+            SetSynchronizationContext(null);
+            MainManager.Start();
+            SetSynchronizationContext(current);
+        }
+
         public void Dispose()
         {
             installed = null;
+            UnbindMainManager();
             SetSynchronizationContext(previous);
             WindowsFormsSynchronizationContext.AutoInstall = previousAutoInstall;
         }

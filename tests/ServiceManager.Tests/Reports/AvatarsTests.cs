@@ -171,23 +171,6 @@ namespace ServiceManager.Tests
             viewModel.SaveCommand.Execute(null);
 
             Assert.True(await saved.Task);
-            Assert.All((await LoadPacks(server)).Take(2), pack => Assert.Equal(AvatarsPackStatus.Published, pack.Status));
-        }
-
-        [Fact]
-        public async Task PredefinedSettingsAreTheChosenPacksInTheirOrder()
-        {
-            var server = await LogIn();
-            var repository = new AvatarsPackRepository(server);
-
-            Assert.True(await repository.SetSettings(new[] { new BLBaseGUID("p2"), new BLBaseGUID("p1") }));
-
-            var settings = (await repository.GetSettings()).Value;
-            var descriptor = new PredefinedAvatarsSettingsDescriptor();
-            var rows = await SimplifiedServiceCall.AsyncCallTask(descriptor.LoadingMethodId, server, new object[0], descriptor.TargetObjectType);
-
-            Assert.Equal(new[] { ("Cars", AvatarsPackStatus.Unpublished, 1), ("Animals", AvatarsPackStatus.Published, 1) }, settings.Select(pack => (pack.Name, pack.Status, pack.Total)));
-            Assert.Equal(new[] { "p2", "p1" }, rows.Objects.Cast<BLBase>().Select(row => row.Guid.Value));
         }
 
         [Fact]

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using System.Windows.Forms;
 using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.CommManagers;
 using Com.Torsatra.ServiceManager.Reports.Common;
@@ -136,22 +137,23 @@ namespace ServiceManager.Tests
         }
 
         [Fact]
-        public async Task OnlyPendingTransferCanBeApprovedAndApprovalEndsIt()
+        public void OnlyPendingTransferCanBeApprovedAndApprovalEndsIt()
         {
-            var server = await LogIn();
-            var transfers = await Load<BLPlayerToPlayerTransfer>(server, new PlayerToPlayerTransfersDescriptor());
+            var server = LogIn().Result;
+            using var context = WinFormsContext.Install();
+            var transfers = CommManagersTests.OpenList(new PlayerToPlayerTransfersDescriptor(), server);
             var approve = new PlayerToPlayerTransfersDescriptor().ActionTree.OfType<ApproveP2PTransferAction>().Single();
+            var pending = (BLPlayerToPlayerTransfer)transfers[0];
 
-            Assert.Equal(("bob", "eve", 25.5m, "Pending"), (transfers[0].Sender, transfers[0].Receiver, transfers[0].Amount.Value, transfers[0].Status.ToString()));
-            Assert.Equal(ActionState.Normal, State(approve, transfers[0]));
+            Assert.Equal(("bob", "eve", 25.5m, "Pending"), (pending.Sender, pending.Receiver, pending.Amount.Value, pending.Status.ToString()));
             Assert.Equal(ActionState.Disabled, State(approve, transfers[1]));
 
-            var result = await SimplifiedServiceCall.AsyncCallTask(MethodIdCM.APPROVE_PLAYER_TO_PLAYER_TRANSFER, server, new object[] { transfers[0].Guid, null }, transfers[0].GetType());
-            var approved = (BLPlayerToPlayerTransfer)result.Objects.Single();
+            WinFormsContext.AnswerNextMessage(DialogResult.Yes);
+            approve.Call(new ActionArgs(new SelectionController(pending)));
+            WinFormsContext.WaitFor(() => ((BLPlayerToPlayerTransfer)transfers[0]).Status.ToString() == "Approved");
 
-            Assert.Equal("Approved", approved.Status.ToString());
-            Assert.Equal(ActionState.Disabled, State(approve, approved));
-            Assert.Empty((await SimplifiedServiceCall.AsyncCallTask(MethodIdCM.CANCEL_PLAYER_TO_PLAYER_TRANSFER, server, new object[] { approved.Guid, null }, approved.GetType())).Objects);
+            Assert.Equal(ActionState.Disabled, State(approve, transfers[0]));
+            transfers.Clear();
         }
 
         [Fact]

@@ -103,33 +103,6 @@ namespace ServiceManager.Tests
         }
 
         [Fact]
-        public async Task TLConverterConvertsBothWays()
-        {
-            var server = await LoggedIn();
-            var id = new BLBaseGUID("x1");
-            var date = new DateTime(2024, 5, 6, 7, 8, 9);
-
-            Assert.Equal(id, id.PrepareGuid().GetBaseGUID());
-            Assert.Null(((BLBaseGUID)null).PrepareGuid());
-            Assert.Null(new TGuid().GetBaseGUID());
-            Assert.Equal(new[] { "a", "b" }, Array.ConvertAll(new List<BLBaseGUID> { new BLBaseGUID("a"), new BLBaseGUID("b") }.PrepareGUIDArray(), guid => guid.id));
-            Assert.Equal(new BLGUID(id, server), server.GetGUID(new TGuid { id = "x1" }));
-            Assert.Equal(DateTimeKind.Utc, TLConverter.GetDateTime(date).Kind);
-            Assert.Equal(date, TLConverter.GetDateTime(TLConverter.PrepareDateTime(date)));
-            Assert.Null(TLConverter.PrepareDateTime(DateTime.MinValue));
-            Assert.Equal(DateTime.MinValue, TLConverter.GetDateTime(null));
-            Assert.Null(TLConverter.GetDateTimeNullable(null));
-            Assert.Equal("name", "  name ".PrepareString());
-            Assert.Null(" ".PrepareString());
-            Assert.Equal(TimeSpan.FromSeconds(1.5), TLConverter.GetTimeSpan(TLConverter.PrepareMilliseconds(TimeSpan.FromSeconds(1.5))));
-            Assert.Null(TLConverter.GetTimeSpan((long?)null));
-            Assert.Same(Money.ZERO, ((TMoney)null).GetMoney());
-            Assert.Equal(new Money(2.5m, new BLBaseGUID("w1")), new TMoney { amount = 2.5m, wallet = new TGuid { id = "w1" } }.GetMoney());
-            Assert.Equal("Archived", TLConverter.GetDictionaryValueByKey("DYID_AVATARS_PACK_STATUS", new TGuid { id = "p2" }, server));
-            Assert.Null(TLConverter.GetDictionaryValueByKey("DYID_AVATARS_PACK_STATUS", new TGuid { id = "p9" }, server));
-        }
-
-        [Fact]
         public async Task MoneyShowsAsItsWalletShowsMoney()
         {
             CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;

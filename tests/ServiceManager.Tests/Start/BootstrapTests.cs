@@ -26,7 +26,7 @@ using Xunit;
 namespace ServiceManager.Tests
 {
     [Collection("ConfigurationManager")]
-    public class BootstrapTests
+    public class BootstrapTests : IDisposable
     {
         private const string Explorer = "Start Explorer";
 
@@ -48,6 +48,14 @@ namespace ServiceManager.Tests
             settings.StandInSeed = Path.Combine(folder, "seed.json");
             settings.UserSettingsPath = Path.Combine(folder, "Servers.xml");
             PreferenceManager.Instance.Folder = folder;
+        }
+
+        /// <summary>
+        /// Bootstrap.Start binds MainManager to the test's context; later tests get the server's notices at once again.
+        /// </summary>
+        public void Dispose()
+        {
+            WinFormsContext.UnbindMainManager();
         }
 
         public class TAccCasinoBalance : TBaseObject
