@@ -129,6 +129,11 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "GET_SMS_PROVIDERS", List("TSmsProviderListItem") },
                 { "GET_SMS_PROVIDER", Get("TSmsProvider") },
                 { "SET_SMS_PROVIDER", SetSmsProvider },
+                { "GET_GEOIP_PROVIDERS", List("TGeoIpProvider") },
+                { "SET_GEOIP_PROVIDER", p => Stored(Member(p[0], "guid"), "TGeoIpProvider").Select(provider => { Put(provider, "updatePeriodDays", Member(p[0], "updatePeriodDays")); return provider; }).ToList() },
+                { "ACTIVATE_GEOIP_PROVIDER", ActivateGeoIpProvider },
+                { "UPDATE_GEOIP_DB", p => GeoIpProviders(p[0]).Select(provider => { Put(provider, "lastUpdateDate", DateTime.UtcNow); return provider; }).ToList() },
+                { "CHECK_IP_LOCATION", CheckIpLocation },
                 { "GET_NEWS", Get("TNews") },
                 { "SET_NEWS", Set },
                 { "GET_PLAYER_COMMENTS", OfIds("TPlayerComment", "player") },
@@ -473,6 +478,47 @@ namespace Com.Torsatra.ServiceManager.StandIn
             return Set(new[] { provider });
         }
 
+        private List<object> GeoIpProviders(object type)
+        {
+            return Objects("TGeoIpProvider").Where(provider => Key(Member(provider, "type")) == Key(type)).ToList();
+        }
+
+        /// <summary>
+        /// The provider of the type becomes the one active provider.
+        /// </summary>
+        private IEnumerable<object> ActivateGeoIpProvider(object[] p)
+        {
+            foreach (var provider in Objects("TGeoIpProvider"))
+            {
+                Put(provider, "active", Key(Member(provider, "type")) == Key(p[0]));
+            }
+
+            return GeoIpProviders(p[0]);
+        }
+
+        /// <summary>
+        /// The location of the address (p[0]) in the first GeoIpRange of the seed, of the active
+        /// provider's type, that holds it.
+        /// </summary>
+        private IEnumerable<object> CheckIpLocation(object[] p)
+        {
+            var types = Objects("TGeoIpProvider").Where(provider => (bool)Member(provider, "active")).Select(provider => Key(Member(provider, "type"))).ToList();
+            var address = Hex((string)p[0]);
+
+            return Objects(nameof(GeoIpRange)).Cast<GeoIpRange>()
+                .Where(range => types.Contains(range.provider?.id) && Hex(range.from).Length == address.Length
+                    && string.CompareOrdinal(Hex(range.from), address) <= 0 && string.CompareOrdinal(address, Hex(range.to)) <= 0)
+                .Take(1).Select(range => JObject.FromObject(range).ToObject(FindType("TIpLocation")));
+        }
+
+        /// <summary>
+        /// The address's bytes as text, which sorts as the address does among addresses of its kind.
+        /// </summary>
+        private static string Hex(string ip)
+        {
+            return BitConverter.ToString(System.Net.IPAddress.Parse(ip).GetAddressBytes());
+        }
+
         /// <summary>
         /// Stores the comment the args describe: a changed one keeps its author and date, a new one
         /// is the logged-in operator's, now, on the stored player.
@@ -807,5 +853,24 @@ namespace Com.Torsatra.ServiceManager.StandIn
 
             public string[] permissions = new string[0];
         }
+    }
+
+    /// <summary>
+    /// A range of addresses in a GeoIP provider's database (seed type
+    /// Com.Torsatra.ServiceManager.StandIn.GeoIpRange).
+    /// </summary>
+    public class GeoIpRange
+    {
+        public TGuid provider;
+
+        public string from;
+
+        public string to;
+
+        public string country;
+
+        public string region;
+
+        public string city;
     }
 }

@@ -16,4 +16,16 @@ namespace Com.Torsatra.ServiceManager.TransportLayer
 
         public int updatePeriodDays;
     }
+
+    /// <summary>
+    /// Where an IP address is, as the active GeoIP provider's database says.
+    /// </summary>
+    public class TIpLocation
+    {
+        public string country;
+
+        public string region;
+
+        public string city;
+    }
 }

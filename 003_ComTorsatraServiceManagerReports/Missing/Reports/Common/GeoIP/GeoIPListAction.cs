@@ -1,12 +1,20 @@
-using Com.Torsatra.ServiceManager.Reports.Registrators;
+using Com.Torsatra.ServiceManager.BizLogic;
+using Com.Torsatra.ServiceManager.ReportsBase;
 
 namespace Com.Torsatra.ServiceManager.Reports.Reports.Common.GeoIP
 {
-    public class GeoIPListAction : PlaceholderAction
+    /// <summary>
+    /// Opens the GeoIP providers form of the server chosen in the server tree.
+    /// </summary>
+    public class GeoIPListAction : ServerTreeAction
     {
-        public GeoIPListAction()
-            : base("GeoIP list")
+        protected override string Permission => "GeoIP list (Server Explorer)";
+
+        public override string GetCaption() => "GeoIP list";
+
+        protected override void Execute(IServer server)
         {
+            new GeoIPListActionLogic(server).Call();
         }
     }
 }
