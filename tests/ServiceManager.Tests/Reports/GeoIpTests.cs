@@ -16,9 +16,10 @@ namespace ServiceManager.Tests
     [Collection("WinForms")]
     public class GeoIpTests
     {
-        private static readonly string SeedPath = WriteSeed();
-
-        private static string WriteSeed()
+        /// <summary>
+        /// MaxMind is active and places all of 10.x in Paris; IP2Location places 10.0.0.x in Madrid.
+        /// </summary>
+        private static ServerConnect LogIn()
         {
             var path = Path.GetTempFileName();
 
@@ -37,7 +38,7 @@ namespace ServiceManager.Tests
                 }
                 """);
 
-            return path;
+            return LoggedIn(path);
         }
 
         private static GeoIpForm Open(ServerConnect server)
@@ -65,7 +66,7 @@ namespace ServiceManager.Tests
         public void ChangedProviderIsSavedAndActivatedThenLocatesTheIp()
         {
             using var context = Install();
-            var server = LoggedIn(SeedPath);
+            var server = LogIn();
             var form = Open(server);
             var provider = Find<ComboBoxEdit>(form, "providerTypeComboBoxEdit");
 
@@ -97,7 +98,7 @@ namespace ServiceManager.Tests
         public void PartialIpAndEmptyUpdatePeriodAreNotSent()
         {
             using var context = Install();
-            var server = LoggedIn(SeedPath);
+            var server = LogIn();
             var form = Open(server);
 
             Find<TextEdit>(form, "ipTextEdit").EditValue = "10.0.7";
