@@ -14,14 +14,7 @@ namespace Com.Torsatra.ServiceManager.UIComponents.WPF
     public abstract class BaseValidateViewModel : BaseViewModel, IDataErrorInfo
     {
         private readonly Dictionary<string, IReadOnlyList<ValidationError>> errors = new Dictionary<string, IReadOnlyList<ValidationError>>();
-        private bool isReadOnly;
         private bool isValidated;
-
-        public bool IsReadOnly
-        {
-            get { return isReadOnly; }
-            set { SetPropertyValue(ref isReadOnly, value); }
-        }
 
         public bool HasErrors
         {

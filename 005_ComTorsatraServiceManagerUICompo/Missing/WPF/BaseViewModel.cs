@@ -9,7 +9,15 @@ namespace Com.Torsatra.ServiceManager.UIComponents.WPF
     /// </summary>
     public abstract class BaseViewModel : INotifyPropertyChanged
     {
+        private bool isReadOnly;
+
         public event PropertyChangedEventHandler PropertyChanged;
+
+        public bool IsReadOnly
+        {
+            get { return isReadOnly; }
+            set { SetPropertyValue(ref isReadOnly, value); }
+        }
 
         protected bool SetPropertyValue<T>(ref T field, T value, [CallerMemberName] string propertyName = null)
         {

@@ -11,7 +11,6 @@ namespace Com.Torsatra.ServiceManager.UIComponents.WPF.Html
     {
         private string text;
         private bool isHtmlMode;
-        private bool isReadOnly;
 
         public HtmlTextViewModel(string serverUrl)
         {
@@ -42,12 +41,6 @@ namespace Com.Torsatra.ServiceManager.UIComponents.WPF.Html
         {
             get { return isHtmlMode; }
             set { SetPropertyValue(ref isHtmlMode, value); }
-        }
-
-        public bool IsReadOnly
-        {
-            get { return isReadOnly; }
-            set { SetPropertyValue(ref isReadOnly, value); }
         }
 
         public string TextWithHtmlEditorMode

@@ -115,7 +115,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Global.Tools.Common.Intern
             set { SetPropertyValue(ref selectedInternalLinkViewModel, value); }
         }
 
-        public bool IsReadOnly
+        public new bool IsReadOnly
         {
             get { return isReadOnly; }
             set
