@@ -8,6 +8,8 @@ using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.CommManagers;
 using Com.Torsatra.ServiceManager.Config.Settings;
 using Com.Torsatra.ServiceManager.General;
+using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer.Accounting;
+using Com.Torsatra.ServiceManager.Reports.Reports.Global.Accounting.CasinoBalance;
 using Com.Torsatra.ServiceManager.ReportsBase;
 using Com.Torsatra.ServiceManager.ReportsBase.Descriptors;
 using Com.Torsatra.ServiceManager.ReportsBase.Nodes;
@@ -37,26 +39,10 @@ namespace ServiceManager.Tests
             PreferenceManager.Instance.Folder = Path.Combine(Path.GetTempPath(), "sm-tests-prefs");
         }
 
-        public class TAccCasinoBalance : TBaseObject
-        {
-            public string face;
-        }
-
-        private class BalanceRow : BLBase
-        {
-            protected BalanceRow(TAccCasinoBalance transport, IServer server)
-                : base(transport, server)
-            {
-                Face = transport.face;
-            }
-
-            public string Face { get; }
-        }
-
         [Serializable]
         private class BalanceFilter : BLBaseFilter
         {
-            public string face;
+            public string expenseOrRevenue;
 
             public BalanceFilter(IServer server)
                 : base(server)
@@ -82,7 +68,7 @@ namespace ServiceManager.Tests
 
             public override MethodId LoadingMethodId => MethodIdCM.GET_ACC_CLUB_GAMES_BALANCE;
 
-            public override Type TargetObjectType => typeof(BalanceRow);
+            public override Type TargetObjectType => typeof(ClubGamesBalanceReport);
 
             public override Type FilterReportType => typeof(BalanceFilter);
 
@@ -97,30 +83,6 @@ namespace ServiceManager.Tests
             }
 
             public override IList<ITreeConfigActionItem> ActionTree => new ITreeConfigActionItem[] { new RowAction("Act") };
-        }
-
-        private class OtherReport : TestReport
-        {
-            public OtherReport()
-                : base("Other")
-            {
-            }
-        }
-
-        private class TopReport : TestReport
-        {
-            public TopReport()
-                : base("Top")
-            {
-            }
-        }
-
-        private class SecretReport : TestReport
-        {
-            public SecretReport()
-                : base("Secret")
-            {
-            }
         }
 
         private class ActionsReport : TestReport
@@ -148,10 +110,10 @@ namespace ServiceManager.Tests
 
             public override ICollection<ITreeConfigReportItem> ReportTree => new ITreeConfigReportItem[]
             {
-                new ReportFolder("Accounting", new BalanceReport(), new ReportSeparator(), new ReportFolder("Inner", new OtherReport())),
-                new TopReport(),
+                new ReportFolder("Accounting", new BalanceReport(), new ReportSeparator(), new ReportFolder("Inner", new AccPlayersBalanceDescriptor())),
+                new AccSummaryDescriptor(),
                 new BalanceReport(),
-                new SecretReport()
+                new AccCasinoBalanceDescriptor()
             };
         }
 
@@ -207,13 +169,13 @@ namespace ServiceManager.Tests
 
             File.WriteAllText(path, $$"""
                 {
-                  "operators": [ { "user": "admin", "password": "secret", "permissions": [ "View Balance", "View Other", "View Top", "View Actions", "Act" ] } ],
+                  "operators": [ { "user": "admin", "password": "secret", "permissions": [ "View Balance", "Players balance (Server Explorer)", "Summary (Server Explorer)", "View Actions", "Act" ] } ],
                   "features": [ "F1", "Unknown" ],
                   "objects": {
                     "{{typeof(TAccCasinoBalance).FullName}}": [
-                      { "guid": { "id": "b1" }, "face": "north" },
-                      { "guid": { "id": "b2" }, "face": "south" },
-                      { "guid": { "id": "b3" }, "face": "north" } ]
+                      { "guid": { "id": "b1" }, "expenseOrRevenue": "Revenue" },
+                      { "guid": { "id": "b2" }, "expenseOrRevenue": "Expense" },
+                      { "guid": { "id": "b3" }, "expenseOrRevenue": "Revenue" } ]
                   }
                 }
                 """);
@@ -226,9 +188,9 @@ namespace ServiceManager.Tests
             return new ServerConnect("rb-" + Guid.NewGuid(), "local", new ServerStandIn(SeedPath));
         }
 
-        private static TreeNodeWrapper Saved(string name, string face, IServer server)
+        private static TreeNodeWrapper Saved(string name, string expenseOrRevenue, IServer server)
         {
-            return new TreeNodeWrapper { Name = name, Data = BLBaseFilter.SerializeFilter(new BalanceFilter(server) { face = face }) };
+            return new TreeNodeWrapper { Name = name, Data = BLBaseFilter.SerializeFilter(new BalanceFilter(server) { expenseOrRevenue = expenseOrRevenue }) };
         }
 
         [Fact]
@@ -244,7 +206,7 @@ namespace ServiceManager.Tests
 
             configuration.Init(features, server);
 
-            Assert.Equal(new[] { "Accounting|Balance", @"Accounting\_FOLDER_SEPARATOR_Inner|Other", "|Top" },
+            Assert.Equal(new[] { "Accounting|Balance", @"Accounting\_FOLDER_SEPARATOR_Inner|Players balance", "|Summary" },
                 new TestController().GetSupportTypes(server).Select(report => report.DefaultFolder + "|" + report.Title));
             Assert.Contains("Report " + typeof(BalanceReport).FullName + " already exists",
                 TestLog.ReadMain());
@@ -265,9 +227,9 @@ namespace ServiceManager.Tests
             var balanceId = typeof(BalanceReport).FullName;
             var presetId = balanceId + BLNodeManager.PRESET_SPLITTER + "1";
 
-            preferences.SaveTreePrefs(server, Explorer, balanceId, Saved("Balance", "south", server));
-            preferences.SaveTreePrefs(server, Explorer, presetId, Saved("North only", "north", server));
-            preferences.SaveTreePrefs(server, Explorer, "Gone.Report", Saved("Gone", "east", server));
+            preferences.SaveTreePrefs(server, Explorer, balanceId, Saved("Balance", "Expense", server));
+            preferences.SaveTreePrefs(server, Explorer, presetId, Saved("Revenue only", "Revenue", server));
+            preferences.SaveTreePrefs(server, Explorer, "Gone.Report", Saved("Gone", "Other", server));
 
             var controller = new TestController();
             var root = controller.AddServer(server);
@@ -275,13 +237,13 @@ namespace ServiceManager.Tests
             Assert.True(await controller.Login(server, "admin", "secret"));
 
             var balance = (BLReportNode)root.GetByPath(@"Accounting\Balance");
-            var preset = (BLPresetReportNode)balance.GetByPath("North only");
+            var preset = (BLPresetReportNode)balance.GetByPath("Revenue only");
 
-            Assert.Equal(new[] { "Accounting", "Top" }, root.TreeNode.Nodes.Select(node => node.Name));
+            Assert.Equal(new[] { "Accounting", "Summary" }, root.TreeNode.Nodes.Select(node => node.Name));
             Assert.True(root.GetByPath(@"Accounting\Inner").TreeNode.ContainsSeparator);
-            Assert.IsType<BLReportNode>(root.GetByPath(@"Accounting\Inner\Other"));
-            Assert.Equal("south", ((BalanceFilter)balance.Filter).face);
-            Assert.Equal("north", ((BalanceFilter)preset.Filter).face);
+            Assert.IsType<BLReportNode>(root.GetByPath(@"Accounting\Inner\Players balance"));
+            Assert.Equal("Expense", ((BalanceFilter)balance.Filter).expenseOrRevenue);
+            Assert.Equal("Revenue", ((BalanceFilter)preset.Filter).expenseOrRevenue);
             Assert.Same(preset, balance.Presets.Values.Single());
             Assert.Equal(new[] { balanceId, presetId }, preferences.LoadTreesPrefs(server, Explorer).Keys.OrderBy(key => key));
 
@@ -324,13 +286,13 @@ namespace ServiceManager.Tests
             var balance = (BLReportNode)root.GetByPath(@"Accounting\Balance");
             var loaded = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
 
-            ((BalanceFilter)balance.Filter).face = "north";
+            ((BalanceFilter)balance.Filter).expenseOrRevenue = "Revenue";
             balance.List.CompleteLoad += (list, isLoaded) => loaded.TrySetResult(isLoaded);
             controller.SelectNode(balance);
 
             Assert.True(await loaded.Task);
             Assert.Equal(new[] { "b1", "b3" }, balance.List.Select(row => row.Guid.Value));
-            Assert.All(balance.List, row => Assert.Equal("north", ((BalanceRow)row).Face));
+            Assert.All(balance.List, row => Assert.Equal("Revenue", ((ClubGamesBalanceReport)row).ExpenseOrRevenue));
             Assert.Equal(balance.List, controller.Grid.ReportGrid.Rows);
 
             var act = Assert.Single(controller.TreeNavigator.ActionToolItems.OfType<ActionToolItemViewModel>());

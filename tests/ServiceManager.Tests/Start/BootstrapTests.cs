@@ -13,10 +13,11 @@ using Com.Torsatra.ServiceManager.Reports.Diagnostics;
 using Com.Torsatra.ServiceManager.Reports.Diagnostics.Permissions;
 using Com.Torsatra.ServiceManager.Reports.Registrators;
 using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer;
+using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer.Accounting;
+using Com.Torsatra.ServiceManager.Reports.Reports.Global.Accounting.CasinoBalance;
 using Com.Torsatra.ServiceManager.ReportsBase;
 using Com.Torsatra.ServiceManager.ReportsBase.Descriptors;
 using Com.Torsatra.ServiceManager.ReportsBase.Nodes;
-using Com.Torsatra.ServiceManager.ReportsBase.Permissions;
 using Com.Torsatra.ServiceManager.ReportsBase.Preferences;
 using Com.Torsatra.ServiceManager.StandIn;
 using Com.Torsatra.ServiceManager.TransportLayer;
@@ -39,9 +40,9 @@ namespace ServiceManager.Tests
             Directory.CreateDirectory(folder);
             File.WriteAllText(Path.Combine(folder, "seed.json"), $$"""
                 {
-                  "operators": [ { "user": "admin", "password": "secret", "permissions": [ "SM_APPLICATION_START", "View Balance", "Record" ] } ],
+                  "operators": [ { "user": "admin", "password": "secret", "permissions": [ "SM_APPLICATION_START", "Club games balance (Server Explorer)", "Record" ] } ],
                   "features": [ "GENERAL" ],
-                  "objects": { "{{typeof(TAccCasinoBalance).FullName}}": [ { "guid": { "id": "b1" }, "face": "north" }, { "guid": { "id": "b2" }, "face": "south" } ] }
+                  "objects": { "{{typeof(TAccCasinoBalance).FullName}}": [ { "guid": { "id": "b1" }, "expenseOrRevenue": "Revenue" }, { "guid": { "id": "b2" }, "expenseOrRevenue": "Expense" } ] }
                 }
                 """);
             File.WriteAllText(Path.Combine(folder, "Servers.xml"), "<servers><server name=\"Main\" url=\"http://main/\" /></servers>");
@@ -58,75 +59,6 @@ namespace ServiceManager.Tests
             WinFormsContext.UnbindMainManager();
         }
 
-        public class TAccCasinoBalance : TBaseObject
-        {
-            public string face;
-        }
-
-        public class BalanceRow : BLBase
-        {
-            protected BalanceRow(TAccCasinoBalance transport, IServer server)
-                : base(transport, server)
-            {
-                Face = transport.face;
-            }
-
-            public string Face { get; }
-        }
-
-        private class TestReport : ReportDescriptor, ITreeConfigReportItem
-        {
-            private readonly string title;
-
-            public TestReport(string title)
-            {
-                this.title = title;
-            }
-
-            public override string Title => title;
-
-            public override MethodId LoadingMethodId => MethodIdCM.GET_ACC_CLUB_GAMES_BALANCE;
-
-            public override Type TargetObjectType => typeof(BalanceRow);
-
-            public override Type FilterReportType => typeof(BLEmptyFilter);
-
-            public override PermissionsInfo PermissionsInfo => new PermissionsInfo("View " + title);
-        }
-
-        private class BalanceReport : TestReport
-        {
-            public BalanceReport()
-                : base("Balance")
-            {
-            }
-        }
-
-        private class SecretReport : TestReport
-        {
-            public SecretReport()
-                : base("Secret")
-            {
-            }
-        }
-
-        private class RootReport : ReportDescriptor
-        {
-            public override string Title => string.Empty;
-
-            public override MethodId LoadingMethodId => null;
-
-            public override bool IsShowAsCard => true;
-
-            public override Type TargetObjectType => typeof(BLServerSummaryInfo);
-
-            public override Type FilterReportType => typeof(BLEmptyFilter);
-
-            public override PermissionsInfo PermissionsInfo => new PermissionsInfo("SM_APPLICATION_START");
-
-            public override Type DefaultActionType => typeof(EditServerAction);
-        }
-
         private class StartExplorer : ExplorerDescriptor
         {
             public override string Id => "StartExplorer";
@@ -135,11 +67,11 @@ namespace ServiceManager.Tests
 
             public override string ShortName => "ST";
 
-            public override ReportDescriptor RootReport => new RootReport();
+            public override ReportDescriptor RootReport => new ServerSummaryInfoDescriptor();
 
             public override ICollection<ITreeConfigReportItem> ReportTree => new ITreeConfigReportItem[]
             {
-                new ReportFolder("Accounting", new BalanceReport(), new ReportSeparator(), new SecretReport())
+                new ReportFolder("Accounting", new AccClubGamesBalanceDescriptor(), new ReportSeparator(), new AccCasinoBalanceDescriptor())
             };
 
             public override IReadOnlyList<ITreeConfigActionItem> ActionTree => new ITreeConfigActionItem[] { new ActionFolder("Tools", new RecordAction()) };
@@ -195,25 +127,25 @@ namespace ServiceManager.Tests
             Assert.True(await controller.Login(server, "admin", "secret"));
 
             Assert.Equal(new[] { "Accounting" }, root.TreeNode.Nodes.Select(node => node.Name));
-            Assert.Equal(new[] { "Balance" }, root.GetByPath("Accounting").TreeNode.Nodes.Select(node => node.Name));
+            Assert.Equal(new[] { "Club games balance" }, root.GetByPath("Accounting").TreeNode.Nodes.Select(node => node.Name));
             Assert.False(Tool(controller, "Login").Enabled);
             Assert.True(Tool(controller, "Logout").Enabled);
 
-            var balance = (BLReportNode)root.GetByPath(@"Accounting\Balance");
+            var balance = (BLReportNode)root.GetByPath(@"Accounting\Club games balance");
             var loaded = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
 
             balance.List.CompleteLoad += (list, isLoaded) => loaded.TrySetResult(isLoaded);
             controller.SelectNode(balance);
             Assert.True(await loaded.Task);
-            Assert.Equal(new[] { "north", "south" }, balance.List.Cast<BalanceRow>().Select(row => row.Face));
+            Assert.Equal(new[] { "Revenue", "Expense" }, balance.List.Cast<ClubGamesBalanceReport>().Select(row => row.ExpenseOrRevenue));
             Assert.Equal(balance.List, controller.Grid.ReportGrid.Rows);
 
             controller.SelectNode(root);
             Tool(controller, "Record").ClickCommand.Execute(false);
             Assert.Same(server, RecordAction.RanOn);
-            Assert.Equal(new[] { Explorer + ">Accounting>Balance", "----", Explorer + ">Accounting>Secret" },
-                CreateReportsMapTestAction.GetMap(server).Select(line => line.Replace("\tBalanceRow\t" + MethodIdCM.GET_ACC_CLUB_GAMES_BALANCE.Caption, string.Empty)));
-            Assert.Contains(GenerateGuiElementsAction.GetElements(controller.Explorer), element => element.Type == GuiElementType.Report && element.Path == Explorer + ">Accounting" && element.Name == "Secret");
+            Assert.Equal(new[] { Explorer + ">Accounting>Club games balance\tClubGamesBalanceReport\tGet club games balance", "----", Explorer + ">Accounting>House balance\tBLAccCasinoBalance\tGet house balance" },
+                CreateReportsMapTestAction.GetMap(server));
+            Assert.Contains(GenerateGuiElementsAction.GetElements(controller.Explorer), element => element.Type == GuiElementType.Report && element.Path == Explorer + ">Accounting" && element.Name == "House balance");
 
             Tool(controller, "Logout").ClickCommand.Execute(false);
 
