@@ -20,7 +20,10 @@ namespace Com.Torsatra.ServiceManager
 
             if (saver == null)
             {
-                TypeDescriptor.AddAttributes(obj, new ReadOnlyAttribute(true));
+                // The mark lasts as long as this card: the same object may be opened for editing later.
+                var readOnly = TypeDescriptor.AddAttributes(obj, new ReadOnlyAttribute(true));
+
+                FormClosed += (sender, e) => TypeDescriptor.RemoveProvider(readOnly, obj);
             }
 
             Controls.Add(new PropertyGrid { Dock = DockStyle.Fill, SelectedObject = obj, ToolbarVisible = false });
