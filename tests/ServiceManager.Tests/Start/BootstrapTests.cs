@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using System.Windows.Forms;
 using Com.Torsatra.ServiceManager;
 using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.CommManagers;
@@ -15,6 +16,7 @@ using Com.Torsatra.ServiceManager.Reports.Registrators;
 using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer;
 using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer.Accounting;
 using Com.Torsatra.ServiceManager.Reports.Reports.Global.Accounting.CasinoBalance;
+using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Groups.ManageGroups;
 using Com.Torsatra.ServiceManager.ReportsBase;
 using Com.Torsatra.ServiceManager.ReportsBase.Descriptors;
 using Com.Torsatra.ServiceManager.ReportsBase.Nodes;
@@ -22,6 +24,7 @@ using Com.Torsatra.ServiceManager.ReportsBase.Preferences;
 using Com.Torsatra.ServiceManager.StandIn;
 using Com.Torsatra.ServiceManager.TransportLayer;
 using Com.Torsatra.ServiceManager.UIComponents.BaseUIC.TooItems;
+using DevExpress.XtraEditors;
 using Xunit;
 
 namespace ServiceManager.Tests
@@ -184,6 +187,26 @@ namespace ServiceManager.Tests
             Assert.Null(controller.GetRootNode(removed));
             Assert.True(await controller.Login(server, "admin", "secret"));
             Assert.Equal(new[] { "Accounting" }, controller.GetRootNode(server).TreeNode.Nodes.Select(node => node.Name));
+        }
+
+        [Fact]
+        public void ManagePlayerGroupsOfTheServerMenuOpensTheGroupsForm()
+        {
+            using var context = WinFormsContext.Install();
+            settings.StandInSeed = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "seed.json");
+            var controller = Bootstrap.Start(new ServerExplorerDescriptor());
+            var server = Assert.Single(controller.Servers);
+
+            Assert.True(controller.Login(server, "admin", "admin").Result);
+            controller.SelectNode(controller.GetRootNode(server));
+            var tool = Tool(controller, "Manage player groups");
+            Assert.IsType<ManagePlayerGroupsAction>(tool.Action);
+            tool.ClickCommand.Execute(false);
+
+            var form = Application.OpenForms.OfType<ManagePlayerGroupsForm>().Single();
+            WinFormsContext.WaitFor(() => PlayerGroupsTests.Find<SimpleButton>(form, "saveSimpleButton").Enabled);
+            Assert.Equal("New group 1", PlayerGroupsTests.Find<TextEdit>(form, "groupNameTextEdit").EditValue);
+            form.Close();
         }
 
         [Fact]

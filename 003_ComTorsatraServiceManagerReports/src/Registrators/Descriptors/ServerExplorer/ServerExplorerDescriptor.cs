@@ -252,7 +252,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExp
                             new CheckAccessAction(),
 
                             new ActionSeparator(),
-                            new ManagePlayerGroupsReportAction(),
+                            new ManagePlayerGroupsAction(),
 
                             new ActionSeparator(),
                             new ManagePlayerPermissionsAction(),
