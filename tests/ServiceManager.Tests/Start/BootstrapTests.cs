@@ -190,14 +190,14 @@ namespace ServiceManager.Tests
         }
 
         [Fact]
-        public void ManagePlayerGroupsOfTheServerMenuOpensTheGroupsForm()
+        public async Task ManagePlayerGroupsOfTheServerMenuOpensTheGroupsForm()
         {
-            using var context = WinFormsContext.Install();
             settings.StandInSeed = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "seed.json");
             var controller = Bootstrap.Start(new ServerExplorerDescriptor());
             var server = Assert.Single(controller.Servers);
 
-            Assert.True(controller.Login(server, "admin", "admin").Result);
+            Assert.True(await controller.Login(server, "admin", "admin"));
+            using var context = WinFormsContext.Install();
             controller.SelectNode(controller.GetRootNode(server));
             var tool = Tool(controller, "Manage player groups");
             Assert.IsType<ManagePlayerGroupsAction>(tool.Action);
