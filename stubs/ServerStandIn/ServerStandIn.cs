@@ -152,6 +152,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "GET_SETTING_TOURNAMENTS_TIMELINE", p => Objects("TTournamentTimelineItem").Where(obj => Key(Member(obj, "setting")) == Key(p[0])) },
                 { "GET_SCHEDULE_TIMELINE", ScheduleTimeline },
                 { "GET_TOURNAMENT_PLAYERS", List("TTournamentPlayer") },
+                { "GET_SIT_N_GO_HISTORY", List("TPokerTournamentHistory") },
                 { "SET_PLAYER_GROUP", Set },
                 { "DELETE_PLAYER_GROUPS", Delete("TPlayerGroup") }
             };

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.Reports.Common.Languages;
+using Com.Torsatra.ServiceManager.Reports.Common.ServerConstants;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Common;
 using Com.Torsatra.ServiceManager.TransportLayer;
 
@@ -153,6 +154,19 @@ namespace Com.Torsatra.ServiceManager.Reports.Common
         public static Money GetMoney(this TMoney money)
         {
             return money == null ? Money.ZERO : new Money(money.amount, GetBaseGUID(money.wallet));
+        }
+
+        /// <summary>
+        /// An amount of a pocket; one not given is zero in the pocket's wallet, or null when asked.
+        /// </summary>
+        public static Money GetMoney(TPocketMoney money, BLWalletPocket walletPocket, bool nullIfMissing)
+        {
+            if (money == null)
+            {
+                return nullIfMissing ? null : new Money(0, walletPocket?.Wallet);
+            }
+
+            return new Money(money.amount, GetBaseGUID(money.wallet) ?? walletPocket?.Wallet);
         }
 
         /// <summary>

@@ -8,11 +8,15 @@ using Com.Torsatra.ServiceManager.CommManagers;
 using Com.Torsatra.ServiceManager.Reports.Base;
 using Com.Torsatra.ServiceManager.Reports.Common;
 using Com.Torsatra.ServiceManager.Reports.Common.Games;
+using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer;
+using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer.PokerGames;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Common.Tournament.History.Report.SitNGo;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.History.Players;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.History.SitNGo;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Settings.Windfall.Core.Messages;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Settings.Windfall.Core.Services;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Settings.Windfall.Core.ViewModels;
+using Com.Torsatra.ServiceManager.ReportsBase;
 using Com.Torsatra.ServiceManager.StandIn;
 using DevExpress.Mvvm;
 using Xunit;
@@ -68,6 +72,40 @@ namespace ServiceManager.Tests
             Assert.EndsWith("+ 20.00 USD total overlay" + Environment.NewLine + "- 7.50 USD overlay fees", overlay.FormatDescription(new ActualOverlayDetails(Usd(12.5m), Usd(20), Usd(7.5m)), row));
             Assert.EndsWith("- 7.50 USD overlay fees", fees.FormatDescription(new ActualFeesDetails(Usd(42.5m), Usd(50), Usd(7.5m), Usd(0)), row));
             Assert.EndsWith("- 7.50 USD overlay fees" + Environment.NewLine + "- 3.00 USD remaining players fees", fees.FormatDescription(new ActualFeesDetails(Usd(39.5m), Usd(50), Usd(7.5m), Usd(3)), row));
+        }
+
+        [Fact]
+        public async Task SitNGoHistoryOfPokerGamesListsPlayedSitNGosWithTheirActualFeesInTheSessionsTournamentWallet()
+        {
+            var path = Path.GetTempFileName();
+            File.WriteAllText(path, """
+                { "operators": [ { "user": "admin", "password": "secret" } ],
+                  "objects": {
+                    "TSessionConstant": [ { "group": "WalletPocket", "name": "Wallet", "id": { "id": "w1" } }, { "group": "PayoutStructureTypes", "name": "CashByPlace", "id": { "id": "cash" } } ],
+                    "TDictionary": [
+                      { "name": "DYID_WALLET_TYPES", "items": [ { "id": { "id": "w1" }, "value": "US dollar" } ] },
+                      { "name": "DYID_WALLET_CURRENCY_CODES", "items": [ { "id": { "id": "w1" }, "value": "USD" } ] },
+                      { "name": "DYID_WALLET_ATTRIBUTES", "items": [ { "id": { "id": "w1" }, "value": "1" } ] } ],
+                    "TPokerTournamentHistory": [
+                      { "guid": { "id": "t1" }, "name": "Turbo 6", "status": 7, "payoutTableType": { "id": "cash" }, "totalFee": { "amount": 50 }, "overlayFee": { "amount": 7.5 }, "actualFee": { "amount": 42.5 } },
+                      { "guid": { "id": "t2" }, "name": "Heads-up", "status": 5, "registered": 2, "minPlayers": 2 } ] } }
+                """);
+            var server = new ServerConnect("sng-history-" + Guid.NewGuid(), "http://localhost", new ServerStandIn(path));
+            Assert.True(await server.Login("admin", "secret"));
+            CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+            var descriptor = new ServerExplorerDescriptor().ReportTree.OfType<PokerGamesFolder>().Single().ReportTree.OfType<SitNGoHistoryDescriptor>().Single();
+            var properties = new SitNGoHistoryReportPropertiesDescriptor();
+            properties.Configure();
+
+            var rows = CommManagersTests.OpenList(descriptor, server).Cast<BLSitNGoHistory>().ToList();
+
+            Assert.Equal(new[] { "Turbo 6", "Heads-up" }, rows.Select(row => row.NameLink.ToString()));
+            Assert.Equal(ExplorerType.SITNGO_EXPLORER_ID, rows[0].NameLink.Explorer);
+            Assert.Equal("42.50 USD", rows[0].ActualFees.Value.ToString(null, rows[0].ServerFormatProvider));
+            Assert.EndsWith("- 7.50 USD overlay fees", properties.GetPropertyDescriptor("ActualFees").FormatDescription(rows[0].ActualFees, rows[0]));
+            Assert.Equal((true, false), (rows[0].OverlayDetails.IsOverlayState, rows[1].OverlayDetails.IsOverlayState));
+            Assert.Equal((true, false), (rows[0].TotalEntriesForPaytable.IsCashByPlace, rows[1].TotalEntriesForPaytable.IsCashByPlace));
+            Assert.Equal((0m, "w1", 2), (rows[1].ActualFees.ReturnedFee.Value, rows[1].ActualFees.ReturnedFee.Wallet.Value, rows[1].TotalEntries.Value));
         }
 
         [Fact]

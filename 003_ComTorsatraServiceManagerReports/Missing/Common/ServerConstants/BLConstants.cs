@@ -60,6 +60,8 @@ namespace Com.Torsatra.ServiceManager.Reports.Common.ServerConstants
 
         public PlayerHandAttributeTypeIds PlayerHandAttributeTypeIds { get; private set; }
 
+        public PayoutStructureTypeIds PayoutStructureTypes { get; private set; }
+
         public PlayerNotificationImageTypeIds PlayerNotificationImageTypeIds { get; private set; }
 
         public BLPlayerNotificationScheduleType PlayerNotificationScheduleType { get; private set; }
@@ -71,6 +73,8 @@ namespace Com.Torsatra.ServiceManager.Reports.Common.ServerConstants
         public RemoteGameTypeIds RemoteGameTypeIds { get; private set; }
 
         public BLTransferStatuses TransferStatuses { get; private set; }
+
+        public BLWalletPocket WalletPocket { get; private set; }
 
         public BLUserAccessAreas UserAccessAreas { get; private set; }
 
@@ -99,6 +103,21 @@ namespace Com.Torsatra.ServiceManager.Reports.Common.ServerConstants
         public BLBaseGUID Year { get; private set; }
 
         public BLBaseGUID Era { get; private set; }
+    }
+
+    /// <summary>
+    /// The wallet and pocket the server counts tournament money in.
+    /// </summary>
+    public class BLWalletPocket
+    {
+        public BLBaseGUID Wallet { get; private set; }
+
+        public BLBaseGUID Pocket { get; private set; }
+    }
+
+    public class PayoutStructureTypeIds
+    {
+        public BLBaseGUID CashByPlace { get; private set; }
     }
 
     public class BLAvatarStatuses

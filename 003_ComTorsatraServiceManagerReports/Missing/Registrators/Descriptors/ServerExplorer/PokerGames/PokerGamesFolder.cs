@@ -1,3 +1,4 @@
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.History.SitNGo;
 using Com.Torsatra.ServiceManager.ReportsBase.Descriptors;
 
 namespace Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer.PokerGames
@@ -10,7 +11,8 @@ namespace Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExp
                 new ITreeConfigReportItem[]
                 {
                     new GameClientAppearanceDescriptor(),
-                    new PokerTimeoutsSettingsDescriptor()
+                    new PokerTimeoutsSettingsDescriptor(),
+                    new SitNGoHistoryDescriptor()
                 })
         {
         }
