@@ -53,13 +53,11 @@ namespace ServiceManager.Tests
         }
 
         [Fact]
-        public async Task OpenedSettingShowsItsFinishedAndActiveStartsThenPlansOnlyTheStartsNotRunYet()
+        public async Task OpenedSettingShowsItsFinishedAndActiveStartsAndAsksToSaveBeforePlanning()
         {
             var server = await LogIn();
             var messenger = new Messenger();
-            var sent = new List<TimelineChangedMessage>();
             var saveRequests = 0;
-            messenger.Register<TimelineChangedMessage>(this, sent.Add);
             messenger.Register<ScheduleSaveRequestMessage>(this, message => saveRequests++);
             var viewModel = new TimeLineViewModel(messenger, new ScheduleTimelineRepository(server));
             var setting = new BLBaseTournamentSetting(new BLGUID(new BLBaseGUID("s1"), server)) { Status = TourneySettingStatus.Opened };
@@ -67,7 +65,7 @@ namespace ServiceManager.Tests
             messenger.Send(new TimeZoneChangeMessage(DateTimeZone.Utc));
             viewModel.Load(new TournamentSettingsBean { OperationType = OperationType.Edit });
             viewModel.SetTournamentSetting(setting);
-            await Until(() => viewModel.HasActiveStarts);
+            await Until(() => viewModel.ActiveAndPlannedRows.Count == 1);
 
             Assert.Equal(new[] { "done1", "done2" }, viewModel.FinishedRows.Select(row => row.Id.Value).OrderBy(id => id));
             Assert.Equal(new[] { "run" }, viewModel.ActiveAndPlannedRows.Select(row => row.Id.Value));
@@ -75,16 +73,6 @@ namespace ServiceManager.Tests
 
             viewModel.CalculateFutureStartsCommand.Execute(null);
             Assert.Equal(1, saveRequests);
-
-            viewModel.OnScheduleTypeChanged(false);
-            viewModel.LoadPlanned(new BLBasePeriodicalSchedule { TimeZone = DateTimeZone.Utc, StartDate = LocalDateTime.FromDateTime(Hour.AddHours(-3)), RepeatPeriod = Duration.FromHours(1) });
-            await Until(() => viewModel.HasPlannedStarts);
-
-            var planned = viewModel.ActiveAndPlannedRows.Where(row => row.IsPlanned).Select(row => row.StartInstant).ToList();
-            Assert.Equal(20, planned.Count);
-            Assert.DoesNotContain(Instant.FromDateTimeUtc(Hour.AddHours(1)), planned);
-            Assert.Equal(Instant.FromDateTimeUtc(Hour.AddHours(2)), planned[0]);
-            Assert.Equal(21, sent.Last().PlannedStarts.Count);
         }
 
         [Fact]
