@@ -10,6 +10,8 @@ using Com.Torsatra.ServiceManager.Reports.Common;
 using Com.Torsatra.ServiceManager.Reports.Common.Games;
 using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer;
 using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer.PokerGames;
+using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer.Promotions;
+using Com.Torsatra.ServiceManager.Reports.Reports.Contests.Settings;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Common.Tournament.History.Report.SitNGo;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.History.Players;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.History.SitNGo;
@@ -106,6 +108,31 @@ namespace ServiceManager.Tests
             Assert.Equal((true, false), (rows[0].OverlayDetails.IsOverlayState, rows[1].OverlayDetails.IsOverlayState));
             Assert.Equal((true, false), (rows[0].TotalEntriesForPaytable.IsCashByPlace, rows[1].TotalEntriesForPaytable.IsCashByPlace));
             Assert.Equal((0m, "w1", 2), (rows[1].ActualFees.ReturnedFee.Value, rows[1].ActualFees.ReturnedFee.Wallet.Value, rows[1].TotalEntries.Value));
+        }
+
+        [Fact]
+        public async Task ContestSettingsOfPromotionsEnableOnlyADisabledSettingAndShowItEnabledAfterward()
+        {
+            var path = Path.GetTempFileName();
+            File.WriteAllText(path, """
+                { "operators": [ { "user": "admin", "password": "secret", "permissions": [ "Enable contest setting" ] } ],
+                  "objects": { "TContestSetting": [ { "guid": { "id": "c1" }, "name": "Weekly race" }, { "guid": { "id": "c2" }, "name": "Daily race", "enabled": true } ] } }
+                """);
+            var server = new ServerConnect("contests-" + Guid.NewGuid(), "http://localhost", new ServerStandIn(path));
+            Assert.True(await server.Login("admin", "secret"));
+            var descriptor = new ServerExplorerDescriptor().ReportTree.OfType<PromotionsFolder>().Single().ReportTree.OfType<ContestSettingsDescriptor>().Single();
+            var rows = CommManagersTests.OpenList(descriptor, server).Cast<BLContestSetting>().ToList();
+            var action = (IAction)descriptor.ActionTree.OfType<EnableContestSettingAction>().Single();
+
+            Assert.Equal((ActionState.Normal, ActionState.Disabled), (action.CheckActionState(new ActionArgs(new SelectionController(rows[0]))), action.CheckActionState(new ActionArgs(new SelectionController(rows[1])))));
+
+            var viewModel = EnableContestSettingAction.CreateViewModel(rows[0], new SelectionController(rows[0]));
+            var saved = new TaskCompletionSource<bool>();
+            viewModel.Saved += saved.SetResult;
+            viewModel.SaveCommand.Execute(null);
+
+            Assert.True(await saved.Task);
+            Assert.Equal(new[] { true, true }, CommManagersTests.OpenList(descriptor, server).Cast<BLContestSetting>().Select(row => row.Enabled));
         }
 
         [Fact]

@@ -1,3 +1,11 @@
+using System;
+using System.Collections.Generic;
+using Com.Torsatra.ServiceManager.BizLogic;
+using Com.Torsatra.ServiceManager.CommManagers;
+using Com.Torsatra.ServiceManager.Reports.Reports.Contests.Settings;
+using Com.Torsatra.ServiceManager.ReportsBase.Descriptors;
+using Com.Torsatra.ServiceManager.ReportsBase.Permissions;
+
 namespace Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer.Promotions
 {
     public class BonusAbuseSettingsDescriptor : PlaceholderReport
@@ -12,16 +20,27 @@ namespace Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExp
     {
     }
 
-    public class ContestSettingsDescriptor : PlaceholderReport
+    /// <summary>
+    /// The contest settings; a disabled one can be enabled.
+    /// </summary>
+    public class ContestSettingsDescriptor : ReportDescriptor, ITreeConfigReportItem
     {
-        public ContestSettingsDescriptor()
-            : base("Contest settings", typeof(BLContestSetting))
-        {
-        }
-    }
+        public override string Title => "Contest settings";
 
-    public class BLContestSetting : PlaceholderRow
-    {
+        public override MethodId LoadingMethodId => ContestSettingMethodIds.GET_CONTEST_SETTINGS;
+
+        public override Type TargetObjectType => typeof(BLContestSetting);
+
+        public override Type FilterReportType => typeof(BLEmptyFilter);
+
+        public override bool VisibleFilter => false;
+
+        public override PermissionsInfo PermissionsInfo => new PermissionsInfo("Contest settings (Server Explorer)");
+
+        public override IList<ITreeConfigActionItem> ActionTree => new ITreeConfigActionItem[]
+        {
+            new EnableContestSettingAction()
+        };
     }
 
     public class ContestsDescriptor : PlaceholderReport
