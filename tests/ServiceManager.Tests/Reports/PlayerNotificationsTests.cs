@@ -44,7 +44,11 @@ namespace ServiceManager.Tests
                   "operators": [ { "user": "admin", "password": "secret", "permissions": [ "Cancel notification" ] } ],
                   "objects": {
                     "TSessionConstant": [ {{seedConstants}} ],
-                    "TDictionary": [ { "name": "DYID_LANGUAGES", "items": [ { "id": { "id": "en" }, "value": "English" } ] } ],
+                    "TDictionary": [ { "name": "DYID_LANGUAGES", "items": [ { "id": { "id": "en" }, "value": "English" } ] },
+                      { "name": "DYID_USER_TYPE", "items": [ { "id": { "id": "UserTypes.Player" }, "value": "Player" } ] } ],
+                    "TUser": [
+                      { "guid": { "id": "p1" }, "name": "bob", "userType": { "id": "UserTypes.Player" } },
+                      { "guid": { "id": "p2" }, "name": "bill", "userType": { "id": "UserTypes.Player" } } ],
                     "TPlayerNotificationSendingHistoryItem": [
                       { "notification": { "id": "n1" }, "startedDate": "2024-05-01T10:00:00Z", "types": [ { "id": "PlayerNotificationType.Tables" } ],
                         "ruleName": "VIP", "texts": [ { "language": { "code": "en" }, "text": "Hi" } ], "numberOfViews": 3, "numberOfClicks": 1 },
@@ -178,6 +182,44 @@ namespace ServiceManager.Tests
 
             Assert.Equal(MessageStatus.Canceled, item.Status);
             Assert.Equal("admin", item.Finisher.Name);
+        }
+
+        [Fact]
+        public async Task NotificationGoesToThePlayersPickedFromTheSearch()
+        {
+            var server = await LogIn();
+            var messenger = new DevExpress.Mvvm.Messenger();
+            var viewModel = PlayerNotificationViewModel.CreateNotification(messenger, new SessionContext(server), new PlayerNotificationService(server, messenger));
+            var users = viewModel.FindMultiUsersViewModel;
+
+            await viewModel.Load();
+            viewModel.SendMessageTypeGroupViewModel.InAppMessageChecked = true;
+            viewModel.SendMessageTypeGroupViewModel.SelectedOnlineTypes = new[] { PlayerNotificationType.Tables };
+            viewModel.SelectedFilterType = PlayerNotificationFilterType.SpecificPlayers;
+            users.FilterMask = "bob, b*";
+            users.FindCommand.Execute(null);
+            for (var i = 0; i < 100 && users.FoundUsers == null; i++)
+            {
+                await Task.Delay(20);
+            }
+            Assert.Equal(new[] { "bill" }, users.FoundUsers.Select(user => user.User.Name));
+            Assert.Equal(1, users.AddedUsers);
+            Assert.False(users.AddToSelectedCommand.CanExecute(null));
+
+            users.SelectedFoundUsers.Add(users.FoundUsers[0]);
+            users.AddToSelectedCommand.Execute(null);
+            viewModel.MessageContentViewModel.DefaultLanguageLocalizedContentViewModel.MessageText = "Hello";
+            viewModel.SaveCommand.Execute(null);
+
+            BLPlayerNotificationListItem saved = null;
+            for (var i = 0; i < 100 && saved == null; i++)
+            {
+                await Task.Delay(20);
+                saved = (await SimplifiedServiceCall.AsyncCallTask(PlayerNotificationMethodIds.GET_PLAYER_NOTIFICATIONS, server, new object[0], typeof(BLPlayerNotificationListItem)))
+                    .Objects.OfType<BLPlayerNotificationListItem>().SingleOrDefault();
+            }
+            Assert.Equal("Hello", saved.Message);
+            Assert.Equal(new[] { "bob", "bill" }, saved.Filter.Players.Select(player => player.Name));
         }
 
         [Fact]
