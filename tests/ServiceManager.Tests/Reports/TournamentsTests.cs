@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.CommManagers;
 using Com.Torsatra.ServiceManager.Reports.Base;
+using Com.Torsatra.ServiceManager.Reports.Base.Property;
 using Com.Torsatra.ServiceManager.Reports.Common;
 using Com.Torsatra.ServiceManager.Reports.Common.Games;
 using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer;
@@ -66,8 +67,8 @@ namespace ServiceManager.Tests
             Assert.True(await server.Login("admin", "secret"));
             CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
             var row = new Row(server);
-            var overlay = new ActualOverlayDetailsReportPropertyDescriptor();
-            var fees = new ActualFeesDetailsReportPropertyDescriptor();
+            IReportPropertyDescriptor overlay = new ActualOverlayDetailsReportPropertyDescriptor();
+            IReportPropertyDescriptor fees = new ActualFeesDetailsReportPropertyDescriptor();
 
             Assert.Equal("-", overlay.FormatValue(new ActualOverlayDetails(Usd(0), Usd(20), Usd(20)), row));
             Assert.Equal("12.50 USD", overlay.FormatValue(new ActualOverlayDetails(Usd(12.5m), Usd(20), Usd(7.5m)), row));

@@ -125,7 +125,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Base.Property
             return valueFormatter == null ? value : valueFormatter((T)value, (TReport)report);
         }
 
-        public string FormatDescription(object value, BLReportBase report)
+        string IReportPropertyDescriptor.FormatDescription(object value, BLReportBase report)
         {
             return descriptionFormatter?.Invoke((T)value, (TReport)report);
         }
