@@ -43,7 +43,7 @@ namespace ServiceManager.Tests
                 """);
             var server = new ServerConnect("players-" + Guid.NewGuid(), "http://localhost", new ServerStandIn(path));
             Assert.True(await server.Login("admin", "secret"));
-            var descriptor = new TournamentPlayersDescriptor();
+            var descriptor = new PokerGamesFolder().ReportTree.OfType<TournamentPlayersDescriptor>().Single();
 
             var list = await SimplifiedServiceCall.AsyncCallTask(descriptor.LoadingMethodId, server, new object[0], descriptor.TargetObjectType);
             var rows = list.Objects.Cast<BLTournamentPlayers>().ToList();

@@ -1,4 +1,5 @@
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.History.SitNGo;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.History.Players;
 using Com.Torsatra.ServiceManager.ReportsBase.Descriptors;
 
 namespace Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer.PokerGames
@@ -12,7 +13,8 @@ namespace Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExp
                 {
                     new GameClientAppearanceDescriptor(),
                     new PokerTimeoutsSettingsDescriptor(),
-                    new SitNGoHistoryDescriptor()
+                    new SitNGoHistoryDescriptor(),
+                    new TournamentPlayersDescriptor()
                 })
         {
         }
