@@ -1,12 +1,21 @@
-using Com.Torsatra.ServiceManager.Reports.Registrators;
+using Com.Torsatra.ServiceManager.BizLogic;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Settings.RakeStructure.View;
+using Com.Torsatra.ServiceManager.ReportsBase;
 
 namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Settings.RakeStructure
 {
-    public class CreateRakeStructureAction : PlaceholderAction
+    /// <summary>
+    /// Opens the rake structure window for the server chosen in the server tree.
+    /// </summary>
+    public class CreateRakeStructureAction : ServerTreeAction
     {
-        public CreateRakeStructureAction()
-            : base("Create rake structure")
+        protected override string Permission => "Create rake structure (Server Explorer)";
+
+        public override string GetCaption() => "Create rake structure";
+
+        protected override void Execute(IServer server)
         {
+            new RakeStructureWindow(new RakeStructureViewModel()).Show();
         }
     }
 }
