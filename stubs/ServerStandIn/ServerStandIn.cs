@@ -154,6 +154,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "GET_TOURNAMENT_PLAYERS", List("TTournamentPlayer") },
                 { "GET_SIT_N_GO_HISTORY", List("TPokerTournamentHistory") },
                 { "GET_CONTEST_SETTINGS", List("TContestSetting") },
+                { "SET_POKER_WINDFALL_SETTING", Set },
                 { "ENABLE_CONTEST_SETTING", p => Stored(p[0], "TContestSetting").Select(setting => { Put(setting, "enabled", true); return setting; }).ToList() },
                 { "SET_PLAYER_GROUP", Set },
                 { "DELETE_PLAYER_GROUPS", Delete("TPlayerGroup") }

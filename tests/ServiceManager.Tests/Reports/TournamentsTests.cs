@@ -19,6 +19,7 @@ using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Histor
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Settings.Windfall.Core.Messages;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Settings.Windfall.Core.Services;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Settings.Windfall.Core.ViewModels;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Settings.Windfall.View;
 using Com.Torsatra.ServiceManager.ReportsBase;
 using Com.Torsatra.ServiceManager.StandIn;
 using DevExpress.Mvvm;
@@ -134,6 +135,41 @@ namespace ServiceManager.Tests
 
             Assert.True(await saved.Task);
             Assert.Equal(new[] { true, true }, CommManagersTests.OpenList(descriptor, server).Cast<BLContestSetting>().Select(row => row.Enabled));
+        }
+
+        [Fact]
+        public async Task CreatedWindfallSettingNeedsANameAndIsKeptByTheServerWithItsCheckedOptions()
+        {
+            var path = Path.GetTempFileName();
+            File.WriteAllText(path, """
+                { "operators": [ { "user": "admin", "password": "secret" } ], "features": [ "DEAL_MAKING" ],
+                  "objects": { "TDictionary": [
+                    { "name": "DYID_POKER_GAME_TYPES", "items": [ { "id": { "id": "g1" }, "value": "Hold'em" }, { "id": { "id": "g2" }, "value": "Omaha" }, { "id": { "id": "g3" }, "value": "Stud" } ] },
+                    { "name": "DYID_POKER_ADDITIONAL_OPTIONS_GAME_TYPES", "items": [ { "id": { "id": "g1" }, "value": "" }, { "id": { "id": "g2" }, "value": "" } ] } ] } }
+                """);
+            var server = new ServerConnect("windfall-" + Guid.NewGuid(), "http://localhost", new ServerStandIn(path));
+            Assert.True(await server.Login("admin", "secret"));
+            var viewModel = PokerWindfallSettingsViewModel.Create(server);
+            var saved = new TaskCompletionSource<bool>();
+            viewModel.Saved += saved.SetResult;
+
+            Assert.Equal(new[] { "Deal-making", "Flipout", "Forced showdown" }, viewModel.Options.Select(option => option.OptionCaption));
+            Assert.Equal("Available for Hold'em NL/PL and Omaha NL/PL tables", viewModel.Flipout.DisabledOptionTooltip);
+            Assert.True(viewModel.DealMaking.OptionVisible);
+
+            viewModel.Flipout.CheckOptionCommand.Execute(null);
+            viewModel.DealMaking.CheckOptionCommand.Execute(null);
+            viewModel.Name = " ";
+
+            Assert.False(viewModel.ForcedShowdown.OptionEnabled);
+            Assert.False(viewModel.Validate());
+
+            viewModel.Name = "Spin & Go ";
+            viewModel.SaveCommand.Execute(null);
+
+            Assert.True(await saved.Task);
+            Assert.NotNull(viewModel.Setting.Id);
+            Assert.Equal(("Spin & Go", true, false, true, true, 30), (viewModel.Setting.Name, viewModel.Setting.Flipout, viewModel.Setting.ForcedShowdown, viewModel.Setting.DealMakingSettings.Enabled, viewModel.Setting.DealMakingSettings.Icm, viewModel.Setting.DealMakingSettings.MakeDealTimeoutMinutes));
         }
 
         [Fact]

@@ -1,12 +1,21 @@
-using Com.Torsatra.ServiceManager.Reports.Registrators;
+using Com.Torsatra.ServiceManager.BizLogic;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Settings.Windfall.View;
+using Com.Torsatra.ServiceManager.ReportsBase;
 
 namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Settings.Windfall.Actions
 {
-    public class CreatePokerWindfallSettingsAction : PlaceholderAction
+    /// <summary>
+    /// Opens a new poker windfall setting for the server chosen in the server tree.
+    /// </summary>
+    public class CreatePokerWindfallSettingsAction : ServerTreeAction
     {
-        public CreatePokerWindfallSettingsAction()
-            : base("Create poker windfall settings")
+        protected override string Permission => "Create poker windfall settings";
+
+        public override string GetCaption() => "Create poker windfall settings";
+
+        protected override void Execute(IServer server)
         {
+            new PokerWindfallSettingsWindow(PokerWindfallSettingsViewModel.Create(server)).Show();
         }
     }
 }
