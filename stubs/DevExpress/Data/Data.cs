@@ -10,6 +10,28 @@ namespace DevExpress.Data.Filtering
 {
     public abstract class CriteriaOperator
     {
+        /// <summary>
+        /// The criteria of the text as written; blank text has none.
+        /// </summary>
+        public static CriteriaOperator Parse(string criteria)
+        {
+            return string.IsNullOrWhiteSpace(criteria) ? null : new TextCriteria(criteria.Trim());
+        }
+
+        private class TextCriteria : CriteriaOperator
+        {
+            private readonly string text;
+
+            public TextCriteria(string text)
+            {
+                this.text = text;
+            }
+
+            public override string ToString()
+            {
+                return text;
+            }
+        }
     }
 }
 
