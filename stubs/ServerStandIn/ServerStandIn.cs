@@ -153,6 +153,9 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "GET_SCHEDULE_TIMELINE", ScheduleTimeline },
                 { "GET_TOURNAMENT_PLAYERS", List("TTournamentPlayer") },
                 { "GET_SIT_N_GO_HISTORY", List("TPokerTournamentHistory") },
+                { "FIND_TOURNAMENT_TABLES", p => Objects("TPokerTournamentTable").Where(table => Key(Member(table, "tournament")) == Key(p[0])) },
+                { "GET_TOURNAMENT_CHAT_HISTORY", p => Objects("TGameChatHistory").Where(chat => Key(Member(chat, "tournament")) == Key(p[0])) },
+                { "SEND_MESSAGE_TO_CHAT_OF_TABLE", SendToTables },
                 { "GET_CONTEST_SETTINGS", List("TContestSetting") },
                 { "SET_POKER_WINDFALL_SETTING", Set },
                 { "ENABLE_CONTEST_SETTING", p => Stored(p[0], "TContestSetting").Select(setting => { Put(setting, "enabled", true); return setting; }).ToList() },
@@ -200,6 +203,34 @@ namespace Com.Torsatra.ServiceManager.StandIn
             }
 
             return new[] { new JObject { ["events"] = events }.ToObject(FindType("TScheduleTimeline")) };
+        }
+
+        /// <summary>
+        /// Adds the operator's message (p[0]: tables, message) to the chat of each table, which
+        /// starts empty; the chat's id is the table's.
+        /// </summary>
+        private IEnumerable<object> SendToTables(object[] p)
+        {
+            var type = FindType("TGameChatHistory");
+            var chats = new List<object>();
+
+            foreach (var table in Stored(Member(p[0], "tables"), "TPokerTournamentTable"))
+            {
+                var chat = Stored(Member(table, "guid"), type.Name).FirstOrDefault();
+
+                if (chat == null)
+                {
+                    chat = JObject.FromObject(new { guid = Member(table, "guid"), tournament = Member(table, "tournament"), name = Member(table, "name") }).ToObject(type);
+                    Objects(type.Name).Add(chat);
+                }
+
+                var messages = JArray.FromObject(Member(chat, "messages") ?? new object[0]);
+                messages.Add(new JObject { ["date"] = DateTime.UtcNow, ["sender"] = current?.user, ["text"] = (string)Member(p[0], "message") });
+                Put(chat, "messages", messages);
+                chats.Add(chat);
+            }
+
+            return chats;
         }
 
         private static Type FindType(string name)

@@ -173,6 +173,46 @@ namespace ServiceManager.Tests
         }
 
         [Fact]
+        public async Task MessageSentFromASitNGoHistoryRowReachesEachOfItsTablesAndItsChatHistory()
+        {
+            var path = Path.GetTempFileName();
+            File.WriteAllText(path, """
+                { "operators": [ { "user": "admin", "password": "secret" } ],
+                  "objects": {
+                    "TSessionConstant": [ { "group": "PayoutStructureTypes", "name": "CashByPlace", "id": { "id": "cash" } } ],
+                    "TPokerTournamentHistory": [ { "guid": { "id": "t1" }, "name": "Turbo 6", "status": 4 } ],
+                    "TPokerTournamentTable": [ { "guid": { "id": "tb1" }, "name": "Table 1", "tournament": { "id": "t1" } }, { "guid": { "id": "tb2" }, "name": "Table 2", "tournament": { "id": "t1" } }, { "guid": { "id": "tb9" }, "name": "Other", "tournament": { "id": "t9" } } ],
+                    "TGameChatHistory": [ { "guid": { "id": "tb1" }, "name": "Table 1", "tournament": { "id": "t1" }, "messages": [ { "date": "2026-01-01T10:00:00Z", "sender": "ann", "text": "gl" } ] } ] } }
+                """);
+            var server = new ServerConnect("sng-chat-" + Guid.NewGuid(), "http://localhost", new ServerStandIn(path));
+            Assert.True(await server.Login("admin", "secret"));
+            var descriptor = new SitNGoHistoryDescriptor();
+            var row = CommManagersTests.OpenList(descriptor, server).Cast<BLSitNGoHistory>().Single();
+            Assert.Equal(new[] { "View chat history", "Send message to tables" }, descriptor.ActionTree.Select(action => action.GetCaption()));
+            var send = SendMessageToTournamentTablesAction.CreateViewModel(row);
+            var saved = new TaskCompletionSource<bool>();
+            send.Saved += saved.SetResult;
+
+            await send.Load();
+            send.Message = " ";
+
+            Assert.Equal(new[] { "Table 1", "Table 2" }, send.Tables.Select(table => table.Name));
+            Assert.False(send.Validate());
+
+            send.Message = "Break in 5 minutes";
+            send.SaveCommand.Execute(null);
+            Assert.True(await saved.Task);
+
+            var history = ViewChatHistoryForTournamentAction.CreateViewModel(row);
+            await history.Load();
+
+            Assert.Equal("Sit'n'go Turbo 6", history.Caption);
+            Assert.Equal(new[] { "All", "Table 1", "Table 2" }, history.FilteredTables.Select(table => table.TableName));
+            Assert.Equal(new[] { "ann: gl", "admin: Break in 5 minutes" }, history.FilteredTables[1].ChatMessages.Split('\n').Select(line => line.Substring(line.IndexOf("] ") + 2)));
+            Assert.EndsWith("admin: Break in 5 minutes", history.FilteredTables[2].ChatMessages);
+        }
+
+        [Fact]
         public void WindfallFlipoutAndForcedShowdownExcludeEachOtherAndSaveOnlyTheCheckedOne()
         {
             var messenger = new Messenger();

@@ -10,5 +10,7 @@ namespace Com.Torsatra.ServiceManager.TransportLayer
     public class TPokerTournamentTable : TBaseObject
     {
         public string name;
+
+        public TGuid tournament;
     }
 }

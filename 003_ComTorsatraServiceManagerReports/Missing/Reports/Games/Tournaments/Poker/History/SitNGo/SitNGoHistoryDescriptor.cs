@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.CommManagers;
 using Com.Torsatra.ServiceManager.Reports.Base.Property;
@@ -49,5 +50,11 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Hi
         public override bool VisibleFilter => false;
 
         public override PermissionsInfo PermissionsInfo => new PermissionsInfo("Sit'n'go history (Server Explorer)");
+
+        public override IList<ITreeConfigActionItem> ActionTree => new ITreeConfigActionItem[]
+        {
+            new ViewChatHistoryForTournamentAction(),
+            new SendMessageToTournamentTablesAction()
+        };
     }
 }
