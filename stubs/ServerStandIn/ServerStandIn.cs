@@ -156,6 +156,8 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "FIND_TOURNAMENT_TABLES", p => Objects("TPokerTournamentTable").Where(table => Key(Member(table, "tournament")) == Key(p[0])) },
                 { "GET_TOURNAMENT_CHAT_HISTORY", p => Objects("TGameChatHistory").Where(chat => Key(Member(chat, "tournament")) == Key(p[0])) },
                 { "SEND_MESSAGE_TO_CHAT_OF_TABLE", SendToTables },
+                { "GET_SUSPICIOUS_POKER_HANDS", SuspiciousHands },
+                { "GET_DETAILED_HAND_HISTORY", Get("TDetailedHandHistory") },
                 { "GET_CONTEST_SETTINGS", List("TContestSetting") },
                 { "SET_POKER_WINDFALL_SETTING", Set },
                 { "ENABLE_CONTEST_SETTING", p => Stored(p[0], "TContestSetting").Select(setting => { Put(setting, "enabled", true); return setting; }).ToList() },
@@ -742,6 +744,28 @@ namespace Com.Torsatra.ServiceManager.StandIn
 
                 return JObject.FromObject(new { searchMask = mask, single = found.Count == 1, users = found }).ToObject(FindType("TFoundUsersList"));
             }).ToList();
+        }
+
+        /// <summary>
+        /// Whether the text fits the mask ('*' any text, case ignored); no mask fits any text.
+        /// </summary>
+        private static bool Fits(object mask, object text)
+        {
+            return string.IsNullOrEmpty((string)mask) || Regex.IsMatch((string)text ?? string.Empty, "^" + Regex.Escape((string)mask).Replace("\\*", ".*") + "$", RegexOptions.IgnoreCase);
+        }
+
+        /// <summary>
+        /// The suspicious hands of the filter's faces (none named: all) whose hero's login and
+        /// nickname fit its masks; the filter is taken as its transport.
+        /// </summary>
+        private IEnumerable<object> SuspiciousHands(object[] p)
+        {
+            var filter = p.Length == 0 ? null : p[0]?.GetType().GetMethod("GetTransport")?.Invoke(p[0], null) ?? p[0];
+            var faces = Keys(Member(filter, "faces"));
+
+            return Objects("TSuspiciousPokerHand").Where(hand => (faces.Count == 0 || faces.Contains(Key(Member(hand, "face"))))
+                && Fits(Member(Member(filter, "playerLogin"), "mask"), Member(Member(hand, "heroGamer"), "login"))
+                && Fits(Member(Member(filter, "playerNickname"), "mask"), Member(hand, "heroNickname")));
         }
 
         /// <summary>

@@ -178,5 +178,14 @@ namespace Com.Torsatra.ServiceManager.Reports.Common
             var id = GetBaseGUID(key);
             return id != null && SessionDataCache.Instance[server].Dictionaries.GetDictionary(dictionaryName).TryGetValue(id, out var value) ? value : null;
         }
+
+        /// <summary>
+        /// The names as the server takes them: null when there are none, which means all.
+        /// </summary>
+        public static string[] PrepareNetworkNamesArray(IEnumerable<string> names)
+        {
+            var array = names?.ToArray();
+            return array == null || array.Length == 0 ? null : array;
+        }
     }
 }

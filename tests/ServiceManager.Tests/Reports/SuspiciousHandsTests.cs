@@ -1,20 +1,88 @@
 using System;
+using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
 using Com.Torsatra.ServiceManager.CommManagers;
+using Com.Torsatra.ServiceManager.Reports.Base.Property;
+using Com.Torsatra.ServiceManager.Reports.Common.UploadFilter;
+using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer.PokerGames;
+using Com.Torsatra.ServiceManager.Reports.Reports.Common.Filters;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.History.HandsHistory;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.History.Fraud.SuspiciousHands;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.History.Fraud.SuspiciousHands.View;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.History.Fraud.SuspiciousHands.View.Details;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.History.Fraud.SuspiciousHands.View.Details.Suspicions;
+using Com.Torsatra.ServiceManager.ReportsBase;
 using Com.Torsatra.ServiceManager.StandIn;
 using Com.Torsatra.ServiceManager.TransportLayer;
+using Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators.Base;
+using Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators.Grid.Wpf;
 using Xunit;
 
 namespace ServiceManager.Tests
 {
     public class SuspiciousHandsTests
     {
+        [Fact]
+        public async Task FilteredHandsOfPokerGamesShowTheSelectedHandsDetailsAndItsHistory()
+        {
+            var seed = Path.GetTempFileName();
+
+            File.WriteAllText(seed, """
+                {
+                  "operators": [ { "user": "admin", "password": "secret" } ],
+                  "objects": {
+                    "TSuspiciousPokerHand": [
+                      { "guid": { "id": "h1" }, "face": "web", "heroNickname": "Shark", "heroGamer": { "guid": { "id": "u1" }, "login": "bob" }, "gameSession": { "id": "s1" },
+                        "pocketCards": "AhKs", "equity": 95, "hero": { "newPlayer": true, "realEquity": 0.9 }, "opponent": {} },
+                      { "guid": { "id": "h2" }, "face": "mobile", "heroNickname": "Fish", "heroGamer": { "guid": { "id": "u2" }, "login": "bill" }, "hero": {}, "opponent": {} },
+                      { "guid": { "id": "h3" }, "face": "web", "heroNickname": "Cod", "heroGamer": { "guid": { "id": "u3" }, "login": "eve" }, "hero": {}, "opponent": {} } ],
+                    "TDetailedHandHistory": [ { "guid": { "id": "s1" }, "text": "Seat 1: Shark" } ]
+                  }
+                }
+                """);
+            var server = new ServerConnect("hands-" + Guid.NewGuid(), "local", new ServerStandIn(seed));
+
+            Assert.True(await server.Login("admin", "secret"));
+
+            var descriptor = new PokerGamesFolder().ReportTree.OfType<SuspiciousPokerHandsDescriptor>().Single();
+            var filter = (SuspiciousPokerHandReportFilter)Activator.CreateInstance(descriptor.FilterReportType, BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { server }, null);
+
+            filter.Faces = new FaceFilter { "web" };
+            filter.PlayerLogin = new UploadFilterData<string>(QueryFilterTypeKey.HistoryGamerLogin, server) { Value = "B*" };
+
+            var hands = (await SimplifiedServiceCall.AsyncCallTask(descriptor.LoadingMethodId, server, new object[] { filter }, descriptor.TargetObjectType)).Objects.Cast<SuspiciousPokerHandReport>().ToList();
+            var hand = Assert.Single(hands);
+            var properties = new SuspiciousPokerHandReportPropertiesDescriptor();
+
+            properties.Configure();
+            Assert.Equal((ExplorerType.PLAYER_EXPLORER_ID, "u1"), (hand.HeroNicknameLink.Explorer, hand.HeroNicknameLink.Guid.Value));
+            Assert.Equal("Shark<color=#EEC472> New</color>", properties.GetPropertyDescriptor(nameof(hand.HeroNicknameLink)).FormatValue(hand.HeroNicknameLink, hand));
+            Assert.Equal("A<color=red>\u2665</color>K\u2660", properties.GetPropertyDescriptor(nameof(hand.PocketCards)).FormatValue(hand.PocketCards, hand));
+            Assert.Equal(Color.Red, properties.GetPropertyDescriptor(nameof(hand.Equity)).GetColor(hand.Equity, hand));
+
+            var grid = new ReportGridViewModel();
+            var details = new SuspiciousPokerHandDetailsViewModel(new PlayerSuspicionsListViewModel(CultureInfo.InvariantCulture),
+                new ReportViewModel(typeof(SuspiciousPokerHandCommonInfoReport)), new ReportViewModel(typeof(SuspiciousPokerHandGamerInfoReport)));
+            var view = new SuspiciousPokerHandViewModel(grid, details);
+
+            details.Init();
+            grid.ShowRows(hands, descriptor.TargetObjectType);
+            grid.SelectedRows = hands;
+
+            Assert.Equal((true, "Shark"), (view.ShowDetails, details.PlayerNickName));
+            Assert.Equal(new[] { "Hero", "Winner" }, details.PersonalViewModel.ReportGridViewModel.Rows.Cast<SuspiciousPokerHandGamerInfoReport>().Select(row => row.Role));
+            Assert.Equal(95m, details.CommonViewModel.ReportGridViewModel.Rows.Cast<SuspiciousPokerHandCommonInfoReport>().Single().Equity);
+            Assert.Equal("Seat 1: Shark", await DetailedHandHistoryService.GetPlayerHandHistory(hand.GameSessionId, server));
+
+            grid.SelectedRows = null;
+
+            Assert.False(view.ShowDetails);
+        }
+
         [Fact]
         public async Task SuspicionsAreTheHerosInTheServersOrderAndANewHeroAddsItsEntry()
         {

@@ -1,3 +1,4 @@
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.History.Fraud.SuspiciousHands;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.History.SitNGo;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.History.Players;
 using Com.Torsatra.ServiceManager.ReportsBase.Descriptors;
@@ -14,7 +15,8 @@ namespace Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExp
                     new GameClientAppearanceDescriptor(),
                     new PokerTimeoutsSettingsDescriptor(),
                     new SitNGoHistoryDescriptor(),
-                    new TournamentPlayersDescriptor()
+                    new TournamentPlayersDescriptor(),
+                    new SuspiciousPokerHandsDescriptor()
                 })
         {
         }

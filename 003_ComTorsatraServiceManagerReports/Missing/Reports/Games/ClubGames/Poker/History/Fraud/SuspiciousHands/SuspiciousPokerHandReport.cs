@@ -4,7 +4,9 @@ using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.Reports.Base;
 using Com.Torsatra.ServiceManager.Reports.Common;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Common;
+using Com.Torsatra.ServiceManager.Reports.Common.ExplorerLink;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.History.Common.HandAttribute;
+using Com.Torsatra.ServiceManager.Reports.Reports.Users.Common;
 using Com.Torsatra.ServiceManager.TransportLayer;
 
 namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.History.Fraud.SuspiciousHands
@@ -19,6 +21,12 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Hist
             : base(transport, server)
         {
             HeroNickname = transport.heroNickname;
+            HeroNicknameLink = new NewSuspiciousGamerExplorerLink(new BLGamer(transport.heroGamer ?? new TGamer(), server), transport.heroNickname, transport.hero?.newPlayer == true);
+            Face = transport.face;
+            GameSessionId = transport.gameSession.GetBaseGUID();
+            Game = new GameInfo(transport.game ?? new TSuspiciousPokerHandGame());
+            PocketCards = transport.pocketCards;
+            OpponentPocketCards = transport.opponentPocketCards;
             PlayerHandAttributes = new PlayerHandAttributeTypeEnumConverter(new SessionContext(server).Constants.PlayerHandAttributeTypeIds).CreateEnumList(transport.attributes ?? new TGuid[0]);
             Equity = transport.equity.GetDecimal();
             NeedToCallPercent = transport.needToCallPercent.GetDecimal();
@@ -32,7 +40,21 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Hist
 
         public string HeroNickname { get; }
 
+        public NewSuspiciousGamerExplorerLink HeroNicknameLink { get; }
+
+        public string Face { get; }
+
+        public BLBaseGUID GameSessionId { get; }
+
+        public GameInfo Game { get; }
+
+        public string PocketCards { get; }
+
+        public string OpponentPocketCards { get; }
+
         public IReadOnlyList<PlayerHandAttributeType> PlayerHandAttributes { get; }
+
+        public IReadOnlyList<string> PlayerHandAttributeNames => PlayerHandAttributes.Select(attribute => attribute.ToString()).ToList();
 
         public decimal Equity { get; }
 
@@ -57,7 +79,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Hist
 
         public override string[] GetOrderProperties()
         {
-            return new[] { nameof(HeroNickname), nameof(Equity), nameof(NeedToCallPercent), nameof(StackLostPercent) };
+            return new[] { nameof(HeroNicknameLink), nameof(Game), nameof(PocketCards), nameof(OpponentPocketCards), nameof(PlayerHandAttributeNames), nameof(Equity), nameof(NeedToCallPercent), nameof(StackLostPercent) };
         }
     }
 
@@ -85,5 +107,120 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Hist
         public decimal RealEquity { get; }
 
         public CardsCombinationsList CardsCombinations { get; }
+    }
+
+    /// <summary>
+    /// The game of a hand: name, wallet, stakes and the game's attributes.
+    /// </summary>
+    internal class GameInfo
+    {
+        public GameInfo(TSuspiciousPokerHandGame transport)
+        {
+            GameName = transport.name;
+            WalletShortName = transport.walletShortName;
+            Stakes = transport.stakes;
+            Attributes = transport.attributes ?? new string[0];
+        }
+
+        public string GameName { get; }
+
+        public string WalletShortName { get; }
+
+        public string Stakes { get; }
+
+        public IReadOnlyList<string> Attributes { get; }
+
+        public override string ToString()
+        {
+            return GameName;
+        }
+    }
+
+    /// <summary>
+    /// The hero's link, flagged when the hero is a new player.
+    /// </summary>
+    internal class NewSuspiciousGamerExplorerLink : GamerExplorerLink
+    {
+        public NewSuspiciousGamerExplorerLink(BLGamer gamer, string nickname, bool isNew)
+            : base(gamer, nickname)
+        {
+            IsNew = isNew;
+        }
+
+        public bool IsNew { get; }
+    }
+
+    /// <summary>
+    /// The common figures of a hand, as the one row of the details' common grid.
+    /// </summary>
+    internal class SuspiciousPokerHandCommonInfoReport : BLReportBase
+    {
+        public SuspiciousPokerHandCommonInfoReport(SuspiciousPokerHandReport report)
+            : base(report.Server)
+        {
+            Equity = report.Equity;
+            NeedToCall = report.NeedToCall;
+            NeedToCallPercent = report.NeedToCallPercent;
+            Bets = report.Bets;
+            Stack = report.Stack;
+            StackLostPercent = report.StackLostPercent;
+        }
+
+        public decimal Equity { get; }
+
+        public Money NeedToCall { get; }
+
+        public decimal NeedToCallPercent { get; }
+
+        public Money Bets { get; }
+
+        public Money Stack { get; }
+
+        public decimal StackLostPercent { get; }
+
+        public override string GetCaption()
+        {
+            return "Hand";
+        }
+
+        public override string[] GetOrderProperties()
+        {
+            return new[] { nameof(Equity), nameof(NeedToCall), nameof(NeedToCallPercent), nameof(Bets), nameof(Stack), nameof(StackLostPercent) };
+        }
+    }
+
+    /// <summary>
+    /// One player's figures of a hand, as a row of the details' personal grid.
+    /// </summary>
+    internal class SuspiciousPokerHandGamerInfoReport : BLReportBase
+    {
+        public SuspiciousPokerHandGamerInfoReport(string role, SuspiciousPokerHandGamerInfo info)
+        {
+            Role = role;
+            NewPlayer = info.NewPlayer;
+            VisibleEquity = info.VisibleEquity;
+            RealEquity = info.RealEquity;
+            Combinations = string.Join(", ", info.CardsCombinations.Combinations.Select(combination => combination.CombinationName + " " + combination.Cards));
+        }
+
+        public string Role { get; }
+
+        public bool NewPlayer { get; }
+
+        public decimal VisibleEquity { get; }
+
+        public decimal RealEquity { get; }
+
+        public string Combinations { get; }
+
+        public override string GetCaption()
+        {
+            return Role;
+        }
+
+        public override string[] GetOrderProperties()
+        {
+            return new[] { nameof(Role), nameof(NewPlayer), nameof(VisibleEquity), nameof(RealEquity), nameof(Combinations) };
+        }
     }
 }

@@ -4,6 +4,12 @@ namespace Com.Torsatra.ServiceManager.TransportLayer
     public class TSuspiciousPokerHand : TBaseObject
     {
         public string heroNickname;
+        public TGamer heroGamer;
+        public string face;
+        public TGuid gameSession;
+        public TSuspiciousPokerHandGame game;
+        public string pocketCards;
+        public string opponentPocketCards;
         public TGuid[] attributes;
         public double equity;
         public double needToCallPercent;
@@ -27,5 +33,49 @@ namespace Com.Torsatra.ServiceManager.TransportLayer
     {
         public string name;
         public string cards;
+    }
+
+    public class TSuspiciousPokerHandGame
+    {
+        public string name;
+        public string walletShortName;
+        public string stakes;
+        public string[] attributes;
+    }
+
+    /// <summary>
+    /// The suspicious hands of the faces named (all when none) whose hero's login and nickname
+    /// fit the masks or uploaded lists.
+    /// </summary>
+    public class TSuspiciousPokerHandFilter : TBaseFilter
+    {
+        public string[] faces;
+        public THistoryGamerNickname playerNickname;
+        public THistoryGamerLogin playerLogin;
+    }
+
+    /// <summary>
+    /// A criterion of a history filter: a wildcard mask, or the id of a list uploaded before.
+    /// </summary>
+    public class TUploadFilter
+    {
+        public string mask;
+        public TGuid filterId;
+    }
+
+    public class THistoryGamerNickname : TUploadFilter
+    {
+    }
+
+    public class THistoryGamerLogin : TUploadFilter
+    {
+    }
+
+    /// <summary>
+    /// The detailed history of one hand (game session) as text.
+    /// </summary>
+    public class TDetailedHandHistory : TBaseObject
+    {
+        public string text;
     }
 }
