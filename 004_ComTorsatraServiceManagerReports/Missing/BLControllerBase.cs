@@ -301,6 +301,7 @@ namespace Com.Torsatra.ServiceManager.ReportsBase
         public void RefreshActionStates()
         {
             RefreshActionStates(TreeNavigator.ActionToolItems);
+            RefreshActionStates(Grid.ToolItems);
         }
 
         internal void OpenReport(BLReportNode node, IReadOnlyList<object> context)
@@ -393,8 +394,17 @@ namespace Com.Torsatra.ServiceManager.ReportsBase
 
             var root = CurrentNode as BLRootReportNode;
             var actions = root != null ? CurrentServer.IsAuthorized ? root.NodeActions : root.FixedNodeActions : (CurrentNode as BLReportNode)?.ActionTree;
+            var toolsInGrid = CurrentNode.TreeNode.ToolsInGrid;
 
             TreeNavigator.AddActionToolItems(ToToolItems(actions ?? new ITreeConfigActionItem[0]));
+            // A report's own actions also show above its grid.
+            CurrentNode.TreeNode.ClearToolsInGrid();
+            if (root == null && actions != null)
+            {
+                toolsInGrid.AddRange(ToToolItems(actions));
+                toolsInGrid.ForEach(item => item.Position = ToolTypePosition.ToolBar);
+            }
+            Grid.ToolItems = toolsInGrid.ToList();
             RefreshActionStates();
         }
 

@@ -229,9 +229,13 @@ namespace ServiceManager.Tests
             Assert.True(await loaded.Task);
             var columns = controller.Grid.ReportGrid.Columns.Select(column => column.FieldName).ToList();
             Assert.NotEmpty(columns);
+            Assert.NotEmpty(controller.Grid.ToolItems);
+            Assert.Equal(Tools(controller.TreeNavigator.ActionToolItems).Select(item => item.Name), Tools(controller.Grid.ToolItems).Select(item => item.Name));
+            Assert.Equal(Tools(controller.TreeNavigator.ActionToolItems).Select(item => item.Enabled), Tools(controller.Grid.ToolItems).Select(item => item.Enabled));
             Assert.Empty(columns.Intersect(new[] { "SessionData", "Constants", "ServerFormatProvider", "DefaultExplorer", "Guid", "Server", "StatusState" }));
 
             controller.SelectNode(root);
+            Assert.Empty(controller.Grid.ToolItems);
             Tool(controller, "Logout").ClickCommand.Execute(false);
             Assert.Empty(root.TreeNode.Nodes);
         }

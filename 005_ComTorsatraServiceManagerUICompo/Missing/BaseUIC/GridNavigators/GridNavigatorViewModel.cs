@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
 using Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators.Grid.Wpf;
+using Com.Torsatra.ServiceManager.UIComponents.BaseUIC.TooItems;
 using Com.Torsatra.ServiceManager.UIComponents.WPF;
 using DevExpress.Mvvm;
 
@@ -19,6 +20,7 @@ namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators
         private ILongTimeCallService callService;
         private bool isLoading;
         private double? progress;
+        private IReadOnlyList<BaseToolItemViewModel> toolItems = new BaseToolItemViewModel[0];
 
         public GridNavigatorViewModel()
         {
@@ -75,6 +77,15 @@ namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators
         }
 
         public ICommand CancelCommand { get; }
+
+        /// <summary>
+        /// The report's actions, shown above the grid.
+        /// </summary>
+        public IReadOnlyList<BaseToolItemViewModel> ToolItems
+        {
+            get => toolItems;
+            set => SetPropertyValue(ref toolItems, value);
+        }
 
         public void ShowList(IEnumerable rows, Type rowType, IEnumerable<string> hiddenColumns = null)
         {
