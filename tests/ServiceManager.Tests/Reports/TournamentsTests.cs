@@ -16,6 +16,9 @@ using Com.Torsatra.ServiceManager.Reports.Reports.Contests.Settings;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Common.Tournament.History.Report.SitNGo;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.History.Players;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.History.SitNGo;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Common.Tournament.Settings.View;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Settings.Common;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Settings.Tournaments.EnableTournamentSchedule;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Settings.Windfall.Core.Messages;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Settings.Windfall.Core.Services;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Settings.Windfall.Core.ViewModels;
@@ -210,6 +213,60 @@ namespace ServiceManager.Tests
             Assert.Equal(new[] { "All", "Table 1", "Table 2" }, history.FilteredTables.Select(table => table.TableName));
             Assert.Equal(new[] { "ann: gl", "admin: Break in 5 minutes" }, history.FilteredTables[1].ChatMessages.Split('\n').Select(line => line.Substring(line.IndexOf("] ") + 2)));
             Assert.EndsWith("admin: Break in 5 minutes", history.FilteredTables[2].ChatMessages);
+        }
+
+        private static async Task<(ServerConnect, TournamentSettingsDescriptor)> SettingsServer(string settings)
+        {
+            var path = Path.GetTempFileName();
+            File.WriteAllText(path, $$"""
+                { "operators": [ { "user": "admin", "password": "secret", "permissions": [ "Enable tournament schedule" ] } ],
+                  "objects": { "TTournamentSetting": [ {{settings}} ] } }
+                """);
+            var server = new ServerConnect("tournament-settings-" + Guid.NewGuid(), "http://localhost", new ServerStandIn(path));
+            Assert.True(await server.Login("admin", "secret"));
+
+            return (server, new ServerExplorerDescriptor().ReportTree.OfType<PokerGamesFolder>().Single().ReportTree.OfType<TournamentSettingsDescriptor>().Single());
+        }
+
+        [Fact]
+        public async Task CreatedSitNGoSettingNeedsANameAndJoinsTheSettingsListWithItsScheduleDisabled()
+        {
+            var (server, descriptor) = await SettingsServer("");
+            var viewModel = TournamentSettingViewModel.Create(server, true);
+            var saved = new TaskCompletionSource<bool>();
+            viewModel.Saved += saved.SetResult;
+
+            Assert.Equal(("Sit'n'go setting", true, false), (viewModel.Title, viewModel.TimeLine.IsCreateMode, viewModel.TimeLine.IsActiveAndPlannedVisible));
+
+            viewModel.Name = "";
+            Assert.False(viewModel.Validate());
+
+            viewModel.Name = "Turbo 6";
+            viewModel.SaveCommand.Execute(null);
+
+            Assert.True(await saved.Task);
+            var row = CommManagersTests.OpenList(descriptor, server).Cast<BLBaseTournamentSetting>().Single();
+            Assert.Equal(("Turbo 6", "Sit'n'go", TourneySettingStatus.Disabled), (row.Name, row.Kind, row.Status));
+            Assert.Equal(viewModel.Setting.Guid, row.Guid);
+        }
+
+        [Fact]
+        public async Task EnableScheduleOfTheSettingsListStartsTheScheduleOfASettingNotOpenedYet()
+        {
+            var (server, descriptor) = await SettingsServer("""{ "guid": { "id": "s1" }, "name": "Sunday", "status": 2 }, { "guid": { "id": "s2" }, "name": "Daily", "status": 0 }""");
+            var rows = CommManagersTests.OpenList(descriptor, server).Cast<BLBaseTournamentSetting>().ToList();
+            var action = (IAction)descriptor.ActionTree.OfType<EnableTournamentScheduleAction>().Single();
+
+            Assert.Equal((ActionState.Normal, ActionState.Disabled), (action.CheckActionState(new ActionArgs(new SelectionController(rows[0]))), action.CheckActionState(new ActionArgs(new SelectionController(rows[1])))));
+
+            var viewModel = EnableTournamentScheduleAction.CreateViewModel(rows[0], new SelectionController(rows[0]));
+            var saved = new TaskCompletionSource<bool>();
+            viewModel.Saved += saved.SetResult;
+            viewModel.SaveCommand.Execute(null);
+
+            Assert.True(await saved.Task);
+            var sunday = CommManagersTests.OpenList(descriptor, server).Cast<BLBaseTournamentSetting>().First();
+            Assert.Equal((TourneySettingStatus.Opened, true), (sunday.Status, sunday.ScheduleStartedDate.HasValue));
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.History.Fraud.SuspiciousHands;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.History.SitNGo;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Settings.Common;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.History.Players;
 using Com.Torsatra.ServiceManager.ReportsBase.Descriptors;
 
@@ -15,6 +16,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExp
                     new GameClientAppearanceDescriptor(),
                     new PokerTimeoutsSettingsDescriptor(),
                     new SitNGoHistoryDescriptor(),
+                    new TournamentSettingsDescriptor(),
                     new TournamentPlayersDescriptor(),
                     new SuspiciousPokerHandsDescriptor()
                 })

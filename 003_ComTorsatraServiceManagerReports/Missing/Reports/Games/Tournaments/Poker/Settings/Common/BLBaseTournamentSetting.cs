@@ -1,6 +1,10 @@
+using Com.Torsatra.ServiceManager.BaseUI;
 using Com.Torsatra.ServiceManager.BizLogic;
+using Com.Torsatra.ServiceManager.Reports.Base;
+using Com.Torsatra.ServiceManager.Reports.Common;
 using Com.Torsatra.ServiceManager.Reports.Common.GUI;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Common.Schedule;
+using Com.Torsatra.ServiceManager.TransportLayer;
 using NodaTime;
 
 namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Settings.Common
@@ -13,21 +17,51 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Se
     }
 
     /// <summary>
-    /// A tournament setting as its editor shows it; ScheduleStartedDate is when its schedule was
-    /// enabled.
+    /// A tournament or sit'n'go setting as its editor and the settings list show it;
+    /// ScheduleStartedDate is when its schedule was enabled.
     /// </summary>
-    internal class BLBaseTournamentSetting : BLBase
+    internal class BLBaseTournamentSetting : BLReportBase
     {
         public BLBaseTournamentSetting(BLGUID guid)
         {
             Guid = guid;
         }
 
+        protected BLBaseTournamentSetting(TTournamentSetting transport, IServer server) : base(transport, server)
+        {
+            Name = transport.name;
+            IsSitNGo = transport.sitNGo;
+            Status = (TourneySettingStatus)transport.status;
+            ScheduleStartedDate = transport.scheduleStarted.HasValue ? Instant.FromDateTimeUtc(transport.scheduleStarted.Value) : null;
+        }
+
+        [CommonCategory]
+        [DisplayText("Name")]
+        public string Name { get; set; }
+
+        public bool IsSitNGo { get; set; }
+
+        [CommonCategory]
+        [DisplayText("Type")]
+        public string Kind => IsSitNGo ? "Sit'n'go" : "Tournament";
+
+        [CommonCategory]
+        [DisplayText("Status")]
         public TourneySettingStatus Status { get; set; }
 
         public BLBaseSchedule Schedule { get; set; }
 
         public Instant? ScheduleStartedDate { get; set; }
+
+        public override string GetCaption()
+        {
+            return Name;
+        }
+
+        public override string[] GetOrderProperties()
+        {
+            return new[] { nameof(Name), nameof(Kind), nameof(Status) };
+        }
     }
 
     /// <summary>

@@ -1,12 +1,21 @@
-using Com.Torsatra.ServiceManager.Reports.Registrators;
+using Com.Torsatra.ServiceManager.BizLogic;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Common.Tournament.Settings.View;
+using Com.Torsatra.ServiceManager.ReportsBase;
 
 namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Settings.Sit_N_Go
 {
-    public class CreateSitNGoAction : PlaceholderAction
+    /// <summary>
+    /// Opens a new sit'n'go setting for the server chosen in the server tree.
+    /// </summary>
+    public class CreateSitNGoAction : ServerTreeAction
     {
-        public CreateSitNGoAction()
-            : base("Create sit'n'go")
+        protected override string Permission => "Create sit'n'go";
+
+        public override string GetCaption() => "Create sit'n'go";
+
+        protected override void Execute(IServer server)
         {
+            new TournamentSettingWindow(TournamentSettingViewModel.Create(server, true)).Show();
         }
     }
 }
