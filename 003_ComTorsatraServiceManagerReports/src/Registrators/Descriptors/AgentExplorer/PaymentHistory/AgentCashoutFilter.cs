@@ -7,10 +7,8 @@ using Com.Torsatra.ServiceManager.Reports.Reports.Common;
 using Com.Torsatra.ServiceManager.Reports.Reports.Common.Attributes;
 using Com.Torsatra.ServiceManager.Reports.Reports.Common.Filters.Initiator;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Cashier.Cashouts;
-using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Cashier.Deposits;
 using CSharpFunctionalExtensions;
-using TransportLayer;
-using TransportLayer.Core;
+using Resources = Com.Torsatra.ServiceManager.Reports.Common.Resources;
 
 namespace Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.AgentExplorer.PaymentHistory
 {
