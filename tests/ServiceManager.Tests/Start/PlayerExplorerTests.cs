@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Com.Torsatra.ServiceManager;
-using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.Config.Settings;
 using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.PlayerExplorer;
 using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer;
@@ -18,7 +17,7 @@ using static ServiceManager.Tests.WinFormsContext;
 namespace ServiceManager.Tests
 {
     [Collection("WinForms windows")]
-    public class PlayerExplorerTests : IDisposable
+    public class PlayerExplorerTests
     {
         private readonly ClientSettingsConfig settings = ClientSettingsConfig.Instance;
 
@@ -47,14 +46,6 @@ namespace ServiceManager.Tests
             settings.StandInSeed = Path.Combine(folder, "seed.json");
             settings.UserSettingsPath = Path.Combine(folder, "Servers.xml");
             PreferenceManager.Instance.Folder = folder;
-        }
-
-        /// <summary>
-        /// The explorers post their loads to the UI thread the test pumps; later tests get theirs back.
-        /// </summary>
-        public void Dispose()
-        {
-            MainManager.Start();
         }
 
         [Fact]
