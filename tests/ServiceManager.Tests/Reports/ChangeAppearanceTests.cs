@@ -126,6 +126,10 @@ namespace ServiceManager.Tests
                     Assert.Equal(new[] { "TableAttribute: turbo", "CustomTag: hot, new" }, menu.Items.Cast<ToolStripMenuItem>()
                         .Select(item => item.Text + ": " + string.Join(", ", item.DropDownItems.Cast<ToolStripItem>().Select(tag => tag.Text))));
                     ((ToolStripMenuItem)menu.Items[0]).DropDownItems[0].PerformClick();
+                    PlayerGroupsTests.Find<TabControl>(form, "sectionsTabControl").SelectedIndex = 1;
+                    var tagsListBox = PlayerGroupsTests.Find<ListBox>(PlayerGroupsTests.Find<Control>(form, "gamesInListTagsControl"), "tagsListBox");
+                    tagsListBox.SelectedIndex = 0;
+                    Assert.Same(gamesInList.Tags.Single(), PlayerGroupsTests.Find<PropertyGrid>(PlayerGroupsTests.Find<Control>(form, "gamesInListTagsControl"), "tagPropertyGrid").SelectedObject);
                     gamesInList.Tags.Single().DesktopColor = Color.Red;
                     gamesInList.ShowTagsMenu();
                     Assert.Equal(new[] { "CustomTag" }, menu.Items.Cast<ToolStripItem>().Select(item => item.Text));
