@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -21,15 +22,23 @@ namespace ServiceManager.Tests
 
         private readonly ConcurrentQueue<Tuple<SendOrPostCallback, object>> posted = new ConcurrentQueue<Tuple<SendOrPostCallback, object>>();
         private readonly SynchronizationContext previous = Current;
-        private readonly bool previousAutoInstall = WindowsFormsSynchronizationContext.AutoInstall;
 
         private WinFormsContext()
         {
         }
 
-        public static WinFormsContext Install()
+        /// <summary>
+        /// Mono installs its context on any thread that makes a control, pool threads too, where later awaits of other
+        /// tests then post to a thread nobody pumps: from the start no thread gets it.
+        /// </summary>
+        [ModuleInitializer]
+        internal static void KeepMonosContextOut()
         {
             WindowsFormsSynchronizationContext.AutoInstall = false;
+        }
+
+        public static WinFormsContext Install()
+        {
             installed = new WinFormsContext();
             SetSynchronizationContext(installed);
             MainManager.Start();
@@ -78,23 +87,36 @@ namespace ServiceManager.Tests
         }
 
         /// <summary>
+        /// Runs the steps on the modal form of the kind once it shows, one a tick of a timer of this thread: Mono's
+        /// modal loop sees a DialogResult set only when its next message comes, and the timer's next tick is one.
+        /// </summary>
+        public static void OnModal(Func<Form, bool> kind, params Action<Form>[] steps)
+        {
+            var next = 0;
+            var timer = new System.Windows.Forms.Timer { Interval = 20 };
+
+            timer.Tick += (sender, e) =>
+            {
+                var form = Application.OpenForms.Cast<Form>().LastOrDefault(open => open.Visible && kind(open));
+
+                if (next == steps.Length)
+                {
+                    timer.Dispose();
+                }
+                else if (form != null)
+                {
+                    steps[next++](form);
+                }
+            };
+            timer.Start();
+        }
+
+        /// <summary>
         /// Gives the answer to the next message box the code shows (Mono's MessageBox is a form of its own).
         /// </summary>
         public static void AnswerNextMessage(DialogResult answer)
         {
-            EventHandler idle = null;
-
-            idle = (sender, e) =>
-            {
-                var box = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.GetType().Name == "MessageBoxForm");
-
-                if (box != null)
-                {
-                    Application.Idle -= idle;
-                    box.DialogResult = answer;
-                }
-            };
-            Application.Idle += idle;
+            OnModal(form => form.GetType().Name == "MessageBoxForm", box => box.DialogResult = answer);
         }
 
         /// <summary>
@@ -128,7 +150,17 @@ namespace ServiceManager.Tests
             installed = null;
             UnbindMainManager();
             SetSynchronizationContext(previous);
-            WindowsFormsSynchronizationContext.AutoInstall = previousAutoInstall;
         }
+    }
+}
+
+namespace System.Runtime.CompilerServices
+{
+    /// <summary>
+    /// The compiler's mark of a module initializer, which .NET Framework 4.8 does not define.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Method, Inherited = false)]
+    internal sealed class ModuleInitializerAttribute : Attribute
+    {
     }
 }

@@ -266,26 +266,9 @@ namespace ServiceManager.Tests
             Assert.NotEqual(-1, comboBoxEdit.SelectedIndex);
         }
 
-        /// <summary>
-        /// Runs the steps on the action window once it shows, one step per idle moment.
-        /// </summary>
-        private static void OnActionWindow(params Action<PlayerGroupActionForm>[] steps)
+        private static void OnActionWindow(params Action<Form>[] steps)
         {
-            var next = 0;
-            EventHandler idle = null;
-            idle = (sender, e) =>
-            {
-                var window = Application.OpenForms.OfType<PlayerGroupActionForm>().SingleOrDefault();
-                if (window != null && next < steps.Length)
-                {
-                    steps[next++](window);
-                }
-                if (next == steps.Length)
-                {
-                    Application.Idle -= idle;
-                }
-            };
-            Application.Idle += idle;
+            OnModal(form => form is PlayerGroupActionForm, steps);
         }
 
         [Fact]
