@@ -29,12 +29,19 @@ namespace ServiceManager.Tests
 
         /// <summary>
         /// Mono installs its context on any thread that makes a control, pool threads too, where later awaits of other
-        /// tests then post to a thread nobody pumps: from the start no thread gets it.
+        /// tests then post to a thread nobody pumps: from the start no thread gets it. Without a display (the type makes a
+        /// control) the window tests fail on their own, the others still run.
         /// </summary>
         [ModuleInitializer]
         internal static void KeepMonosContextOut()
         {
-            WindowsFormsSynchronizationContext.AutoInstall = false;
+            try
+            {
+                WindowsFormsSynchronizationContext.AutoInstall = false;
+            }
+            catch (TypeInitializationException)
+            {
+            }
         }
 
         public static WinFormsContext Install()
