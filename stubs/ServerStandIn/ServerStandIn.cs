@@ -149,6 +149,8 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "SET_CUSTOM_AVATAR_STATUS", p => Stored(p[1], "TCustomAvatar").Select(avatar => { Put(avatar, "status", new TGuid { id = Key(p[0]) }); return avatar; }).ToList() },
                 { "MAKE_PLAYER_WALLET_PREFERRED", MakeWalletPreferred },
                 { "MAKE_AGENT_WALLET_PREFERRED", MakeWalletPreferred },
+                { "GET_UNPAID_REVENUE", p => Objects("TUnpaidRevenue").Where(revenue => Key(Member(revenue, "user")) == Key(p[0])) },
+                { "ADJUST_UNPAID_REVENUE", AdjustRevenue },
                 { "GET_SETTING_TOURNAMENTS_TIMELINE", p => Objects("TTournamentTimelineItem").Where(obj => Key(Member(obj, "setting")) == Key(p[0])) },
                 { "GET_SCHEDULE_TIMELINE", ScheduleTimeline },
                 { "GET_TOURNAMENT_PLAYERS", List("TTournamentPlayer") },
@@ -601,6 +603,18 @@ namespace Com.Torsatra.ServiceManager.StandIn
             wallets.ForEach(wallet => Put(wallet, "preferred", Key(Member(wallet, "walletType")) == Key(p[1])));
 
             return wallets;
+        }
+
+        /// <summary>
+        /// The amount is added to the user's unpaid revenue in the wallet.
+        /// </summary>
+        private IEnumerable<object> AdjustRevenue(object[] p)
+        {
+            var revenues = Objects("TUnpaidRevenue").Where(revenue => Key(Member(revenue, "user")) == Key(p[0]) && Key(Member(revenue, "wallet")) == Key(p[1])).ToList();
+
+            revenues.ForEach(revenue => Put(revenue, "balance", (decimal)Member(revenue, "balance") + (decimal)p[2]));
+
+            return revenues;
         }
 
         private IEnumerable<object> CancelPlayerNotification(object[] p)

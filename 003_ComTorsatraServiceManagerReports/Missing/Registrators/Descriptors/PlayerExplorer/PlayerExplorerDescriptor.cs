@@ -6,6 +6,7 @@ using Com.Torsatra.ServiceManager.CommManagers;
 using Com.Torsatra.ServiceManager.Reports.Base;
 using Com.Torsatra.ServiceManager.Reports.Reports.Global.Tools.PlayerNotificaiton;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Common.Authorization;
+using Com.Torsatra.ServiceManager.Reports.Reports.Users.Common.RevenueAjustments;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Common.Wallet;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Additional.Comments;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Cashier.Summary;
@@ -40,7 +41,8 @@ namespace Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.PlayerExp
         public override IReadOnlyList<ITreeConfigActionItem> ActionTree => new ITreeConfigActionItem[]
         {
             new SendNotificationPlayerExplorerAction(),
-            new AuthorizationViaPlayerAction()
+            new AuthorizationViaPlayerAction(),
+            new RevenueAdjustmentAction()
         };
     }
 
