@@ -15,6 +15,7 @@ using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplore
 using Com.Torsatra.ServiceManager.Reports.Reports.Contests.Settings;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Common.Tournament.History.Report.SitNGo;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.History.Players;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Satellite.Settings.SatelliteSeries;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.History.SitNGo;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Common.Tournament.Settings.View;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Settings.Common;
@@ -24,6 +25,7 @@ using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Settin
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Settings.Windfall.Core.ViewModels;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Settings.Windfall.View;
 using Com.Torsatra.ServiceManager.ReportsBase;
+using Com.Torsatra.ServiceManager.ReportsBase.Descriptors;
 using Com.Torsatra.ServiceManager.StandIn;
 using DevExpress.Mvvm;
 using Xunit;
@@ -267,6 +269,25 @@ namespace ServiceManager.Tests
             Assert.True(await saved.Task);
             var sunday = CommManagersTests.OpenList(descriptor, server).Cast<BLBaseTournamentSetting>().First();
             Assert.Equal((TourneySettingStatus.Opened, true), (sunday.Status, sunday.ScheduleStartedDate.HasValue));
+        }
+
+        [Fact]
+        public async Task SatelliteSeriesCreatesASitNGoSatelliteThroughItsLogicAndTheListShowsItsKind()
+        {
+            var (server, descriptor) = await SettingsServer("");
+            var poker = new ServerExplorerDescriptor().ActionTree.OfType<ActionFolder>().Single(folder => folder.GetCaption() == "Poker games");
+            var series = poker.ActionTree.OfType<CreateSatelliteSeriesAction>().Single().ActionTree.Cast<CreateSatelliteAction>().ToList();
+
+            Assert.Equal(new[] { "Regular tournament satellite", "Sit'n'go satellite" }, series.Select(action => action.GetCaption()));
+
+            var viewModel = series[1].CreateLogic(server).CreateViewModel();
+            var saved = new TaskCompletionSource<bool>();
+            viewModel.Saved += saved.SetResult;
+            viewModel.Name = "Satellite to Sunday";
+            viewModel.SaveCommand.Execute(null);
+
+            Assert.True(await saved.Task);
+            Assert.Equal("Sit'n'go satellite", CommManagersTests.OpenList(descriptor, server).Cast<BLBaseTournamentSetting>().Single().Kind);
         }
 
         [Fact]

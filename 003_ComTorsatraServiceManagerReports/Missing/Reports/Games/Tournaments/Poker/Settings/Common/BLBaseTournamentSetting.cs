@@ -31,6 +31,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Se
         {
             Name = transport.name;
             IsSitNGo = transport.sitNGo;
+            IsSatellite = transport.satellite;
             Status = (TourneySettingStatus)transport.status;
             ScheduleStartedDate = transport.scheduleStarted.HasValue ? Instant.FromDateTimeUtc(transport.scheduleStarted.Value) : null;
         }
@@ -41,9 +42,11 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Se
 
         public bool IsSitNGo { get; set; }
 
+        public bool IsSatellite { get; set; }
+
         [CommonCategory]
         [DisplayText("Type")]
-        public string Kind => IsSitNGo ? "Sit'n'go" : "Tournament";
+        public string Kind => (IsSitNGo ? "Sit'n'go" : "Tournament") + (IsSatellite ? " satellite" : string.Empty);
 
         [CommonCategory]
         [DisplayText("Status")]

@@ -20,6 +20,8 @@ namespace Com.Torsatra.ServiceManager.TransportLayer
 
         public bool sitNGo;
 
+        public bool satellite;
+
         public int status;
 
         public DateTime? scheduleStarted;
@@ -53,6 +55,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Se
                 guid = setting.Guid?.PrepareGuid(),
                 name = setting.Name,
                 sitNGo = setting.IsSitNGo,
+                satellite = setting.IsSatellite,
                 status = (int)setting.Status,
                 scheduleStarted = setting.ScheduleStartedDate?.ToDateTimeUtc()
             };

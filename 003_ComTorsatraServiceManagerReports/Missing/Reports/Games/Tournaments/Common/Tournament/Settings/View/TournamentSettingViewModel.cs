@@ -37,13 +37,13 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Common.T
             TimeLine.SetTournamentSetting(setting);
         }
 
-        public static TournamentSettingViewModel Create(IServer server, bool isSitNGo)
+        public static TournamentSettingViewModel Create(IServer server, bool isSitNGo, bool isSatellite = false)
         {
-            var setting = new BLBaseTournamentSetting(new BLGUID(BLBaseGUID.EmptyGuid, server)) { IsSitNGo = isSitNGo, Status = TourneySettingStatus.Disabled };
+            var setting = new BLBaseTournamentSetting(new BLGUID(BLBaseGUID.EmptyGuid, server)) { IsSitNGo = isSitNGo, IsSatellite = isSatellite, Status = TourneySettingStatus.Disabled };
             return new TournamentSettingViewModel(setting, new TournamentSettingsBean { OperationType = OperationType.Create }, new TournamentSettingsRepository(server), new ScheduleTimelineRepository(server));
         }
 
-        public string Title => setting.IsSitNGo ? "Sit'n'go setting" : "Tournament setting";
+        public string Title => setting.Kind + " setting";
 
         public string Name
         {
