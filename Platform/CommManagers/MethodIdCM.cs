@@ -54,6 +54,8 @@ namespace Com.Torsatra.ServiceManager.CommManagers
         public static readonly MethodId MAKE_AGENT_WALLET_PREFERRED = Id("Make agent wallet preferred");
         public static readonly MethodId GET_UNPAID_REVENUE = Id("Get unpaid revenue");
         public static readonly MethodId ADJUST_UNPAID_REVENUE = Id("Adjust unpaid revenue");
+        public static readonly MethodId GET_REGISTRATION_SETTINGS = Id("Get registration settings");
+        public static readonly MethodId SET_REGISTRATION_SETTINGS = Id("Set registration settings");
         public static readonly MethodId LIST_COMP_POINTS_LEVELS = Id("List comp points levels");
         public static readonly MethodId UPDATE_COMP_POINTS_LEVELS_AND_RECALCULATE_PLAYERS = Id("Update comp points levels and recalculate players");
         public static readonly MethodId GET_PLAYER_GROUPS = Id("Get player groups");

@@ -151,6 +151,8 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "MAKE_AGENT_WALLET_PREFERRED", MakeWalletPreferred },
                 { "GET_UNPAID_REVENUE", p => Objects("TUnpaidRevenue").Where(revenue => Key(Member(revenue, "user")) == Key(p[0])) },
                 { "ADJUST_UNPAID_REVENUE", AdjustRevenue },
+                { "GET_REGISTRATION_SETTINGS", List("TRegistrationSettings") },
+                { "SET_REGISTRATION_SETTINGS", SetRegistrationSettings },
                 { "GET_SETTING_TOURNAMENTS_TIMELINE", p => Objects("TTournamentTimelineItem").Where(obj => Key(Member(obj, "setting")) == Key(p[0])) },
                 { "GET_SCHEDULE_TIMELINE", ScheduleTimeline },
                 { "GET_TOURNAMENT_PLAYERS", List("TTournamentPlayer") },
@@ -615,6 +617,34 @@ namespace Com.Torsatra.ServiceManager.StandIn
             revenues.ForEach(revenue => Put(revenue, "balance", (decimal)Member(revenue, "balance") + (decimal)p[2]));
 
             return revenues;
+        }
+
+        /// <summary>
+        /// The sent statuses of the fields the server lets change become theirs, each within the
+        /// statuses the field allows; the other settings are replaced.
+        /// </summary>
+        private IEnumerable<object> SetRegistrationSettings(object[] p)
+        {
+            var stored = Objects("TRegistrationSettings").FirstOrDefault();
+            var fields = ((IEnumerable)Member(stored, "fields") ?? new object[0]).Cast<object>().ToList();
+            var settings = Copy(p[0]);
+
+            foreach (var field in fields.Where(field => (bool)Member(field, "changeable")))
+            {
+                var sent = ((IEnumerable)Member(settings, "fields")).Cast<object>().FirstOrDefault(item => (string)Member(item, "name") == (string)Member(field, "name"));
+
+                foreach (var (status, range) in new[] { ("registrationStatus", "registrationStatusesRange"), ("profileStatus", "profileStatusesRange") })
+                {
+                    if (Keys(Member(field, range)).Concat(Keys(Member(field, range + "ForEmailConfirmation"))).Contains(Key(Member(sent, status))))
+                    {
+                        Put(field, status, Member(sent, status));
+                    }
+                }
+            }
+
+            Put(settings, "fields", fields);
+
+            return SetSingle(new[] { settings });
         }
 
         private IEnumerable<object> CancelPlayerNotification(object[] p)

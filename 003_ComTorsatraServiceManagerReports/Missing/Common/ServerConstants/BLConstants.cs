@@ -70,6 +70,8 @@ namespace Com.Torsatra.ServiceManager.Reports.Common.ServerConstants
 
         public PromotionPayoutDetailsTypeIds PromotionPayoutDetailsTypeIds { get; private set; }
 
+        public BLRegistrationFieldStatus RegistrationFieldStatus { get; private set; }
+
         public RemoteGameTypeIds RemoteGameTypeIds { get; private set; }
 
         public BLTransferStatuses TransferStatuses { get; private set; }
@@ -304,6 +306,20 @@ namespace Com.Torsatra.ServiceManager.Reports.Common.ServerConstants
         public BLBaseGUID Club { get; private set; }
 
         public BLBaseGUID External { get; private set; }
+    }
+
+    /// <summary>
+    /// The statuses of a field on the registration and profile forms.
+    /// </summary>
+    public class BLRegistrationFieldStatus
+    {
+        public BLBaseGUID Hidden { get; private set; }
+
+        public BLBaseGUID Optional { get; private set; }
+
+        public BLBaseGUID Required { get; private set; }
+
+        public BLBaseGUID NotEditable { get; private set; }
     }
 
     public class BLTransferStatuses

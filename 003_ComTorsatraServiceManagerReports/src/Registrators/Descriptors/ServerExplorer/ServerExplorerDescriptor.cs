@@ -66,6 +66,7 @@ using Com.Torsatra.ServiceManager.Reports.Reports.Users.Agent.PermissionsControl
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Bot.Import;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Bot.Strategy.SummaryInfo.UniPokerSimulator;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Common.Authorization;
+using Com.Torsatra.ServiceManager.Reports.Reports.Users.Common.RegistrationSettings;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Common.Rules;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Common.Rules.CheckAccess;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Avatars.Pack;
@@ -230,6 +231,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExp
                             new NewPlayerAction(),
                             new ImportPlayersAction(),
                             new AuthorizationViaUserAction(),
+                            new RegistrationSettingsAction(),
 
                             new ActionSeparator(),
                             new CreateAvatarsPackAction("Create avatars pack"),

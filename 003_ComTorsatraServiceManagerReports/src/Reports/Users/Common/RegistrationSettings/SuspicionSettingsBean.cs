@@ -1,5 +1,4 @@
 using System;
-using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.FraudControl.CasinoOffers;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.FraudControl.SuspicionSettings;
 
 namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Common.RegistrationSettings

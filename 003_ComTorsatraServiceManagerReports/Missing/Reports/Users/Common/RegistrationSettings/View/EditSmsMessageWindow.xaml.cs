@@ -1,0 +1,13 @@
+using Com.Torsatra.ServiceManager.UIComponents.BaseUIC;
+
+namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Common.RegistrationSettings.View
+{
+    internal partial class EditSmsMessageWindow : BaseWindow
+    {
+        public EditSmsMessageWindow(EditSmsMessageViewModel viewModel)
+            : base(viewModel)
+        {
+            InitializeComponent();
+        }
+    }
+}
