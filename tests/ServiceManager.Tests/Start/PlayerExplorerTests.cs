@@ -7,6 +7,7 @@ using Com.Torsatra.ServiceManager.Config.Settings;
 using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.PlayerExplorer;
 using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Additional.Comments;
+using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Cashier.Summary;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.SummaryInfo;
 using Com.Torsatra.ServiceManager.ReportsBase;
 using Com.Torsatra.ServiceManager.ReportsBase.Preferences;
@@ -29,12 +30,14 @@ namespace ServiceManager.Tests
             File.WriteAllText(Path.Combine(folder, "seed.json"), """
                 {
                   "operators": [ { "user": "admin", "password": "secret", "permissions": [ "Monthly spend (Server Explorer)", "Players (Server Explorer)", "Send notification (Server Explorer)", "Player summary (Player Explorer)",
-                    "Player wallets (Player Explorer)", "Player comments (Player Explorer)", "Edit player comment (Player Explorer)" ] } ],
+                    "Player wallets (Player Explorer)", "Make wallet preferred (Player Explorer)", "Player comments (Player Explorer)", "Edit player comment (Player Explorer)" ] } ],
                   "features": [ "GENERAL", "SHORT_ID" ],
                   "objects": {
                     "TSessionConstant": [ { "group": "UserTypes", "name": "Player", "id": { "id": "t-player" } } ],
                     "TUser": [ { "guid": { "id": "u-bob" }, "name": "bob", "userType": { "id": "t-player" } }, { "guid": { "id": "u-ann" }, "name": "ann" },
                       { "guid": { "id": "u-eve" }, "name": "eve", "userType": { "id": "t-player" } } ],
+                    "TUserWallet": [ { "guid": { "id": "w1" }, "user": { "id": "u-bob" }, "walletType": { "id": "eur" }, "preferred": true },
+                      { "guid": { "id": "w2" }, "user": { "id": "u-bob" }, "walletType": { "id": "usd" } }, { "guid": { "id": "w3" }, "user": { "id": "u-eve" }, "walletType": { "id": "usd" } } ],
                     "TMonthlySpendRecord": [ { "guid": { "id": "m1" }, "playerGuid": { "id": "u-bob" }, "playerLogin": "bob", "shortId": 42 } ],
                     "TPlayerComment": [
                       { "guid": { "id": "c1" }, "admin": { "name": "ann" }, "player": { "guid": { "id": "u-bob" }, "name": "bob" }, "comment": "Asked for a bonus" },
@@ -49,7 +52,7 @@ namespace ServiceManager.Tests
         }
 
         [Fact]
-        public void PlayerLinkOpensThePlayerExplorerWhereThePlayersCommentIsEdited()
+        public void PlayerLinkOpensThePlayerExplorerWhereThePlayersCommentIsEditedAndAWalletMadePreferred()
         {
             RunOnUiThread(async () =>
             {
@@ -78,6 +81,13 @@ namespace ServiceManager.Tests
                 card.Controls.OfType<Button>().Single().PerformClick();
                 WaitFor(() => card.IsDisposed);
                 WaitFor(() => ((BLPlayerComment)player.Grid.ReportGrid.Rows.Single()).Comment == "Asked twice");
+
+                player.SelectNode(player.GetRootNode(server).GetByPath("Wallets"));
+                WaitFor(() => player.Grid.ReportGrid.Rows.Count == 2);
+                player.Grid.ReportGrid.SelectedRows = player.Grid.ReportGrid.Rows.Cast<BLPlayerWallet>().Where(wallet => !wallet.Preferred).ToList();
+                AnswerNextMessage(DialogResult.Yes);
+                Tool(player, "Make preferred").ClickCommand.Execute(false);
+                WaitFor(() => player.Grid.ReportGrid.Rows.Cast<BLPlayerWallet>().Single(wallet => wallet.Preferred).WalletType.Value == "usd");
             });
         }
     
