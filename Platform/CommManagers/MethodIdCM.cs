@@ -78,6 +78,7 @@ namespace Com.Torsatra.ServiceManager.CommManagers
         public static readonly MethodId SET_CUSTOM_AVATAR_STATUS = Id("Set custom avatar status");
 
         public static readonly MethodId RESET_GAME_MACHINES = Id("Reset game machines");
+        public static readonly MethodId GET_CASINO_GAMES = Id("Get casino games");
         public static readonly MethodId GET_CASINO_GAME_SETTINGS = Id("Get casino game settings");
         public static readonly MethodId SET_CASINO_GAME_SETTINGS = Id("Set casino game settings");
         public static readonly MethodId GET_GAME_CLIENT_APPEARANCE_GAMES_LIST_CONFIG = Id("Get games list appearance");

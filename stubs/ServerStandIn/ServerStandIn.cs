@@ -102,7 +102,9 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "GET_AVATARS_PACK_FOR_EDIT", Get("TAvatarsPack") },
                 { "GET_AVATARS_PACKS_LIST", List("TAvatarsPackListItem") },
                 { "GET_AVATARS_PACK_COMBO_CONTENT", FindPacks },
+                { "GET_CASINO_GAMES", List("TCasinoGameConfigAndStats") },
                 { "GET_CASINO_GAME_SETTINGS", Get("TCasinoGameSettings") },
+                { "RESET_GAME_MACHINES", ResetGameMachines },
                 { "GET_REMOTE_GAME", Get("TRemoteGameSettings") },
                 { "GET_GAME_CLIENT_APPEARANCE_GAMES_LIST_CONFIG", ByFace("TGamesClientAppearanceGamesListConfig") },
                 { "GET_GAME_CLIENT_APPEARANCE_SELECT_GAMES", ByFace("TGameClientAppearanceSelectGames") },
@@ -884,6 +886,22 @@ namespace Com.Torsatra.ServiceManager.StandIn
             }
 
             return games;
+        }
+
+        /// <summary>
+        /// Resets the machines of a game table: all of them start again with an empty game bank;
+        /// a reset of the general parameters only leaves the banks.
+        /// </summary>
+        private IEnumerable<object> ResetGameMachines(object[] p)
+        {
+            var tables = Stored(p[0], "TCasinoGameConfigAndStats");
+
+            if (!(bool)p[1])
+            {
+                tables.ForEach(table => Put(Member(table, "gameBank"), "amount", 0m));
+            }
+
+            return tables;
         }
 
         /// <summary>

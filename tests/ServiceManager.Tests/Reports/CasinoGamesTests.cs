@@ -1,10 +1,19 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
+using System.Windows.Forms;
+using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.CommManagers;
 using Com.Torsatra.ServiceManager.Reports.Common;
+using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer.CasinoGames;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Common;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Games;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Games.CasinoGamesAppearance;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Games.CasinoGamesAppearance.View;
+using Com.Torsatra.ServiceManager.ReportsBase;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Games.View;
 using Com.Torsatra.ServiceManager.StandIn;
 using Com.Torsatra.ServiceManager.TransportLayer;
 using Xunit;
@@ -32,7 +41,20 @@ namespace ServiceManager.Tests
                       { "group": "RemoteGameTypeIds", "name": "Bingo", "id": { "id": "r0" } },
                       { "group": "RemoteGameTypeIds", "name": "Casino", "id": { "id": "r1" } },
                       { "group": "RemoteGameTypeIds", "name": "Club", "id": { "id": "r2" } },
-                      { "group": "RemoteGameTypeIds", "name": "External", "id": { "id": "r3" } } ]
+                      { "group": "RemoteGameTypeIds", "name": "External", "id": { "id": "r3" } },
+                      { "group": "GamesConfigOptions", "name": "MachineLobby", "id": { "id": "o1" } },
+                      { "group": "GamesConfigOptions", "name": "RoomLobby", "id": { "id": "o2" } } ],
+                    "TDictionary": [ { "name": "DYID_WALLET_TYPES", "items": [ { "id": { "id": "w1" }, "value": "USD" } ] } ],
+                    "TGamesConfig": [ {
+                      "casinoGames": [ { "name": "slots", "filterCategory": { "id": "c1" }, "options": [ { "id": "o1" } ] },
+                                       { "name": "roulette", "filterCategory": { "id": "c1" } } ],
+                      "gameFilterCategories": [ { "guid": { "id": "c1" }, "name": "Slots" } ] } ],
+                    "TCasinoGameConfigAndStats": [
+                      { "guid": { "id": "g1" }, "gameName": "slots", "tableName": "Lucky 7", "wallet": { "id": "w1" }, "sessionsCount": 3, "gameBank": { "amount": 500 } },
+                      { "guid": { "id": "g2" }, "gameName": "roulette", "tableName": "Red", "wallet": { "id": "w1" } } ],
+                    "TCasinoGameSettings": [ { "guid": { "id": "g1" }, "name": "Lucky 7", "category": { "id": "c1" }, "parameters": [ {
+                      "walletType": { "id": "w1" }, "doubleUp": true, "minimumReelSpinTime": 2, "payoutPercent": { "value": 95, "availableValues": [ 90, 95 ] },
+                      "autoplay": { "enabled": true, "maximumSpins": [ 10, 20 ], "singleWinLimits": { "enabled": true, "limits": [ 100 ] }, "totalLossLimits": { "limits": [ ] } } } ] } ]
                   }
                 }
                 """);
@@ -47,6 +69,100 @@ namespace ServiceManager.Tests
             Assert.True(await server.Login("admin", "secret"));
 
             return server;
+        }
+
+        private static async Task<List<CasinoGamesReport>> LoadGames(IServer server)
+        {
+            var descriptor = new CasinoGamesFolder().ReportTree.OfType<CasinoGamesDescriptor>().Single();
+            var result = await SimplifiedServiceCall.AsyncCallTask(descriptor.LoadingMethodId, server, new object[0], descriptor.TargetObjectType);
+
+            return result.Objects.Cast<CasinoGamesReport>().ToList();
+        }
+
+        private static async Task Save(GameSettingsViewModel viewModel)
+        {
+            var saved = new TaskCompletionSource<bool>();
+
+            viewModel.Saved += saved.SetResult;
+            viewModel.SaveCommand.Execute(null);
+            Assert.True(await saved.Task);
+        }
+
+        [Fact]
+        public async Task GamesListOpensAGamesSettingsOfItsWalletAndSavesThem()
+        {
+            var server = await LogIn();
+            var row = (await LoadGames(server)).Single(game => game.Caption == "Lucky 7");
+
+            Assert.Equal(("Slots", "USD", "3", true), (row.Category, row.CurrencyCode, row.SessionsCount.ToString(), row.SessionsCount.IsEnabled));
+
+            var viewModel = new GameSettingsViewModelFactory(server).Create(CasinoGameClientAppearanceType.Casino, row.Guid, row.Wallet);
+
+            await viewModel.Load();
+            Assert.Equal((95, true, "10,20", "100", true), (viewModel.PayoutPercent, viewModel.DoubleUp, viewModel.MaximumSpins.ValueString, viewModel.SingleWinLimits.ValueString, viewModel.SingleWinLimits.IsChecked));
+
+            viewModel.PayoutPercent = 90;
+            viewModel.MaximumSpins.ValueString = "5,x,50";
+            viewModel.TotalLossLimits.IsChecked = true;
+            viewModel.TotalLossLimits.ValueString = "200";
+            await Save(viewModel);
+
+            var saved = (await new CasinoGamesSettingsRepository(server).GetCasinoGameSettings(row.Guid)).Value.Parameters.Single();
+
+            Assert.Equal((90, "5,50", true, "200"), (saved.PayoutPercent, string.Join(",", saved.Autoplay.MaximumSpins), saved.Autoplay.TotalLossLimits.Enabled, string.Join(",", saved.Autoplay.TotalLossLimits.Limits)));
+        }
+
+        [Fact]
+        public async Task SettingsAreRefusedWithAnEmptyLimitOfAnEnabledAutoplayOrANegativeReelTime()
+        {
+            var server = await LogIn();
+            var row = (await LoadGames(server)).Single(game => game.Caption == "Lucky 7");
+            var viewModel = new GameSettingsViewModelFactory(server).Create(CasinoGameClientAppearanceType.Casino, row.Guid, row.Wallet);
+
+            await viewModel.Load();
+
+            viewModel.TotalLossLimits.ValueString = "";
+            Assert.True(viewModel.Validate());
+
+            viewModel.TotalLossLimits.IsChecked = true;
+            Assert.False(viewModel.Validate());
+
+            viewModel.TotalLossLimits.ValueString = "200";
+            viewModel.MaximumSpins.ValueString = "";
+            Assert.False(viewModel.Validate());
+
+            viewModel.MaximumSpins.ValueString = "10";
+            viewModel.MinimumReelSpinTime = -1;
+            Assert.False(viewModel.Validate());
+
+            viewModel.MinimumReelSpinTime = 0;
+            Assert.True(viewModel.Validate());
+        }
+
+        [Fact]
+        public async Task ResetOfAllMachinesEmptiesTheGameBankAndIsOfferedOnlyForLobbyGames()
+        {
+            var server = await LogIn();
+            var rows = await LoadGames(server);
+            var action = new ResetSlotGameAction();
+
+            action.Call(new ActionArgs(new SelectionController(rows.Single(game => game.Caption == "Red"))));
+            Assert.Empty(Application.OpenForms.OfType<ResetSlotGameForm>());
+
+            action.Call(new ActionArgs(new SelectionController(rows.Single(game => game.Caption == "Lucky 7"))));
+
+            using (var form = Application.OpenForms.OfType<ResetSlotGameForm>().Single())
+            {
+                form.Controls.OfType<FlowLayoutPanel>().SelectMany(panel => panel.Controls.OfType<RadioButton>()).Last().Checked = true;
+                form.Controls.OfType<FlowLayoutPanel>().SelectMany(panel => panel.Controls.OfType<Button>()).Single(button => button.Text == "Reset").PerformClick();
+            }
+
+            for (var tries = 0; tries < 100 && (await LoadGames(server)).Single(game => game.Caption == "Lucky 7").GameBank.Value != 0; tries++)
+            {
+                await Task.Delay(50);
+            }
+
+            Assert.Equal(0, (await LoadGames(server)).Single(game => game.Caption == "Lucky 7").GameBank.Value);
         }
 
         [Fact]

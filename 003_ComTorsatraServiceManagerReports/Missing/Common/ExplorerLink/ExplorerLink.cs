@@ -2,42 +2,24 @@ using System;
 using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Common;
 using Com.Torsatra.ServiceManager.ReportsBase;
-using Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators;
 
 namespace Com.Torsatra.ServiceManager.Reports.Common.ExplorerLink
 {
     /// <summary>
-    /// A cell value that opens an object in an explorer; it shows and sorts as its value. A link
-    /// that is not enabled only shows.
+    /// A link value that opens an object in an explorer; a link without an object only shows.
     /// </summary>
-    public class ExplorerLink : IExplorerLink, ILinkValue, IComparable
+    public class ExplorerLink : LinkValue, IExplorerLink
     {
         public ExplorerLink(string explorer, BLGUID guid, IComparable value, bool isEnabled)
+            : base(value, isEnabled && guid != null)
         {
             Explorer = explorer;
             Guid = guid;
-            Value = value;
-            IsEnabled = isEnabled && guid != null;
         }
 
         public string Explorer { get; }
 
         public BLGUID Guid { get; }
-
-        public IComparable Value { get; }
-
-        public bool IsEnabled { get; }
-
-        public int CompareTo(object obj)
-        {
-            var other = (obj as ExplorerLink)?.Value ?? obj;
-            return Value == null ? (other == null ? 0 : -1) : Value.CompareTo(other);
-        }
-
-        public override string ToString()
-        {
-            return Value?.ToString();
-        }
     }
 
     public class PlayerExplorerLink : ExplorerLink

@@ -9,6 +9,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExp
                 // The reports of this folder: their descriptors are added to this list.
                 new ITreeConfigReportItem[]
                 {
+                    new CasinoGamesDescriptor()
                 })
         {
         }
