@@ -62,7 +62,7 @@ namespace ServiceManager.Tests
             return path;
         }
 
-        private static async Task<ServerConnect> LogIn()
+        internal static async Task<ServerConnect> LogIn()
         {
             var server = new ServerConnect("casino-" + Guid.NewGuid(), "http://127.0.0.1:9", new ServerStandIn(SeedPath));
 
@@ -71,7 +71,7 @@ namespace ServiceManager.Tests
             return server;
         }
 
-        private static async Task<List<CasinoGamesReport>> LoadGames(IServer server)
+        internal static async Task<List<CasinoGamesReport>> LoadGames(IServer server)
         {
             var descriptor = new CasinoGamesFolder().ReportTree.OfType<CasinoGamesDescriptor>().Single();
             var result = await SimplifiedServiceCall.AsyncCallTask(descriptor.LoadingMethodId, server, new object[0], descriptor.TargetObjectType);
@@ -140,32 +140,6 @@ namespace ServiceManager.Tests
         }
 
         [Fact]
-        public async Task ResetOfAllMachinesEmptiesTheGameBankAndIsOfferedOnlyForLobbyGames()
-        {
-            var server = await LogIn();
-            var rows = await LoadGames(server);
-            var action = new ResetSlotGameAction();
-
-            action.Call(new ActionArgs(new SelectionController(rows.Single(game => game.Caption == "Red"))));
-            Assert.Empty(Application.OpenForms.OfType<ResetSlotGameForm>());
-
-            action.Call(new ActionArgs(new SelectionController(rows.Single(game => game.Caption == "Lucky 7"))));
-
-            using (var form = Application.OpenForms.OfType<ResetSlotGameForm>().Single())
-            {
-                form.Controls.OfType<FlowLayoutPanel>().SelectMany(panel => panel.Controls.OfType<RadioButton>()).Last().Checked = true;
-                form.Controls.OfType<FlowLayoutPanel>().SelectMany(panel => panel.Controls.OfType<Button>()).Single(button => button.Text == "Reset").PerformClick();
-            }
-
-            for (var tries = 0; tries < 100 && (await LoadGames(server)).Single(game => game.Caption == "Lucky 7").GameBank.Value != 0; tries++)
-            {
-                await Task.Delay(50);
-            }
-
-            Assert.Equal(0, (await LoadGames(server)).Single(game => game.Caption == "Lucky 7").GameBank.Value);
-        }
-
-        [Fact]
         public async Task GameTypesFollowTheServersConstantsBothWays()
         {
             var constants = SessionDataCache.Instance[await LogIn()].Constants;
@@ -187,6 +161,33 @@ namespace ServiceManager.Tests
             Assert.Equal("Casino banners at poker table", new CasinoTabContent("", types.CreateEnum(new TGuid { id = "l1" })).Caption);
             Assert.Equal("Top", new CasinoTabContent("Top", GameClientAppearanceGamesListType.TableBanners).Caption);
             Assert.Null(new CasinoTabContent(null, types.CreateEnum(new TGuid { id = "l0" })).Caption);
+        }
+    }
+
+    [Collection("WinForms")]
+    public class CasinoGameResetTests
+    {
+        [Fact]
+        public void ResetOfAllMachinesEmptiesTheGameBankAndIsOfferedOnlyForLobbyGames()
+        {
+            var server = CasinoGamesTests.LogIn().Result;
+            var rows = CasinoGamesTests.LoadGames(server).Result;
+            var action = new ResetSlotGameAction();
+            using var context = WinFormsContext.Install();
+
+            action.Call(new ActionArgs(new SelectionController(rows.Single(game => game.Caption == "Red"))));
+            Assert.Empty(Application.OpenForms.OfType<ResetSlotGameForm>());
+
+            action.Call(new ActionArgs(new SelectionController(rows.Single(game => game.Caption == "Lucky 7"))));
+
+            var form = Application.OpenForms.OfType<ResetSlotGameForm>().Single();
+            var controls = form.Controls.OfType<FlowLayoutPanel>().SelectMany(panel => panel.Controls.Cast<Control>()).ToList();
+
+            controls.OfType<RadioButton>().Last().Checked = true;
+            controls.OfType<Button>().Single(button => button.Text == "Reset").PerformClick();
+
+            WinFormsContext.WaitFor(() => CasinoGamesTests.LoadGames(server).Result.Single(game => game.Caption == "Lucky 7").GameBank.Value == 0);
+            Assert.True(form.IsDisposed);
         }
     }
 }
