@@ -186,7 +186,7 @@ namespace ServiceManager.Tests
             controls.OfType<RadioButton>().Last().Checked = true;
             controls.OfType<Button>().Single(button => button.Text == "Reset").PerformClick();
 
-            WinFormsContext.WaitFor(() => CasinoGamesTests.LoadGames(server).Result.Single(game => game.Caption == "Lucky 7").GameBank.Value == 0);
+            WinFormsContext.WaitFor(() => Task.Run(() => CasinoGamesTests.LoadGames(server)).Result.Single(game => game.Caption == "Lucky 7").GameBank.Value == 0);
             Assert.True(form.IsDisposed);
         }
     }
