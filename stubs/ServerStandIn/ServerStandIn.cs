@@ -12,6 +12,7 @@ using Com.Torsatra.ServiceManager.CommManagers;
 using Com.Torsatra.ServiceManager.TransportLayer;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using NodaTime;
 
 namespace Com.Torsatra.ServiceManager.StandIn
 {
@@ -25,7 +26,15 @@ namespace Com.Torsatra.ServiceManager.StandIn
     {
         private const BindingFlags Members = BindingFlags.Public | BindingFlags.Instance;
 
-        private static readonly string[] Packs = { "TAvatarsPack", "TAvatarsPackListItem" };
+        /// <summary>
+        /// The one store of avatars packs: the rows of the packs list, which the edited packs are made from.
+        /// </summary>
+        private const string Packs = "TAvatarsPackListItem";
+
+        /// <summary>
+        /// The dates of a pack as edited (local) with the planned dates of its list row (UTC).
+        /// </summary>
+        private static readonly (string Name, string Planned)[] PackDates = { ("publishDate", "plannedPublishDate"), ("archiveDate", "plannedArchiveDate") };
         /// <summary>
         /// Keeps the types of objects held in fields of a base type ("$type" in the seed).
         /// </summary>
@@ -99,8 +108,8 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "GET_PLAYER_NOTIFICATION", Get("TPlayerNotification") },
                 { "GET_ACCESS_RULES", p => Objects("TAccessRuleItem").Where(rule => Key(Member(rule, "userType")) == Key(p[0]) && Keys(Member(rule, "accessAreas")).Intersect(Keys(p[1])).Any()) },
                 { "GET_PLAYER_NOTIFICATION_SENDING_HISTORY", p => Objects("TPlayerNotificationSendingHistoryItem").Where(obj => TryGet(obj, "notification", out var id) && Key(id) == Key(p[0])) },
-                { "GET_AVATARS_PACK_FOR_EDIT", Get("TAvatarsPack") },
-                { "GET_AVATARS_PACKS_LIST", List("TAvatarsPackListItem") },
+                { "GET_AVATARS_PACK_FOR_EDIT", p => Stored(p[0], Packs).Select(PackForEdit) },
+                { "GET_AVATARS_PACKS_LIST", ListPacks },
                 { "GET_AVATARS_PACK_COMBO_CONTENT", FindPacks },
                 { "GET_CASINO_GAMES", List("TCasinoGameConfigAndStats") },
                 { "GET_CASINO_GAME_SETTINGS", Get("TCasinoGameSettings") },
@@ -116,8 +125,8 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "DELETE_EXTERNAL_REMOTE_GAME", Delete("TRemoteGameSettings") },
                 { "SET_PLAYER_NOTIFICATION", SetPlayerNotification },
                 { "CANCEL_PLAYER_NOTIFICATION", CancelPlayerNotification },
-                { "SET_STANDARD_AVATARS_PACK", SetPack },
-                { "SET_SYSTEM_AVATARS_PACK", SetPack },
+                { "SET_STANDARD_AVATARS_PACK", p => SetPack(p[0], false) },
+                { "SET_SYSTEM_AVATARS_PACK", p => SetPack(p[0], true) },
                 { "PUBLISH_AVATARS_PACKS", PublishPacks },
                 { "ARCHIVE_AVATARS_PACKS", p => SetPacksStatus(p[0], "Archived") },
                 { "MERGE_AVATARS_PACK", MergePacks },
@@ -693,28 +702,91 @@ namespace Com.Torsatra.ServiceManager.StandIn
             return packs;
         }
 
+        private static DateTimeZone Zone(object timezone)
+        {
+            return DateTimeZoneProviders.Tzdb[(string)Member(timezone, "id")];
+        }
+
+        /// <summary>
+        /// A local time of the time zone (a TTimeZone) in UTC; null stays null.
+        /// </summary>
+        private static object Utc(object local, object timezone)
+        {
+            return local == null ? null : (object)LocalDateTime.FromDateTime((DateTime)local).InZoneLeniently(Zone(timezone)).ToDateTimeUtc();
+        }
+
+        private IEnumerable<object> PacksNamed(string mask)
+        {
+            return Objects(Packs).Where(pack => ((string)Member(pack, "name") ?? string.Empty).IndexOf(mask ?? string.Empty, StringComparison.OrdinalIgnoreCase) >= 0);
+        }
+
         /// <summary>
         /// Packs whose name contains the mask, published ones only if asked, at most as many as asked.
         /// </summary>
         private IEnumerable<object> FindPacks(object[] p)
         {
-            return Objects("TAvatarsPack")
-                .Where(pack => ((string)Member(pack, "name") ?? string.Empty).IndexOf((string)p[0] ?? string.Empty, StringComparison.OrdinalIgnoreCase) >= 0)
+            return PacksNamed((string)p[0])
                 .Where(pack => !(bool)p[1] || Key(Member(pack, "status")) == PackStatus("Published")?.id)
-                .Take((int)p[2]);
+                .Take((int)p[2])
+                .Select(PackForEdit);
         }
 
         /// <summary>
-        /// Saves a pack as Set does, but the server keeps its status (a new one is unpublished) and
-        /// gives its new avatars and their files ids.
+        /// The packs whose name contains the filter's name, of the filter's statuses if it names any;
+        /// the report's filter reaches the server as its transport filter (GetTransport).
         /// </summary>
-        private IEnumerable<object> SetPack(object[] p)
+        private IEnumerable<object> ListPacks(object[] p)
         {
-            var pack = GiveIds(p[0], "avatars[*]", "avatars[*].image");
+            var filter = p.FirstOrDefault();
 
-            Put(pack, "status", Member(Stored(Id(pack), "TAvatarsPack").FirstOrDefault(), "status") ?? PackStatus("Unpublished"));
+            filter = filter?.GetType().GetMethod("GetTransport", Type.EmptyTypes)?.Invoke(filter, null) ?? filter;
+            var statuses = Keys(Member(filter, "statuses"));
 
-            return Set(new[] { pack });
+            return PacksNamed((string)Member(filter, "name")).Where(pack => statuses.Count == 0 || statuses.Contains(Key(Member(pack, "status"))));
+        }
+
+        /// <summary>
+        /// A stored pack as it is edited: its planned dates (else its actual ones) as local times of its time zone.
+        /// </summary>
+        private static object PackForEdit(object item)
+        {
+            var pack = JToken.FromObject(item, Json).ToObject(FindType("TAvatarsPack"), Json);
+            var zone = Zone(Member(item, "timezone"));
+
+            foreach (var (name, planned) in PackDates)
+            {
+                var utc = (DateTime?)Member(item, planned) ?? (DateTime?)Member(item, name);
+
+                Put(pack, name, utc == null ? null : (object)Instant.FromDateTimeUtc(DateTime.SpecifyKind(utc.Value, DateTimeKind.Utc)).InZone(zone).ToDateTimeUnspecified());
+            }
+
+            return pack;
+        }
+
+        /// <summary>
+        /// Saves an edited pack as a row of the packs list: its local dates become the planned UTC
+        /// ones, the server keeps its status (a new one is unpublished) and actual dates, counts its
+        /// avatars, notes the editor and gives its new avatars and their files ids.
+        /// </summary>
+        private IEnumerable<object> SetPack(object edited, bool system)
+        {
+            var pack = GiveIds(edited, "avatars[*]", "avatars[*].image");
+            var stored = Stored(Id(pack), Packs).FirstOrDefault();
+            var item = JToken.FromObject(pack, Json).ToObject(FindType(Packs), Json);
+
+            foreach (var (name, planned) in PackDates)
+            {
+                Put(item, planned, Utc(Member(pack, name), Member(pack, "timezone")));
+                Put(item, name, Member(stored, name));
+            }
+
+            Put(item, "status", Member(stored, "status") ?? PackStatus("Unpublished"));
+            Put(item, "total", (Member(pack, "avatars") as Array)?.Length ?? 0);
+            Put(item, "system", system);
+            Put(item, "lastEdited", DateTime.UtcNow);
+            Put(item, "lastEditor", new { name = current?.user });
+
+            return Set(new[] { item });
         }
 
         /// <summary>
@@ -724,10 +796,12 @@ namespace Com.Torsatra.ServiceManager.StandIn
         {
             var guids = Member(p[0], "guids");
 
-            foreach (var pack in Stored(guids, "TAvatarsPack"))
+            foreach (var pack in Stored(guids, Packs))
             {
-                Put(pack, "archiveDate", Member(p[0], "archiveDate"));
-                Put(pack, "timezone", Member(p[0], "timezone") ?? Member(pack, "timezone"));
+                var timezone = Member(p[0], "timezone") ?? Member(pack, "timezone");
+
+                Put(pack, "timezone", timezone);
+                Put(pack, "plannedArchiveDate", Utc(Member(p[0], "archiveDate"), timezone));
             }
 
             return SetPacksStatus(guids, "Published");
@@ -740,16 +814,13 @@ namespace Com.Torsatra.ServiceManager.StandIn
         {
             var ids = Keys(p[0]);
 
-            foreach (var type in Packs)
-            {
-                var packs = ids.SelectMany(id => Stored(id, type)).ToList();
+            var packs = ids.SelectMany(id => Stored(id, Packs)).ToList();
 
-                if (packs.Count > 1)
-                {
-                    Put(packs[0], "avatars", packs.SelectMany(pack => (IEnumerable<object>)Member(pack, "avatars") ?? new object[0]).ToList());
-                    Put(packs[0], "total", packs.Sum(pack => (int?)Member(pack, "total") ?? 0));
-                    Objects(type).RemoveAll(packs.Skip(1).Contains);
-                }
+            if (packs.Count > 1)
+            {
+                Put(packs[0], "avatars", packs.SelectMany(pack => (IEnumerable<object>)Member(pack, "avatars") ?? new object[0]).ToList());
+                Put(packs[0], "total", packs.Sum(pack => (int?)Member(pack, "total") ?? 0));
+                Objects(Packs).RemoveAll(packs.Skip(1).Contains);
             }
 
             return Stored(ids.FirstOrDefault(), Packs);
@@ -761,7 +832,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
         private IEnumerable<object> SetPredefinedAvatars(object[] p)
         {
             var type = FindType("TPredefinedAvatarsSettingsPack");
-            var settings = Keys(Member(p[0], "packIds")).SelectMany(id => Stored(id, "TAvatarsPack")).Select(pack =>
+            var settings = Keys(Member(p[0], "packIds")).SelectMany(id => Stored(id, Packs)).Select(pack =>
             {
                 var item = JToken.FromObject(pack).ToObject(type);
 

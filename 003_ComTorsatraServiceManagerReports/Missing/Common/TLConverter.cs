@@ -5,6 +5,7 @@ using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.Reports.Common.Languages;
 using Com.Torsatra.ServiceManager.Reports.Common.ServerConstants;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Common;
+using Com.Torsatra.ServiceManager.ReportsBase.Selectors;
 using Com.Torsatra.ServiceManager.TransportLayer;
 
 namespace Com.Torsatra.ServiceManager.Reports.Common
@@ -47,6 +48,14 @@ namespace Com.Torsatra.ServiceManager.Reports.Common
         public static TGuid[] PrepareGUIDArray(IEnumerable<BLBase> objects)
         {
             return PrepareGuidArray(objects.Select(obj => obj.Guid));
+        }
+
+        /// <summary>
+        /// The chosen ids of the selector; null when there is no selector.
+        /// </summary>
+        public static TGuid[] PrepareGUIDArray(IBaseMultiSelector<BLBaseGUID> selector)
+        {
+            return selector?.GetSelectedIds().PrepareGUIDArray();
         }
 
         /// <summary>

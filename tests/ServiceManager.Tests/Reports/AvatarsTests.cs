@@ -14,6 +14,7 @@ using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Avatars.Pack.View
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Avatars.Statistics.View;
 using Com.Torsatra.ServiceManager.ReportsBase;
 using Com.Torsatra.ServiceManager.ReportsBase.Nodes;
+using Com.Torsatra.ServiceManager.ReportsBase.Selectors;
 using Com.Torsatra.ServiceManager.StandIn;
 using Com.Torsatra.ServiceManager.TransportLayer;
 using Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators;
@@ -59,7 +60,6 @@ namespace ServiceManager.Tests
                       { "group": "AvatarTypeIds", "name": "System", "id": { "id": "t2" } } ],
                     "TDictionary": [ { "name": "DYID_AVATARS_PACK_STATUS", "items": [ { "id": { "id": "s1" }, "value": "Published" } ] } ],
                     "{{typeof(TAvatarsPackListItem).FullName}}": [ {{Pack("p1", "Animals", "s1", false)}}, {{Pack("p2", "Cars", "s0", false)}}, {{Pack("p3", "Default", "s1", true)}} ],
-                    "TAvatarsPack": [ {{Pack("p1", "Animals", "s1", false)}}, {{Pack("p2", "Cars", "s0", false)}}, {{Pack("p3", "Default", "s1", true)}} ],
                     "TAvatarUsageStats": [
                       { "avatarId": { "id": "a-p1" }, "avatarType": { "id": "t1" }, "pack": "Animals", "setByPlayer": 5, "setBySystem": 2, "setByAdministrator": 1 },
                       { "avatarId": { "id": "none" }, "avatarType": { "id": "t2" }, "setBySystem": 7 },
@@ -80,10 +80,13 @@ namespace ServiceManager.Tests
             return server;
         }
 
-        private static async Task<List<AvatarsPacksReport>> LoadPacks(IServer server)
+        private static async Task<List<AvatarsPacksReport>> LoadPacks(IServer server, Action<AvatarsPacksReportFilter> setFilter = null)
         {
             var descriptor = new AvatarsPacksDescriptor();
-            var result = await SimplifiedServiceCall.AsyncCallTask(descriptor.LoadingMethodId, server, new object[0], descriptor.TargetObjectType);
+            var filter = (AvatarsPacksReportFilter)Activator.CreateInstance(descriptor.FilterReportType, server);
+
+            setFilter?.Invoke(filter);
+            var result = await SimplifiedServiceCall.AsyncCallTask(descriptor.LoadingMethodId, server, new object[] { filter }, descriptor.TargetObjectType);
 
             Assert.True(result.IsLoaded);
 
@@ -120,6 +123,20 @@ namespace ServiceManager.Tests
         }
 
         [Fact]
+        public async Task PacksListKeepsThePacksOfTheFiltersNameAndStatuses()
+        {
+            var server = await LogIn();
+            var packs = await LoadPacks(server, filter =>
+            {
+                filter.PackName = " A ";
+                filter.Status = new ListSelector();
+                filter.Status.SelectItems(new[] { new BLBaseGUID("s1") });
+            });
+
+            Assert.Equal(new[] { "Animals", "Default" }, packs.Select(pack => pack.AvatarsPackName));
+        }
+
+        [Fact]
         public async Task CreatedPackKeepsItsScheduleAndIsPublishedThenArchived()
         {
             var server = await LogIn();
@@ -129,6 +146,8 @@ namespace ServiceManager.Tests
             pack.SetAvatars(new[] { new AvatarContent("owl.png", new FileStorageItem("owl.png", new byte[] { 1, 2 })) });
 
             Assert.True(await repository.SetStandard(pack));
+            var row = Assert.Single(await LoadPacks(server), listed => listed.AvatarsPackName == "Birds");
+            Assert.Equal((Instant.FromUtc(2030, 3, 1, 8, 30), 1, false), (row.PlannedPublishInstant, row.Total, row.IsSystem));
 
             var found = Assert.Single((await repository.Find("bir", false, 10)).Value);
             var created = (await repository.Get(found.Id)).Value;

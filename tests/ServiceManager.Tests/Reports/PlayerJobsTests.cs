@@ -53,9 +53,8 @@ namespace ServiceManager.Tests
                       { "name": "DYID_AVATAR_STATUS", "items": [ { "id": { "id": "a-awaiting" }, "value": "Awaiting" }, { "id": { "id": "a-approved" }, "value": "Approved" } ] },
                       { "name": "DYID_AVATARS_PACK_STATUS", "items": [ { "id": { "id": "s0" }, "value": "Unpublished" }, { "id": { "id": "s1" }, "value": "Published" },
                         { "id": { "id": "s2" }, "value": "Archived" }, { "id": { "id": "s3" }, "value": "Deleted" } ] } ],
-                    "TAvatarsPack": [ { "guid": { "id": "p1" }, "name": "Animals", "status": { "id": "s1" }, "timezone": { "id": "Europe/Paris" }, "publishDate": "2024-05-01T08:00:00", "plannedPublishDate": "2024-05-01T06:00:00Z", "avatars": [] },
+                    "TAvatarsPackListItem": [ { "guid": { "id": "p1" }, "name": "Animals", "status": { "id": "s1" }, "timezone": { "id": "Europe/Paris" }, "publishDate": "2024-05-01T08:00:00", "plannedPublishDate": "2024-05-01T06:00:00Z", "avatars": [] },
                       { "guid": { "id": "p2" }, "name": "Cars", "status": { "id": "s0" }, "timezone": { "id": "Europe/Paris" }, "publishDate": "2024-05-01T08:00:00", "plannedPublishDate": "2024-05-01T06:00:00Z", "avatars": [] } ],
-                    "TAvatarsPackListItem": [ { "guid": { "id": "p1" }, "name": "Animals", "status": { "id": "s1" } }, { "guid": { "id": "p2" }, "name": "Cars", "status": { "id": "s0" } } ],
                     "TPredefinedAvatarsSettingsPack": [ { "guid": { "id": "p1" }, "name": "Animals", "status": { "id": "s1" }, "avatars": [] } ],
                     "TUser": [
                       { "guid": { "id": "u-admin" }, "name": "admin" },

@@ -10,8 +10,7 @@ using Com.Torsatra.ServiceManager.ReportsBase.Permissions;
 namespace Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer.PlayerControl
 {
     /// <summary>
-    /// The avatars packs; opening a row edits or views the pack. Loaded without a filter until
-    /// AvatarsPacksReportFilter compiles (it needs ListSelector and DictionarySelector).
+    /// The avatars packs, filtered by name and status; opening a row edits or views the pack.
     /// </summary>
     public class AvatarsPacksDescriptor : ReportDescriptor, ITreeConfigReportItem
     {
@@ -23,7 +22,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExp
 
         public override Type TargetObjectType => typeof(AvatarsPacksReport);
 
-        public override Type FilterReportType => typeof(BLEmptyFilter);
+        public override Type FilterReportType => typeof(AvatarsPacksReportFilter);
 
         public override PermissionsInfo PermissionsInfo => new PermissionsInfo("Avatars packs (Server Explorer)");
 
