@@ -28,7 +28,7 @@ namespace ServiceManager.Tests
                       { "group": "RegistrationFieldStatus", "name": "Required", "id": { "id": "r" } }, { "group": "RegistrationFieldStatus", "name": "NotEditable", "id": { "id": "n" } },
                       { "group": "AvatarsPackStatusIds", "name": "Unpublished", "id": { "id": "s0" } }, { "group": "AvatarsPackStatusIds", "name": "Published", "id": { "id": "s1" } } ],
                     "TDictionary": [ { "name": "DYID_PASSWORD_STRENGTH", "items": [ { "id": { "id": "weak" }, "value": "Weak" }, { "id": { "id": "strong" }, "value": "Strong" } ] } ],
-                    "TAvatarsPack": [ { "guid": { "id": "p1" }, "name": "Animals", "status": { "id": "s1" } } ],
+                    "TAvatarsPackListItem": [ { "guid": { "id": "p1" }, "name": "Animals", "status": { "id": "s1" }, "timezone": { "id": "Europe/Paris" } } ],
                     "TRegistrationSettings": [ { "faces": "web", "passwordStrengthThreshold": { "id": "weak" }, "minPasswdLength": 6, "avatarsPacks": [ { "id": "p1" } ],
                       "fields": [
                         { "name": "email", "changeable": true, "registrationStatus": { "id": "o" }, "profileStatus": { "id": "o" },
