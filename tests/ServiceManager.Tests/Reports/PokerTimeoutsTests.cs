@@ -9,12 +9,65 @@ using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.Reports.Reports.Common.FileStorage;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Settings.Timeouts;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Settings.Timeouts.View;
+using Com.Torsatra.ServiceManager.Reports.Common;
+using Com.Torsatra.ServiceManager.Reports.Reports.Global.Tools.Templates.TemplatesList;
 using Xunit;
 
 namespace ServiceManager.Tests
 {
     public class PokerTimeoutsTests
     {
+        [Fact]
+        public async Task OtherSettingsEditSavesTheTimeoutsAndRefusesNegativeTimesAnEquityOver100AndNoReminderPeriod()
+        {
+            var seed = Path.GetTempFileName();
+
+            File.WriteAllText(seed, """
+                {
+                  "operators": [ { "user": "admin", "password": "secret" } ],
+                  "features": [ "TICKETS", "EMAIL_NOTIFICATION", "ALL_IN_CASHOUT" ],
+                  "objects": {
+                    "TCommonGameConfig": [ {
+                      "timeConfig": { "delayBetweenHandsMillis": 1500 }, "animationConfigs": { "bustedKo": { "timeMillis": 2500 }, "bustedNonKo": {}, "bombPot": {} }, "allInCashoutPlayerEquity": 0.25,
+                      "ticketExpirationReminderConfig": { "period": 3, "periodUnit": { "id": "day" }, "template": { "id": { "id": "t1" }, "name": "Reminder" } } } ]
+                  }
+                }
+                """);
+            var server = new ServerConnect("timeouts-" + Guid.NewGuid(), "local", new ServerStandIn(seed));
+
+            Assert.True(await server.Login("admin", "secret"));
+
+            var descriptor = new PokerGamesFolder().ReportTree.OfType<PokerTimeoutsSettingsDescriptor>().Single();
+            var viewModel = new PokerTimeoutsSettingsViewModel(new TimeoutsSettingsRepository(server), new MessageTemplateNavigationService(server), new FeaturesService(server), new SessionContext(server));
+            var saved = new TaskCompletionSource<bool>();
+
+            Assert.Equal(typeof(EditPokerTimeoutsSettingsAction), descriptor.DefaultActionType);
+            viewModel.Saved += saved.SetResult;
+            await viewModel.Load();
+
+            var delay = viewModel.Timeouts.Single(timeout => timeout.Caption == "Delay between hands");
+
+            Assert.Equal((1.5m, 25m, 3), (delay.Seconds, viewModel.AllInCashoutPlayerEquity, viewModel.ReminderPeriod));
+
+            delay.Seconds = -1;
+            viewModel.AllInCashoutPlayerEquity = 101;
+            viewModel.ReminderPeriod = 0;
+
+            Assert.False(viewModel.Validate());
+            Assert.Equal((1, 1, 1), (delay.GetErrors(nameof(delay.Seconds)).Count, viewModel.GetErrors(nameof(viewModel.AllInCashoutPlayerEquity)).Count, viewModel.GetErrors(nameof(viewModel.ReminderPeriod)).Count));
+
+            delay.Seconds = 4;
+            viewModel.AllInCashoutPlayerEquity = 40;
+            viewModel.ReminderPeriod = 5;
+            viewModel.SaveCommand.Execute(null);
+
+            Assert.True(await saved.Task);
+
+            var row = (BLPokerTimeoutsSettings)(await SimplifiedServiceCall.AsyncCallTask(descriptor.LoadingMethodId, server, new object[0], descriptor.TargetObjectType)).Objects.Single();
+
+            Assert.Equal((TimeSpan.FromSeconds(4), 5), (row.DelayBetweenHands, row.Notification.Period));
+        }
+
         [Fact]
         public void KoAnimationUploadsAtOnceResetsToTheDefaultAndSavesItsTimeInSeconds()
         {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.CommManagers;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Settings.Timeouts;
@@ -21,5 +22,9 @@ namespace Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExp
         public override Type FilterReportType => typeof(BLEmptyFilter);
 
         public override PermissionsInfo PermissionsInfo => new PermissionsInfo("Other settings (Server Explorer)");
+
+        public override IList<ITreeConfigActionItem> ActionTree => new ITreeConfigActionItem[] { new EditPokerTimeoutsSettingsAction() };
+
+        public override Type DefaultActionType => typeof(EditPokerTimeoutsSettingsAction);
     }
 }
