@@ -81,6 +81,7 @@ namespace Com.Torsatra.ServiceManager.CommManagers
         public static readonly MethodId GET_CASINO_GAMES = Id("Get casino games");
         public static readonly MethodId GET_CASINO_GAME_SETTINGS = Id("Get casino game settings");
         public static readonly MethodId SET_CASINO_GAME_SETTINGS = Id("Set casino game settings");
+        public static readonly MethodId GET_GAME_CLIENT_APPEARANCE_GAMES_LISTS = Id("Get games lists appearance");
         public static readonly MethodId GET_GAME_CLIENT_APPEARANCE_GAMES_LIST_CONFIG = Id("Get games list appearance");
         public static readonly MethodId SET_GAME_CLIENT_APPEARANCE_GAMES_LIST_CONFIG = Id("Set games list appearance");
         public static readonly MethodId GET_GAME_CLIENT_APPEARANCE_SELECT_GAMES = Id("Get games to select for appearance");

@@ -115,6 +115,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "GET_CASINO_GAME_SETTINGS", Get("TCasinoGameSettings") },
                 { "RESET_GAME_MACHINES", ResetGameMachines },
                 { "GET_REMOTE_GAME", Get("TRemoteGameSettings") },
+                { "GET_GAME_CLIENT_APPEARANCE_GAMES_LISTS", GamesLists },
                 { "GET_GAME_CLIENT_APPEARANCE_GAMES_LIST_CONFIG", ByFace("TGamesClientAppearanceGamesListConfig") },
                 { "GET_GAME_CLIENT_APPEARANCE_SELECT_GAMES", ByFace("TGameClientAppearanceSelectGames") },
                 { "GET_GAME_CLIENT_APPEARANCE_GAME", p => ((IEnumerable)Member(p[0], "ids")).Cast<object>().SelectMany(id => Objects("TGameClientAppearanceGame").Where(game => SameGame(game, JObject.FromObject(id)))) },
@@ -1004,6 +1005,33 @@ namespace Com.Torsatra.ServiceManager.StandIn
             }
 
             return new[] { game };
+        }
+
+        /// <summary>
+        /// A row for each lobby tab and the table banners of each face's games list config: its
+        /// name (the first), type, number of games and their images.
+        /// </summary>
+        private IEnumerable<object> GamesLists(object[] p)
+        {
+            var type = FindType("TGameClientAppearanceGamesListItem");
+
+            return Objects("TGamesClientAppearanceGamesListConfig").Select(JObject.FromObject).SelectMany(config =>
+                (config["tabs"] as JArray ?? new JArray()).Select(list => (list, kind: "LobbyTab")).Append((list: config["banners"], kind: "TableBanners"))
+                    .Where(item => item.list is JObject)
+                    .Select(item =>
+                    {
+                        var games = (item.list["games"] as JArray ?? new JArray()).ToList();
+
+                        return new JObject
+                        {
+                            ["guid"] = item.list["guid"],
+                            ["face"] = config["face"],
+                            ["name"] = item.list.SelectToken("names[0].value"),
+                            ["type"] = JObject.FromObject(Constant("GameClientAppearanceGamesListTypeId", item.kind).id),
+                            ["totalGames"] = games.Count,
+                            ["images"] = new JArray(games.Select(game => game["image"]).Where(image => image is JObject))
+                        }.ToObject(type);
+                    })).ToList();
         }
 
         /// <summary>

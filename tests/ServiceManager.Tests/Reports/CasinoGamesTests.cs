@@ -44,7 +44,14 @@ namespace ServiceManager.Tests
                       { "group": "RemoteGameTypeIds", "name": "External", "id": { "id": "r3" } },
                       { "group": "GamesConfigOptions", "name": "MachineLobby", "id": { "id": "o1" } },
                       { "group": "GamesConfigOptions", "name": "RoomLobby", "id": { "id": "o2" } } ],
-                    "TDictionary": [ { "name": "DYID_WALLET_TYPES", "items": [ { "id": { "id": "w1" }, "value": "USD" } ] } ],
+                    "TDictionary": [ { "name": "DYID_WALLET_TYPES", "items": [ { "id": { "id": "w1" }, "value": "USD" } ] },
+                                     { "name": "DYID_LANGUAGES", "items": [ { "id": { "id": "en" }, "value": "English" }, { "id": { "id": "de" }, "value": "German" } ] } ],
+                    "TGameClientAppearanceGame": [ { "id": "g1", "type": { "id": "a0" }, "name": "Lucky 7", "category": { "id": "c1" } },
+                                                   { "id": "g2", "type": { "id": "a0" }, "name": "Red", "category": { "id": "c1" } } ],
+                    "TGamesClientAppearanceGamesListConfig": [ { "face": "Brand",
+                      "tabs": [ { "guid": { "id": "t1" }, "names": [ { "language": { "code": "en" }, "value": "Top" } ], "games": [ { "id": "g1", "type": { "id": "a0" }, "name": "Lucky 7" } ] } ],
+                      "banners": { "guid": { "id": "b1" }, "games": [ ] } } ],
+                    "TGameClientAppearanceSelectGames": [ { "face": "Brand", "groups": [ { "groupName": "Casino", "games": [ { "id": "g2", "caption": "Red", "type": { "id": "a0" }, "face": "Brand" } ] } ] } ],
                     "TGamesConfig": [ {
                       "casinoGames": [ { "name": "slots", "filterCategory": { "id": "c1" }, "options": [ { "id": "o1" } ] },
                                        { "name": "roulette", "filterCategory": { "id": "c1" } } ],
@@ -137,6 +144,44 @@ namespace ServiceManager.Tests
 
             viewModel.MinimumReelSpinTime = 0;
             Assert.True(viewModel.Validate());
+        }
+
+        [Fact]
+        public async Task LobbyTabGetsAnOfferedGameAndANewNameButNotAnEmptyOne()
+        {
+            var server = await LogIn();
+            var descriptor = new CasinoGamesFolder().ReportTree.OfType<CasinoGameAppearanceDescriptor>().Single();
+
+            async Task<List<(string, string, int)>> LoadTabs() => (await SimplifiedServiceCall.AsyncCallTask(descriptor.LoadingMethodId, server, new object[0], descriptor.TargetObjectType))
+                .Objects.Cast<CasinoGameAppearanceReport>().Select(row => (row.Face, row.CasinoTab.Caption, row.Total)).ToList();
+
+            Assert.Equal(new[] { ("Brand", "Top", 1), ("Brand", "Casino banners at poker table", 0) }, await LoadTabs());
+
+            var top = new CasinoTabContent("Top", GameClientAppearanceGamesListType.LobbyTab);
+            var viewModel = new ManageCasinoTabViewModel("Brand", top, new SessionContext(server), new CasinoGameAppearancesRepository(server), new GameSettingsViewModelFactory(server));
+
+            await viewModel.Load();
+            viewModel.GameToAdd = viewModel.GameGroups.Single().GameIds.Single();
+            viewModel.AddGameCommand.Execute(null);
+
+            for (var tries = 0; tries < 100 && viewModel.Games.Count < 2; tries++)
+            {
+                await Task.Delay(50);
+            }
+
+            Assert.Equal(new[] { "Lucky 7", "Red" }, viewModel.Games.Select(game => game.Name));
+
+            viewModel.Names[0].Name = " ";
+            Assert.False(viewModel.Validate());
+
+            viewModel.Names[1].Name = "Oben";
+            var saved = new TaskCompletionSource<bool>();
+
+            viewModel.Saved += saved.SetResult;
+            viewModel.SaveCommand.Execute(null);
+            Assert.True(await saved.Task);
+
+            Assert.Equal(("Brand", "Oben", 2), (await LoadTabs())[0]);
         }
 
         [Fact]

@@ -9,7 +9,8 @@ namespace Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExp
                 // The reports of this folder: their descriptors are added to this list.
                 new ITreeConfigReportItem[]
                 {
-                    new CasinoGamesDescriptor()
+                    new CasinoGamesDescriptor(),
+                    new CasinoGameAppearanceDescriptor()
                 })
         {
         }
