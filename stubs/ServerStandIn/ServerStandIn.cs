@@ -74,6 +74,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "GET_DICTIONARIES", List("TDictionary") },
                 { "FIND_USERS_BY_LOGIN", FindUsers },
                 { "GET_GAMES_CONFIG", List("TGamesConfig") },
+                { "GET_CLUB_GAMES", p => Objects("TClubGame").Where(game => Keys(Member(game, "wallets")).Contains(Key(p[0]))) },
                 { "GET_PLAYER_LEVEL_NAMES", List("TPlayerLevelNames") },
                 { "GET_ACC_CLUB_GAMES_BALANCE", List("TAccCasinoBalance") },
                 { "GET_ACC_SUMMARY", List("TAccSummary") },

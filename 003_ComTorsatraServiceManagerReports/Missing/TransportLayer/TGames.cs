@@ -26,6 +26,14 @@ namespace Com.Torsatra.ServiceManager.TransportLayer
     {
     }
 
+    /// <summary>
+    /// A club game the server offers in the wallets it is asked for.
+    /// </summary>
+    public class TClubGame : TBaseClubGame
+    {
+        public TGuid[] wallets;
+    }
+
     public class TOFCPokerGame : TBaseClubGame
     {
     }
