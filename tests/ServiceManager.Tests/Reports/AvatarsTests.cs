@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
@@ -17,6 +18,7 @@ using Com.Torsatra.ServiceManager.ReportsBase.Nodes;
 using Com.Torsatra.ServiceManager.ReportsBase.Selectors;
 using Com.Torsatra.ServiceManager.StandIn;
 using Com.Torsatra.ServiceManager.TransportLayer;
+using Com.Torsatra.ServiceManager.UIComponents;
 using Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators;
 using NodaTime;
 using Xunit;
@@ -120,6 +122,23 @@ namespace ServiceManager.Tests
 
             Assert.Equal(2, merged.Total);
             Assert.Equal(new[] { "a-p1", "a-p2" }, pack1.Value.Avatars.Select(avatar => avatar.Id.Value));
+        }
+
+        [Fact]
+        public async Task GridShowsPacksAsTheirPropertiesDescriptorSays()
+        {
+            var server = await LogIn();
+
+            Assert.True(await new AvatarsPackRepository(server).Publish(new PublishAvatarPacksArgs(new[] { new BLBaseGUID("p1") }, true, new LocalDateTime(2099, 1, 1, 0, 0), Paris)));
+            var packs = await LoadPacks(server);
+            var grid = new GridNavigatorViewModel();
+
+            grid.ShowList(packs, typeof(AvatarsPacksReport));
+            var columns = grid.ReportGrid.Columns.ToDictionary(column => column.FieldName);
+
+            Assert.Equal(new Color?[] { UserColors.GrayColor, null }, packs.Take(2).Select(columns[nameof(AvatarsPacksReport.ArchiveDate)].GetColor));
+            Assert.Equal(("AvatarsResources.xaml", "AvatarsListTemplate"), (columns[nameof(AvatarsPacksReport.Avatars)].ResourceName, columns[nameof(AvatarsPacksReport.Avatars)].ValueTemplateKey));
+            Assert.Null(columns[nameof(AvatarsPacksReport.Total)].ValueTemplateKey);
         }
 
         [Fact]

@@ -1,18 +1,22 @@
 using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
+using Com.Torsatra.ServiceManager.BaseUI.Property;
 using Com.Torsatra.ServiceManager.Helpers;
 using Com.Torsatra.ServiceManager.ReportsBase;
 
 namespace Com.Torsatra.ServiceManager.Reports.Base.Property
 {
     /// <summary>
-    /// The column descriptions of one report row type, set up by Configure.
+    /// The column descriptions of one report row type, set up by Configure (on the first look-up
+    /// when nobody called it before).
     /// </summary>
     public abstract class ReportObjectPropertiesDescriptor<TReport> : IReportObjectPropertiesDescriptor
         where TReport : BLReportBase
     {
         private readonly Dictionary<string, IReportPropertyDescriptor> properties = new Dictionary<string, IReportPropertyDescriptor>();
+
+        private bool configured;
 
         public bool DoNotCollapseRow { get; private set; }
 
@@ -30,8 +34,19 @@ namespace Com.Torsatra.ServiceManager.Reports.Base.Property
         /// </summary>
         public IReportPropertyDescriptor GetPropertyDescriptor(string propertyName)
         {
+            if (!configured)
+            {
+                configured = true;
+                Configure();
+            }
+
             properties.TryGetValue(propertyName, out var descriptor);
             return descriptor;
+        }
+
+        IObjectPropertyDescriptor IObjectPropertiesDescriptor.GetObjectPropertyDescriptor(string propertyName)
+        {
+            return GetPropertyDescriptor(propertyName);
         }
 
         protected static DateTime GetLocalDateTime(DateTime utc)

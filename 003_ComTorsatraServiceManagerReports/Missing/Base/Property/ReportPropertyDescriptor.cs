@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using Com.Torsatra.ServiceManager.BaseUI.Property;
 using Com.Torsatra.ServiceManager.Reports.Base.Property.Formatters;
 
 namespace Com.Torsatra.ServiceManager.Reports.Base.Property
@@ -120,7 +121,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Base.Property
             return this;
         }
 
-        public object FormatValue(object value, BLReportBase report)
+        public object FormatValue(object value, object report)
         {
             return valueFormatter == null ? value : valueFormatter((T)value, (TReport)report);
         }
@@ -130,7 +131,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Base.Property
             return descriptionFormatter?.Invoke((T)value, (TReport)report);
         }
 
-        public Color? GetColor(object value, BLReportBase report)
+        public Color? GetColor(object value, object report)
         {
             return colorFormatter?.Invoke((T)value, (TReport)report);
         }
@@ -156,12 +157,8 @@ namespace Com.Torsatra.ServiceManager.Reports.Base.Property
     /// <summary>
     /// What the grid asks of a column description.
     /// </summary>
-    public interface IReportPropertyDescriptor
+    public interface IReportPropertyDescriptor : IObjectPropertyDescriptor
     {
-        string ResourceName { get; }
-
-        string ValueTemplateKey { get; }
-
         bool IsHtml { get; }
 
         bool IsMemo { get; }
@@ -170,11 +167,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Base.Property
 
         bool IsRightIcon { get; }
 
-        object FormatValue(object value, BLReportBase report);
-
         string FormatDescription(object value, BLReportBase report);
-
-        Color? GetColor(object value, BLReportBase report);
 
         Color? GetBackgroundColor(BLReportBase report);
 

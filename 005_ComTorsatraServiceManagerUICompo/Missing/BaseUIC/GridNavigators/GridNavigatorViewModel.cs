@@ -97,7 +97,7 @@ namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators
         {
             CardFields = ReportColumn.FromType(row.GetType(), hiddenProperties)
                 .Where(column => column.Visible)
-                .Select(column => new KeyValuePair<string, object>(column.Caption, row.GetType().GetProperty(column.FieldName).GetValue(row)))
+                .Select(column => new KeyValuePair<string, object>(column.Caption, column.GetValue(row)))
                 .ToList();
             SetCard(row);
         }

@@ -1,8 +1,15 @@
+using System;
+using System.Collections;
 using System.ComponentModel;
+using System.Globalization;
+using System.IO;
 using System.Linq;
+using System.Resources;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Data;
 using System.Windows.Input;
+using System.Windows.Media;
 using System.Windows.Media;
 using DevExpress.Xpf.Grid;
 
@@ -54,11 +61,62 @@ namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators.Grid.W
                     FieldName = column.FieldName,
                     Header = column.Caption,
                     AllowEditing = false,
-                    Visibility = column.Visible ? Visibility.Visible : Visibility.Collapsed
+                    Visibility = column.Visible ? Visibility.Visible : Visibility.Collapsed,
+                    CellTemplate = CellTemplate(column)
                 };
                 GridControl.Columns.Add(gridColumn);
                 TableView.Columns.Add(gridColumn);
             }
+        }
+
+        /// <summary>
+        /// A described column's cell: the template of its resource over the formatted value, else
+        /// the formatted text in its colour; null shows the value as it is.
+        /// </summary>
+        private static DataTemplate CellTemplate(ReportColumn column)
+        {
+            if (!column.IsDescribed)
+            {
+                return null;
+            }
+
+            FrameworkElementFactory cell;
+
+            if (column.ValueTemplateKey != null)
+            {
+                cell = new FrameworkElementFactory(typeof(ContentPresenter));
+                cell.SetValue(ContentPresenter.ContentTemplateProperty, LoadTemplate(column));
+                cell.SetBinding(ContentPresenter.ContentProperty, new Binding(nameof(GridCellData.Data)) { Converter = new CellConverter(row => new CellValue(column.GetValue(row))) });
+            }
+            else
+            {
+                cell = new FrameworkElementFactory(typeof(TextBlock));
+                cell.SetBinding(TextBlock.TextProperty, new Binding(nameof(GridCellData.Data)) { Converter = new CellConverter(column.GetValue) });
+                cell.SetBinding(TextBlock.ForegroundProperty, new Binding(nameof(GridCellData.Data)) { Converter = new CellConverter(row => ToBrush(column.GetColor(row))) });
+            }
+
+            return new DataTemplate { VisualTree = cell };
+        }
+
+        /// <summary>
+        /// The template of the column's key in its resource file, found among the compiled XAML of
+        /// the descriptor's assembly by the file's name.
+        /// </summary>
+        private static DataTemplate LoadTemplate(ReportColumn column)
+        {
+            var assembly = column.ResourceAssembly;
+            var name = assembly.GetName().Name;
+            var baml = "/" + Path.ChangeExtension(column.ResourceName, ".baml").ToLowerInvariant();
+            var path = new ResourceManager(name + ".g", assembly).GetResourceSet(CultureInfo.InvariantCulture, true, true)
+                .Cast<DictionaryEntry>().Select(entry => "/" + entry.Key).First(key => key.EndsWith(baml));
+            var resources = (ResourceDictionary)Application.LoadComponent(new Uri("/" + name + ";component" + Path.ChangeExtension(path, ".xaml"), UriKind.Relative));
+
+            return (DataTemplate)resources[column.ValueTemplateKey];
+        }
+
+        private static object ToBrush(System.Drawing.Color? color)
+        {
+            return color == null ? DependencyProperty.UnsetValue : new SolidColorBrush(Color.FromArgb(color.Value.A, color.Value.R, color.Value.G, color.Value.B));
         }
 
         private void OnSelectionChanged(object sender, SelectionChangedEventArgs e)
@@ -92,6 +150,39 @@ namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators.Grid.W
             if (element is DataGridCell cell && cell.Column is GridColumn column)
             {
                 ViewModel?.OnCellClick(cell.DataContext, column.FieldName);
+            }
+        }
+
+        /// <summary>
+        /// What a cell template binds: the formatted value of the cell.
+        /// </summary>
+        private sealed class CellValue
+        {
+            public CellValue(object value)
+            {
+                Value = value;
+            }
+
+            public object Value { get; }
+        }
+
+        private sealed class CellConverter : IValueConverter
+        {
+            private readonly Func<object, object> convert;
+
+            public CellConverter(Func<object, object> convert)
+            {
+                this.convert = convert;
+            }
+
+            public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+            {
+                return value == null ? null : convert(value);
+            }
+
+            public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+            {
+                throw new NotSupportedException();
             }
         }
     }
