@@ -88,7 +88,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "GET_REQUESTED_REPORTS", List("TRequestedReport") },
                 { "LIST_PLAYER_STATISTICS", List("TPlayerStatistics") },
                 { "GET_REMOTE_SYSTEMS", List("TRemoteSystem") },
-                { "GET_REMOTE_GAMES_LIST", List("TRemoteGame") },
+                { "GET_REMOTE_GAMES_LIST", p => List("TRemoteGameSettings")(p).Select(game => JObject.FromObject(game).ToObject(FindType("TRemoteGame"))) },
                 { "GET_REMOTE_GAME_SESSIONS", List("TRemoteGameSession") },
                 { "GET_REMOTE_ACTIVITY_SUMMARY", List("TRemoteActivitySummary") },
                 { "GET_REMOTE_ACTIVITY_HISTORY", List("TRemoteActivityHistory") },

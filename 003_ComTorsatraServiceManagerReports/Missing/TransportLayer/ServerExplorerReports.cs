@@ -46,7 +46,10 @@ namespace Com.Torsatra.ServiceManager.TransportLayer
     {
     }
 
-    public class TRemoteGame : TBaseObject
+    /// <summary>
+    /// A row of the remote games list: the game's settings.
+    /// </summary>
+    public class TRemoteGame : TRemoteGameSettings
     {
     }
 

@@ -8,6 +8,8 @@ using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.CommManagers;
 using Com.Torsatra.ServiceManager.Reports.Common;
 using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer.CasinoGames;
+using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer.RemoteSystems;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.History.RemoteGamesList;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Common;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Games;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Games.CasinoGamesAppearance;
@@ -55,7 +57,11 @@ namespace ServiceManager.Tests
                     "TGamesConfig": [ {
                       "casinoGames": [ { "name": "slots", "filterCategory": { "id": "c1" }, "options": [ { "id": "o1" } ] },
                                        { "name": "roulette", "filterCategory": { "id": "c1" } } ],
-                      "gameFilterCategories": [ { "guid": { "id": "c1" }, "name": "Slots" } ] } ],
+                      "gameFilterCategories": [ { "guid": { "id": "c1" }, "name": "Slots" } ],
+                      "remoteSystems": [ { "guid": { "id": "s1" }, "name": "Acme" } ] } ],
+                    "TRemoteGameSettings": [
+                      { "guid": { "id": "rg1" }, "name": "Keno", "remoteGameType": { "id": "r1" }, "walletType": { "id": "w1" }, "remoteSystemId": { "id": "s1" }, "enabled": true },
+                      { "guid": { "id": "ext1" }, "name": "Dice", "remoteGameType": { "id": "r3" }, "remoteSystemId": { "id": "s1" }, "externalGameId": "d-1" } ],
                     "TCasinoGameConfigAndStats": [
                       { "guid": { "id": "g1" }, "gameName": "slots", "tableName": "Lucky 7", "wallet": { "id": "w1" }, "sessionsCount": 3, "gameBank": { "amount": 500 } },
                       { "guid": { "id": "g2" }, "gameName": "roulette", "tableName": "Red", "wallet": { "id": "w1" } } ],
@@ -182,6 +188,62 @@ namespace ServiceManager.Tests
             Assert.True(await saved.Task);
 
             Assert.Equal(("Brand", "Oben", 2), (await LoadTabs())[0]);
+        }
+
+        private static async Task<List<RemoteGamesReport>> LoadRemoteGames(IServer server)
+        {
+            var descriptor = new RemoteSystemsFolder().ReportTree.OfType<RemoteGamesDescriptor>().Single();
+            var result = await SimplifiedServiceCall.AsyncCallTask(descriptor.LoadingMethodId, server, new object[0], descriptor.TargetObjectType);
+
+            return result.Objects.Cast<RemoteGamesReport>().OrderBy(game => game.Name).ToList();
+        }
+
+        [Fact]
+        public async Task RemoteGamesShowWhatTheyCarryAndEnableDisableTurnsTheirState()
+        {
+            var server = await LogIn();
+            var games = await LoadRemoteGames(server);
+
+            Assert.Equal(new[] { (RemoteGameType.External, "Acme", "Dice", null, false), (RemoteGameType.Casino, "Acme", "Keno", "USD", true) },
+                games.Select(game => (game.Type, game.RemoteSystem, game.Name, game.CurrencyCode, game.Enabled)));
+            Assert.Equal(new[] { "Normal", "Disabled" }, games.Select(game => new DeleteExternalGameAction().CheckActionState(new ActionArgs(new SelectionController(game))).ToString()));
+
+            foreach (var game in games)
+            {
+                new EnableDisableRemoteGameAction().Call(new ActionArgs(new SelectionController(game)));
+            }
+
+            for (var tries = 0; tries < 100 && string.Join(",", (await LoadRemoteGames(server)).Select(game => game.Enabled)) != "True,False"; tries++)
+            {
+                await Task.Delay(50);
+            }
+
+            Assert.Equal(new[] { true, false }, (await LoadRemoteGames(server)).Select(game => game.Enabled));
+        }
+
+        [Fact]
+        public async Task ExternalGameIsRefusedWithoutANameOrAnIdAndSavesItsNewOnes()
+        {
+            var server = await LogIn();
+            var viewModel = new GameSettingsViewModelFactory(server).Create(CasinoGameClientAppearanceType.External, new BLBaseGUID("ext1"), null);
+
+            await viewModel.Load();
+            Assert.Equal(("Dice", "d-1", false), (viewModel.GameName, viewModel.ExternalGameId, viewModel.Enabled));
+
+            viewModel.GameName = " ";
+            Assert.False(viewModel.Validate());
+
+            viewModel.GameName = "Dice 2";
+            viewModel.ExternalGameId = "";
+            Assert.False(viewModel.Validate());
+
+            viewModel.ExternalGameId = "d-2";
+            viewModel.Enabled = true;
+            await Save(viewModel);
+
+            var saved = (ExternalRemoteGameSettings)(await new RemoteGamesRepository(server).GetExternalRemoteGameSettings(new BLBaseGUID("ext1"))).Value;
+
+            Assert.Equal(("Dice 2", "d-2", true), (saved.GameName, saved.ExternalGameId, saved.Enable));
         }
 
         [Fact]
