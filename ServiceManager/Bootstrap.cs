@@ -6,6 +6,7 @@ using Com.Torsatra.ServiceManager.BizLogic.BusinessObjects;
 using Com.Torsatra.ServiceManager.Config.Settings;
 using Com.Torsatra.ServiceManager.Logging;
 using Com.Torsatra.ServiceManager.Reports.Registrators;
+using Com.Torsatra.ServiceManager.Reports.Reports.Common.Filters;
 using Com.Torsatra.ServiceManager.ReportsBase;
 using Com.Torsatra.ServiceManager.ReportsBase.Descriptors;
 using Com.Torsatra.ServiceManager.ReportsBase.Preferences;
@@ -30,6 +31,7 @@ namespace Com.Torsatra.ServiceManager
 
             // The managers the reports and actions share, made before the first node.
             _ = new object[] { ActionManager.Instance, FilterManager.Instance, PreferenceManager.Instance, ReloadNotifyManager.Instance };
+            FilterManager.Instance.FieldEditors = FilterFieldEditors.Create;
 
             return new ExplorerController(explorer, settings);
         }

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Com.Torsatra.ServiceManager.BizLogic;
+using Com.Torsatra.ServiceManager.BizLogic.BusinessObjects;
 using Com.Torsatra.ServiceManager.CommManagers;
 using Com.Torsatra.ServiceManager.Config.Settings;
 using Com.Torsatra.ServiceManager.General;
@@ -40,6 +41,7 @@ namespace Com.Torsatra.ServiceManager.ReportsBase
             TreeNavigator.OnClick += OnNodeClick;
             Grid.RowDoubleClick += row => (CurrentNode as BLReportNode)?.DefaultAction?.Call(Args);
             Grid.LinkClick += OnLinkClick;
+            Grid.FilterApplied += () => CurrentReportContext?.ReloadReport();
             Grid.PropertyChanged += (sender, e) =>
             {
                 if (e.PropertyName == nameof(Grid.SelectedRows))
@@ -364,10 +366,13 @@ namespace Com.Torsatra.ServiceManager.ReportsBase
             if (CurrentNode is BLReportNode node)
             {
                 CurrentReportContext = new ReportContext(this, node);
+                Grid.FilterFields = node.List.VisibleFilter && node.Filter != null && FilterManager.Instance.FieldEditors != null
+                    ? FilterManager.Instance.FieldEditors(node.Filter) : new FilterFieldViewModel[0];
                 LoadReport(node, context ?? new[] { GetRootObject() });
             }
             else
             {
+                Grid.FilterFields = new FilterFieldViewModel[0];
                 Grid.SetLoading(null);
                 Grid.ShowList(new object[0], typeof(object));
             }

@@ -33,7 +33,7 @@ namespace Com.Torsatra.ServiceManager.ReportsBase.Selectors
     /// dictionary lacks.
     /// </summary>
     [Serializable]
-    public abstract class BaseMultiSelector<TKey, TValue> : ICloneable
+    public abstract class BaseMultiSelector<TKey, TValue> : ICloneable, IListSelector
     {
         private readonly Dictionary<TKey, TValue> items = new Dictionary<TKey, TValue>();
         private readonly List<TKey> selectedIds = new List<TKey>();
@@ -71,6 +71,21 @@ namespace Com.Torsatra.ServiceManager.ReportsBase.Selectors
         }
 
         public abstract object Clone();
+
+        IEnumerable<KeyValuePair<object, string>> IListSelector.GetItems()
+        {
+            return items.Select(pair => new KeyValuePair<object, string>(pair.Key, Convert.ToString(pair.Value)));
+        }
+
+        bool IListSelector.IsSelected(object key)
+        {
+            return selectedIds.Contains((TKey)key);
+        }
+
+        void IListSelector.SelectKeys(IEnumerable<object> keys)
+        {
+            SelectItems(keys.Cast<TKey>());
+        }
 
         public override string ToString()
         {

@@ -4,8 +4,9 @@ using System.Windows.Forms.Integration;
 namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators
 {
     /// <summary>
-    /// The report grid host of the main window, a WinForms control holding the WPF content. The
-    /// content is created only when the control is, so the type loads where WPF is missing.
+    /// The report grid host of the main window, a WinForms control holding the report's filter
+    /// panel over the WPF content. The content is created only when the control is, so the type
+    /// loads where WPF is missing.
     /// </summary>
     public class GridNavigatorView : UserControl
     {
@@ -13,6 +14,7 @@ namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators
         {
             ViewModel = viewModel;
             Controls.Add(CreateHost(viewModel));
+            Controls.Add(new FilterPanel(viewModel) { Dock = DockStyle.Top });
         }
 
         public GridNavigatorViewModel ViewModel { get; }

@@ -21,6 +21,7 @@ namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators
         private bool isLoading;
         private double? progress;
         private IReadOnlyList<BaseToolItemViewModel> toolItems = new BaseToolItemViewModel[0];
+        private IReadOnlyList<FilterFieldViewModel> filterFields = new FilterFieldViewModel[0];
 
         public GridNavigatorViewModel()
         {
@@ -32,6 +33,14 @@ namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators
                 }
             };
             CancelCommand = new DelegateCommand(() => callService?.CancelCall());
+            ApplyFilterCommand = new DelegateCommand(() =>
+            {
+                foreach (var field in FilterFields)
+                {
+                    field.Apply();
+                }
+                FilterApplied?.Invoke();
+            });
         }
 
         public event Action<object> RowDoubleClick
@@ -45,6 +54,11 @@ namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators
             add => ReportGrid.LinkClick += value;
             remove => ReportGrid.LinkClick -= value;
         }
+
+        /// <summary>
+        /// Raised when the filter's fields were written by Apply.
+        /// </summary>
+        public event Action FilterApplied;
 
         public ReportGridViewModel ReportGrid { get; } = new ReportGridViewModel();
 
@@ -86,6 +100,17 @@ namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators
             get => toolItems;
             set => SetPropertyValue(ref toolItems, value);
         }
+
+        /// <summary>
+        /// The fields of the report's filter, shown above the grid; none when it shows no filter.
+        /// </summary>
+        public IReadOnlyList<FilterFieldViewModel> FilterFields
+        {
+            get => filterFields;
+            set => SetPropertyValue(ref filterFields, value);
+        }
+
+        public ICommand ApplyFilterCommand { get; }
 
         public void ShowList(IEnumerable rows, Type rowType, IEnumerable<string> hiddenColumns = null)
         {

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
+using Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators;
 
 namespace Com.Torsatra.ServiceManager.BizLogic.BusinessObjects
 {
@@ -13,6 +15,11 @@ namespace Com.Torsatra.ServiceManager.BizLogic.BusinessObjects
         }
 
         public static FilterManager Instance { get; } = new FilterManager();
+
+        /// <summary>
+        /// Makes the editors of a filter's fields for the panel above the grid; set by the start.
+        /// </summary>
+        public Func<BLBaseFilter, IReadOnlyList<FilterFieldViewModel>> FieldEditors { get; set; }
 
         /// <summary>
         /// Through the type's (IServer) constructor, else its parameterless one; null for no type or
