@@ -330,6 +330,8 @@ namespace Com.Torsatra.ServiceManager.Reports.Common.ServerConstants
     public class BLUserAccessAreas
     {
         public BLBaseGUID PlayerNotification { get; private set; }
+
+        public BLBaseGUID PokerTable { get; private set; }
     }
 
     public class BLUserTypes

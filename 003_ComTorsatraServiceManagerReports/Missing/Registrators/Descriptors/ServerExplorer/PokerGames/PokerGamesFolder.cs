@@ -1,3 +1,4 @@
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Settings.TableGroups;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.History.Fraud.SuspiciousHands;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.History.SitNGo;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Settings.Common;
@@ -18,7 +19,8 @@ namespace Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExp
                     new SitNGoHistoryDescriptor(),
                     new TournamentSettingsDescriptor(),
                     new TournamentPlayersDescriptor(),
-                    new SuspiciousPokerHandsDescriptor()
+                    new SuspiciousPokerHandsDescriptor(),
+                    new PokerTableGroupsDescriptor()
                 })
         {
         }

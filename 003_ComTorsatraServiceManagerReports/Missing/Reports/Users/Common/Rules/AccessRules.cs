@@ -64,15 +64,25 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Common.Rules
     }
 
     /// <summary>
-    /// Picks one access rule by its id; a rule must be picked.
+    /// The rule picked in a selector that tells of its changes was changed.
+    /// </summary>
+    public class AccessRuleChangedMessage
+    {
+    }
+
+    /// <summary>
+    /// Picks one access rule by its id; a rule must be picked unless AllowNullItem.
     /// </summary>
     public class AccessRuleSingleSelectionViewModel : BaseValidateViewModel
     {
         private IReadOnlyList<BLAccessRuleItem> items = new BLAccessRuleItem[0];
         private BLBaseGUID selectedKey;
 
+        private readonly IMessenger messenger;
+
         public AccessRuleSingleSelectionViewModel(AccessRuleNavigationService navigationService, IMessenger messenger)
         {
+            this.messenger = messenger;
         }
 
         public IReadOnlyList<BLAccessRuleItem> Items
@@ -92,8 +102,14 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Common.Rules
             {
                 SetPropertyValue(ref selectedKey, value);
                 Validate(nameof(SelectedItem));
+                messenger?.Send(new AccessRuleChangedMessage());
             }
         }
+
+        /// <summary>
+        /// No rule may be picked; a picked id must still be one of the rules.
+        /// </summary>
+        public bool AllowNullItem { get; set; }
 
         public BLAccessRuleItem SelectedItem
         {
@@ -108,7 +124,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Common.Rules
 
         protected override IEnumerable<ValidationError> ValidateProperty(string propertyName)
         {
-            if (propertyName == nameof(SelectedItem) && SelectedItem == null)
+            if (propertyName == nameof(SelectedItem) && SelectedItem == null && (SelectedKey != null || !AllowNullItem))
             {
                 yield return new ValidationError("Select a rule.");
             }

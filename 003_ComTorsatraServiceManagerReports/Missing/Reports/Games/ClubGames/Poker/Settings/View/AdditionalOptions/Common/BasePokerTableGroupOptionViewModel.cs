@@ -1,4 +1,7 @@
+using System.Collections.Generic;
+using System.Windows.Input;
 using Com.Torsatra.ServiceManager.Helpers;
+using Com.Torsatra.ServiceManager.Reports.Common.CheckOption;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Settings.View.AdditionalOptions.Common.Messages;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Settings.View.Common.Messages;
 using Com.Torsatra.ServiceManager.UIComponents.WPF;
@@ -12,28 +15,73 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Sett
 
         Anonymous,
 
-        AllInCashout
+        AllInCashout,
+
+        BadBeatJackpot,
+
+        DisconnectionProtection,
+
+        Password
     }
 
     /// <summary>
     /// An additional option of a poker table group: checked or not, offered or not (a disabled
     /// option is unchecked and shows its tooltip), with its help page.
     /// </summary>
-    internal abstract class BasePokerTableGroupOptionViewModel : BaseValidateViewModel
+    internal abstract class BasePokerTableGroupOptionViewModel : BaseValidateViewModel, IOptionViewModel
     {
+        private static readonly Dictionary<PokerTableGroupOptionType, string> Captions = new Dictionary<PokerTableGroupOptionType, string>
+        {
+            [PokerTableGroupOptionType.AllInOrFold] = "All-in or fold",
+            [PokerTableGroupOptionType.Anonymous] = "Anonymous table",
+            [PokerTableGroupOptionType.AllInCashout] = "All-in cashout",
+            [PokerTableGroupOptionType.BadBeatJackpot] = "Bad beat jackpot",
+            [PokerTableGroupOptionType.DisconnectionProtection] = "Disconnection protection",
+            [PokerTableGroupOptionType.Password] = "Password"
+        };
+
         protected readonly IMessenger messenger;
         private bool optionChecked;
         private bool optionEnabled = true;
         private bool optionVisible = true;
         private string disabledOptionTooltip;
+        private string optionCaption;
+        private bool optionRequired;
 
         protected BasePokerTableGroupOptionViewModel(IMessenger messenger, PokerTableGroupOptionType optionType)
         {
             this.messenger = messenger;
             OptionType = optionType;
+            optionCaption = Captions[optionType];
+            OpenDocLinkCommand = new DelegateCommand(() => DocPage.Open(DocPageUrl));
+            CheckOptionCommand = new DelegateCommand(() => OptionChecked = true, () => OptionEnabled && !IsReadOnly);
+            UnCheckOptionCommand = new DelegateCommand(() => OptionChecked = false, () => !IsReadOnly && !OptionRequired);
         }
 
         public PokerTableGroupOptionType OptionType { get; }
+
+        /// <summary>
+        /// The server's documentation address, set by the window that shows the option.
+        /// </summary>
+        public WebDocPageUrl DocPageUrl { get; set; }
+
+        public ICommand OpenDocLinkCommand { get; }
+
+        public ICommand CheckOptionCommand { get; }
+
+        public ICommand UnCheckOptionCommand { get; }
+
+        public string OptionCaption
+        {
+            get => optionCaption;
+            set => SetPropertyValue(ref optionCaption, value);
+        }
+
+        public bool OptionRequired
+        {
+            get => optionRequired;
+            set => SetPropertyValue(ref optionRequired, value);
+        }
 
         protected abstract WebDocPage DocPage { get; }
 
@@ -52,7 +100,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Sett
         public bool OptionEnabled
         {
             get => optionEnabled;
-            private set => SetPropertyValue(ref optionEnabled, value);
+            set => SetPropertyValue(ref optionEnabled, value);
         }
 
         public bool OptionVisible
@@ -64,7 +112,28 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Sett
         public string DisabledOptionTooltip
         {
             get => disabledOptionTooltip;
-            protected set => SetPropertyValue(ref disabledOptionTooltip, value);
+            set => SetPropertyValue(ref disabledOptionTooltip, value);
+        }
+
+        /// <summary>
+        /// A disabled option cannot be chosen and is unchecked.
+        /// </summary>
+        public void EnableOption(bool enabled)
+        {
+            OptionEnabled = enabled;
+
+            if (!enabled)
+            {
+                OptionChecked = false;
+            }
+        }
+
+        /// <summary>
+        /// An existing table group keeps this option as it was created.
+        /// </summary>
+        public void SetEditMode(bool editMode)
+        {
+            IsReadOnly = editMode;
         }
 
         protected virtual void OnCheckOption(bool optionChecked)
@@ -73,12 +142,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Sett
 
         protected void OnOptionEnabledChanged(OptionEnabledMessage message)
         {
-            OptionEnabled = message.Enabled;
-
-            if (!message.Enabled)
-            {
-                OptionChecked = false;
-            }
+            EnableOption(message.Enabled);
         }
 
         /// <summary>

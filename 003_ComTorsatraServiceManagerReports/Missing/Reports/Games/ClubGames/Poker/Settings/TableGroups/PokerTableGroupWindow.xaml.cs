@@ -1,0 +1,13 @@
+using Com.Torsatra.ServiceManager.UIComponents.BaseUIC;
+
+namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Settings.TableGroups
+{
+    internal partial class PokerTableGroupWindow : BaseWindow
+    {
+        public PokerTableGroupWindow(PokerTableGroupViewModel viewModel)
+            : base(viewModel)
+        {
+            InitializeComponent();
+        }
+    }
+}
