@@ -108,42 +108,35 @@ namespace ServiceManager.Tests
 
             using (WinFormsContext.Install())
             {
+                // The form shows the loaded settings and the save through MainManager, bound to the test's context.
                 MainManager.Start();
-                try
-                {
-                    new ChangeAppearanceActionLogic("Brand", server, context).Call();
+                new ChangeAppearanceActionLogic("Brand", server, context).Call();
 
-                    var form = Application.OpenForms.OfType<GameClientsAppearanceForm>().Single();
-                    WinFormsContext.WaitFor(() => PlayerGroupsTests.Find<Button>(form, "save").Enabled);
-                    var pages = PlayerGroupsTests.Find<TabControl>(form, "sectionsTabControl").TabPages.Cast<TabPage>().ToList();
-                    var menu = (ContextMenuStrip)typeof(GameClientsAppearanceForm).GetField("tagsMenu", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-                    var gamesInList = PlayerGroupsTests.Find<AppearanceTagsControl<ClientsTagAppearanceRowViewModel, ClientsTagAppearanceRow>>(form, "gamesInListTagsControl").Presenter;
+                var form = Application.OpenForms.OfType<GameClientsAppearanceForm>().Single();
+                WinFormsContext.WaitFor(() => PlayerGroupsTests.Find<Button>(form, "save").Enabled);
+                var pages = PlayerGroupsTests.Find<TabControl>(form, "sectionsTabControl").TabPages.Cast<TabPage>().ToList();
+                var menu = (ContextMenuStrip)typeof(GameClientsAppearanceForm).GetField("tagsMenu", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                var gamesInList = PlayerGroupsTests.Find<AppearanceTagsControl<ClientsTagAppearanceRowViewModel, ClientsTagAppearanceRow>>(form, "gamesInListTagsControl").Presenter;
 
-                    Assert.Equal(6, pages.Count);
-                    ((CheckBox)pages[0].Controls["enabledCheckBox"]).Checked = true;
-                    PlayerGroupsTests.Find<TextBox>(PlayerGroupsTests.Find<Control>(form, "DesktopTextFormatControl"), "colorTextBox").Text = "#00FF00";
-                    gamesInList.ShowTagsMenu();
-                    Assert.Equal(new[] { "TableAttribute: turbo", "CustomTag: hot, new" }, menu.Items.Cast<ToolStripMenuItem>()
-                        .Select(item => item.Text + ": " + string.Join(", ", item.DropDownItems.Cast<ToolStripItem>().Select(tag => tag.Text))));
-                    ((ToolStripMenuItem)menu.Items[0]).DropDownItems[0].PerformClick();
-                    PlayerGroupsTests.Find<TabControl>(form, "sectionsTabControl").SelectedIndex = 1;
-                    var tagsListBox = PlayerGroupsTests.Find<ListBox>(PlayerGroupsTests.Find<Control>(form, "gamesInListTagsControl"), "tagsListBox");
-                    tagsListBox.SelectedIndex = 0;
-                    Assert.Same(gamesInList.Tags.Single(), PlayerGroupsTests.Find<PropertyGrid>(PlayerGroupsTests.Find<Control>(form, "gamesInListTagsControl"), "tagPropertyGrid").SelectedObject);
-                    gamesInList.Tags.Single().DesktopColor = Color.Red;
-                    gamesInList.ShowTagsMenu();
-                    Assert.Equal(new[] { "CustomTag" }, menu.Items.Cast<ToolStripItem>().Select(item => item.Text));
-                    menu.Close();
+                Assert.Equal(6, pages.Count);
+                ((CheckBox)pages[0].Controls["enabledCheckBox"]).Checked = true;
+                PlayerGroupsTests.Find<TextBox>(PlayerGroupsTests.Find<Control>(form, "DesktopTextFormatControl"), "colorTextBox").Text = "#00FF00";
+                gamesInList.ShowTagsMenu();
+                Assert.Equal(new[] { "TableAttribute: turbo", "CustomTag: hot, new" }, menu.Items.Cast<ToolStripMenuItem>()
+                    .Select(item => item.Text + ": " + string.Join(", ", item.DropDownItems.Cast<ToolStripItem>().Select(tag => tag.Text))));
+                ((ToolStripMenuItem)menu.Items[0]).DropDownItems[0].PerformClick();
+                PlayerGroupsTests.Find<TabControl>(form, "sectionsTabControl").SelectedIndex = 1;
+                var tagsListBox = PlayerGroupsTests.Find<ListBox>(PlayerGroupsTests.Find<Control>(form, "gamesInListTagsControl"), "tagsListBox");
+                tagsListBox.SelectedIndex = 0;
+                Assert.Same(gamesInList.Tags.Single(), PlayerGroupsTests.Find<PropertyGrid>(PlayerGroupsTests.Find<Control>(form, "gamesInListTagsControl"), "tagPropertyGrid").SelectedObject);
+                gamesInList.Tags.Single().DesktopColor = Color.Red;
+                gamesInList.ShowTagsMenu();
+                Assert.Equal(new[] { "CustomTag" }, menu.Items.Cast<ToolStripItem>().Select(item => item.Text));
+                menu.Close();
 
-                    form.Save();
-                    WinFormsContext.WaitFor(() => form.IsDisposed);
-                }
-                finally
-                {
-                    MainManager.Start();
-                }
+                form.Save();
+                WinFormsContext.WaitFor(() => form.IsDisposed);
             }
-            MainManager.Start();
             Assert.Equal(1, context.Reloads);
 
             var saved = SimplifiedServiceCall.AsyncCallTask(MethodIdCM.GET_GAME_CLIENTS_APPEARANCE_SETTINGS, server).Result.Objects.Cast<TGameClientAppearance>().ToList();
