@@ -79,6 +79,7 @@ namespace Com.Torsatra.ServiceManager.CommManagers
 
         public static readonly MethodId RESET_GAME_MACHINES = Id("Reset game machines");
         public static readonly MethodId GET_CASINO_GAMES = Id("Get casino games");
+        public static readonly MethodId GET_GAME_SESSIONS = Id("Get casino game sessions");
         public static readonly MethodId GET_CASINO_GAME_SETTINGS = Id("Get casino game settings");
         public static readonly MethodId SET_CASINO_GAME_SETTINGS = Id("Set casino game settings");
         public static readonly MethodId GET_GAME_CLIENT_APPEARANCE_GAMES_LISTS = Id("Get games lists appearance");

@@ -113,6 +113,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "GET_AVATARS_PACKS_LIST", ListPacks },
                 { "GET_AVATARS_PACK_COMBO_CONTENT", FindPacks },
                 { "GET_CASINO_GAMES", List("TCasinoGameConfigAndStats") },
+                { "GET_GAME_SESSIONS", List("TPlayerGameSession") },
                 { "GET_CASINO_GAME_SETTINGS", Get("TCasinoGameSettings") },
                 { "RESET_GAME_MACHINES", ResetGameMachines },
                 { "GET_REMOTE_GAME", Get("TRemoteGameSettings") },

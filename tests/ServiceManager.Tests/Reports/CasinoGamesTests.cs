@@ -9,6 +9,7 @@ using Com.Torsatra.ServiceManager.CommManagers;
 using Com.Torsatra.ServiceManager.Reports.Common;
 using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer.CasinoGames;
 using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer.RemoteSystems;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.History.GameSessions;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.History.RemoteGamesList;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Common;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Games;
@@ -59,6 +60,8 @@ namespace ServiceManager.Tests
                                        { "name": "roulette", "filterCategory": { "id": "c1" } } ],
                       "gameFilterCategories": [ { "guid": { "id": "c1" }, "name": "Slots" } ],
                       "remoteSystems": [ { "guid": { "id": "s1" }, "name": "Acme" } ] } ],
+                    "TPlayerGameSession": [ { "guid": { "id": "gs1" }, "gameSessionId": 7, "game": "slots", "wallet": { "id": "w1" }, "playerShortId": 12,
+                      "gamer": { "guid": { "id": "p1" }, "login": "bob", "nickname": "Bobby" }, "gainLossAmount": { "amount": -40 }, "ipAddresses": [ "10.0.0.1", "10.0.0.2" ] } ],
                     "TRemoteGameSettings": [
                       { "guid": { "id": "rg1" }, "name": "Keno", "remoteGameType": { "id": "r1" }, "walletType": { "id": "w1" }, "remoteSystemId": { "id": "s1" }, "enabled": true },
                       { "guid": { "id": "ext1" }, "name": "Dice", "remoteGameType": { "id": "r3" }, "remoteSystemId": { "id": "s1" }, "externalGameId": "d-1" } ],
@@ -244,6 +247,19 @@ namespace ServiceManager.Tests
             var saved = (ExternalRemoteGameSettings)(await new RemoteGamesRepository(server).GetExternalRemoteGameSettings(new BLBaseGUID("ext1"))).Value;
 
             Assert.Equal(("Dice 2", "d-2", true), (saved.GameName, saved.ExternalGameId, saved.Enable));
+        }
+
+        [Fact]
+        public async Task GameSessionsOfTheServerShowEachSessionsPlayerAndMoneyInTheirColumns()
+        {
+            var server = await LogIn();
+            var descriptor = new CasinoGamesFolder().ReportTree.OfType<GameSessionsDescriptor>().Single();
+            var result = await SimplifiedServiceCall.AsyncCallTask(descriptor.LoadingMethodId, server, new object[0], descriptor.TargetObjectType);
+            var session = (BLGameSessionForServer)result.Objects.Single();
+
+            Assert.Equal((7L, "bob", "Bobby", "USD", -40m, "10.0.0.1, 10.0.0.2"), (session.GameSessionId, session.PlayerLogin.ToString(), session.PlayerNickname, session.CurrencyCode, session.GainLossAmount.Value, session.IpAddresses));
+            Assert.Equal("p1", session.PlayerLogin.Guid.Value);
+            Assert.All(session.GetOrderProperties(), name => Assert.NotNull(typeof(BLGameSessionForServer).GetProperty(name)));
         }
 
         [Fact]

@@ -10,7 +10,8 @@ namespace Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExp
                 new ITreeConfigReportItem[]
                 {
                     new CasinoGamesDescriptor(),
-                    new CasinoGameAppearanceDescriptor()
+                    new CasinoGameAppearanceDescriptor(),
+                    new GameSessionsDescriptor()
                 })
         {
         }
