@@ -10,7 +10,9 @@ using Com.Torsatra.ServiceManager.Reports.Base.Property;
 using Com.Torsatra.ServiceManager.Reports.Common.UploadFilter;
 using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer.PokerGames;
 using Com.Torsatra.ServiceManager.Reports.Reports.Common.Filters;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.History.Common.Notes;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.History.HandsHistory;
+using Com.Torsatra.ServiceManager.Reports.Reports.Users.Common;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.History.Fraud.SuspiciousHands;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.History.Fraud.SuspiciousHands.View;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.History.Fraud.SuspiciousHands.View.Details;
@@ -26,6 +28,20 @@ namespace ServiceManager.Tests
 {
     public class SuspiciousHandsTests
     {
+        [Fact]
+        public void PlayerNotesLinkOpensTheGamersPlayerAndDescribesBothNotesEncodedWithTheirColourMarks()
+        {
+            var gamer = new BLGamer(new TGamer { guid = new TGuid { id = "u1" }, login = "bob", nickname = "Shark" }, null);
+            var notes = new PlayerNotes(new BLPlayerNotes(new TPlayerNotes { mark = "red", text = "bluffs <often>" }), new BLPlayerNotes(new TPlayerNotes { text = "tight" }), "b&b");
+            var link = new PlayerNotesGamerExplorerLink(gamer, gamer.Nickname, notes);
+            IReportPropertyDescriptor descriptor = new PlayerNotesGamerExplorerLinkPropertyDescriptor();
+
+            Assert.Equal((ExplorerType.PLAYER_EXPLORER_ID, "u1", "Shark"), (link.Explorer, link.Guid.Value, link.ToString()));
+            Assert.Equal("Player note on b&amp;b: <color=red>\u25A0</color> bluffs &lt;often&gt;" + Environment.NewLine + "b&amp;b note on player:  tight", descriptor.FormatDescription(link, null));
+            Assert.NotNull(descriptor.GetIcon(link));
+            Assert.Null(descriptor.GetIcon(new PlayerNotesGamerExplorerLink(gamer, "Shark", new PlayerNotes(null, notes.OpponentNote, "b&b"))));
+        }
+
         [Fact]
         public async Task FilteredHandsOfPokerGamesShowTheSelectedHandsDetailsAndItsHistory()
         {
