@@ -6,6 +6,7 @@ using Com.Torsatra.ServiceManager.BizLogic.BusinessObjects;
 using Com.Torsatra.ServiceManager.Config.Settings;
 using Com.Torsatra.ServiceManager.Logging;
 using Com.Torsatra.ServiceManager.Reports.Registrators;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Common;
 using Com.Torsatra.ServiceManager.Reports.Reports.Common.Filters;
 using Com.Torsatra.ServiceManager.ReportsBase;
 using Com.Torsatra.ServiceManager.ReportsBase.Descriptors;
@@ -33,7 +34,10 @@ namespace Com.Torsatra.ServiceManager
             _ = new object[] { ActionManager.Instance, FilterManager.Instance, PreferenceManager.Instance, ReloadNotifyManager.Instance };
             FilterManager.Instance.FieldEditors = FilterFieldEditors.Create;
 
-            return new ExplorerController(explorer, settings);
+            var controller = new ExplorerController(explorer, settings);
+
+            OpenExplorerService.Opener = controller.OpenExplorer;
+            return controller;
         }
     }
 }

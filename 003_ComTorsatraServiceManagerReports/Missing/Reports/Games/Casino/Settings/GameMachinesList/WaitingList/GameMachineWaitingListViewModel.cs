@@ -1,0 +1,20 @@
+using System.Collections.Generic;
+using System.Linq;
+using Com.Torsatra.ServiceManager.Reports.Reports.Users.Common;
+using Com.Torsatra.ServiceManager.UIComponents.WPF;
+
+namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.GameMachinesList.WaitingList
+{
+    /// <summary>
+    /// The players waiting for a game machine, in the order of the queue, numbered from 1.
+    /// </summary>
+    internal class GameMachineWaitingListViewModel : BaseViewModel
+    {
+        public GameMachineWaitingListViewModel(IEnumerable<BLGamer> waitingGamers)
+        {
+            WaitingGamers = waitingGamers.Select((gamer, index) => new WaitingGamerViewModel(gamer, index + 1)).ToList();
+        }
+
+        public IReadOnlyList<WaitingGamerViewModel> WaitingGamers { get; }
+    }
+}
