@@ -60,15 +60,8 @@ namespace ServiceManager.Tests
             var actionsTreeList = actionsControl.Controls.OfType<TreeList>().Single();
 
             actionsTreeList.FocusedNode = actionsTreeList.Nodes[0].Nodes[0];
-            EventHandler idle = null;
-            idle = (sender, e) =>
+            WinFormsContext.OnModal(open => open is PlayerGroupActionForm, window =>
             {
-                var window = Application.OpenForms.OfType<PlayerGroupActionForm>().SingleOrDefault();
-                if (window == null)
-                {
-                    return;
-                }
-                Application.Idle -= idle;
                 var types = (CheckedListBox)PlayerGroupsTests.Find<Control>(window, "bonusSettingsControl").Controls[0];
                 types.SelectedIndex = 0;
                 Assert.Equal(25m, PlayerGroupsTests.Find<SpinEdit>(window, "bonusAmountSpinEdit").EditValue);
@@ -77,8 +70,7 @@ namespace ServiceManager.Tests
                 types.SelectedIndex = 1;
                 PlayerGroupsTests.Find<SpinEdit>(window, "bonusAmountSpinEdit").EditValue = 40m;
                 PlayerGroupsTests.Find<SimpleButton>(window, "okSimpleButton").PerformClick();
-            };
-            Application.Idle += idle;
+            });
             typeof(PlayerGroupActionsControl).GetMethod("editActionRepositoryItemHyperLinkEdit_OpenLink", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                 .Invoke(actionsControl, new object[] { null, new DevExpress.XtraEditors.Controls.OpenLinkEventArgs(null) });
             Assert.Equal("Give bonus (Free spins = 40)" + Environment.NewLine, actionsTreeList.Nodes[0].Nodes[0][actionsTreeList.Columns[0]].ToString());
