@@ -275,6 +275,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
         /// <summary>
         /// The filter's set values (not null, empty or default) against the same-named members of
         /// the object; a member the object lacks is not compared, a collection matches any item.
+        /// A period (a range of dates) keeps the objects whose date lies in it.
         /// </summary>
         private static bool Matches(object filter, object obj)
         {
@@ -285,6 +286,16 @@ namespace Com.Torsatra.ServiceManager.StandIn
 
             foreach (var (name, owner, value) in values)
             {
+                if (value is BLDateTimeRange period)
+                {
+                    if (TryGet(obj, "date", out var date) && date is DateTime day && (day < period.From || day > period.To))
+                    {
+                        return false;
+                    }
+
+                    continue;
+                }
+
                 var wanted = Keys(value);
 
                 if (owner != typeof(BLBaseFilter) && wanted.Count > 0 && TryGet(obj, name, out var stored) && !wanted.Contains(Key(stored)))

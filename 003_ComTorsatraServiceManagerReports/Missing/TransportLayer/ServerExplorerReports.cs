@@ -1,29 +1,39 @@
+using System;
+
 namespace Com.Torsatra.ServiceManager.TransportLayer
 {
-    // The rows of the Server Explorer's report lists; no file of this code shows more of them.
+    // The rows of the Server Explorer's report lists; no file of this code shows more of them. An
+    // accounting row sums up one day (date), which the server keeps inside the reporting period.
     public class TAccSummary : TBaseObject
     {
+        public DateTime? date;
     }
 
     public class TAccCasinoBalance : TBaseObject
     {
+        public DateTime? date;
+
         public string expenseOrRevenue;
     }
 
     public class TAccPlayerBalance : TBaseObject
     {
+        public DateTime? date;
     }
 
     public class TAccAffiliatesWebmasterPayments : TBaseObject
     {
+        public DateTime? date;
     }
 
     public class TAccAffiliateExpense : TBaseObject
     {
+        public DateTime? date;
     }
 
     public class TAgentsBalance : TBaseObject
     {
+        public DateTime? date;
     }
 
     public class TPromoUsage : TBaseObject

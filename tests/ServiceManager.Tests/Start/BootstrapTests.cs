@@ -15,6 +15,7 @@ using Com.Torsatra.ServiceManager.Reports.Diagnostics.Permissions;
 using Com.Torsatra.ServiceManager.Reports.Registrators;
 using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer;
 using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer.Accounting;
+using Com.Torsatra.ServiceManager.Reports.Reports.Common.Filters;
 using Com.Torsatra.ServiceManager.Reports.Reports.Global.Accounting.CasinoBalance;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Groups.ManageGroups;
 using Com.Torsatra.ServiceManager.ReportsBase;
@@ -45,7 +46,8 @@ namespace ServiceManager.Tests
                 {
                   "operators": [ { "user": "admin", "password": "secret", "permissions": [ "SM_APPLICATION_START", "Club games balance (Server Explorer)", "Record" ] } ],
                   "features": [ "GENERAL" ],
-                  "objects": { "{{typeof(TAccCasinoBalance).FullName}}": [ { "guid": { "id": "b1" }, "expenseOrRevenue": "Revenue" }, { "guid": { "id": "b2" }, "expenseOrRevenue": "Expense" } ] }
+                  "objects": { "{{typeof(TAccCasinoBalance).FullName}}": [ { "guid": { "id": "b1" }, "expenseOrRevenue": "Revenue", "date": "{{DateTime.Today:yyyy-MM-dd}}T10:00:00" }, { "guid": { "id": "b2" }, "expenseOrRevenue": "Expense" },
+                    { "guid": { "id": "b3" }, "expenseOrRevenue": "Old", "date": "2020-01-01T10:00:00" } ] }
                 }
                 """);
             File.WriteAllText(Path.Combine(folder, "Servers.xml"), "<servers><server name=\"Main\" url=\"http://main/\" /></servers>");
@@ -155,6 +157,25 @@ namespace ServiceManager.Tests
             Assert.Empty(root.TreeNode.Nodes);
             Assert.False(server.IsAuthorized);
             Assert.True(Tool(controller, "Login").Enabled);
+        }
+
+        [Fact]
+        public async Task AccountingReportKeepsTheRowsOfItsReportingPeriod()
+        {
+            var controller = Bootstrap.Start(new StartExplorer());
+            var server = Assert.Single(controller.Servers);
+
+            Assert.True(await controller.Login(server, "admin", "secret"));
+            var balance = (BLReportNode)controller.GetRootNode(server).GetByPath(@"Accounting\Club games balance");
+            var filter = Assert.IsAssignableFrom<AccountingFilter>(balance.Filter);
+
+            filter.ReportPeriodWithTime = new CoarsenedDateTimeRange(new BLDateTimeRange(new DateTime(2020, 1, 1), new DateTime(2020, 1, 2)));
+            var loaded = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+            balance.List.CompleteLoad += (list, isLoaded) => loaded.TrySetResult(isLoaded);
+            controller.SelectNode(balance);
+
+            Assert.True(await loaded.Task);
+            Assert.Equal(new[] { "Expense", "Old" }, balance.List.Cast<ClubGamesBalanceReport>().Select(row => row.ExpenseOrRevenue));
         }
 
         [Fact]

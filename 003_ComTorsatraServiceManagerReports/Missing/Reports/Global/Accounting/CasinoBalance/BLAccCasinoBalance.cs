@@ -2,6 +2,7 @@ using System;
 using System.Runtime.Serialization;
 using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.Reports.Registrators;
+using Com.Torsatra.ServiceManager.Reports.Reports.Common.Filters;
 using Com.Torsatra.ServiceManager.TransportLayer;
 
 namespace Com.Torsatra.ServiceManager.Reports.Reports.Global.Accounting.CasinoBalance
@@ -22,7 +23,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Global.Accounting.CasinoBa
     }
 
     [Serializable]
-    public class BLAccCasinoBalanceFilter : PlaceholderFilter
+    internal class BLAccCasinoBalanceFilter : AccountingFilter
     {
         public BLAccCasinoBalanceFilter()
         {
@@ -40,7 +41,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Global.Accounting.CasinoBa
     }
 
     [Serializable]
-    public class ClubGameWalletAccountingReportFilter : PlaceholderFilter
+    internal class ClubGameWalletAccountingReportFilter : AccountingFilter
     {
         public ClubGameWalletAccountingReportFilter()
         {
