@@ -3,7 +3,8 @@ using System;
 namespace Com.Torsatra.ServiceManager.TransportLayer
 {
     // The rows of the Server Explorer's report lists; no file of this code shows more of them. An
-    // accounting row sums up one day (date), which the server keeps inside the reporting period.
+    // accounting row sums up one day (date), a history row has its date; the server keeps them inside
+    // the period of the filter.
     public class TAccSummary : TBaseObject
     {
         public DateTime? date;
@@ -65,6 +66,7 @@ namespace Com.Torsatra.ServiceManager.TransportLayer
 
     public class TRemoteGameSession : TBaseObject
     {
+        public DateTime? date;
     }
 
     public class TRemoteActivitySummary : TBaseObject
@@ -73,6 +75,7 @@ namespace Com.Torsatra.ServiceManager.TransportLayer
 
     public class TRemoteActivityHistory : TBaseObject
     {
+        public DateTime? date;
     }
 
     public class TRummyTableGroup : TBaseObject
@@ -81,9 +84,11 @@ namespace Com.Torsatra.ServiceManager.TransportLayer
 
     public class TRummyTable : TBaseObject
     {
+        public DateTime? date;
     }
 
     public class TRummyHand : TBaseObject
     {
+        public DateTime? date;
     }
 }

@@ -58,6 +58,10 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Common.Filters
 		protected BLDateWithPagingFilter()
 		{
 		}
+		protected BLDateWithPagingFilter(System.Runtime.Serialization.SerializationInfo si, System.Runtime.Serialization.StreamingContext ctx)
+			: base(si, ctx)
+		{
+		}
 		#endregion Constructor/Destructor
 
 		#region Comparison

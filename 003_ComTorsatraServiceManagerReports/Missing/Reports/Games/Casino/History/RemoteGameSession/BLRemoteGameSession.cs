@@ -2,6 +2,7 @@ using System;
 using System.Runtime.Serialization;
 using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.Reports.Registrators;
+using Com.Torsatra.ServiceManager.Reports.Reports.Common.Filters;
 using Com.Torsatra.ServiceManager.TransportLayer;
 
 namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.History.RemoteGameSession
@@ -15,7 +16,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.History.Remot
     }
 
     [Serializable]
-    public class BLRemoteGameSessionFilter : PlaceholderFilter
+    internal class BLRemoteGameSessionFilter : BLDateWithPagingFilter
     {
         public BLRemoteGameSessionFilter()
         {

@@ -2,6 +2,7 @@ using System;
 using System.Runtime.Serialization;
 using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.Reports.Registrators;
+using Com.Torsatra.ServiceManager.Reports.Reports.Common.Filters;
 using Com.Torsatra.ServiceManager.TransportLayer;
 
 namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Rummy.History.TablesHistory
@@ -15,7 +16,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Rummy.Hist
     }
 
     [Serializable]
-    public class BLRummyTableFilter : PlaceholderFilter
+    internal class BLRummyTableFilter : BLDateWithPagingFilter
     {
         public BLRummyTableFilter()
         {
