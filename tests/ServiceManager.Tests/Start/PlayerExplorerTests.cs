@@ -30,7 +30,8 @@ namespace ServiceManager.Tests
             File.WriteAllText(Path.Combine(folder, "seed.json"), """
                 {
                   "operators": [ { "user": "admin", "password": "secret", "permissions": [ "Monthly spend (Server Explorer)", "Players (Server Explorer)", "Send notification (Server Explorer)", "Player summary (Player Explorer)",
-                    "Player wallets (Player Explorer)", "Make wallet preferred (Player Explorer)", "Player comments (Player Explorer)", "Edit player comment (Player Explorer)" ] } ],
+                    "Player wallets (Player Explorer)", "Make wallet preferred (Player Explorer)", "Player comments (Player Explorer)", "Edit player comment (Player Explorer)",
+                    "Suspicious poker hands (Server Explorer)" ] } ],
                   "features": [ "GENERAL", "SHORT_ID" ],
                   "objects": {
                     "TSessionConstant": [ { "group": "UserTypes", "name": "Player", "id": { "id": "t-player" } } ],
@@ -38,6 +39,7 @@ namespace ServiceManager.Tests
                       { "guid": { "id": "u-eve" }, "name": "eve", "userType": { "id": "t-player" } } ],
                     "TUserWallet": [ { "guid": { "id": "w1" }, "user": { "id": "u-bob" }, "walletType": { "id": "eur" }, "preferred": true },
                       { "guid": { "id": "w2" }, "user": { "id": "u-bob" }, "walletType": { "id": "usd" } }, { "guid": { "id": "w3" }, "user": { "id": "u-eve" }, "walletType": { "id": "usd" } } ],
+                    "TSuspiciousPokerHand": [ { "guid": { "id": "h1" }, "heroNickname": "Shark", "heroGamer": { "guid": { "id": "u-eve" }, "login": "eve" }, "hero": {}, "opponent": {} } ],
                     "TMonthlySpendRecord": [ { "guid": { "id": "m1" }, "playerGuid": { "id": "u-bob" }, "playerLogin": "bob", "shortId": 42 } ],
                     "TPlayerComment": [
                       { "guid": { "id": "c1" }, "admin": { "name": "ann" }, "player": { "guid": { "id": "u-bob" }, "name": "bob" }, "comment": "Asked for a bonus" },
@@ -91,6 +93,26 @@ namespace ServiceManager.Tests
             });
         }
     
+
+        [Fact]
+        public void SuspiciousHandsHeroLinkOpensTheHerosPlayerExplorer()
+        {
+            RunOnUiThread(async () =>
+            {
+                var controller = Bootstrap.Start(new ServerExplorerDescriptor(), new PlayerExplorerDescriptor());
+                var server = controller.Servers.Single();
+                BLControllerBase player = null;
+
+                controller.ExplorerOpened += opened => player = opened;
+                Assert.True(await controller.Login(server, "admin", "secret"));
+                controller.SelectNode(controller.GetRootNode(server).GetByPath(@"Poker games\Suspicious poker hands"));
+                WaitFor(() => controller.Grid.ReportGrid.Rows.Count == 1);
+                controller.Grid.ReportGrid.OnCellClick(controller.Grid.ReportGrid.Rows[0], "HeroNicknameLink");
+
+                WaitFor(() => player?.Grid.IsCard == true);
+                Assert.Equal("eve", ((BLPlayerSummaryInfo)player.FirstSelectedObject).Player.Name);
+            });
+        }
 
         [Fact]
         public void PlayersListHoldsThePlayersThatCanBeSentANotification()
