@@ -1,8 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Com.Torsatra.ServiceManager;
+using Com.Torsatra.ServiceManager.CommManagers;
 using Com.Torsatra.ServiceManager.Config.Settings;
 using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.PlayerExplorer;
 using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer;
@@ -53,22 +55,33 @@ namespace ServiceManager.Tests
             PreferenceManager.Instance.Folder = folder;
         }
 
+        /// <summary>
+        /// Starts with both explorers, logs in, opens the report and clicks the link of its one
+        /// row: the Player Explorer that opens, and the server.
+        /// </summary>
+        private static async Task<(BLControllerBase Player, ServerConnect Server)> OpenPlayerFromLink(string reportPath, string linkField)
+        {
+            var controller = Bootstrap.Start(new ServerExplorerDescriptor(), new PlayerExplorerDescriptor());
+            var server = controller.Servers.Single();
+            BLControllerBase player = null;
+
+            controller.ExplorerOpened += opened => player = opened;
+            Assert.True(await controller.Login(server, "admin", "secret"));
+            controller.SelectNode(controller.GetRootNode(server).GetByPath(reportPath));
+            WaitFor(() => controller.Grid.ReportGrid.Rows.Count == 1);
+            controller.Grid.ReportGrid.OnCellClick(controller.Grid.ReportGrid.Rows[0], linkField);
+            WaitFor(() => player?.Grid.IsCard == true);
+
+            return (player, server);
+        }
+
         [Fact]
         public void PlayerLinkOpensThePlayerExplorerWhereThePlayersCommentIsEditedAndAWalletMadePreferred()
         {
             RunOnUiThread(async () =>
             {
-                var controller = Bootstrap.Start(new ServerExplorerDescriptor(), new PlayerExplorerDescriptor());
-                var server = controller.Servers.Single();
-                BLControllerBase player = null;
+                var (player, server) = await OpenPlayerFromLink(@"Player control\Monthly spend", "PlayerLogin");
 
-                controller.ExplorerOpened += opened => player = opened;
-                Assert.True(await controller.Login(server, "admin", "secret"));
-                controller.SelectNode(controller.GetRootNode(server).GetByPath(@"Player control\Monthly spend"));
-                WaitFor(() => controller.Grid.ReportGrid.Rows.Count == 1);
-                controller.Grid.ReportGrid.OnCellClick(controller.Grid.ReportGrid.Rows[0], "PlayerLogin");
-
-                WaitFor(() => player?.Grid.IsCard == true);
                 Assert.Equal("bob", ((BLPlayerSummaryInfo)player.FirstSelectedObject).Player.Name);
                 Assert.Equal(new[] { "Wallets", "Player comments" }, player.TreeNavigator.Nodes.Single().Nodes.Select(node => node.Name));
 
@@ -99,17 +112,8 @@ namespace ServiceManager.Tests
         {
             RunOnUiThread(async () =>
             {
-                var controller = Bootstrap.Start(new ServerExplorerDescriptor(), new PlayerExplorerDescriptor());
-                var server = controller.Servers.Single();
-                BLControllerBase player = null;
+                var (player, _) = await OpenPlayerFromLink(@"Poker games\Suspicious poker hands", "HeroNicknameLink");
 
-                controller.ExplorerOpened += opened => player = opened;
-                Assert.True(await controller.Login(server, "admin", "secret"));
-                controller.SelectNode(controller.GetRootNode(server).GetByPath(@"Poker games\Suspicious poker hands"));
-                WaitFor(() => controller.Grid.ReportGrid.Rows.Count == 1);
-                controller.Grid.ReportGrid.OnCellClick(controller.Grid.ReportGrid.Rows[0], "HeroNicknameLink");
-
-                WaitFor(() => player?.Grid.IsCard == true);
                 Assert.Equal("eve", ((BLPlayerSummaryInfo)player.FirstSelectedObject).Player.Name);
             });
         }
