@@ -91,7 +91,7 @@ namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators.Grid.W
             else
             {
                 cell = new FrameworkElementFactory(typeof(TextBlock));
-                cell.SetBinding(TextBlock.TextProperty, new Binding(nameof(GridCellData.Data)) { Converter = new CellConverter(column.GetValue) });
+                cell.SetBinding(TextBlock.TextProperty, new Binding(nameof(GridCellData.Data)) { Converter = new CellConverter(row => column.GetValue(row)?.ToString()) });
                 cell.SetBinding(TextBlock.ForegroundProperty, new Binding(nameof(GridCellData.Data)) { Converter = new CellConverter(row => ToBrush(column.GetColor(row))) });
             }
 
