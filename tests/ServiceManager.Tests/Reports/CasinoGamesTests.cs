@@ -180,10 +180,10 @@ namespace ServiceManager.Tests
 
             Assert.Equal(new[] { "Lucky 7", "Red" }, viewModel.Games.Select(game => game.Name));
 
-            viewModel.Names[0].Name = " ";
+            viewModel.Names.LocalizedContentViewModels[0].Text = " ";
             Assert.False(viewModel.Validate());
 
-            viewModel.Names[1].Name = "Oben";
+            viewModel.Names.LocalizedContentViewModels[1].Text = "Oben";
             var saved = new TaskCompletionSource<bool>();
 
             viewModel.Saved += saved.SetResult;

@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Com.Torsatra.ServiceManager.Reports.Common;
 using Com.Torsatra.ServiceManager.Reports.Common.Languages;
+using Com.Torsatra.ServiceManager.Reports.Reports.Common.Localization.Text.View;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Games.View;
 using Com.Torsatra.ServiceManager.UIComponents.WPF;
 using Com.Torsatra.ServiceManager.UIComponents.WPF.Validation;
@@ -28,7 +29,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Game
         private CasinoGameAppearanceListConfig config;
         private GameClientAppearancesGamesList list;
         private IReadOnlyList<GroupedGameClientAppearance> gameGroups;
-        private IReadOnlyList<CasinoTabNameViewModel> names;
+        private MultiLanguageTextViewModel names;
         private GameClientAppearanceGameId gameToAdd;
         private GameClientAppearanceSettings selectedGame;
 
@@ -62,7 +63,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Game
             private set { SetPropertyValue(ref gameGroups, value); }
         }
 
-        public IReadOnlyList<CasinoTabNameViewModel> Names
+        public MultiLanguageTextViewModel Names
         {
             get { return names; }
             private set { SetPropertyValue(ref names, value); }
@@ -102,9 +103,10 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Game
                 Games.Add(game);
             }
 
-            Names = sessionContext.SessionData.Languages
-                .Select(language => new CasinoTabNameViewModel(language, list != null && list.Names.TryGetValue(language.Code, out var name) ? name : null))
-                .ToList();
+            var tabNames = new MultiLanguageTextViewModel();
+            tabNames.AddLocalizedContent(sessionContext.SessionData.Languages, sessionContext.SessionData.Options.DefaultLanguageCode);
+            tabNames.SetContent(new Dictionary<LanguageCode, string>(list?.Names ?? new Dictionary<LanguageCode, string>()));
+            Names = tabNames;
             GameGroups = (await repository.GetGameClientAppearanceSelectGames(face)).Value;
             IsLoading = false;
         }
@@ -145,7 +147,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Game
 
         protected override IEnumerable<ValidationError> ValidateProperty(string propertyName)
         {
-            if (propertyName == nameof(Names) && IsLobbyTab && Names != null && Names.All(name => string.IsNullOrWhiteSpace(name.Name)))
+            if (propertyName == nameof(Names) && IsLobbyTab && Names != null && !Names.IsFilledAtLeastOneLanguage)
             {
                 yield return new ValidationError("Specify the tab's name for at least one language");
             }
@@ -162,29 +164,10 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Game
                 return;
             }
 
-            var edited = new GameClientAppearancesGamesList(list.Id, Games.ToList(), Names.Where(name => !string.IsNullOrWhiteSpace(name.Name)).ToDictionary(name => name.Language.Code, name => name.Name));
+            var edited = new GameClientAppearancesGamesList(list.Id, Games.ToList(), Names.GetContent());
             var tabs = config.CasinoTabs.Select(item => item == list ? edited : item).ToList();
 
             OnSave(await repository.SetGameClientAppearanceListConfig(new CasinoGameAppearanceListConfig(tabs, IsLobbyTab ? config.TableBanners : edited), face));
-        }
-    }
-
-    internal class CasinoTabNameViewModel : BaseViewModel
-    {
-        private string name;
-
-        public CasinoTabNameViewModel(Language language, string name)
-        {
-            Language = language;
-            this.name = name;
-        }
-
-        public Language Language { get; }
-
-        public string Name
-        {
-            get { return name; }
-            set { SetPropertyValue(ref name, value); }
         }
     }
 }
