@@ -153,6 +153,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "GET_PLAYER_COMMENTS", OfIds("TPlayerComment", "player") },
                 { "GET_PLAYER_SUMMARY_INFO", p => OfIds("TUser", "guid")(p).Select(PlayerSummary) },
                 { "GET_PLAYER_WALLETS", OfIds("TUserWallet", "user") },
+                { "GET_PLAYER_GAME_SESSIONS", OfIds("TPlayerGameSession", "gamer") },
                 { "GET_PLAYERS", p => Objects("TUser").Where(user => Key(Member(user, "userType")) == PlayerType()).Select(PlayerSummary) },
                 { "SET_PLAYER_COMMENT", SetPlayerComment },
                 { "GET_MONTHLY_SPEND", List("TMonthlySpendRecord") },

@@ -8,6 +8,7 @@ using Com.Torsatra.ServiceManager.CommManagers;
 using Com.Torsatra.ServiceManager.Config.Settings;
 using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.PlayerExplorer;
 using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.History.GameSessions;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Additional.Comments;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Cashier.Summary;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.SummaryInfo;
@@ -32,7 +33,7 @@ namespace ServiceManager.Tests
             File.WriteAllText(Path.Combine(folder, "seed.json"), """
                 {
                   "operators": [ { "user": "admin", "password": "secret", "permissions": [ "Monthly spend (Server Explorer)", "Players (Server Explorer)", "Send notification (Server Explorer)", "Player summary (Player Explorer)",
-                    "Player wallets (Player Explorer)", "Make wallet preferred (Player Explorer)", "Player comments (Player Explorer)", "Edit player comment (Player Explorer)",
+                    "Player wallets (Player Explorer)", "Make wallet preferred (Player Explorer)", "Player comments (Player Explorer)", "Edit player comment (Player Explorer)", "Player game sessions (Player Explorer)",
                     "Suspicious poker hands (Server Explorer)" ] } ],
                   "features": [ "GENERAL", "SHORT_ID" ],
                   "objects": {
@@ -42,6 +43,8 @@ namespace ServiceManager.Tests
                     "TUserWallet": [ { "guid": { "id": "w1" }, "user": { "id": "u-bob" }, "walletType": { "id": "eur" }, "preferred": true },
                       { "guid": { "id": "w2" }, "user": { "id": "u-bob" }, "walletType": { "id": "usd" } }, { "guid": { "id": "w3" }, "user": { "id": "u-eve" }, "walletType": { "id": "usd" } } ],
                     "TSuspiciousPokerHand": [ { "guid": { "id": "h1" }, "heroNickname": "Shark", "heroGamer": { "guid": { "id": "u-eve" }, "login": "eve" }, "hero": {}, "opponent": {} } ],
+                    "TPlayerGameSession": [ { "guid": { "id": "gs7" }, "gameSessionId": 7, "gamer": { "guid": { "id": "u-bob" }, "login": "bob" } },
+                      { "guid": { "id": "gs8" }, "gameSessionId": 8, "gamer": { "guid": { "id": "u-eve" }, "login": "eve" } } ],
                     "TMonthlySpendRecord": [ { "guid": { "id": "m1" }, "playerGuid": { "id": "u-bob" }, "playerLogin": "bob", "shortId": 42 } ],
                     "TPlayerComment": [
                       { "guid": { "id": "c1" }, "admin": { "name": "ann" }, "player": { "guid": { "id": "u-bob" }, "name": "bob" }, "comment": "Asked for a bonus" },
@@ -83,7 +86,7 @@ namespace ServiceManager.Tests
                 var (player, server) = await OpenPlayerFromLink(@"Player control\Monthly spend", "PlayerLogin");
 
                 Assert.Equal("bob", ((BLPlayerSummaryInfo)player.FirstSelectedObject).Player.Name);
-                Assert.Equal(new[] { "Wallets", "Player comments" }, player.TreeNavigator.Nodes.Single().Nodes.Select(node => node.Name));
+                Assert.Equal(new[] { "Wallets", "Player comments", "Game sessions" }, player.TreeNavigator.Nodes.Single().Nodes.Select(node => node.Name));
 
                 player.SelectNode(player.GetRootNode(server).GetByPath("Player comments"));
                 WaitFor(() => player.Grid.ReportGrid.Rows.Count > 0);
@@ -103,6 +106,10 @@ namespace ServiceManager.Tests
                 AnswerNextMessage(DialogResult.Yes);
                 Tool(player, "Make preferred").ClickCommand.Execute(false);
                 WaitFor(() => player.Grid.ReportGrid.Rows.Cast<BLPlayerWallet>().Single(wallet => wallet.Preferred).WalletType.Value == "usd");
+
+                player.SelectNode(player.GetRootNode(server).GetByPath("Game sessions"));
+                WaitFor(() => player.Grid.ReportGrid.Rows.OfType<BLGameSession>().Any());
+                Assert.Equal(7L, ((BLGameSession)player.Grid.ReportGrid.Rows.Single()).GameSessionId);
             });
         }
     

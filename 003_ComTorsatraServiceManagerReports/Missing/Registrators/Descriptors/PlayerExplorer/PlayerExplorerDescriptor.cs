@@ -4,6 +4,7 @@ using System.Runtime.Serialization;
 using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.CommManagers;
 using Com.Torsatra.ServiceManager.Reports.Base;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.History.GameSessions;
 using Com.Torsatra.ServiceManager.Reports.Reports.Global.Tools.PlayerNotificaiton;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Common.Authorization;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Common.RevenueAjustments;
@@ -35,7 +36,8 @@ namespace Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.PlayerExp
         public override ICollection<ITreeConfigReportItem> ReportTree => new ITreeConfigReportItem[]
         {
             new PlayerWalletsDescriptor(),
-            new PlayerExplorerCommentsDescriptor()
+            new PlayerExplorerCommentsDescriptor(),
+            new PlayerGameSessionsDescriptor()
         };
 
         public override IReadOnlyList<ITreeConfigActionItem> ActionTree => new ITreeConfigActionItem[]
@@ -103,6 +105,26 @@ namespace Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.PlayerExp
         public override Type FilterReportType => typeof(BLPlayerExplorerFilter);
 
         public override PermissionsInfo PermissionsInfo => new PermissionsInfo("Player comments (Player Explorer)");
+    }
+
+    /// <summary>
+    /// The player's sessions at the casino game tables.
+    /// </summary>
+    public class PlayerGameSessionsDescriptor : ReportDescriptor, ITreeConfigReportItem
+    {
+        public static readonly MethodId GET_PLAYER_GAME_SESSIONS = new MethodId(nameof(GET_PLAYER_GAME_SESSIONS), "Get player game sessions");
+
+        public override string Title => "Game sessions";
+
+        public override MethodId LoadingMethodId => GET_PLAYER_GAME_SESSIONS;
+
+        public override bool VisibleFilter => false;
+
+        public override Type TargetObjectType => typeof(BLGameSessionForPlayer);
+
+        public override Type FilterReportType => typeof(BLPlayerExplorerFilter);
+
+        public override PermissionsInfo PermissionsInfo => new PermissionsInfo("Player game sessions (Player Explorer)");
     }
 
     /// <summary>
