@@ -78,13 +78,9 @@ namespace ServiceManager.Tests
             return path;
         }
 
-        internal static async Task<ServerConnect> LogIn()
+        internal static Task<ServerConnect> LogIn()
         {
-            var server = new ServerConnect("casino-" + Guid.NewGuid(), "http://127.0.0.1:9", new ServerStandIn(SeedPath));
-
-            Assert.True(await server.Login("admin", "secret"));
-
-            return server;
+            return StandInLogin.LogIn(SeedPath);
         }
 
         internal static async Task<List<CasinoGamesReport>> LoadGames(IServer server)

@@ -63,13 +63,9 @@ namespace ServiceManager.Tests
             return path;
         }
 
-        private static async Task<ServerConnect> LogIn()
+        private static Task<ServerConnect> LogIn()
         {
-            var server = new ServerConnect("gca-" + Guid.NewGuid(), "http://127.0.0.1:9", new ServerStandIn(SeedPath));
-
-            Assert.True(await server.Login("admin", "secret"));
-
-            return server;
+            return StandInLogin.LogIn(SeedPath);
         }
 
         private static async Task<List<BLGameClientAppearanceReport>> LoadReport(IServer server)

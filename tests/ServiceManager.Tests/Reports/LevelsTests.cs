@@ -76,13 +76,9 @@ namespace ServiceManager.Tests
             return path;
         }
 
-        internal static async Task<ServerConnect> LogIn(string seedPath = null)
+        internal static Task<ServerConnect> LogIn(string seedPath = null)
         {
-            var server = new ServerConnect("lv-" + Guid.NewGuid(), "http://127.0.0.1:9", new ServerStandIn(seedPath ?? SeedPath));
-
-            Assert.True(await server.Login("admin", "secret"));
-
-            return server;
+            return StandInLogin.LogIn(seedPath ?? SeedPath);
         }
 
         internal static async Task<CompPointsLevel[]> LoadLevels(ServerConnect server)

@@ -64,13 +64,9 @@ namespace ServiceManager.Tests
             return path;
         }
 
-        private static async Task<ServerConnect> LogIn()
+        private static Task<ServerConnect> LogIn()
         {
-            var server = new ServerConnect("pn-" + Guid.NewGuid(), "local", new ServerStandIn(SeedPath));
-
-            Assert.True(await server.Login("admin", "secret"));
-
-            return server;
+            return StandInLogin.LogIn(SeedPath, "local");
         }
 
         [Fact]
