@@ -361,11 +361,14 @@ namespace Com.Torsatra.ServiceManager.ReportsBase
             linkContext = null;
             CurrentNode = (BLNode)treeNode.Data;
             CurrentReportContext = null;
+            Grid.MasterDetail = null;
             RefreshActions();
 
             if (CurrentNode is BLReportNode node)
             {
-                CurrentReportContext = new ReportContext(this, node);
+                // A report may name a context of its own, made like the default one.
+                CurrentReportContext = node.ReportType.ReportContexType == null ? new ReportContext(this, node)
+                    : (IReportContext)Activator.CreateInstance(node.ReportType.ReportContexType, this, node);
                 Grid.FilterFields = node.List.VisibleFilter && node.Filter != null && FilterManager.Instance.FieldEditors != null
                     ? FilterManager.Instance.FieldEditors(node.Filter) : new FilterFieldViewModel[0];
                 LoadReport(node, context ?? new[] { GetRootObject() });

@@ -14,14 +14,10 @@ using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.History.
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.History.HandsHistory;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Common;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.History.Fraud.SuspiciousHands;
-using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.History.Fraud.SuspiciousHands.View;
-using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.History.Fraud.SuspiciousHands.View.Details;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.History.Fraud.SuspiciousHands.View.Details.Suspicions;
 using Com.Torsatra.ServiceManager.ReportsBase;
 using Com.Torsatra.ServiceManager.StandIn;
 using Com.Torsatra.ServiceManager.TransportLayer;
-using Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators.Base;
-using Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators.Grid.Wpf;
 using Xunit;
 
 namespace ServiceManager.Tests
@@ -43,7 +39,7 @@ namespace ServiceManager.Tests
         }
 
         [Fact]
-        public async Task FilteredHandsOfPokerGamesShowTheSelectedHandsDetailsAndItsHistory()
+        public async Task FilteredHandsOfPokerGamesAreFormattedAndHaveTheirHistory()
         {
             var seed = Path.GetTempFileName();
 
@@ -80,23 +76,7 @@ namespace ServiceManager.Tests
             Assert.Equal("A<color=red>\u2665</color>K\u2660", properties.GetPropertyDescriptor(nameof(hand.PocketCards)).FormatValue(hand.PocketCards, hand));
             Assert.Equal(Color.Red, properties.GetPropertyDescriptor(nameof(hand.Equity)).GetColor(hand.Equity, hand));
 
-            var grid = new ReportGridViewModel();
-            var details = new SuspiciousPokerHandDetailsViewModel(new PlayerSuspicionsListViewModel(CultureInfo.InvariantCulture),
-                new ReportViewModel(typeof(SuspiciousPokerHandCommonInfoReport)), new ReportViewModel(typeof(SuspiciousPokerHandGamerInfoReport)));
-            var view = new SuspiciousPokerHandViewModel(grid, details);
-
-            details.Init();
-            grid.ShowRows(hands, descriptor.TargetObjectType);
-            grid.SelectedRows = hands;
-
-            Assert.Equal((true, "Shark"), (view.ShowDetails, details.PlayerNickName));
-            Assert.Equal(new[] { "Hero", "Winner" }, details.PersonalViewModel.ReportGridViewModel.Rows.Cast<SuspiciousPokerHandGamerInfoReport>().Select(row => row.Role));
-            Assert.Equal(95m, details.CommonViewModel.ReportGridViewModel.Rows.Cast<SuspiciousPokerHandCommonInfoReport>().Single().Equity);
             Assert.Equal("Seat 1: Shark", await DetailedHandHistoryService.GetPlayerHandHistory(hand.GameSessionId, server));
-
-            grid.SelectedRows = null;
-
-            Assert.False(view.ShowDetails);
         }
 
         [Fact]

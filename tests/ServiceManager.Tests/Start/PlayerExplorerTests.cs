@@ -9,6 +9,8 @@ using Com.Torsatra.ServiceManager.Config.Settings;
 using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.PlayerExplorer;
 using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.History.GameSessions;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.History.Fraud.SuspiciousHands;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.History.Fraud.SuspiciousHands.View;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Additional.Comments;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Cashier.Summary;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.SummaryInfo;
@@ -122,6 +124,31 @@ namespace ServiceManager.Tests
                 var (player, _) = await OpenPlayerFromLink(@"Poker games\Suspicious poker hands", "HeroNicknameLink");
 
                 Assert.Equal("eve", ((BLPlayerSummaryInfo)player.FirstSelectedObject).Player.Name);
+            });
+        }
+
+        [Fact]
+        public void SuspiciousHandsShowTheSelectedHandsDetailsUntilAnotherReportIsOpened()
+        {
+            RunOnUiThread(async () =>
+            {
+                var controller = Bootstrap.Start(new ServerExplorerDescriptor());
+                var server = controller.Servers.Single();
+
+                Assert.True(await controller.Login(server, "admin", "secret"));
+                controller.SelectNode(controller.GetRootNode(server).GetByPath(@"Poker games\Suspicious poker hands"));
+                WaitFor(() => controller.Grid.ReportGrid.Rows.OfType<SuspiciousPokerHandReport>().Any());
+
+                var view = (SuspiciousPokerHandViewModel)controller.Grid.MasterDetail;
+
+                controller.Grid.ReportGrid.SelectedRows = controller.Grid.ReportGrid.Rows;
+                Assert.Equal((true, "Shark"), (view.ShowDetails, view.PokerHandDetailsViewModel.PlayerNickName));
+                Assert.Equal(new[] { "Hero", "Winner" }, view.PokerHandDetailsViewModel.PersonalViewModel.ReportGridViewModel.Rows.Cast<SuspiciousPokerHandGamerInfoReport>().Select(row => row.Role));
+
+                controller.SelectNode(controller.GetRootNode(server).GetByPath(@"Player control\Players"));
+                WaitFor(() => controller.Grid.ReportGrid.Rows.OfType<BLPlayerSummaryInfo>().Any());
+                controller.Grid.ReportGrid.SelectedRows = controller.Grid.ReportGrid.Rows;
+                Assert.Null(controller.Grid.MasterDetail);
             });
         }
 

@@ -1,10 +1,13 @@
+using System;
+using System.Windows;
 using System.Windows.Controls;
 
 namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators
 {
     /// <summary>
     /// The WPF content of the report grid host: the rows as a grid, or one object as a card over
-    /// it, with the load's progress and cancel button below.
+    /// it, with the load's progress and cancel button below. A report's own view model over the
+    /// grid is shown in its view in place of the grid.
     /// </summary>
     public partial class GridNavigatorContent : UserControl
     {
@@ -12,6 +15,30 @@ namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators
         {
             InitializeComponent();
             DataContext = viewModel;
+            viewModel.PropertyChanged += (sender, e) =>
+            {
+                if (e.PropertyName == nameof(GridNavigatorViewModel.MasterDetail))
+                {
+                    ShowMasterDetail(viewModel.MasterDetail);
+                }
+            };
+        }
+
+        /// <summary>
+        /// The view of a view model is the type beside it named without "Model".
+        /// </summary>
+        private void ShowMasterDetail(object masterDetail)
+        {
+            var viewModelType = masterDetail?.GetType();
+            var view = viewModelType == null ? null
+                : (FrameworkElement)Activator.CreateInstance(viewModelType.Assembly.GetType(viewModelType.FullName.Substring(0, viewModelType.FullName.Length - "Model".Length), true));
+
+            if (view != null)
+            {
+                view.DataContext = masterDetail;
+            }
+            MasterDetailHost.Content = view;
+            ReportGridView.Visibility = view == null ? Visibility.Visible : Visibility.Collapsed;
         }
     }
 }

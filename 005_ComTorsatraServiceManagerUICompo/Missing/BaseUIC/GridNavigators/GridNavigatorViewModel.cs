@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
+using Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators.Base.MasterDetail;
 using Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators.Grid.Wpf;
 using Com.Torsatra.ServiceManager.UIComponents.BaseUIC.TooItems;
 using Com.Torsatra.ServiceManager.UIComponents.WPF;
@@ -22,6 +23,7 @@ namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators
         private double? progress;
         private IReadOnlyList<BaseToolItemViewModel> toolItems = new BaseToolItemViewModel[0];
         private IReadOnlyList<FilterFieldViewModel> filterFields = new FilterFieldViewModel[0];
+        private MasterDetailReportViewModel masterDetail;
 
         public GridNavigatorViewModel()
         {
@@ -111,6 +113,20 @@ namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators
         }
 
         public ICommand ApplyFilterCommand { get; }
+
+        /// <summary>
+        /// The report's own view model over the grid, such as one whose details follow the
+        /// selection; null shows the grid alone.
+        /// </summary>
+        public MasterDetailReportViewModel MasterDetail
+        {
+            get => masterDetail;
+            set
+            {
+                masterDetail?.Detach();
+                SetPropertyValue(ref masterDetail, value);
+            }
+        }
 
         public void ShowList(IEnumerable rows, Type rowType, IEnumerable<string> hiddenColumns = null)
         {

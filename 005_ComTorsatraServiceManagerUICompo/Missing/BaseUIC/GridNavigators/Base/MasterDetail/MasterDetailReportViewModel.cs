@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators.Grid.Wpf;
@@ -14,16 +15,26 @@ namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators.Base.M
         protected MasterDetailReportViewModel(ReportGridViewModel reportGridViewModel)
         {
             ReportGridViewModel = reportGridViewModel;
-            reportGridViewModel.PropertyChanged += (sender, e) =>
-            {
-                if (e.PropertyName == nameof(ReportGridViewModel.SelectedRows))
-                {
-                    SetDetails(reportGridViewModel.SelectedRows.OfType<BLBase>().ToList());
-                }
-            };
+            reportGridViewModel.PropertyChanged += OnGridPropertyChanged;
         }
 
         public ReportGridViewModel ReportGridViewModel { get; }
+
+        /// <summary>
+        /// Stops following the grid's selection, once another report is shown in it.
+        /// </summary>
+        public void Detach()
+        {
+            ReportGridViewModel.PropertyChanged -= OnGridPropertyChanged;
+        }
+
+        private void OnGridPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == nameof(ReportGridViewModel.SelectedRows))
+            {
+                SetDetails(ReportGridViewModel.SelectedRows.OfType<BLBase>().ToList());
+            }
+        }
 
         protected abstract void SetDetails(IReadOnlyList<BLBase> selectedObjects);
     }

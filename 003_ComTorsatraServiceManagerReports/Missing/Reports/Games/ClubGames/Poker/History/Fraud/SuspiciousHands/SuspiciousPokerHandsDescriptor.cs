@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Com.Torsatra.ServiceManager.CommManagers;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.History.Fraud.SuspiciousHands.View;
 using Com.Torsatra.ServiceManager.ReportsBase.Descriptors;
 using Com.Torsatra.ServiceManager.ReportsBase.Permissions;
 
@@ -29,5 +30,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Hist
         public override IList<ITreeConfigActionItem> ActionTree => new ITreeConfigActionItem[] { new ViewSuspiciousPokerHandHistoryAction() };
 
         public override Type DefaultActionType => typeof(ViewSuspiciousPokerHandHistoryAction);
+
+        public override Type ReportContexType => typeof(SuspiciousPokerHandReportContext);
     }
 }
