@@ -29,12 +29,14 @@ namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators
         /// </summary>
         private void ShowMasterDetail(object masterDetail)
         {
-            var viewModelType = masterDetail?.GetType();
-            var view = viewModelType == null ? null
-                : (FrameworkElement)Activator.CreateInstance(viewModelType.Assembly.GetType(viewModelType.FullName.Substring(0, viewModelType.FullName.Length - "Model".Length), true));
+            FrameworkElement view = null;
 
-            if (view != null)
+            if (masterDetail != null)
             {
+                var viewModelType = masterDetail.GetType();
+                var viewTypeName = viewModelType.FullName.Substring(0, viewModelType.FullName.Length - "Model".Length);
+
+                view = (FrameworkElement)Activator.CreateInstance(viewModelType.Assembly.GetType(viewTypeName, true));
                 view.DataContext = masterDetail;
             }
             MasterDetailHost.Content = view;
