@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Com.Torsatra.ServiceManager.CommManagers;
+using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer;
 using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer.PokerGames;
 using Com.Torsatra.ServiceManager.StandIn;
 using Com.Torsatra.ServiceManager.BizLogic;
@@ -47,16 +48,16 @@ namespace ServiceManager.Tests
 
             var delay = viewModel.Timeouts.Single(timeout => timeout.Caption == "Delay between hands");
 
-            Assert.Equal((1.5m, 25m, 3), (delay.Seconds, viewModel.AllInCashoutPlayerEquity, viewModel.ReminderPeriod));
+            Assert.Equal((1.5m, 25m, 3), (delay.Value, viewModel.AllInCashoutPlayerEquity, viewModel.ReminderPeriod));
 
-            delay.Seconds = -1;
+            delay.Value = -1;
             viewModel.AllInCashoutPlayerEquity = 101;
             viewModel.ReminderPeriod = 0;
 
             Assert.False(viewModel.Validate());
-            Assert.Equal((1, 1, 1), (delay.GetErrors(nameof(delay.Seconds)).Count, viewModel.GetErrors(nameof(viewModel.AllInCashoutPlayerEquity)).Count, viewModel.GetErrors(nameof(viewModel.ReminderPeriod)).Count));
+            Assert.Equal((1, 1, 1), (delay.GetErrors(nameof(delay.Value)).Count, viewModel.GetErrors(nameof(viewModel.AllInCashoutPlayerEquity)).Count, viewModel.GetErrors(nameof(viewModel.ReminderPeriod)).Count));
 
-            delay.Seconds = 4;
+            delay.Value = 4;
             viewModel.AllInCashoutPlayerEquity = 40;
             viewModel.ReminderPeriod = 5;
             viewModel.SaveCommand.Execute(null);
@@ -66,6 +67,29 @@ namespace ServiceManager.Tests
             var row = (BLPokerTimeoutsSettings)(await SimplifiedServiceCall.AsyncCallTask(descriptor.LoadingMethodId, server, new object[0], descriptor.TargetObjectType)).Objects.Single();
 
             Assert.Equal((TimeSpan.FromSeconds(4), 5), (row.DelayBetweenHands, row.Notification.Period));
+        }
+
+        [Fact]
+        public async Task OtherSettingsOfTheShippedServerEditTheKickFromBoostInMinutes()
+        {
+            var server = await StandInLogin.LogIn(StandInLogin.ShippedSeed);
+            var descriptor = new ServerExplorerDescriptor().ReportTree.OfType<PokerGamesFolder>().Single().ReportTree.OfType<PokerTimeoutsSettingsDescriptor>().Single();
+            var viewModel = new PokerTimeoutsSettingsViewModel(new TimeoutsSettingsRepository(server), new MessageTemplateNavigationService(server), new FeaturesService(server), new SessionContext(server));
+            var saved = new TaskCompletionSource<bool>();
+
+            viewModel.Saved += saved.SetResult;
+            await viewModel.Load();
+
+            var boost = viewModel.Timeouts.Single(timeout => timeout.Caption == "Kick inactive players from boost after");
+
+            Assert.Equal(("min", 5m), (boost.Unit, boost.Value));
+            boost.Value = 90;
+            viewModel.SaveCommand.Execute(null);
+            Assert.True(await saved.Task);
+
+            var row = (BLPokerTimeoutsSettings)(await SimplifiedServiceCall.AsyncCallTask(descriptor.LoadingMethodId, server, new object[0], descriptor.TargetObjectType)).Objects.Single();
+
+            Assert.Equal(90, row.KickInactivePlayersFromBoost);
         }
 
         [Fact]

@@ -13,9 +13,9 @@ using Com.Torsatra.ServiceManager.UIComponents.WPF.Validation;
 namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Settings.Timeouts
 {
     /// <summary>
-    /// Edits the server's common game config: its timeouts and delays in seconds, the all-in
-    /// cashout equity, the ticket reminder period and the KO animation; features the server lacks
-    /// hide their settings.
+    /// Edits the server's common game config: its timeouts and delays in seconds (the kick from
+    /// boost in minutes), the all-in cashout equity, the ticket reminder period and the KO
+    /// animation; features the server lacks hide their settings.
     /// </summary>
     internal class PokerTimeoutsSettingsViewModel : AsyncValidateSaveViewModel, IAsyncLoadViewModel
     {
@@ -145,28 +145,34 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Sett
     }
 
     /// <summary>
-    /// One timeout or delay of the config, in seconds; empty leaves it unset, negative is refused.
+    /// One timeout or delay of the config, in its unit (seconds, or minutes where the server keeps
+    /// minutes); empty leaves it unset, negative is refused.
     /// </summary>
     internal class TimeoutSettingViewModel : BaseValidateViewModel
     {
         private readonly CommonGameConfig config;
         private readonly Action<CommonGameConfig, TimeSpan?> set;
-        private decimal? seconds;
+        private readonly TimeSpan unit;
+        private decimal? value;
 
-        private TimeoutSettingViewModel(string caption, CommonGameConfig config, Func<CommonGameConfig, TimeSpan?> get, Action<CommonGameConfig, TimeSpan?> set)
+        private TimeoutSettingViewModel(string caption, CommonGameConfig config, Func<CommonGameConfig, TimeSpan?> get, Action<CommonGameConfig, TimeSpan?> set, bool inMinutes = false)
         {
             Caption = caption;
+            Unit = inMinutes ? "min" : "s";
             this.config = config;
             this.set = set;
-            seconds = (decimal?)get(config)?.TotalSeconds;
+            unit = inMinutes ? TimeSpan.FromMinutes(1) : TimeSpan.FromSeconds(1);
+            value = (decimal?)(get(config)?.TotalSeconds / unit.TotalSeconds);
         }
 
         public string Caption { get; }
 
-        public decimal? Seconds
+        public string Unit { get; }
+
+        public decimal? Value
         {
-            get => seconds;
-            set => SetPropertyValue(ref seconds, value);
+            get => value;
+            set => SetPropertyValue(ref this.value, value);
         }
 
         public static IReadOnlyList<TimeoutSettingViewModel> Create(CommonGameConfig config, bool withChinesePoker)
@@ -187,7 +193,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Sett
                 new TimeoutSettingViewModel("Show the bounty jackpot animation", config, c => c.ShowBountyJpAnimation, (c, v) => c.ShowBountyJpAnimation = v),
                 new TimeoutSettingViewModel("Buy-in limit period", config, c => c.BuyInLimitPeriod, (c, v) => c.BuyInLimitPeriod = v),
                 new TimeoutSettingViewModel("Kick inactive players from a table after", config, c => c.KickInactivePlayersFromTableAfterTime, (c, v) => c.KickInactivePlayersFromTableAfterTime = v),
-                new TimeoutSettingViewModel("Kick inactive players from boost after", config, c => c.KickInactivePlayersFromBoostAfterTime, (c, v) => c.KickInactivePlayersFromBoostAfterTime = v)
+                new TimeoutSettingViewModel("Kick inactive players from boost after", config, c => c.KickInactivePlayersFromBoostAfterTime, (c, v) => c.KickInactivePlayersFromBoostAfterTime = v, true)
             };
 
             if (withChinesePoker)
@@ -201,12 +207,12 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Sett
 
         public void Save()
         {
-            set(config, Seconds == null ? (TimeSpan?)null : TimeSpan.FromSeconds((double)Seconds.Value));
+            set(config, Value == null ? (TimeSpan?)null : TimeSpan.FromSeconds((double)Value.Value * unit.TotalSeconds));
         }
 
         protected override IEnumerable<ValidationError> ValidateProperty(string propertyName)
         {
-            if (propertyName == nameof(Seconds) && Seconds < 0)
+            if (propertyName == nameof(Value) && Value < 0)
             {
                 yield return new ValidationError(Resources.VALUE_MUST_BE_POSITIVE);
             }
