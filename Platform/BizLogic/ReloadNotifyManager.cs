@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Com.Torsatra.ServiceManager.Helpers;
 
 namespace Com.Torsatra.ServiceManager.BizLogic
@@ -37,9 +38,18 @@ namespace Com.Torsatra.ServiceManager.BizLogic
         }
 
         /// <summary>
-        /// A viewer that fails is logged and the others still get the objects.
+        /// Each viewer gets the objects of its row type.
         /// </summary>
         public void Notify(IReadOnlyList<BLBase> objects, IReadOnlyList<object> parameters = null)
+        {
+            Notify(type => objects.Where(type.IsInstanceOfType).ToList(), parameters);
+        }
+
+        /// <summary>
+        /// Each viewer gets the objects made of its row type; one that gets none is not told. A
+        /// viewer that fails is logged and the others still get their objects.
+        /// </summary>
+        public void Notify(Func<Type, IReadOnlyList<BLBase>> objectsOf, IReadOnlyList<object> parameters = null)
         {
             IViewer[] current;
 
@@ -52,7 +62,12 @@ namespace Com.Torsatra.ServiceManager.BizLogic
             {
                 try
                 {
-                    viewer.Refresh(objects, parameters);
+                    var objects = objectsOf(viewer.TypeObject);
+
+                    if (objects.Count > 0)
+                    {
+                        viewer.Refresh(objects, parameters);
+                    }
                 }
                 catch (Exception e)
                 {

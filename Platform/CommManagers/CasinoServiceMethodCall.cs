@@ -120,20 +120,23 @@ namespace Com.Torsatra.ServiceManager.CommManagers
 
         private object Convert(object transport, IServer server)
         {
-            foreach (var type in returnTypes)
+            var constructor = returnTypes.Select(type => MadeFrom(type, transport)).FirstOrDefault(found => found != null)
+                ?? throw new TorsatraException("None of " + string.Join(", ", returnTypes.Select(type => type.Name)) + " is made from " + transport?.GetType().Name);
+
+            return constructor.Invoke(new[] { transport, server });
+        }
+
+        /// <summary>
+        /// The type's constructor that takes the transport object and the server; null when it has none.
+        /// </summary>
+        internal static ConstructorInfo MadeFrom(Type type, object transport)
+        {
+            return type.GetConstructors(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).FirstOrDefault(constructor =>
             {
-                foreach (var constructor in type.GetConstructors(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                {
-                    var parameters = constructor.GetParameters();
+                var parameters = constructor.GetParameters();
 
-                    if (parameters.Length == 2 && parameters[0].ParameterType.IsInstanceOfType(transport) && parameters[1].ParameterType == typeof(IServer))
-                    {
-                        return constructor.Invoke(new[] { transport, server });
-                    }
-                }
-            }
-
-            throw new TorsatraException("None of " + string.Join(", ", returnTypes.Select(type => type.Name)) + " is made from " + transport?.GetType().Name);
+                return parameters.Length == 2 && parameters[0].ParameterType.IsInstanceOfType(transport) && parameters[1].ParameterType == typeof(IServer);
+            });
         }
 
         private bool Finish(Exception error)

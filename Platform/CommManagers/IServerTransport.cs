@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 namespace Com.Torsatra.ServiceManager.CommManagers
@@ -8,6 +9,11 @@ namespace Com.Torsatra.ServiceManager.CommManagers
     /// </summary>
     public interface IServerTransport
     {
+        /// <summary>
+        /// The server's notice of objects it changed or deleted (their objectStatus says which).
+        /// </summary>
+        event Action<IReadOnlyList<object>> Changed;
+
         TransportReply Call(string methodName, object[] parameters);
     }
 

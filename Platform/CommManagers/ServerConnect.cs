@@ -20,6 +20,11 @@ namespace Com.Torsatra.ServiceManager.CommManagers
             Url = url;
             Transport = transport;
             Logout();
+
+            if (transport != null)
+            {
+                transport.Changed += OnChanged;
+            }
         }
 
         public string ServerName { get; }
@@ -84,6 +89,17 @@ namespace Com.Torsatra.ServiceManager.CommManagers
         public override string ToString()
         {
             return ServerName;
+        }
+
+        /// <summary>
+        /// The server's change notice reaches the open lists on the UI thread, each list getting
+        /// the objects its row type is made from.
+        /// </summary>
+        private void OnChanged(IReadOnlyList<object> objects)
+        {
+            MainManager.Invoke(() => ReloadNotifyManager.Instance.Notify(type => objects
+                .Select(obj => CasinoServiceMethodCall.MadeFrom(type, obj)?.Invoke(new[] { obj, this }))
+                .OfType<BLBase>().ToList()));
         }
 
         private IReadOnlyList<object> Call(MethodId methodId, params object[] parameters)

@@ -50,6 +50,11 @@ namespace Com.Torsatra.ServiceManager.StandIn
 
         private Operator current;
 
+        /// <summary>
+        /// The objects changed or deleted by the call being answered, which the server tells of in a change notice.
+        /// </summary>
+        private readonly List<object> notice = new List<object>();
+
         public ServerStandIn(string seedPath)
         {
             var seed = JObject.Parse(File.ReadAllText(seedPath));
@@ -115,7 +120,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "GET_CASINO_GAMES", List("TCasinoGameConfigAndStats") },
                 { "GET_GAME_SESSIONS", List("TPlayerGameSession") },
                 { "GET_CASINO_GAME_SETTINGS", Get("TCasinoGameSettings") },
-                { "RESET_GAME_MACHINES", ResetGameMachines },
+                { "RESET_GAME_MACHINES", Told(ResetGameMachines) },
                 { "GET_REMOTE_GAME", Get("TRemoteGameSettings") },
                 { "GET_GAME_CLIENT_APPEARANCE_GAMES_LISTS", GamesLists },
                 { "GET_GAME_CLIENT_APPEARANCE_GAMES_LIST_CONFIG", ByFace("TGamesClientAppearanceGamesListConfig") },
@@ -128,18 +133,18 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "DELETE_EXTERNAL_REMOTE_GAME", Delete("TRemoteGameSettings") },
                 { "SET_PLAYER_NOTIFICATION", SetPlayerNotification },
                 { "CANCEL_PLAYER_NOTIFICATION", CancelPlayerNotification },
-                { "SET_STANDARD_AVATARS_PACK", p => SetPack(p[0], false) },
-                { "SET_SYSTEM_AVATARS_PACK", p => SetPack(p[0], true) },
-                { "PUBLISH_AVATARS_PACKS", PublishPacks },
-                { "ARCHIVE_AVATARS_PACKS", p => SetPacksStatus(p[0], "Archived") },
-                { "MERGE_AVATARS_PACK", MergePacks },
+                { "SET_STANDARD_AVATARS_PACK", Told(p => SetPack(p[0], false)) },
+                { "SET_SYSTEM_AVATARS_PACK", Told(p => SetPack(p[0], true)) },
+                { "PUBLISH_AVATARS_PACKS", Told(PublishPacks) },
+                { "ARCHIVE_AVATARS_PACKS", Told(p => SetPacksStatus(p[0], "Archived")) },
+                { "MERGE_AVATARS_PACK", Told(MergePacks) },
                 { "SET_PREDEFINED_AVATARS_SETTINGS", SetPredefinedAvatars },
                 { "SET_COMMON_GAME_CONFIG", SetSingle },
                 { "UPDATE_COMP_POINTS_LEVELS_AND_RECALCULATE_PLAYERS", p => ((IEnumerable)p[0]).Cast<object>().SelectMany(level => Set(new[] { level })).ToList() },
                 { "SET_GAME_CLIENTS_APPEARANCE_SETTINGS", SetAppearance },
                 { "GET_PROMOTION_PAYOUT_DETAILS", p => Objects("TPlayerLevelPayoutDetails").Where(obj => Id(obj) == Key(p[1])) },
-                { "DELETE_PLAYER_COMMENT", Delete("TPlayerComment") },
-                { "DELETE_AVATARS_PACKS", Delete(Packs) },
+                { "DELETE_PLAYER_COMMENT", Told(Delete("TPlayerComment")) },
+                { "DELETE_AVATARS_PACKS", Told(Delete(Packs)) },
                 { "GET_SMS_PROVIDERS", List("TSmsProviderListItem") },
                 { "GET_SMS_PROVIDER", Get("TSmsProvider") },
                 { "SET_SMS_PROVIDER", SetSmsProvider },
@@ -161,7 +166,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "APPROVE_PLAYER_TO_PLAYER_TRANSFER", p => SetTransferStatus(p[0], "Approved") },
                 { "CANCEL_PLAYER_TO_PLAYER_TRANSFER", p => SetTransferStatus(p[0], "Cancelled") },
                 { "GET_CUSTOM_AVATARS", List("TCustomAvatar") },
-                { "SET_CUSTOM_AVATAR_STATUS", p => Stored(p[1], "TCustomAvatar").Select(avatar => { Put(avatar, "status", new TGuid { id = Key(p[0]) }); return avatar; }).ToList() },
+                { "SET_CUSTOM_AVATAR_STATUS", Told(p => Stored(p[1], "TCustomAvatar").Select(avatar => { Put(avatar, "status", new TGuid { id = Key(p[0]) }); return Changing(avatar); }).ToList()) },
                 { "MAKE_PLAYER_WALLET_PREFERRED", MakeWalletPreferred },
                 { "MAKE_AGENT_WALLET_PREFERRED", MakeWalletPreferred },
                 { "GET_UNPAID_REVENUE", p => Objects("TUnpaidRevenue").Where(revenue => Key(Member(revenue, "user")) == Key(p[0])) },
@@ -192,6 +197,8 @@ namespace Com.Torsatra.ServiceManager.StandIn
             };
         }
 
+        public event Action<IReadOnlyList<object>> Changed;
+
         public TransportReply Call(string methodName, object[] parameters)
         {
             if (!table.TryGetValue(methodName, out var method))
@@ -199,12 +206,43 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 throw new NotSupportedException("The server has no method " + methodName + ".");
             }
 
+            List<object> objects, changed;
+
             lock (store)
             {
-                var objects = method(parameters).Select(Copy).ToList();
-
-                return new TransportReply(objects, objects.Count);
+                objects = method(parameters).Select(Copy).ToList();
+                changed = notice.ToList();
+                notice.Clear();
             }
+
+            if (changed.Count > 0)
+            {
+                Changed?.Invoke(changed);
+            }
+
+            return new TransportReply(objects, objects.Count);
+        }
+
+        /// <summary>
+        /// A call the server answers with no objects: those it changed or deleted go out in its
+        /// change notice instead, a changed one as modified.
+        /// </summary>
+        private Func<object[], IEnumerable<object>> Told(Func<object[], IEnumerable<object>> method)
+        {
+            return p =>
+            {
+                foreach (var obj in method(p).Select(Copy))
+                {
+                    if (obj is TBaseObject transport && transport.objectStatus == ObjectStatus.Changed)
+                    {
+                        transport.objectStatus = ObjectStatus.Modified;
+                    }
+
+                    notice.Add(obj);
+                }
+
+                return new object[0];
+            };
         }
 
         /// <summary>
@@ -692,6 +730,16 @@ namespace Com.Torsatra.ServiceManager.StandIn
             return items;
         }
 
+        /// <summary>
+        /// The stored object, marked changed.
+        /// </summary>
+        private static object Changing(object obj)
+        {
+            ((TBaseObject)obj).objectStatus = ObjectStatus.Changed;
+
+            return obj;
+        }
+
         private static void SetField(object obj, string name, object value)
         {
             obj.GetType().GetField(name, Members).SetValue(obj, value);
@@ -718,7 +766,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
 
             packs.ForEach(pack => Put(pack, "status", PackStatus(status)));
 
-            return packs;
+            return packs.Select(Changing).ToList();
         }
 
         private static DateTimeZone Zone(object timezone)
@@ -840,9 +888,10 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 Put(packs[0], "avatars", packs.SelectMany(pack => (IEnumerable<object>)Member(pack, "avatars") ?? new object[0]).ToList());
                 Put(packs[0], "total", packs.Sum(pack => (int?)Member(pack, "total") ?? 0));
                 Objects(Packs).RemoveAll(packs.Skip(1).Contains);
+                packs.Skip(1).Cast<TBaseObject>().ToList().ForEach(pack => pack.objectStatus = ObjectStatus.Deleted);
             }
 
-            return Stored(ids.FirstOrDefault(), Packs);
+            return packs.Take(1).Select(Changing).Concat(packs.Skip(1));
         }
 
         /// <summary>
@@ -991,7 +1040,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 tables.ForEach(table => Put(Member(table, "gameBank"), "amount", 0m));
             }
 
-            return tables;
+            return tables.Select(Changing).ToList();
         }
 
         /// <summary>

@@ -1,6 +1,9 @@
 using System;
+using System.IO;
 using System.Threading.Tasks;
 using Com.Torsatra.ServiceManager.CommManagers;
+using Com.Torsatra.ServiceManager.Config.Settings;
+using Com.Torsatra.ServiceManager.ReportsBase.Preferences;
 using Com.Torsatra.ServiceManager.StandIn;
 using Xunit;
 
@@ -18,6 +21,23 @@ namespace ServiceManager.Tests
             Assert.True(await server.Login("admin", "secret"));
 
             return server;
+        }
+
+        /// <summary>
+        /// The program's next start gets one server, Main, at the address, over a stand-in seeded
+        /// with the text, and keeps its preferences in a folder of its own.
+        /// </summary>
+        public static void Configure(string seed, string url = "http://main/")
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "sm-start-" + Guid.NewGuid());
+            var settings = ClientSettingsConfig.Instance;
+
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "seed.json"), seed);
+            File.WriteAllText(Path.Combine(folder, "Servers.xml"), "<servers><server name=\"Main\" url=\"" + url + "\" /></servers>");
+            settings.StandInSeed = Path.Combine(folder, "seed.json");
+            settings.UserSettingsPath = Path.Combine(folder, "Servers.xml");
+            PreferenceManager.Instance.Folder = folder;
         }
     }
 }

@@ -1,11 +1,9 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Com.Torsatra.ServiceManager;
 using Com.Torsatra.ServiceManager.CommManagers;
-using Com.Torsatra.ServiceManager.Config.Settings;
 using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.PlayerExplorer;
 using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.History.GameSessions;
@@ -15,7 +13,6 @@ using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Additional.Commen
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Cashier.Summary;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.SummaryInfo;
 using Com.Torsatra.ServiceManager.ReportsBase;
-using Com.Torsatra.ServiceManager.ReportsBase.Preferences;
 using Xunit;
 using static ServiceManager.Tests.BootstrapTests;
 using static ServiceManager.Tests.WinFormsContext;
@@ -25,14 +22,9 @@ namespace ServiceManager.Tests
     [Collection("WinForms windows")]
     public class PlayerExplorerTests
     {
-        private readonly ClientSettingsConfig settings = ClientSettingsConfig.Instance;
-
         public PlayerExplorerTests()
         {
-            var folder = Path.Combine(Path.GetTempPath(), "sm-player-" + Guid.NewGuid());
-
-            Directory.CreateDirectory(folder);
-            File.WriteAllText(Path.Combine(folder, "seed.json"), """
+            StandInLogin.Configure("""
                 {
                   "operators": [ { "user": "admin", "password": "secret", "permissions": [ "Monthly spend (Server Explorer)", "Players (Server Explorer)", "Send notification (Server Explorer)", "Player summary (Player Explorer)",
                     "Player wallets (Player Explorer)", "Make wallet preferred (Player Explorer)", "Player comments (Player Explorer)", "Edit player comment (Player Explorer)", "Player game sessions (Player Explorer)",
@@ -54,10 +46,6 @@ namespace ServiceManager.Tests
                   }
                 }
                 """);
-            File.WriteAllText(Path.Combine(folder, "Servers.xml"), "<servers><server name=\"Main\" url=\"http://main/\" /></servers>");
-            settings.StandInSeed = Path.Combine(folder, "seed.json");
-            settings.UserSettingsPath = Path.Combine(folder, "Servers.xml");
-            PreferenceManager.Instance.Folder = folder;
         }
 
         /// <summary>
