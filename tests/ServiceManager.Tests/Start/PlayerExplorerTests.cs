@@ -4,11 +4,13 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using Com.Torsatra.ServiceManager;
 using Com.Torsatra.ServiceManager.CommManagers;
+using Com.Torsatra.ServiceManager.Config.Settings;
 using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.PlayerExplorer;
 using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.History.GameSessions;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.History.Fraud.SuspiciousHands;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.History.Fraud.SuspiciousHands.View;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.History.Fraud.SuspiciousHands.View.Details.Suspicions;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Additional.Comments;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Cashier.Summary;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.SummaryInfo;
@@ -137,6 +139,51 @@ namespace ServiceManager.Tests
                 WaitFor(() => controller.Grid.ReportGrid.Rows.OfType<BLPlayerSummaryInfo>().Any());
                 controller.Grid.ReportGrid.SelectedRows = controller.Grid.ReportGrid.Rows;
                 Assert.Null(controller.Grid.MasterDetail);
+            });
+        }
+
+        /// <summary>
+        /// Starts with the shipped seed, logs in, opens the suspicious hands and selects the hand of
+        /// that id.
+        /// </summary>
+        private async Task<BLControllerBase> SelectShippedHand(string id)
+        {
+            ClientSettingsConfig.Instance.StandInSeed = StandInLogin.ShippedSeed;
+            var controller = Bootstrap.Start(new ServerExplorerDescriptor());
+            var server = controller.Servers.Single();
+
+            Assert.True(await controller.Login(server, "admin", "admin"));
+            controller.SelectNode(controller.GetRootNode(server).GetByPath(@"Poker games\Suspicious poker hands"));
+            WaitFor(() => controller.Grid.ReportGrid.Rows.OfType<SuspiciousPokerHandReport>().Any());
+            controller.Grid.ReportGrid.SelectedRows = controller.Grid.ReportGrid.Rows.Cast<SuspiciousPokerHandReport>().Where(hand => hand.Guid.Value == id).ToList();
+
+            return controller;
+        }
+
+        [Fact]
+        public void HandOfANewHeroShowsItsSuspicionsAndTheNewPlayerEntry()
+        {
+            RunOnUiThread(async () =>
+            {
+                var suspicions = ((SuspiciousPokerHandViewModel)(await SelectShippedHand("sh-1")).Grid.MasterDetail).PokerHandDetailsViewModel.PlayerSuspicionsListViewModel;
+
+                Assert.Equal(new[] { typeof(FoldWithBigEquitySuspicionViewModel) }, suspicions.PlayerSuspicionViewModels.Select(model => model.GetType()));
+                Assert.Equal("Bobby", suspicions.NewPlayerSuspicionViewModel.Nickname);
+            });
+        }
+
+        [Fact]
+        public void HandHistoryTheServerLacksIsShownAsAnError()
+        {
+            RunOnUiThread(async () =>
+            {
+                var controller = await SelectShippedHand("sh-4");
+                var shown = false;
+
+                OnModal(form => form.GetType().Name == "MessageBoxForm", box => { shown = true; box.DialogResult = DialogResult.OK; });
+                Tool(controller, "View hand history").ClickCommand.Execute(false);
+                WaitFor(() => shown);
+                Assert.Contains("The server has no history of hand hand-90230.", TestLog.ReadMain());
             });
         }
 

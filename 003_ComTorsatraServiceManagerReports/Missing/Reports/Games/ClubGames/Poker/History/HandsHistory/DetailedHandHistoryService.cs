@@ -1,3 +1,4 @@
+using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -5,6 +6,7 @@ using System.Threading.Tasks;
 using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.CommManagers;
 using Com.Torsatra.ServiceManager.General;
+using Com.Torsatra.ServiceManager.Helpers;
 using Com.Torsatra.ServiceManager.Reports.Base;
 using Com.Torsatra.ServiceManager.Reports.Common;
 using Com.Torsatra.ServiceManager.ReportsBase;
@@ -25,10 +27,17 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Hist
     {
         public static async void ViewPlayerHandHistory(BLBaseGUID gameSessionId, IServer server)
         {
-            var path = Path.Combine(Path.GetTempPath(), "hand-" + gameSessionId + ".txt");
+            try
+            {
+                var path = Path.Combine(Path.GetTempPath(), "hand-" + gameSessionId + ".txt");
 
-            File.WriteAllText(path, await GetPlayerHandHistory(gameSessionId, server));
-            Process.Start(path);
+                File.WriteAllText(path, await GetPlayerHandHistory(gameSessionId, server));
+                Process.Start(path);
+            }
+            catch (Exception e)
+            {
+                MessageHelper.ProcessError(e);
+            }
         }
 
         public static async Task<string> GetPlayerHandHistory(BLBaseGUID gameSessionId, IServer server)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
+using System.Linq;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.History.Common.HandAttribute;
 using Com.Torsatra.ServiceManager.UIComponents.WPF;
 
@@ -36,7 +37,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Hist
 
 			// Duplicate attributes produce duplicate entries, and any attribute with no case below
 			// throws, so the list stays half filled.
-			foreach (var playerHandAttributeType in suspiciousPokerHand.PlayerHandAttributes)
+			foreach (var playerHandAttributeType in suspiciousPokerHand.PlayerHandAttributes.Where(attribute => attribute != PlayerHandAttributeType.NewPlayer))
 			{
 				PlayerSuspicionViewModels.Add(Create(playerHandAttributeType, suspiciousPokerHand));
 			}
