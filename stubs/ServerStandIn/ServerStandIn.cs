@@ -944,7 +944,9 @@ namespace Com.Torsatra.ServiceManager.StandIn
 
         /// <summary>
         /// The suspicious hands of the filter's faces (none named: all) whose hero's login and
-        /// nickname fit its masks; the filter is taken as its transport.
+        /// nickname fit its masks, dated in its period, of its game types, wallets (of the bets) and
+        /// seats, at high stakes when it asks so, with bets (the hero's loss) and rake of at least
+        /// its amounts and with any of its attributes; the filter is taken as its transport.
         /// </summary>
         private IEnumerable<object> SuspiciousHands(object[] p)
         {
@@ -953,7 +955,33 @@ namespace Com.Torsatra.ServiceManager.StandIn
 
             return Objects("TSuspiciousPokerHand").Where(hand => (faces.Count == 0 || faces.Contains(Key(Member(hand, "face"))))
                 && Fits(Member(Member(filter, "playerLogin"), "mask"), Member(Member(hand, "heroGamer"), "login"))
-                && Fits(Member(Member(filter, "playerNickname"), "mask"), Member(hand, "heroNickname")));
+                && Fits(Member(Member(filter, "playerNickname"), "mask"), Member(hand, "heroNickname"))
+                && !((DateTime?)Member(hand, "date") < (DateTime?)Member(filter, "from")) && !((DateTime?)Member(hand, "date") >= (DateTime?)Member(filter, "to"))
+                && AnyOf(Member(filter, "gameTypes"), Member(Member(hand, "game"), "gameType"))
+                && (!Equals(Member(filter, "highStake"), true) || Equals(Member(Member(hand, "game"), "highStake"), true))
+                && AnyOf(Member(filter, "wallets"), Member(Member(hand, "bets"), "wallet"))
+                && AnyOf(Member(filter, "seats"), Member(Member(hand, "game"), "seats"))
+                && AtLeast(Member(filter, "loss"), Member(Member(hand, "bets"), "amount"))
+                && AtLeast(Member(filter, "rake"), Member(Member(hand, "rake"), "amount"))
+                && AnyOf(Member(filter, "attributes"), Member(hand, "attributes")));
+        }
+
+        /// <summary>
+        /// No wanted value set lets every stored value through, else one of them must be stored.
+        /// </summary>
+        private static bool AnyOf(object wanted, object stored)
+        {
+            var keys = Keys(wanted);
+
+            return keys.Count == 0 || Keys(stored).Any(keys.Contains);
+        }
+
+        /// <summary>
+        /// No least amount lets every stored one through, else the stored amount must reach it.
+        /// </summary>
+        private static bool AtLeast(object least, object stored)
+        {
+            return least == null || stored != null && (decimal)stored >= (decimal)least;
         }
 
         /// <summary>

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Com.Torsatra.ServiceManager;
+using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.Config.Settings;
 using Com.Torsatra.ServiceManager.Reports.Registrators;
 using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer;
@@ -53,21 +54,43 @@ namespace ServiceManager.Tests
             WinFormsContext.UnbindMainManager();
         }
 
-        [Fact]
-        public async Task FilterPanelAboveTheGridReloadsTheReportWithItsFields()
+        /// <summary>
+        /// Starts, logs in as admin with the password and opens the report of the path with the
+        /// filter panel above its grid.
+        /// </summary>
+        private static async Task<(BLReportNode Node, FilterPanel Panel)> OpenReport(string path, string password)
         {
             var controller = Bootstrap.Start(new ServerExplorerDescriptor());
             var server = controller.Servers.Single();
 
-            Assert.True(await controller.Login(server, "admin", "secret"));
+            Assert.True(await controller.Login(server, "admin", password));
 
-            var packs = (BLReportNode)controller.GetRootNode(server).GetByPath(@"Player control\Avatars packs");
-            var loaded = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+            var node = (BLReportNode)controller.GetRootNode(server).GetByPath(path);
             var panel = new FilterPanel(controller.Grid);
 
-            packs.List.CompleteLoad += (list, isLoaded) => loaded.TrySetResult(isLoaded);
-            controller.SelectNode(packs);
+            await Load(node, () => controller.SelectNode(node));
+            return (node, panel);
+        }
+
+        private static async Task Load(BLReportNode node, Action start)
+        {
+            var loaded = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+
+            node.List.CompleteLoad += (list, isLoaded) => loaded.TrySetResult(isLoaded);
+            start();
             Assert.True(await loaded.Task);
+        }
+
+        private static Task Apply(BLReportNode node, FilterPanel panel)
+        {
+            return Load(node, panel.Controls.OfType<Button>().Single(button => button.Name == "applyFilterButton").PerformClick);
+        }
+
+        [Fact]
+        public async Task FilterPanelAboveTheGridReloadsTheReportWithItsFields()
+        {
+            var (packs, panel) = await OpenReport(@"Player control\Avatars packs", "secret");
+
             Assert.Equal(3, packs.List.Count);
             Assert.Equal(new[] { "Name:", "Status:" }, panel.Controls.OfType<Label>().Select(label => label.Text));
 
@@ -75,12 +98,29 @@ namespace ServiceManager.Tests
             Assert.Equal(new[] { "Unpublished", "Published" }, status.Items.Cast<object>().Select(status.GetItemText));
             status.SetItemChecked(1, true);
             panel.Controls.OfType<MemoEdit>().Single().EditValue = "A";
-            loaded = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
-            panel.Controls.OfType<Button>().Single(button => button.Name == "applyFilterButton").PerformClick();
-            Assert.True(await loaded.Task);
+            await Apply(packs, panel);
 
             Assert.Equal(new[] { "Animals", "Default" }, packs.List.Cast<object>().Select(pack => pack.GetType().GetProperty("AvatarsPackName").GetValue(pack)));
             Assert.Equal("A", packs.Filter.GetType().GetProperty("PackName").GetValue(packs.Filter));
+        }
+
+        [Fact]
+        public async Task SuspiciousHandsFilterKeepsTheHandsOfItsGameAtHighStakesLosingAtLeastItsAmount()
+        {
+            ClientSettingsConfig.Instance.StandInSeed = StandInLogin.ShippedSeed;
+            var (hands, panel) = await OpenReport(@"Poker games\Suspicious poker hands", "admin");
+
+            Assert.Equal(4, hands.List.Count);
+            Assert.Equal(new[] { "Date:", "Game:", "High stake:", "Wallets:", "Seats:", "Loss at least:", "Rake at least:", "Suspicions:" }, panel.Controls.OfType<Label>().Select(label => label.Text));
+
+            var game = panel.Controls.OfType<CheckedListBox>().First();
+
+            game.SetItemChecked(game.Items.Cast<object>().Select(game.GetItemText).ToList().IndexOf("Omaha"), true);
+            panel.Controls.OfType<CheckEdit>().Single().EditValue = true;
+            panel.Controls.OfType<SpinEdit>().ElementAt(1).EditValue = 20m;
+            await Apply(hands, panel);
+
+            Assert.Equal(new[] { "sh-4" }, hands.List.Cast<BLBase>().Select(hand => hand.Guid.Value));
         }
     }
 }

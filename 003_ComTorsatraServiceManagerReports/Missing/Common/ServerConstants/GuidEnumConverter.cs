@@ -19,6 +19,11 @@ namespace Com.Torsatra.ServiceManager.Reports.Common.ServerConstants
             this.ids = ids;
         }
 
+        /// <summary>
+        /// The server's id of each value; a value the server has no id for maps to null.
+        /// </summary>
+        public IReadOnlyDictionary<T, BLBaseGUID> Ids => ids;
+
         public T CreateEnum(BLBaseGUID id)
         {
             foreach (var pair in ids)

@@ -15,10 +15,10 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Common.Filters
 {
     /// <summary>
     /// The editors of a filter's fields ([FilterCategory] properties, in the filter's order) for
-    /// the panel above the grid, each through the GUI converter of its type: text, player levels,
-    /// grouped (remote games) and list selectors (a dictionary's items for a ListSelector). A
-    /// selector the filter lacks is made from the attribute of its property or field. Fields of
-    /// other types get no editor.
+    /// the panel above the grid, each through the GUI converter of its type: text, periods, yes/no,
+    /// numbers, player levels, grouped (remote games) and list selectors (a dictionary's items for
+    /// a ListSelector). A selector the filter lacks is made from the attribute of its property or
+    /// field. Fields of other types get no editor.
     /// </summary>
     public static class FilterFieldEditors
     {
@@ -42,6 +42,27 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Common.Filters
             if (type == typeof(string))
             {
                 return FilterFieldViewModel.ForString(caption, (string)property.GetValue(filter), value => property.SetValue(filter, value));
+            }
+
+            if (type == typeof(BLDateTimeRange))
+            {
+                var converter = new DateRangeGUIConverter { Value = property.GetValue(filter) };
+
+                return new FilterFieldViewModel(caption, converter.Editor, () => property.SetValue(filter, converter.Value));
+            }
+
+            if (type == typeof(bool))
+            {
+                var converter = new CheckGUIConverter(property.GetCustomAttribute<DescriptionTextAttribute>()?.Text) { Value = property.GetValue(filter) };
+
+                return new FilterFieldViewModel(caption, converter.Editor, () => property.SetValue(filter, converter.Value));
+            }
+
+            if (type == typeof(decimal?) || type == typeof(int?))
+            {
+                var converter = new NumberGUIConverter(type) { Value = property.GetValue(filter) };
+
+                return new FilterFieldViewModel(caption, converter.Editor, () => property.SetValue(filter, converter.Value));
             }
 
             if (typeof(IGroupedMultiSelector).IsAssignableFrom(type))

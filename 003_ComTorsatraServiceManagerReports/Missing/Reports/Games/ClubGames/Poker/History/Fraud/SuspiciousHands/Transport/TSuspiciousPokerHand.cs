@@ -1,4 +1,6 @@
 // Transport of a suspicious poker hand: the hero's suspicions, the amounts and both players' data.
+using System;
+
 namespace Com.Torsatra.ServiceManager.TransportLayer
 {
     public class TSuspiciousPokerHand : TBaseObject
@@ -6,6 +8,7 @@ namespace Com.Torsatra.ServiceManager.TransportLayer
         public string heroNickname;
         public TGamer heroGamer;
         public string face;
+        public DateTime date;
         public TGuid gameSession;
         public TSuspiciousPokerHandGame game;
         public string pocketCards;
@@ -17,6 +20,7 @@ namespace Com.Torsatra.ServiceManager.TransportLayer
         public double stackLostPercent;
         public TMoney bets;
         public TMoney stack;
+        public TMoney rake;
         public TSuspiciousPokerHandGamer hero;
         public TSuspiciousPokerHandGamer opponent;
     }
@@ -41,17 +45,31 @@ namespace Com.Torsatra.ServiceManager.TransportLayer
         public string walletShortName;
         public string stakes;
         public string[] attributes;
+        public TGuid gameType;
+        public bool highStake;
+        public int seats;
     }
 
     /// <summary>
     /// The suspicious hands of the faces named (all when none) whose hero's login and nickname
-    /// fit the masks or uploaded lists.
+    /// fit the masks or uploaded lists, played in the period, at the game types, in the wallets
+    /// (of the bets) and at the table size named, at high stakes when asked, with bets and rake of
+    /// at least the amounts given and flagged with any of the attributes named.
     /// </summary>
     public class TSuspiciousPokerHandFilter : TBaseFilter
     {
         public string[] faces;
         public THistoryGamerNickname playerNickname;
         public THistoryGamerLogin playerLogin;
+        public DateTime? from;
+        public DateTime? to;
+        public TGuid[] gameTypes;
+        public bool highStake;
+        public TGuid[] wallets;
+        public int? seats;
+        public decimal? loss;
+        public decimal? rake;
+        public TGuid[] attributes;
     }
 
     /// <summary>
