@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.CommManagers;
+using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer;
 using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer.PokerGames;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Settings.TableGroups;
 using Com.Torsatra.ServiceManager.ReportsBase;
@@ -91,6 +92,32 @@ namespace ServiceManager.Tests
             var enabled = (BLPokerTableGroup)(await SimplifiedServiceCall.AsyncCallTask(descriptor.LoadingMethodId, server, new object[0], descriptor.TargetObjectType)).Objects.Single();
 
             Assert.Equal((ActionState.Disabled, ActionState.Normal), (enable.CheckActionState(new ActionArgs(new SelectionController(enabled))), disable.CheckActionState(new ActionArgs(new SelectionController(enabled)))));
+        }
+
+        [Fact]
+        public async Task ARowOfTheShippedServerOpensItsBoostGroupWhoseEditIsSavedInTheList()
+        {
+            var server = await StandInLogin.LogIn(StandInLogin.ShippedSeed);
+            var descriptor = new ServerExplorerDescriptor().ReportTree.OfType<PokerGamesFolder>().Single().ReportTree.OfType<PokerTableGroupsDescriptor>().Single();
+            var group = CommManagersTests.OpenList(descriptor, server).Cast<BLPokerTableGroup>().Single(row => row.Name == "PLO 0.25/0.50");
+            var viewModel = OpenPokerTableGroupAction.CreateViewModel(group, new SelectionController(group));
+            var saved = new TaskCompletionSource<bool>();
+
+            Assert.Equal(typeof(OpenPokerTableGroupAction), descriptor.DefaultActionType);
+            viewModel.Saved += saved.SetResult;
+            await viewModel.Load();
+
+            Assert.Equal(("PLO 0.25/0.50", "omaha", "pool", "chat-seated"), (viewModel.Name, viewModel.SelectedGameType.Value, viewModel.Restrictions.TableOrPoolString, viewModel.Restrictions.SelectedAccess.Value));
+            Assert.Equal((false, true, true, false), (viewModel.IsReadOnly, viewModel.Options.AnonymizeForObservers, viewModel.Options.AllInCashoutViewModel.IsReadOnly, viewModel.Restrictions.PasswordViewModel.OptionVisible));
+
+            viewModel.Name = "PLO 0.50/1.00";
+            viewModel.SaveCommand.Execute(null);
+            Assert.True(await saved.Task);
+
+            var rows = CommManagersTests.OpenList(descriptor, server).Cast<BLPokerTableGroup>().ToList();
+            var edited = rows.Single(row => row.Guid.Value == group.Guid.Value);
+
+            Assert.Equal((3, "PLO 0.50/1.00", "Omaha", true, true), (rows.Count, edited.Name, edited.GameType, edited.Enabled, edited.Boost));
         }
     }
 }

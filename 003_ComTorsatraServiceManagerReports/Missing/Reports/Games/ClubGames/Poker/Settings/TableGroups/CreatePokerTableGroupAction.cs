@@ -1,5 +1,7 @@
 using Com.Torsatra.ServiceManager.BizLogic;
+using Com.Torsatra.ServiceManager.Reports.Base;
 using Com.Torsatra.ServiceManager.ReportsBase;
+using Com.Torsatra.ServiceManager.ReportsBase.Permissions;
 
 namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Settings.TableGroups
 {
@@ -15,6 +17,38 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Sett
         protected override void Execute(IServer server)
         {
             new PokerTableGroupWindow(new PokerTableGroupViewModel(server)).Show();
+        }
+    }
+
+    /// <summary>
+    /// Opens the selected table group in its window: editable for an operator who may edit table
+    /// groups, else read-only; a save reloads the report.
+    /// </summary>
+    public class OpenPokerTableGroupAction : SingleSelectionAction
+    {
+        public const string EDIT_PERMISSION = "Edit poker table group";
+
+        protected override string Permission => "Poker table groups (Server Explorer)";
+
+        public override string GetCaption() => "Open table group";
+
+        internal static PokerTableGroupViewModel CreateViewModel(BLPokerTableGroup group, IController controller)
+        {
+            var viewModel = new PokerTableGroupViewModel(group.Server, group.CreateSetting(), PermissionsUtils.Check(EDIT_PERMISSION, group.Server));
+
+            viewModel.Saved += isSaved =>
+            {
+                if (isSaved)
+                {
+                    controller.CurrentReportContext?.ReloadReport();
+                }
+            };
+            return viewModel;
+        }
+
+        protected override void Execute(BLBase selectedObject, IController controller)
+        {
+            new PokerTableGroupWindow(CreateViewModel((BLPokerTableGroup)selectedObject, controller)).Show();
         }
     }
 }

@@ -139,9 +139,12 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Sett
     /// </summary>
     internal class BLPokerTableGroup : BLReportBase
     {
+        private readonly TPokerTableGroup transport;
+
         protected BLPokerTableGroup(TPokerTableGroup transport, IServer server)
             : base(transport, server)
         {
+            this.transport = transport;
             Name = transport.name;
             GameType = TLConverter.GetDictionaryValueByKey(RestrictionsService.GAME_TYPES, transport.gameType, server);
             Enabled = transport.enabled;
@@ -159,6 +162,11 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Sett
         public override string GetCaption()
         {
             return Name;
+        }
+
+        public PokerTableGroupSetting CreateSetting()
+        {
+            return new PokerTableGroupSetting(transport);
         }
 
         public override string[] GetOrderProperties()

@@ -14,6 +14,7 @@ using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Settings
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Settings.View.AdditionalOptions.Common;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Settings.View.AdditionalOptions.Disconnection;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Settings.View.AdditionalOptions.Password;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Settings.View.Common;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Settings.View.Common.Messages;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Settings.View.Restrictions;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Common.Rules;
@@ -25,8 +26,9 @@ using DevExpress.Mvvm;
 namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Settings.TableGroups
 {
     /// <summary>
-    /// A new poker table group: its name and game type, and the options and restrictions pages;
-    /// all-in cashout is offered only for the game types the presets name.
+    /// A poker table group, new or one of the server's (edited, or only viewed): its name and
+    /// game type, and the options and restrictions pages; all-in cashout is offered only for the
+    /// game types the presets name.
     /// </summary>
     internal class PokerTableGroupViewModel : AsyncValidateSaveViewModel, IAsyncLoadViewModel
     {
@@ -34,12 +36,24 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Sett
         private readonly SessionContext sessionContext;
         private readonly PokerTableGroupRepository repository;
         private readonly IReadOnlyDictionary<BLBaseGUID, string> gameTypes;
+        private readonly PokerTableGroupSetting setting;
+        private readonly bool editable;
         private PokerTableGroupPresets presets;
         private string name;
         private BLBaseGUID selectedGameType;
 
         public PokerTableGroupViewModel(IServer server)
+            : this(server, null, true)
         {
+        }
+
+        /// <summary>
+        /// The group's settings shown in its pages, editable or read-only.
+        /// </summary>
+        public PokerTableGroupViewModel(IServer server, PokerTableGroupSetting setting, bool editable)
+        {
+            this.setting = setting;
+            this.editable = editable;
             sessionContext = new SessionContext(server);
             repository = new PokerTableGroupRepository(server);
 
@@ -108,7 +122,12 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Sett
             Restrictions.SetDefault();
             Options.AllInCashoutViewModel.DisabledOptionTooltip = "All-in cashout is offered for "
                 + new AdditionalOptionsTooltipBuilder(gameTypes.ToDictionary(pair => pair.Key, pair => pair.Value)).GetFormattedAllowedGames(presets.AllInCashoutGameTypes.ToList());
-            SelectedGameType = GameTypes.FirstOrDefault()?.Key;
+            SelectedGameType = setting == null ? GameTypes.FirstOrDefault()?.Key : setting.GameType;
+
+            if (setting != null)
+            {
+                ShowSetting();
+            }
         }
 
         /// <summary>
@@ -123,12 +142,45 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Sett
 
         protected override async Task Save()
         {
-            var setting = new PokerTableGroupSetting(new TPokerTableGroup()) { Name = Name, GameType = SelectedGameType };
+            var setting = this.setting ?? new PokerTableGroupSetting(new TPokerTableGroup());
+
+            setting.Name = Name;
+            setting.GameType = SelectedGameType;
 
             Options.Save(setting);
             setting.PokerTableAttributes = Options.GetPokerTableAttributes();
             Restrictions.Save(setting);
             OnSave((await repository.Save(setting)).IsLoaded);
+        }
+
+        /// <summary>
+        /// The pages show the group's settings over the defaults; an existing group keeps the
+        /// options it was created with, and a boost group is a pool.
+        /// </summary>
+        private void ShowSetting()
+        {
+            Name = setting.Name;
+            Options.SetSettings(setting);
+            Restrictions.SetSettings(setting);
+
+            foreach (var page in new BasePokerTableGroupViewModel[] { Options, Restrictions })
+            {
+                if (editable)
+                {
+                    page.SetEditMode();
+                }
+                else
+                {
+                    page.SetViewMode();
+                }
+
+                if (setting.Boost)
+                {
+                    page.SetBoostMode();
+                }
+            }
+
+            IsReadOnly = !editable;
         }
 
         protected override IEnumerable<ValidationError> ValidateProperty(string propertyName)

@@ -8,7 +8,7 @@ using Com.Torsatra.ServiceManager.ReportsBase.Permissions;
 namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Settings.TableGroups
 {
     /// <summary>
-    /// The poker table groups of the server; a row is enabled or disabled.
+    /// The poker table groups of the server; a row opens its group, and is enabled or disabled.
     /// </summary>
     public class PokerTableGroupsDescriptor : ReportDescriptor, ITreeConfigReportItem
     {
@@ -24,6 +24,8 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Sett
 
         public override PermissionsInfo PermissionsInfo => new PermissionsInfo("Poker table groups (Server Explorer)");
 
-        public override IList<ITreeConfigActionItem> ActionTree => new ITreeConfigActionItem[] { new EnablePokerTableGroup(), new DisablePokerTableGroup() };
+        public override IList<ITreeConfigActionItem> ActionTree => new ITreeConfigActionItem[] { new OpenPokerTableGroupAction(), new EnablePokerTableGroup(), new DisablePokerTableGroup() };
+
+        public override Type DefaultActionType => typeof(OpenPokerTableGroupAction);
     }
 }
