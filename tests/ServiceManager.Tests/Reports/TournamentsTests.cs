@@ -13,12 +13,14 @@ using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplore
 using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer.PokerGames;
 using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer.Promotions;
 using Com.Torsatra.ServiceManager.Reports.Reports.Contests.Settings;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Common.Schedule;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Common.Tournament.History.Report.SitNGo;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.History.Players;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Satellite.Settings.SatelliteSeries;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.History.SitNGo;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Common.Tournament.Settings.View;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Settings.Common;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Settings.Tournaments;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Settings.Tournaments.EnableTournamentSchedule;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Settings.Windfall.Core.Messages;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Settings.Windfall.Core.Services;
@@ -250,6 +252,32 @@ namespace ServiceManager.Tests
             var row = CommManagersTests.OpenList(descriptor, server).Cast<BLBaseTournamentSetting>().Single();
             Assert.Equal(("Turbo 6", "Sit'n'go", TourneySettingStatus.Disabled), (row.Name, row.Kind, row.Status));
             Assert.Equal(viewModel.Setting.Guid, row.Guid);
+        }
+
+        /// <summary>
+        /// The planned starts of a schedule (Daily Deepstack) are not opened here: the timeline's tooltips need WPF.
+        /// </summary>
+        [Fact]
+        public async Task ARowOfTheShippedServerOpensItsSettingWithItsTournamentsAndSavesItsName()
+        {
+            var server = await StandInLogin.LogIn(StandInLogin.ShippedSeed);
+            var descriptor = new ServerExplorerDescriptor().ReportTree.OfType<PokerGamesFolder>().Single().ReportTree.OfType<TournamentSettingsDescriptor>().Single();
+            var rows = CommManagersTests.OpenList(descriptor, server).Cast<BLBaseTournamentSetting>().ToList();
+            var sunday = rows.Single(row => row.Name == "Sunday Million");
+            var viewModel = EditTournamentSettingAction.CreateViewModel(sunday, new SelectionController(sunday));
+            var saved = new TaskCompletionSource<bool>();
+
+            Assert.Equal(typeof(EditTournamentSettingAction), descriptor.DefaultActionType);
+            Assert.Equal(TimeSpan.FromDays(1), ((BLBasePeriodicalSchedule)rows.Single(row => row.Name == "Daily Deepstack").Schedule).RepeatPeriod.ToTimeSpan());
+            WinFormsContext.WaitFor(() => viewModel.TimeLine.FinishedRows.Count == 2);
+            Assert.Equal(new[] { "tt-sunday-1", "tt-sunday-2" }, viewModel.TimeLine.FinishedRows.Select(row => row.Id.Value).OrderBy(id => id));
+            Assert.False(viewModel.TimeLine.IsCreateMode);
+
+            viewModel.Name = "Sunday Million II";
+            viewModel.Saved += saved.SetResult;
+            viewModel.SaveCommand.Execute(null);
+            Assert.True(await saved.Task);
+            Assert.Equal("Sunday Million II", CommManagersTests.OpenList(descriptor, server).Cast<BLBaseTournamentSetting>().Single(setting => setting.Guid.Value == "ts-sunday").Name);
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Com.Torsatra.ServiceManager.TransportLayer;
 using NodaTime;
 
 namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Common.Schedule
@@ -32,6 +33,30 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Common.S
         public Duration RepeatPeriod { get; set; }
 
         public LocalDateTime? DisableDate { get; set; }
+
+        /// <summary>
+        /// The schedule the server keeps, its dates in UTC.
+        /// </summary>
+        public static BLBasePeriodicalSchedule Create(TPeriodicalSchedule transport)
+        {
+            return new BLBasePeriodicalSchedule
+            {
+                TimeZone = DateTimeZone.Utc,
+                StartDate = LocalDateTime.FromDateTime(transport.start),
+                RepeatPeriod = Duration.FromMinutes(transport.repeatMinutes),
+                DisableDate = transport.end.HasValue ? LocalDateTime.FromDateTime(transport.end.Value) : null
+            };
+        }
+
+        public TPeriodicalSchedule CreateTransport()
+        {
+            return new TPeriodicalSchedule
+            {
+                start = StartDate.InZoneLeniently(TimeZone).ToDateTimeUtc(),
+                repeatMinutes = (long)RepeatPeriod.TotalMinutes,
+                end = DisableDate?.InZoneLeniently(TimeZone).ToDateTimeUtc()
+            };
+        }
     }
 
     internal class TimeZoneChangeMessage

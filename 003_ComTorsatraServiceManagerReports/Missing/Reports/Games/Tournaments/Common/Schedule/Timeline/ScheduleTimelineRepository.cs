@@ -27,13 +27,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Common.S
         /// </summary>
         public Task<DictionaryServiceResult<BLScheduleTimeline>> Get(DateTime now, BLBasePeriodicalSchedule schedule, TimeSpan registrationPeriod, int count)
         {
-            var transport = new TPeriodicalSchedule
-            {
-                start = schedule.StartDate.InZoneLeniently(schedule.TimeZone).ToDateTimeUtc(),
-                repeatMinutes = (long)schedule.RepeatPeriod.TotalMinutes,
-                end = schedule.DisableDate?.InZoneLeniently(schedule.TimeZone).ToDateTimeUtc()
-            };
-            return DictionarySimplifiedServiceCall.AsyncCallTask<BLScheduleTimeline>(ScheduleTimelineMethodIds.GET_SCHEDULE_TIMELINE, server, now, transport, (long)registrationPeriod.TotalMinutes, count);
+            return DictionarySimplifiedServiceCall.AsyncCallTask<BLScheduleTimeline>(ScheduleTimelineMethodIds.GET_SCHEDULE_TIMELINE, server, now, schedule.CreateTransport(), (long)registrationPeriod.TotalMinutes, count);
         }
 
         /// <summary>

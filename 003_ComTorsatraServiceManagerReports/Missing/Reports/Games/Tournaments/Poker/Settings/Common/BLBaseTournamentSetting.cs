@@ -34,6 +34,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Se
             IsSatellite = transport.satellite;
             Status = (TourneySettingStatus)transport.status;
             ScheduleStartedDate = transport.scheduleStarted.HasValue ? Instant.FromDateTimeUtc(transport.scheduleStarted.Value) : null;
+            Schedule = transport.schedule == null ? null : BLBasePeriodicalSchedule.Create(transport.schedule);
         }
 
         [CommonCategory]

@@ -6,6 +6,8 @@ using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.CommManagers;
 using Com.Torsatra.ServiceManager.Reports.Common;
 using Com.Torsatra.ServiceManager.Reports.Reports.Common;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Common.Schedule;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Settings.Tournaments;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Settings.Tournaments.EnableTournamentSchedule;
 using Com.Torsatra.ServiceManager.ReportsBase;
 using Com.Torsatra.ServiceManager.ReportsBase.Descriptors;
@@ -25,6 +27,8 @@ namespace Com.Torsatra.ServiceManager.TransportLayer
         public int status;
 
         public DateTime? scheduleStarted;
+
+        public TPeriodicalSchedule schedule;
     }
 }
 
@@ -57,7 +61,8 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Se
                 sitNGo = setting.IsSitNGo,
                 satellite = setting.IsSatellite,
                 status = (int)setting.Status,
-                scheduleStarted = setting.ScheduleStartedDate?.ToDateTimeUtc()
+                scheduleStarted = setting.ScheduleStartedDate?.ToDateTimeUtc(),
+                schedule = (setting.Schedule as BLBasePeriodicalSchedule)?.CreateTransport()
             };
             var result = await SimplifiedServiceCall.AsyncCallTask(TournamentSettingMethodIds.SET_TOURNAMENT_SETTING, server, new object[] { transport }, typeof(BLBaseTournamentSetting));
             var saved = result.Objects?.OfType<BLBaseTournamentSetting>().FirstOrDefault();
@@ -72,7 +77,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Se
     }
 
     /// <summary>
-    /// The tournament and sit'n'go settings; it belongs in Poker games.
+    /// The tournament and sit'n'go settings; it belongs in Poker games. A row opens its setting.
     /// </summary>
     public class TournamentSettingsDescriptor : ReportDescriptor, ITreeConfigReportItem
     {
@@ -90,7 +95,10 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Poker.Se
 
         public override IList<ITreeConfigActionItem> ActionTree => new ITreeConfigActionItem[]
         {
+            new EditTournamentSettingAction(),
             new EnableTournamentScheduleAction()
         };
+
+        public override Type DefaultActionType => typeof(EditTournamentSettingAction);
     }
 }

@@ -15,8 +15,9 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Common.T
 {
     /// <summary>
     /// The tournament setting editor: the setting's name on the general page with its
-    /// accessibility, and the schedule's timeline; a new setting is saved with its schedule
-    /// disabled.
+    /// accessibility, and the schedule's timeline (an existing setting's tournaments, and the
+    /// planned starts of its schedule where the timeline plans them); a new setting is saved with
+    /// its schedule disabled.
     /// </summary>
     internal class TournamentSettingViewModel : AsyncValidateSaveViewModel
     {
@@ -35,12 +36,26 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Common.T
             messenger.Send(new TimeZoneChangeMessage(DateTimeZone.Utc));
             TimeLine.Load(bean);
             TimeLine.SetTournamentSetting(setting);
+
+            if (setting.Schedule != null && TimeLine.IsLoadPlannedEnabled)
+            {
+                TimeLine.OnScheduleTypeChanged(setting.Schedule is BLOnceSchedule);
+                TimeLine.LoadPlanned(setting.Schedule);
+            }
         }
 
         public static TournamentSettingViewModel Create(IServer server, bool isSitNGo, bool isSatellite = false)
         {
             var setting = new BLBaseTournamentSetting(new BLGUID(BLBaseGUID.EmptyGuid, server)) { IsSitNGo = isSitNGo, IsSatellite = isSatellite, Status = TourneySettingStatus.Disabled };
             return new TournamentSettingViewModel(setting, new TournamentSettingsBean { OperationType = OperationType.Create }, new TournamentSettingsRepository(server), new ScheduleTimelineRepository(server));
+        }
+
+        /// <summary>
+        /// The editor of a setting of the server.
+        /// </summary>
+        public static TournamentSettingViewModel Edit(BLBaseTournamentSetting setting)
+        {
+            return new TournamentSettingViewModel(setting, new TournamentSettingsBean { OperationType = OperationType.Edit }, new TournamentSettingsRepository(setting.Server), new ScheduleTimelineRepository(setting.Server));
         }
 
         public string Title => setting.Kind + " setting";
