@@ -98,7 +98,7 @@ namespace Com.Torsatra.ServiceManager
 
         private ServerConnect Connect(string name, string url)
         {
-            var server = new ServerConnect(name, url, new ServerStandIn(settings.StandInSeed));
+            var server = new ServerConnect(name, url, new ServerStandIn(settings.StandInSeed, url));
 
             servers.Add(server);
             AddServer(server).List.Add(new BLServerSummaryInfo(server));

@@ -5,8 +5,10 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.Text.RegularExpressions;
+using System.Threading.Tasks;
 using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.CommManagers;
 using Com.Torsatra.ServiceManager.TransportLayer;
@@ -55,6 +57,29 @@ namespace Com.Torsatra.ServiceManager.StandIn
         /// </summary>
         private readonly List<object> notice = new List<object>();
 
+        /// <summary>
+        /// The files the server keeps (TFileStorageItem as JSON), by the ids of the files.
+        /// </summary>
+        private readonly Dictionary<string, JObject> files = new Dictionary<string, JObject>();
+
+        /// <summary>
+        /// The stand-ins whose files are served at an address ("&lt;url&gt;/storage/"), by address.
+        /// </summary>
+        private static readonly Dictionary<string, List<ServerStandIn>> Served = new Dictionary<string, List<ServerStandIn>>();
+
+        /// <summary>
+        /// A server at an address of this machine (url) also serves its files over HTTP at
+        /// &lt;url&gt;/storage/&lt;clientFileId&gt;.
+        /// </summary>
+        public ServerStandIn(string seedPath, string url)
+            : this(seedPath)
+        {
+            if (Uri.TryCreate(url, UriKind.Absolute, out var address) && address.IsLoopback)
+            {
+                Serve(url.TrimEnd('/') + "/storage/");
+            }
+        }
+
         public ServerStandIn(string seedPath)
         {
             var seed = JObject.Parse(File.ReadAllText(seedPath));
@@ -66,7 +91,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
             {
                 var type = FindType(property.Name);
 
-                Objects(type.Name).AddRange(property.Value.Select(item => item.ToObject(type, Json)));
+                Objects(type.Name).AddRange(property.Value.Select(item => KeepFiles(item.ToObject(type, Json))));
             }
 
             table = new Dictionary<string, Func<object[], IEnumerable<object>>>
@@ -512,7 +537,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
 
         private IEnumerable<object> Set(object[] p)
         {
-            var obj = Copy(p[0]);
+            var obj = KeepFiles(p[0]);
             var objects = Objects(obj.GetType().Name);
             var transport = obj as TBaseObject;
 
@@ -961,7 +986,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
         /// </summary>
         private IEnumerable<object> SetAppearance(object[] p)
         {
-            var settings = ((IEnumerable)Member(p[0], "settings")).Cast<object>().Select(Copy).ToList();
+            var settings = ((IEnumerable)Member(p[0], "settings")).Cast<object>().Select(KeepFiles).ToList();
 
             Objects("TGameClientAppearance").Clear();
             Objects("TGameClientAppearance").AddRange(settings);
@@ -983,13 +1008,109 @@ namespace Com.Torsatra.ServiceManager.StandIn
         /// <summary>
         /// Stores sent image bytes as a new file of the object; no bytes keep the image it has.
         /// </summary>
-        private static void PutImage(object obj, object bytes)
+        private void PutImage(object obj, object bytes)
         {
-            var id = Guid.NewGuid().ToString();
-
             if (bytes != null)
             {
-                Put(obj, "image", new { guid = new TGuid { id = id }, clientFileId = id, bytes });
+                Put(obj, "image", KeepFile(JObject.FromObject(new { guid = (object)null, clientFileId = (object)null, bytes })));
+            }
+        }
+
+        /// <summary>
+        /// A copy of the object whose files (TFileStorageItem) the server keeps.
+        /// </summary>
+        private object KeepFiles(object obj)
+        {
+            var json = JToken.FromObject(obj, Json);
+
+            foreach (var file in json.SelectTokens("$..clientFileId").Select(id => id.Parent.Parent).OfType<JObject>().Where(file => file.ContainsKey("bytes")).ToList())
+            {
+                KeepFile(file);
+            }
+
+            return json.ToObject(obj.GetType(), Json);
+        }
+
+        /// <summary>
+        /// A sent file (its bytes) becomes a file of the server, which gives it an id (unless it has
+        /// one) and that id as its client file id (unless it has one); a file named by its id alone
+        /// becomes the kept file of that id.
+        /// </summary>
+        private JObject KeepFile(JObject file)
+        {
+            if (file["guid"]?.Type != JTokenType.Object)
+            {
+                file["guid"] = JObject.FromObject(new TGuid { id = Guid.NewGuid().ToString() });
+            }
+
+            var id = (string)file["guid"]["id"];
+
+            if (file["clientFileId"]?.Type != JTokenType.String)
+            {
+                file["clientFileId"] = id;
+            }
+
+            if (file["bytes"]?.Type == JTokenType.Bytes)
+            {
+                files[id] = (JObject)file.DeepClone();
+            }
+            else if (files.TryGetValue(id, out var kept))
+            {
+                file.Merge(kept);
+            }
+
+            return file;
+        }
+
+        /// <summary>
+        /// The bytes of the kept file of the client file id; null when there is none.
+        /// </summary>
+        private byte[] FileBytes(string clientFileId)
+        {
+            lock (store)
+            {
+                return files.Values.FirstOrDefault(file => (string)file["clientFileId"] == clientFileId)?["bytes"].ToObject<byte[]>();
+            }
+        }
+
+        /// <summary>
+        /// Serves the files of this stand-in, and of the others of the address, over HTTP at the
+        /// address: GET &lt;address&gt;&lt;clientFileId&gt; answers the file's bytes, else 404.
+        /// </summary>
+        private void Serve(string address)
+        {
+            lock (Served)
+            {
+                if (!Served.TryGetValue(address, out var standIns))
+                {
+                    var listener = new HttpListener();
+
+                    listener.Prefixes.Add(address);
+                    listener.Start();
+                    Served.Add(address, standIns = new List<ServerStandIn>());
+                    Task.Run(() => Answer(listener, standIns));
+                }
+
+                standIns.Add(this);
+            }
+        }
+
+        private static async Task Answer(HttpListener listener, List<ServerStandIn> standIns)
+        {
+            while (true)
+            {
+                var context = await listener.GetContextAsync();
+                var id = Uri.UnescapeDataString(context.Request.Url.Segments.Last());
+                byte[] bytes;
+
+                lock (Served)
+                {
+                    bytes = standIns.Select(standIn => standIn.FileBytes(id)).LastOrDefault(found => found != null);
+                }
+
+                context.Response.StatusCode = bytes == null ? 404 : 200;
+                context.Response.OutputStream.Write(bytes ?? new byte[0], 0, bytes?.Length ?? 0);
+                context.Response.Close();
             }
         }
 
