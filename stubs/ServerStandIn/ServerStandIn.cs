@@ -135,22 +135,22 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "GET_PLAYER_NOTIFICATIONS", List("TPlayerNotificationListItem") },
                 { "GET_PLAYER_GROUPS", List("TPlayerGroup") },
                 { "GET_PLAYER_GROUP_USAGES", List("TPlayerGroupUsage") },
-                { "GET_ONE_TIME_AUTHORIZATION_INFO", List("TOneTimeAuthorizationInfo") },
+                { "GET_ONE_TIME_AUTHORIZATION_INFO", OneTimeAuthorization },
                 { "GET_PLAYER_NOTIFICATION", Get("TPlayerNotification") },
                 { "GET_ACCESS_RULES", p => Objects("TAccessRuleItem").Where(rule => Key(Member(rule, "userType")) == Key(p[0]) && Keys(Member(rule, "accessAreas")).Intersect(Keys(p[1])).Any()) },
                 { "GET_PLAYER_NOTIFICATION_SENDING_HISTORY", p => Objects("TPlayerNotificationSendingHistoryItem").Where(obj => TryGet(obj, "notification", out var id) && Key(id) == Key(p[0])) },
                 { "GET_AVATARS_PACK_FOR_EDIT", p => Stored(p[0], Packs).Select(PackForEdit) },
                 { "GET_AVATARS_PACKS_LIST", ListPacks },
                 { "GET_AVATARS_PACK_COMBO_CONTENT", FindPacks },
-                { "GET_CASINO_GAMES", List("TCasinoGameConfigAndStats") },
+                { "GET_CASINO_GAMES", p => List("TCasinoGameConfigAndStats")(p).Select(GameRow) },
                 { "GET_GAME_SESSIONS", List("TPlayerGameSession") },
                 { "GET_CASINO_GAME_SETTINGS", Get("TCasinoGameSettings") },
-                { "RESET_GAME_MACHINES", Told(ResetGameMachines) },
+                { "RESET_GAME_MACHINES", Told(p => ResetGameMachines(p).Select(GameRow)) },
                 { "GET_REMOTE_GAME", Get("TRemoteGameSettings") },
                 { "GET_GAME_CLIENT_APPEARANCE_GAMES_LISTS", GamesLists },
-                { "GET_GAME_CLIENT_APPEARANCE_GAMES_LIST_CONFIG", ByFace("TGamesClientAppearanceGamesListConfig") },
-                { "GET_GAME_CLIENT_APPEARANCE_SELECT_GAMES", ByFace("TGameClientAppearanceSelectGames") },
-                { "GET_GAME_CLIENT_APPEARANCE_GAME", p => ((IEnumerable)Member(p[0], "ids")).Cast<object>().SelectMany(id => Objects("TGameClientAppearanceGame").Where(game => SameGame(game, JObject.FromObject(id)))) },
+                { "GET_GAME_CLIENT_APPEARANCE_GAMES_LIST_CONFIG", p => ByFace("TGamesClientAppearanceGamesListConfig")(p).Select(config => WithGames(JObject.FromObject(config)).ToObject(config.GetType())) },
+                { "GET_GAME_CLIENT_APPEARANCE_SELECT_GAMES", SelectGames },
+                { "GET_GAME_CLIENT_APPEARANCE_GAME", p => ((IEnumerable)Member(p[0], "ids")).Cast<object>().SelectMany(id => LobbyGames().Select(game => game.Game).Where(game => SameGame(game, JObject.FromObject(id)))) },
                 { "SET_CASINO_GAME_SETTINGS", SetCasinoGameSettings },
                 { "SET_REMOTE_GAME", SetRemoteGame },
                 { "SET_EXTERNAL_REMOTE_GAME", SetRemoteGame },
@@ -167,10 +167,10 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "SET_COMMON_GAME_CONFIG", SetSingle },
                 { "UPDATE_COMP_POINTS_LEVELS_AND_RECALCULATE_PLAYERS", p => ((IEnumerable)p[0]).Cast<object>().SelectMany(level => Set(new[] { level })).ToList() },
                 { "SET_GAME_CLIENTS_APPEARANCE_SETTINGS", SetAppearance },
-                { "GET_PROMOTION_PAYOUT_DETAILS", p => Objects("TPlayerLevelPayoutDetails").Where(obj => Id(obj) == Key(p[1])) },
+                { "GET_PROMOTION_PAYOUT_DETAILS", LevelPayoutDetails },
                 { "DELETE_PLAYER_COMMENT", Told(Delete("TPlayerComment")) },
                 { "DELETE_AVATARS_PACKS", Told(Delete(Packs)) },
-                { "GET_SMS_PROVIDERS", List("TSmsProviderListItem") },
+                { "GET_SMS_PROVIDERS", SmsProviders },
                 { "GET_SMS_PROVIDER", Get("TSmsProvider") },
                 { "SET_SMS_PROVIDER", SetSmsProvider },
                 { "GET_GEOIP_PROVIDERS", List("TGeoIpProvider") },
@@ -600,7 +600,29 @@ namespace Com.Torsatra.ServiceManager.StandIn
             SetField(item, "startedDate", immediately ? DateTime.UtcNow : (object)null);
             item.objectStatus = ((TBaseObject)notification).objectStatus;
 
+            if (immediately)
+            {
+                Sent(notification, item);
+            }
+
             return new[] { item };
+        }
+
+        /// <summary>
+        /// A sending of the notification is added to its history, and counted in its list item.
+        /// </summary>
+        private void Sent(object notification, object item)
+        {
+            var history = Objects("TPlayerNotificationSendingHistoryItem");
+            var filter = Member(notification, "filter");
+
+            history.Add(JObject.FromObject(new
+            {
+                notification = Member(notification, "guid"), startedDate = DateTime.UtcNow, types = Member(notification, "types"),
+                players = Keys(((IEnumerable)Member(filter, "players"))?.Cast<object>().Select(player => Member(player, "name"))).Select(login => new { login }),
+                ruleName = Member(filter, "ruleName"), images = Member(notification, "images"), texts = Member(notification, "texts")
+            }).ToObject(FindType("TPlayerNotificationSendingHistoryItem")));
+            SetField(item, "numberOfSendings", history.Count(sent => Key(Member(sent, "notification")) == Id(notification)));
         }
 
         /// <summary>
@@ -1203,7 +1225,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
         {
             var type = FindType("TGameClientAppearanceGamesListItem");
 
-            return Objects("TGamesClientAppearanceGamesListConfig").Select(JObject.FromObject).SelectMany(config =>
+            return Objects("TGamesClientAppearanceGamesListConfig").Select(JObject.FromObject).Select(WithGames).SelectMany(config =>
                 (config["tabs"] as JArray ?? new JArray()).Select(list => (list, kind: "LobbyTab")).Append((list: config["banners"], kind: "TableBanners"))
                     .Where(item => item.list is JObject)
                     .Select(item =>
@@ -1229,19 +1251,141 @@ namespace Com.Torsatra.ServiceManager.StandIn
         private IEnumerable<object> SetGamesListConfig(object[] p)
         {
             var type = FindType("TGamesClientAppearanceGamesListConfig");
-            var json = JObject.FromObject(GiveIds(p[0], "tabs[*]", "banners"));
+            var config = WithGames(JObject.FromObject(GiveIds(p[0], "tabs[*]", "banners"))).ToObject(type);
 
-            foreach (var games in json.SelectTokens("tabs[*].games").Concat(json.SelectTokens("banners.games")).OfType<JArray>().ToList())
-            {
-                games.Replace(new JArray(games.SelectMany(id => Objects("TGameClientAppearanceGame").Where(game => SameGame(game, id))).Select(JObject.FromObject)));
-            }
-
-            var config = json.ToObject(type);
-
-            Objects(type.Name).RemoveAll(old => (string)Member(old, "face") == (string)json["face"]);
+            Objects(type.Name).RemoveAll(old => (string)Member(old, "face") == (string)Member(config, "face"));
             Objects(type.Name).Add(config);
 
             return new[] { config };
+        }
+
+        /// <summary>
+        /// The config (as JSON) whose tabs and banners hold the lobby's games of their ids and
+        /// types as they are stored now.
+        /// </summary>
+        private JObject WithGames(JObject config)
+        {
+            var games = LobbyGames().Select(game => game.Game).ToList();
+
+            foreach (var list in config.SelectTokens("tabs[*].games").Concat(config.SelectTokens("banners.games")).OfType<JArray>().ToList())
+            {
+                list.Replace(new JArray(list.SelectMany(id => games.Where(game => SameGame(game, id))).Select(JObject.FromObject)));
+            }
+
+            return config;
+        }
+
+        /// <summary>
+        /// The games a lobby can offer, made from the stored casino games (in the group Casino, of
+        /// their face, none: of every face) and remote games (in the group of their remote system,
+        /// of every face), with their names, images and, for a remote game, its state.
+        /// </summary>
+        private List<(string Face, string Group, object Game)> LobbyGames()
+        {
+            var type = FindType("TGameClientAppearanceGame");
+            var systems = Objects("TGamesConfig").SelectMany(config => ((IEnumerable)Member(config, "remoteSystems"))?.Cast<object>() ?? new object[0]).ToList();
+            var casino = Objects("TCasinoGameSettings").Select(game => ((string)Member(game, "face"), "Casino", JObject.FromObject(new
+            {
+                id = Id(game), type = Constant("GameClientAppearanceGameTypeId", "Casino").id, name = Member(game, "name"), category = Member(game, "category"), image = Member(game, "image")
+            }).ToObject(type)));
+            var remote = Objects("TRemoteGameSettings").Select(game =>
+            {
+                var system = (string)Member(systems.FirstOrDefault(item => Id(item) == Key(Member(game, "remoteSystemId"))), "name");
+                var external = Key(Member(game, "remoteGameType")) == Constant("RemoteGameTypeIds", "External").id.id;
+
+                return ((string)null, system, JObject.FromObject(new
+                {
+                    id = Id(game), type = Constant("GameClientAppearanceGameTypeId", external ? "External" : "Remote").id, name = Member(game, "name"),
+                    remoteSystemName = system, enabled = Member(game, "enabled"), image = Member(game, "image")
+                }).ToObject(type));
+            });
+
+            return casino.Concat(remote).ToList();
+        }
+
+        /// <summary>
+        /// The lobby's games of the face (p[0]) by group, to choose from.
+        /// </summary>
+        private IEnumerable<object> SelectGames(object[] p)
+        {
+            var face = (string)p[0];
+            var groups = LobbyGames().Where(game => game.Face == null || game.Face == face).GroupBy(game => game.Group)
+                .Select(group => new { groupName = group.Key, games = group.Select(game => new { id = Member(game.Game, "id"), caption = Member(game.Game, "name"), type = Member(game.Game, "type"), face }) });
+
+            return new[] { JObject.FromObject(new { face, groups }).ToObject(FindType("TGameClientAppearanceSelectGames")) };
+        }
+
+        /// <summary>
+        /// A row of the games list with the image of its game's settings and the payout percent
+        /// they hold for its wallet, if any.
+        /// </summary>
+        private object GameRow(object row)
+        {
+            var settings = Stored(Id(row), "TCasinoGameSettings").FirstOrDefault();
+
+            if (settings == null)
+            {
+                return row;
+            }
+
+            var group = ((IEnumerable)Member(settings, "parameters") ?? new object[0]).Cast<object>().FirstOrDefault(item => Key(Member(item, "walletType")) == Key(Member(row, "wallet")));
+
+            var payout = Member(group, "payoutPercent");
+
+            row = Copy(row);
+            Put(row, "image", Member(settings, "image"));
+            Put(row, "usePayoutPercent", payout != null);
+            Put(row, "payoutPercent", payout == null ? 0 : (int)Member(payout, "value") / 100.0);
+
+            return row;
+        }
+
+        /// <summary>
+        /// A row for each stored provider (its faces, those of its configs and statistics; its
+        /// sendings, the successes and failures of its statistics) and the stored rows of no
+        /// provider (the row of disabled SMS notifications).
+        /// </summary>
+        private IEnumerable<object> SmsProviders(object[] p)
+        {
+            var type = FindType("TSmsProviderListItem");
+            var providers = Objects("TSmsProvider").Select(provider =>
+            {
+                var statistics = ((IEnumerable)Member(provider, "faceStatistics"))?.Cast<object>().ToList() ?? new List<object>();
+                var days = statistics.SelectMany(face => ((IEnumerable)Member(face, "days"))?.Cast<object>() ?? new object[0]).ToList();
+                var failed = days.Sum(day => (int)Member(day, "failures"));
+                var faces = (((IEnumerable)Member(provider, "faceConfigs"))?.Cast<object>() ?? new object[0]).Concat(statistics).Select(face => (string)Member(face, "face")).Distinct();
+
+                return JObject.FromObject(new
+                {
+                    guid = Member(provider, "guid"), type = Member(provider, "type"), faces, sendingStatsFailed = failed,
+                    sendingStatsTotal = failed + days.SelectMany(day => ((IEnumerable)Member(day, "successes"))?.Cast<object>() ?? new object[0]).Sum(success => (int)Member(success, "count"))
+                }).ToObject(type);
+            }).ToList();
+
+            return providers.Concat(Objects(type.Name).Where(row => Stored(Id(row), "TSmsProvider").Count == 0));
+        }
+
+        /// <summary>
+        /// The payout details of a stored level (p[1]) for the kind asked (p[0]): those stored for
+        /// it, else empty totals.
+        /// </summary>
+        private IEnumerable<object> LevelPayoutDetails(object[] p)
+        {
+            var type = FindType("TPlayerLevelPayoutDetails");
+
+            return Stored(p[1], "TCompPointsLevel").Select(level => Stored(p[1], type.Name).FirstOrDefault()
+                ?? JObject.FromObject(new { guid = Member(level, "guid"), playersCount = 0, promoBonusCounters = new object[0] }).ToObject(type));
+        }
+
+        /// <summary>
+        /// A new one-time password for the stored user of the type asked, named by its id or login.
+        /// </summary>
+        private IEnumerable<object> OneTimeAuthorization(object[] p)
+        {
+            return Objects("TUser").Where(user => Key(Member(user, "userType")) == Key(Member(p[0], "userType"))
+                && (Member(p[0], "user") == null ? (string)Member(user, "name") == (string)Member(p[0], "login") : Id(user) == Key(Member(p[0], "user"))))
+                .Select(user => JObject.FromObject(new { userType = Member(user, "userType"), user = Member(user, "guid"), login = Member(user, "name"), password = Guid.NewGuid().ToString("N").Substring(0, 10) })
+                    .ToObject(FindType("TOneTimeAuthorizationInfo")));
         }
 
         private IEnumerable<object> Login(object[] p)

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Com.Torsatra.ServiceManager.CommManagers;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Common.Authorization;
 using Com.Torsatra.ServiceManager.ReportsBase;
-using Com.Torsatra.ServiceManager.TransportLayer;
 using DevExpress.XtraEditors;
 using Xunit;
 using static ServiceManager.Tests.PlayerGroupsTests;
@@ -27,9 +26,7 @@ namespace ServiceManager.Tests
                   "objects": {
                     "TSessionConstant": [ { "group": "UserTypes", "name": "Player", "id": { "id": "t1" } } ],
                     "TDictionary": [ {{Dictionary("DYID_USER_TYPES", "t1=Player", "t2=Agent")}} ],
-                    "{{typeof(TOneTimeAuthorizationInfo).FullName}}": [
-                      { "userType": { "id": "t1" }, "user": { "id": "p1" }, "login": "ann", "password": "one-ann" },
-                      { "userType": { "id": "t2" }, "user": { "id": "a1" }, "login": "bob", "password": "one-bob" } ]
+                    "TUser": [ { "guid": { "id": "p1" }, "name": "ann", "userType": { "id": "t1" } }, { "guid": { "id": "a1" }, "name": "bob", "userType": { "id": "t2" } } ]
                   }
                 }
                 """);
@@ -53,7 +50,7 @@ namespace ServiceManager.Tests
 
             WaitFor(() => Find<TextEdit>(form, "passwordTextEdit").EditValue != null);
             Assert.Equal("ann", Find<TextEdit>(form, "loginTextEdit").EditValue);
-            Assert.Equal("one-ann", Find<TextEdit>(form, "passwordTextEdit").EditValue);
+            Assert.NotEmpty((string)Find<TextEdit>(form, "passwordTextEdit").EditValue);
             Assert.Equal("Player", Find<ComboBoxEdit>(form, "userTypeComboBoxEdit").EditValue.ToString());
             Assert.False(Find<SimpleButton>(form, "authorizeSimpleButton").Visible);
             form.Close();
@@ -77,8 +74,12 @@ namespace ServiceManager.Tests
             Find<ComboBoxEdit>(form, "userTypeComboBoxEdit").SelectedIndex = 1;
             authorize.PerformClick();
             WaitFor(() => authorize.Enabled);
-            Assert.Equal("one-bob", Find<TextEdit>(form, "passwordTextEdit").EditValue);
+            var password = (string)Find<TextEdit>(form, "passwordTextEdit").EditValue;
             Assert.True(string.IsNullOrEmpty(status.Text));
+
+            authorize.PerformClick();
+            WaitFor(() => authorize.Enabled);
+            Assert.NotEqual(password, Assert.IsType<string>(Find<TextEdit>(form, "passwordTextEdit").EditValue));
             form.Close();
         }
     }

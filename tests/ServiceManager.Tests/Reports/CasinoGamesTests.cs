@@ -25,7 +25,7 @@ namespace ServiceManager.Tests
 {
     public class CasinoGamesTests
     {
-        private static readonly string SeedPath = WriteSeed();
+        internal static readonly string SeedPath = WriteSeed();
 
         private static string WriteSeed()
         {
@@ -49,12 +49,9 @@ namespace ServiceManager.Tests
                       { "group": "GamesConfigOptions", "name": "RoomLobby", "id": { "id": "o2" } } ],
                     "TDictionary": [ { "name": "DYID_WALLET_TYPES", "items": [ { "id": { "id": "w1" }, "value": "USD" } ] },
                                      { "name": "DYID_LANGUAGES", "items": [ { "id": { "id": "en" }, "value": "English" }, { "id": { "id": "de" }, "value": "German" } ] } ],
-                    "TGameClientAppearanceGame": [ { "id": "g1", "type": { "id": "a0" }, "name": "Lucky 7", "category": { "id": "c1" } },
-                                                   { "id": "g2", "type": { "id": "a0" }, "name": "Red", "category": { "id": "c1" } } ],
                     "TGamesClientAppearanceGamesListConfig": [ { "face": "Brand",
                       "tabs": [ { "guid": { "id": "t1" }, "names": [ { "language": { "code": "en" }, "value": "Top" } ], "games": [ { "id": "g1", "type": { "id": "a0" }, "name": "Lucky 7" } ] } ],
                       "banners": { "guid": { "id": "b1" }, "games": [ ] } } ],
-                    "TGameClientAppearanceSelectGames": [ { "face": "Brand", "groups": [ { "groupName": "Casino", "games": [ { "id": "g2", "caption": "Red", "type": { "id": "a0" }, "face": "Brand" } ] } ] } ],
                     "TGamesConfig": [ {
                       "casinoGames": [ { "name": "slots", "filterCategory": { "id": "c1" }, "options": [ { "id": "o1" } ] },
                                        { "name": "roulette", "filterCategory": { "id": "c1" } } ],
@@ -70,7 +67,8 @@ namespace ServiceManager.Tests
                       { "guid": { "id": "g2" }, "gameName": "roulette", "tableName": "Red", "wallet": { "id": "w1" } } ],
                     "TCasinoGameSettings": [ { "guid": { "id": "g1" }, "name": "Lucky 7", "category": { "id": "c1" }, "parameters": [ {
                       "walletType": { "id": "w1" }, "doubleUp": true, "minimumReelSpinTime": 2, "payoutPercent": { "value": 95, "availableValues": [ 90, 95 ] },
-                      "autoplay": { "enabled": true, "maximumSpins": [ 10, 20 ], "singleWinLimits": { "enabled": true, "limits": [ 100 ] }, "totalLossLimits": { "limits": [ ] } } } ] } ]
+                      "autoplay": { "enabled": true, "maximumSpins": [ 10, 20 ], "singleWinLimits": { "enabled": true, "limits": [ 100 ] }, "totalLossLimits": { "limits": [ ] } } } ] },
+                      { "guid": { "id": "g2" }, "name": "Red", "category": { "id": "c1" }, "face": "Brand" } ]
                   }
                 }
                 """);
@@ -166,7 +164,8 @@ namespace ServiceManager.Tests
             var viewModel = new ManageCasinoTabViewModel("Brand", top, new SessionContext(server), new CasinoGameAppearancesRepository(server), new GameSettingsViewModelFactory(server));
 
             await viewModel.Load();
-            viewModel.GameToAdd = viewModel.GameGroups.Single().GameIds.Single();
+            Assert.Equal(new[] { "Casino", "Acme" }, viewModel.GameGroups.Select(group => group.GroupName));
+            viewModel.GameToAdd = viewModel.GameGroups[0].GameIds.Single(game => game.Caption == "Red");
             viewModel.AddGameCommand.Execute(null);
 
             for (var tries = 0; tries < 100 && viewModel.Games.Count < 2; tries++)

@@ -6,11 +6,16 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Com.Torsatra.ServiceManager;
 using Com.Torsatra.ServiceManager.Reports.Reports.Common.ImageLoader;
 using Com.Torsatra.ServiceManager.Reports.Reports.Common.FileStorage;
 using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Games;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Games.CasinoGamesAppearance;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Games.CasinoGamesAppearance.View;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Games.View;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.LevelsControl.PlayerLevels;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Avatars.Custom;
 using Com.Torsatra.ServiceManager.ReportsBase;
@@ -27,19 +32,47 @@ namespace ServiceManager.Tests
     [Collection("WinForms windows")]
     public class ServerChangesTests
     {
-        public ServerChangesTests()
+        /// <summary>
+        /// Starts with the seed and the server's address, logs in and opens the report of the path.
+        /// </summary>
+        private static async Task<BLControllerBase> Open(string seed, string reportPath, string url = "http://main/")
         {
-            StandInLogin.Configure("""
-                {
-                  "operators": [ { "user": "admin", "password": "secret", "permissions": [ "Custom avatars (Server Explorer)", "Approve avatar" ] } ],
-                  "features": [ "GENERAL" ],
-                  "objects": {
-                    "TSessionConstant": [ { "group": "AvatarStatuses", "name": "Awaiting", "id": { "id": "a-awaiting" } }, { "group": "AvatarStatuses", "name": "Approved", "id": { "id": "a-approved" } } ],
-                    "TDictionary": [ { "name": "DYID_AVATAR_STATUS", "items": [ { "id": { "id": "a-awaiting" }, "value": "Awaiting" }, { "id": { "id": "a-approved" }, "value": "Approved" } ] } ],
-                    "TCustomAvatar": [ { "guid": { "id": "av1" }, "player": { "name": "bob" }, "custom": true, "status": { "id": "a-awaiting" } } ]
-                  }
-                }
-                """);
+            StandInLogin.Configure(seed, url);
+
+            var controller = Bootstrap.Start(new ServerExplorerDescriptor());
+            var server = controller.Servers.Single();
+
+            Assert.True(await controller.Login(server, "admin", "secret"));
+            controller.SelectNode(controller.GetRootNode(server).GetByPath(reportPath));
+            WaitFor(() => controller.Grid.ReportGrid.Rows.Count > 0);
+
+            return controller;
+        }
+
+        [Fact]
+        public void SavedGameSettingsShowInTheGamesList()
+        {
+            var seed = File.ReadAllText(CasinoGamesTests.SeedPath).Replace("\"secret\" } ],", "\"secret\", \"permissions\": [ \"Games list (Server Explorer)\" ] } ], \"features\": [ \"GENERAL\" ],");
+
+            RunOnUiThread(async () =>
+            {
+                var controller = await Open(seed, @"Casino games\Games list");
+                var row = controller.Grid.ReportGrid.Rows.Cast<CasinoGamesReport>().Single(game => game.Caption == "Lucky 7");
+                var viewModel = new GameSettingsViewModelFactory(row.Server).Create(CasinoGameClientAppearanceType.Casino, row.Guid, row.Wallet);
+                var saved = new TaskCompletionSource<bool>();
+
+                Assert.True(row.Image.IsEmpty);
+                await viewModel.Load();
+                viewModel.PayoutPercent = 90;
+                viewModel.GetType().GetProperty(nameof(viewModel.Image)).SetValue(viewModel, new byte[] { 1, 2 });
+                viewModel.Saved += saved.SetResult;
+                viewModel.SaveCommand.Execute(null);
+                Assert.True(await saved.Task);
+
+                controller.SelectNode(controller.GetRootNode(row.Server).GetByPath(@"Casino games\Games list"));
+                WaitFor(() => controller.Grid.ReportGrid.Rows.Cast<CasinoGamesReport>().Single(game => game.Caption == "Lucky 7").PayoutPercent == "90.0");
+                Assert.Contains("/storage/", controller.Grid.ReportGrid.Rows.Cast<CasinoGamesReport>().Single(game => game.Caption == "Lucky 7").Image.Url);
+            });
         }
 
         [Fact]
@@ -47,12 +80,18 @@ namespace ServiceManager.Tests
         {
             RunOnUiThread(async () =>
             {
-                var controller = Bootstrap.Start(new ServerExplorerDescriptor());
-                var server = controller.Servers.Single();
+                var controller = await Open("""
+                    {
+                      "operators": [ { "user": "admin", "password": "secret", "permissions": [ "Custom avatars (Server Explorer)", "Approve avatar" ] } ],
+                      "features": [ "GENERAL" ],
+                      "objects": {
+                        "TSessionConstant": [ { "group": "AvatarStatuses", "name": "Awaiting", "id": { "id": "a-awaiting" } }, { "group": "AvatarStatuses", "name": "Approved", "id": { "id": "a-approved" } } ],
+                        "TDictionary": [ { "name": "DYID_AVATAR_STATUS", "items": [ { "id": { "id": "a-awaiting" }, "value": "Awaiting" }, { "id": { "id": "a-approved" }, "value": "Approved" } ] } ],
+                        "TCustomAvatar": [ { "guid": { "id": "av1" }, "player": { "name": "bob" }, "custom": true, "status": { "id": "a-awaiting" } } ]
+                      }
+                    }
+                    """, @"Player control\Custom avatars");
 
-                Assert.True(await controller.Login(server, "admin", "secret"));
-                controller.SelectNode(controller.GetRootNode(server).GetByPath(@"Player control\Custom avatars"));
-                WaitFor(() => controller.Grid.ReportGrid.Rows.Count == 1);
                 controller.Grid.ReportGrid.SelectedRows = controller.Grid.ReportGrid.Rows;
                 AnswerNextMessage(DialogResult.Yes);
                 Tool(controller, "Approve avatar").ClickCommand.Execute(false);
@@ -72,21 +111,16 @@ namespace ServiceManager.Tests
             var port = new TcpListener(IPAddress.Loopback, 0);
 
             port.Start();
-            StandInLogin.Configure(File.ReadAllText(LevelsTests.FormSeedPath)
-                .Replace("\"Manage levels\" ] } ]", "\"Manage levels\", \"Levels (Server Explorer)\" ] } ], \"features\": [ \"GENERAL\" ]"),
-                "http://localhost:" + ((IPEndPoint)port.LocalEndpoint).Port);
+            var url = "http://localhost:" + ((IPEndPoint)port.LocalEndpoint).Port;
             port.Stop();
 
             RunOnUiThread(async () =>
             {
-                var controller = Bootstrap.Start(new ServerExplorerDescriptor());
-                var server = controller.Servers.Single();
+                var controller = await Open(File.ReadAllText(LevelsTests.FormSeedPath)
+                    .Replace("\"Manage levels\" ] } ]", "\"Manage levels\", \"Levels (Server Explorer)\" ] } ], \"features\": [ \"GENERAL\" ]"), @"Comppoints\Levels", url);
                 var icon = new MemoryStream();
 
                 new Bitmap(40, 40).Save(icon, ImageFormat.Png);
-                Assert.True(await controller.Login(server, "admin", "secret"));
-                controller.SelectNode(controller.GetRootNode(server).GetByPath(@"Comppoints\Levels"));
-                WaitFor(() => controller.Grid.ReportGrid.Rows.Count == 2);
 
                 foreach (var save in new[] { true, false })
                 {
