@@ -26,7 +26,7 @@ namespace ServiceManager.Tests
                   "operators": [ { "user": "admin", "password": "secret" } ],
                   "objects": {
                     "TSessionConstant": [ { "group": "UserTypes", "name": "Player", "id": { "id": "t1" } } ],
-                    "TDictionary": [ {{Dictionary("DYID_USER_TYPES", "t1=Player", "t2=Agent")}} ],
+                    "TDictionary": [ {{Dictionary("DYID_USER_TYPE", "t1=Player", "t2=Agent")}} ],
                     "{{typeof(TOneTimeAuthorizationInfo).FullName}}": [
                       { "userType": { "id": "t1" }, "user": { "id": "p1" }, "login": "ann", "password": "one-ann" },
                       { "userType": { "id": "t2" }, "user": { "id": "a1" }, "login": "bob", "password": "one-bob" } ]

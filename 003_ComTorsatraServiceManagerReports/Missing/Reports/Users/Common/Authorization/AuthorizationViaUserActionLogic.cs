@@ -12,7 +12,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Common.Authorization
     /// <summary>
     /// Shows the one-time authorization as a user: for a given user at once, otherwise for the
     /// user type (a player unless chosen) and login the operator enters. The type names are the
-    /// session dictionary DYID_USER_TYPES.
+    /// session dictionary DYID_USER_TYPE.
     /// </summary>
     internal class AuthorizationViaUserActionLogic
     {
@@ -31,7 +31,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Common.Authorization
             this.server = server;
             this.userId = userId;
             var sessionData = SessionDataCache.Instance[server];
-            userTypeNames = sessionData.Dictionaries.GetDictionary("DYID_USER_TYPES");
+            userTypeNames = sessionData.Dictionaries.GetDictionary("DYID_USER_TYPE");
             bean = new AuthorizationViaUserBean { UserTypes = sessionData.Constants.UserTypes };
             bean.UserType = userType ?? bean.UserTypes.Player;
             bean.UserTypeName = bean.UserType != null && userTypeNames.TryGetValue(bean.UserType, out var name) ? name : null;
