@@ -1,13 +1,18 @@
 using System.IO;
+using System.Reflection;
 using System.Threading.Tasks;
+using System.Windows.Forms;
 using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.CommManagers;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Common.RevenueAjustments;
+using Com.Torsatra.ServiceManager.ReportsBase;
 using Com.Torsatra.ServiceManager.StandIn;
 using Xunit;
+using static ServiceManager.Tests.PlayerGroupsTests;
 
 namespace ServiceManager.Tests
 {
+    [Collection("WinForms")]
     public class RevenueAdjustmentTests
     {
         private static async Task<RevenueAdjustmentViewModel> Open(BaseRevenueAdjustmentService service)
@@ -22,6 +27,11 @@ namespace ServiceManager.Tests
         }
 
         private static async Task<BaseRevenueAdjustmentService> Service()
+        {
+            return new BaseRevenueAdjustmentService(await Server(), new BLBaseGUID("u-bob"));
+        }
+
+        private static async Task<ServerConnect> Server()
         {
             var seed = Path.GetTempFileName();
 
@@ -38,7 +48,7 @@ namespace ServiceManager.Tests
 
             Assert.True(await server.Login("admin", "secret"));
 
-            return new BaseRevenueAdjustmentService(server, new BLBaseGUID("u-bob"));
+            return server;
         }
 
         [Fact]
@@ -76,6 +86,26 @@ namespace ServiceManager.Tests
             viewModel.Comment = " ";
             Assert.False(viewModel.Validate());
             Assert.NotEmpty(viewModel.GetErrors(nameof(viewModel.Comment)));
+        }
+
+        [Fact]
+        public void PlayerWithoutUnpaidRevenueIsToldThereIsNothingToAdjust()
+        {
+            string message = null;
+
+            WinFormsContext.RunOnUiThread(async () =>
+            {
+                var server = await Server();
+
+                WinFormsContext.OnModal(form => form.GetType().Name == "MessageBoxForm", box =>
+                {
+                    message = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+                    box.DialogResult = DialogResult.OK;
+                });
+                new RevenueAdjustmentAction().Call(new ActionArgs(new Controller(server, new Row("u-ann", server))));
+                WinFormsContext.WaitFor(() => message != null);
+            });
+            Assert.Equal("The player has no unpaid revenue to adjust.", message);
         }
     }
 }

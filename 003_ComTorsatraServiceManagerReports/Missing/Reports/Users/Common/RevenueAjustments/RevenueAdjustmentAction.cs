@@ -7,7 +7,8 @@ using Com.Torsatra.ServiceManager.ReportsBase;
 namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Common.RevenueAjustments
 {
     /// <summary>
-    /// Opens the adjustment of the selected user's unpaid revenue once the server has given it.
+    /// Opens the adjustment of the selected user's unpaid revenue once the server has given it; a user
+    /// the server gives none for has nothing to adjust.
     /// </summary>
     class RevenueAdjustmentAction : SingleSelectionAction
     {
@@ -22,12 +23,25 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Common.RevenueAjustm
                 var service = new BaseRevenueAdjustmentService(selectedObject.Server, selectedObject.Guid);
 
                 await service.Load();
-                new AdjustmentWindow(new RevenueAdjustmentViewModel(service)).Show();
+                if (service.NetRevenue == null)
+                {
+                    MessageHelper.ShowErrorMessage("The player has no unpaid revenue to adjust.");
+                }
+                else
+                {
+                    Show(service);
+                }
             }
             catch (Exception e)
             {
                 MessageHelper.ProcessError(e);
             }
+        }
+
+        // Apart from Execute, which then runs where the WPF window cannot be loaded (a test under Mono).
+        private static void Show(BaseRevenueAdjustmentService service)
+        {
+            new AdjustmentWindow(new RevenueAdjustmentViewModel(service)).Show();
         }
     }
 }
