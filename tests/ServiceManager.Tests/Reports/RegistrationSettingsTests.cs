@@ -21,13 +21,15 @@ namespace ServiceManager.Tests
             File.WriteAllText(path, """
                 {
                   "operators": [ { "user": "admin", "password": "secret" } ],
-                  "features": [ "EMAIL_NOTIFICATION", "SMS_NOTIFICATION", "PLAYER_AVATAR" ],
+                  "features": [ "EMAIL_NOTIFICATION", "SMS_NOTIFICATION", "PLAYER_AVATAR", "SMS_PROVIDER_TEST_PROVIDER" ],
                   "objects": {
                     "TSessionConstant": [
                       { "group": "RegistrationFieldStatus", "name": "Hidden", "id": { "id": "h" } }, { "group": "RegistrationFieldStatus", "name": "Optional", "id": { "id": "o" } },
                       { "group": "RegistrationFieldStatus", "name": "Required", "id": { "id": "r" } }, { "group": "RegistrationFieldStatus", "name": "NotEditable", "id": { "id": "n" } },
                       { "group": "AvatarsPackStatusIds", "name": "Unpublished", "id": { "id": "s0" } }, { "group": "AvatarsPackStatusIds", "name": "Published", "id": { "id": "s1" } } ],
-                    "TDictionary": [ { "name": "DYID_PASSWORD_STRENGTH", "items": [ { "id": { "id": "weak" }, "value": "Weak" }, { "id": { "id": "strong" }, "value": "Strong" } ] } ],
+                    "TDictionary": [ { "name": "DYID_PASSWORD_STRENGTH", "items": [ { "id": { "id": "weak" }, "value": "Weak" }, { "id": { "id": "strong" }, "value": "Strong" } ] },
+                      { "name": "DYID_REGISTRATION_STATUS", "items": [ { "id": { "id": "o" }, "value": "Asked" }, { "id": { "id": "r" }, "value": "Must fill" } ] },
+                      { "name": "DYID_PROFILE_STATUS", "items": [ { "id": { "id": "n" }, "value": "Read only" } ] } ],
                     "TAvatarsPackListItem": [ { "guid": { "id": "p1" }, "name": "Animals", "status": { "id": "s1" }, "timezone": { "id": "Europe/Paris" } } ],
                     "TRegistrationSettings": [ { "faces": "web", "passwordStrengthThreshold": { "id": "weak" }, "minPasswdLength": 6, "avatarsPacks": [ { "id": "p1" } ],
                       "fields": [
@@ -115,6 +117,16 @@ namespace ServiceManager.Tests
             viewModel.RandomAvatarPacks = new AvatarPackViewModel[0];
             Assert.False(viewModel.Validate());
             Assert.NotEmpty(viewModel.GetErrors(nameof(viewModel.RandomAvatarPacks)));
+        }
+
+        [Fact]
+        public async Task FieldStatusesShowTheServersCaptionsAndTheTestProviderTakesTemplateIds()
+        {
+            var (viewModel, service) = await Open();
+
+            Assert.Equal(new[] { "Asked", "Must fill" }, Field(viewModel, "phone").RegistrationStatuses.Select(status => status.Value));
+            Assert.Equal(new[] { "Read only" }, Field(viewModel, "login").ProfileStatuses.Select(status => status.Value));
+            Assert.True(service.CreateBean().SmsTemplateIdFeatureEnabled);
         }
     }
 }

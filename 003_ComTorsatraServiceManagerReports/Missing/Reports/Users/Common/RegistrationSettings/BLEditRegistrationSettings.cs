@@ -109,12 +109,26 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Common.RegistrationS
     /// </summary>
     internal class RegistrationSettingsFieldBean
     {
-        public RegistrationSettingsFieldBean(RegistrationSettingsField field)
+        private readonly IDictionary<BLBaseGUID, string> registrationStatusCaptions;
+        private readonly IDictionary<BLBaseGUID, string> profileStatusCaptions;
+
+        public RegistrationSettingsFieldBean(RegistrationSettingsField field, IDictionary<BLBaseGUID, string> registrationStatusCaptions, IDictionary<BLBaseGUID, string> profileStatusCaptions)
         {
             Field = field;
+            this.registrationStatusCaptions = registrationStatusCaptions;
+            this.profileStatusCaptions = profileStatusCaptions;
         }
 
         public RegistrationSettingsField Field { get; }
+
+        public string GetRegistrationStatusCaption(BLBaseGUID status) => GetCaption(registrationStatusCaptions, status);
+
+        public string GetProfileStatusCaption(BLBaseGUID status) => GetCaption(profileStatusCaptions, status);
+
+        private static string GetCaption(IDictionary<BLBaseGUID, string> captions, BLBaseGUID status)
+        {
+            return status != null && captions.TryGetValue(status, out var caption) ? caption : null;
+        }
     }
 
     /// <summary>

@@ -61,6 +61,9 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Common.RegistrationS
             var bean = new RegistrationSettingsBean
             {
                 PasswordStrengthThreshold = session.Dictionaries.GetDictionary("DYID_PASSWORD_STRENGTH").ToDictionary(pair => pair.Key, pair => pair.Value),
+                RegistrationStatusDictionary = session.Dictionaries.GetDictionary("DYID_REGISTRATION_STATUS").ToDictionary(pair => pair.Key, pair => pair.Value),
+                ProfileStatusDictionary = session.Dictionaries.GetDictionary("DYID_PROFILE_STATUS").ToDictionary(pair => pair.Key, pair => pair.Value),
+                FailedLoginActionTypesDictionary = session.Dictionaries.GetDictionary("DYID_FAILED_LOGIN_ACTION_TYPES").ToDictionary(pair => pair.Key, pair => pair.Value),
                 RegistrationFieldStatus = session.Constants.RegistrationFieldStatus,
                 RegistrationFieldNames = new BLRegistrationFieldNames(),
                 Options = session.Options,
@@ -69,7 +72,8 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Common.RegistrationS
                 SmsNotificationFeatureEnabled = session.Features.Contains(FeatureKeys.SMS_NOTIFICATION),
                 SsnFeatureEnabled = session.Features.Contains(FeatureKeys.SSN),
                 AvatarFeatureEnabled = session.Features.Contains(FeatureKeys.PLAYER_AVATAR),
-                SmsTemplateIdFeatureEnabled = session.Features.Contains(FeatureKeys.SMS_PROVIDER_MSG91),
+                SmsTemplateIdFeatureEnabled = session.Features.Contains(FeatureKeys.SMS_PROVIDER_MSG91) || session.Features.Contains(FeatureKeys.SMS_PROVIDER_TEST_PROVIDER),
+                WebDocPageUrl = new WebDocPageUrl(server.Url),
                 EditTemplate = id => MessageHelper.ShowErrorMessage("The e-mail templates are edited in the templates list.")
             };
 
@@ -89,7 +93,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Common.RegistrationS
 
             bean.AvatarPacks = packs.Value.ToDictionary(pack => pack.Id);
             bean.RegistrationSettings = settings == null ? null : new BLEditRegistrationSettings(settings, bean.AvatarPacks);
-            bean.RegistrationSettingsFields = bean.RegistrationSettings?.RegistrationFields.Values.Select(field => new RegistrationSettingsFieldBean(field)).ToList();
+            bean.RegistrationSettingsFields = bean.RegistrationSettings?.RegistrationFields.Values.Select(field => new RegistrationSettingsFieldBean(field, bean.RegistrationStatusDictionary, bean.ProfileStatusDictionary)).ToList();
             bean.OnLoad?.Invoke(settings != null);
         }
 

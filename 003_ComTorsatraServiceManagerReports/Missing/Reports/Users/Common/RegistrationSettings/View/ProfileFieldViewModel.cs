@@ -25,20 +25,22 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Common.RegistrationS
 
     /// <summary>
     /// A field of the registration and profile forms: its statuses on both, chosen among those
-    /// the server allows it; a field that is not changeable keeps them.
+    /// the server allows it and shown by the server's captions; a field that is not changeable keeps them.
     /// </summary>
     internal class ProfileFieldViewModel : BaseViewModel
     {
+        private readonly RegistrationSettingsFieldBean fieldBean;
         private readonly RegistrationSettingsField field;
         private readonly BLRegistrationFieldStatus statusIds;
         private FieldStatus registrationStatus;
         private FieldStatus profileStatus;
-        private IReadOnlyList<FieldStatus> registrationStatuses;
-        private IReadOnlyList<FieldStatus> profileStatuses;
+        private IReadOnlyList<KeyValuePair<FieldStatus, string>> registrationStatuses;
+        private IReadOnlyList<KeyValuePair<FieldStatus, string>> profileStatuses;
 
-        public ProfileFieldViewModel(RegistrationSettingsField field, BLRegistrationFieldStatus statusIds)
+        public ProfileFieldViewModel(RegistrationSettingsFieldBean fieldBean, BLRegistrationFieldStatus statusIds)
         {
-            this.field = field;
+            this.fieldBean = fieldBean;
+            field = fieldBean.Field;
             this.statusIds = statusIds;
             registrationStatus = ToStatus(field.RegistrationStatus);
             profileStatus = ToStatus(field.ProfileStatus);
@@ -49,13 +51,13 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Common.RegistrationS
 
         public bool IsChangeable => field.IsChangeable;
 
-        public IReadOnlyList<FieldStatus> RegistrationStatuses
+        public IReadOnlyList<KeyValuePair<FieldStatus, string>> RegistrationStatuses
         {
             get => registrationStatuses;
             private set => SetPropertyValue(ref registrationStatuses, value);
         }
 
-        public IReadOnlyList<FieldStatus> ProfileStatuses
+        public IReadOnlyList<KeyValuePair<FieldStatus, string>> ProfileStatuses
         {
             get => profileStatuses;
             private set => SetPropertyValue(ref profileStatuses, value);
@@ -93,12 +95,19 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Common.RegistrationS
 
         protected void SetRanges(IEnumerable<BLBaseGUID> registrationRange, IEnumerable<BLBaseGUID> profileRange)
         {
-            RegistrationStatuses = registrationRange.Select(ToStatus).ToList();
-            ProfileStatuses = profileRange.Select(ToStatus).ToList();
+            RegistrationStatuses = registrationRange.Select(id => ToItem(id, fieldBean.GetRegistrationStatusCaption(id))).ToList();
+            ProfileStatuses = profileRange.Select(id => ToItem(id, fieldBean.GetProfileStatusCaption(id))).ToList();
         }
 
         protected virtual void OnStatusChanged()
         {
+        }
+
+        private KeyValuePair<FieldStatus, string> ToItem(BLBaseGUID id, string caption)
+        {
+            var status = ToStatus(id);
+
+            return new KeyValuePair<FieldStatus, string>(status, caption ?? status.ToString());
         }
 
         private FieldStatus ToStatus(BLBaseGUID id)
@@ -118,8 +127,8 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Common.RegistrationS
     /// </summary>
     internal class EmailFieldViewModel : ProfileFieldViewModel
     {
-        public EmailFieldViewModel(RegistrationSettingsField field, BLRegistrationFieldStatus statusIds)
-            : base(field, statusIds)
+        public EmailFieldViewModel(RegistrationSettingsFieldBean fieldBean, BLRegistrationFieldStatus statusIds)
+            : base(fieldBean, statusIds)
         {
         }
 
@@ -143,8 +152,8 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Common.RegistrationS
     {
         private readonly IMessenger messenger;
 
-        public PhoneFieldViewModel(RegistrationSettingsField field, BLRegistrationFieldStatus statusIds, IMessenger messenger)
-            : base(field, statusIds)
+        public PhoneFieldViewModel(RegistrationSettingsFieldBean fieldBean, BLRegistrationFieldStatus statusIds, IMessenger messenger)
+            : base(fieldBean, statusIds)
         {
             this.messenger = messenger;
         }
@@ -156,7 +165,8 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Common.RegistrationS
     }
 
     /// <summary>
-    /// Makes the view model of each field: the e-mail and phone fields get theirs.
+    /// Makes the view model of each field from the bean's row of that field: the e-mail and phone
+    /// fields get theirs.
     /// </summary>
     internal class ProfileFieldViewModelFactory
     {
@@ -171,17 +181,19 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Common.RegistrationS
         {
             foreach (var field in fields.Values)
             {
+                var fieldBean = bean.RegistrationSettingsFields.Single(row => row.Field == field);
+
                 if (field.Name == bean.RegistrationFieldNames.Email)
                 {
-                    yield return new EmailFieldViewModel(field, bean.RegistrationFieldStatus);
+                    yield return new EmailFieldViewModel(fieldBean, bean.RegistrationFieldStatus);
                 }
                 else if (field.Name == bean.RegistrationFieldNames.Phone)
                 {
-                    yield return new PhoneFieldViewModel(field, bean.RegistrationFieldStatus, messenger);
+                    yield return new PhoneFieldViewModel(fieldBean, bean.RegistrationFieldStatus, messenger);
                 }
                 else
                 {
-                    yield return new ProfileFieldViewModel(field, bean.RegistrationFieldStatus);
+                    yield return new ProfileFieldViewModel(fieldBean, bean.RegistrationFieldStatus);
                 }
             }
         }
