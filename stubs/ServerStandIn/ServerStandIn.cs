@@ -144,7 +144,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "GET_SMS_PROVIDER", Get("TSmsProvider") },
                 { "SET_SMS_PROVIDER", SetSmsProvider },
                 { "GET_GEOIP_PROVIDERS", List("TGeoIpProvider") },
-                { "SET_GEOIP_PROVIDER", p => Stored(Member(p[0], "guid"), "TGeoIpProvider").Select(provider => { Put(provider, "updatePeriodDays", Member(p[0], "updatePeriodDays")); return provider; }).ToList() },
+                { "SET_GEOIP_PROVIDER", SetGeoIpProvider },
                 { "ACTIVATE_GEOIP_PROVIDER", ActivateGeoIpProvider },
                 { "UPDATE_GEOIP_DB", p => GeoIpProviders(p[0]).Select(provider => { Put(provider, "lastUpdateDate", DateTime.UtcNow); return provider; }).ToList() },
                 { "CHECK_IP_LOCATION", CheckIpLocation },
@@ -558,10 +558,37 @@ namespace Com.Torsatra.ServiceManager.StandIn
         }
 
         /// <summary>
-        /// The provider of the type becomes the one active provider.
+        /// A stored provider takes the sent update period; one of a type not stored yet is stored,
+        /// not active.
+        /// </summary>
+        private IEnumerable<object> SetGeoIpProvider(object[] p)
+        {
+            var stored = Stored(Member(p[0], "guid"), "TGeoIpProvider");
+
+            if (stored.Count == 0 && GeoIpProviders(Member(p[0], "type")).Count == 0)
+            {
+                var provider = Set(p).Single();
+
+                Put(provider, "active", false);
+                return new[] { provider };
+            }
+
+            stored.ForEach(provider => Put(provider, "updatePeriodDays", Member(p[0], "updatePeriodDays")));
+
+            return stored;
+        }
+
+        /// <summary>
+        /// The provider of the type becomes the one active provider; a type with no provider set up
+        /// cannot be activated.
         /// </summary>
         private IEnumerable<object> ActivateGeoIpProvider(object[] p)
         {
+            if (GeoIpProviders(p[0]).Count == 0)
+            {
+                throw new InvalidOperationException("No GeoIP provider of this type is set up.");
+            }
+
             foreach (var provider in Objects("TGeoIpProvider"))
             {
                 Put(provider, "active", Key(Member(provider, "type")) == Key(p[0]));

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Threading.Tasks;
@@ -119,11 +120,16 @@ namespace ServiceManager.Tests
         }
 
         /// <summary>
-        /// Gives the answer to the next message box the code shows (Mono's MessageBox is a form of its own).
+        /// Gives the answer to the next message box the code shows (Mono's MessageBox is a form of its own), first
+        /// handing its text to read, where given.
         /// </summary>
-        public static void AnswerNextMessage(DialogResult answer)
+        public static void AnswerNextMessage(DialogResult answer, Action<string> read = null)
         {
-            OnModal(form => form.GetType().Name == "MessageBoxForm", box => box.DialogResult = answer);
+            OnModal(form => form.GetType().Name == "MessageBoxForm", box =>
+            {
+                read?.Invoke((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+                box.DialogResult = answer;
+            });
         }
 
         /// <summary>

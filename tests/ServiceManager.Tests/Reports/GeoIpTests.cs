@@ -17,7 +17,7 @@ namespace ServiceManager.Tests
     public class GeoIpTests
     {
         /// <summary>
-        /// MaxMind is active and places all of 10.x in Paris; IP2Location places 10.0.0.x in Madrid.
+        /// MaxMind is active and places all of 10.x in Paris; IP2Location places 10.0.0.x in Madrid; DB-IP is not set up.
         /// </summary>
         private static ServerConnect LogIn()
         {
@@ -27,7 +27,7 @@ namespace ServiceManager.Tests
                 {
                   "operators": [ { "user": "admin", "password": "secret", "permissions": [ "GeoIP list (Server Explorer)" ] } ],
                   "objects": {
-                    "TDictionary": [ {{Dictionary("DYID_GEOIP_PROVIDER_TYPES", "mm=MaxMind", "i2l=IP2Location")}} ],
+                    "TDictionary": [ {{Dictionary("DYID_GEOIP_PROVIDER_TYPES", "mm=MaxMind", "i2l=IP2Location", "db=DB-IP")}} ],
                     "TGeoIpProvider": [
                       { "guid": { "id": "p1" }, "type": { "id": "mm" }, "active": true, "updatePeriodDays": 7, "releaseDate": "2024-05-01T00:00:00Z" },
                       { "guid": { "id": "p2" }, "type": { "id": "i2l" }, "updatePeriodDays": 30 } ],
@@ -109,6 +109,26 @@ namespace ServiceManager.Tests
             Assert.True(Find<SimpleButton>(form, "checkIpSimpleButton").Enabled);
             Assert.True(Find<SimpleButton>(form, "saveSimpleButton").Enabled);
             Assert.Equal(7, StoredProviders(server)[0].updatePeriodDays);
+            form.Close();
+        }
+
+        [Fact]
+        public void TypeNotSetUpCannotBeActivatedUntilSaved()
+        {
+            using var context = Install();
+            var server = LogIn();
+            var form = Open(server);
+            string message = null;
+
+            Find<ComboBoxEdit>(form, "providerTypeComboBoxEdit").SelectedIndex = 2;
+            AnswerNextMessage(DialogResult.OK, text => message = text);
+            Click(form, "activateSimpleButton");
+            WaitFor(() => message != null);
+            Assert.Equal("The provider was not activated.", message);
+
+            Find<SpinEdit>(form, "updatePeriodSpinEdit").EditValue = 3m;
+            Click(form, "saveSimpleButton");
+            Assert.Equal(("db", false, 3), StoredProviders(server).Select(item => (item.type.id, item.active, item.updatePeriodDays)).Last());
             form.Close();
         }
     }

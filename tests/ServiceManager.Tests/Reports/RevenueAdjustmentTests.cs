@@ -1,5 +1,4 @@
 using System.IO;
-using System.Reflection;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Com.Torsatra.ServiceManager.BizLogic;
@@ -97,11 +96,7 @@ namespace ServiceManager.Tests
             {
                 var server = await Server();
 
-                WinFormsContext.OnModal(form => form.GetType().Name == "MessageBoxForm", box =>
-                {
-                    message = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
-                    box.DialogResult = DialogResult.OK;
-                });
+                WinFormsContext.AnswerNextMessage(DialogResult.OK, text => message = text);
                 new RevenueAdjustmentAction().Call(new ActionArgs(new Controller(server, new Row("u-ann", server))));
                 WinFormsContext.WaitFor(() => message != null);
             });

@@ -340,9 +340,16 @@ namespace Com.Torsatra.ServiceManager.Reports.Common.ServerConstants
     }
 
     /// <summary>
-    /// The kinds of GeoIP provider; no file of this code names one.
+    /// The kinds of GeoIP provider the server knows, with their names (session dictionary
+    /// DYID_GEOIP_PROVIDER_TYPES).
     /// </summary>
     public class BLGeoIpProviderTypes
     {
+        public BLGeoIpProviderTypes(IReadOnlyDictionary<BLBaseGUID, string> names)
+        {
+            Names = names;
+        }
+
+        public IReadOnlyDictionary<BLBaseGUID, string> Names { get; }
     }
 }

@@ -1,17 +1,21 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Threading.Tasks;
 using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.CommManagers;
 using Com.Torsatra.ServiceManager.Reports.Common;
+using Com.Torsatra.ServiceManager.Reports.Common.ServerConstants;
 using Com.Torsatra.ServiceManager.TransportLayer;
 
 namespace Com.Torsatra.ServiceManager.Reports.Reports.Common.GeoIP
 {
     /// <summary>
-    /// Opens the providers form, loads the server's GeoIP providers (type names from the session
-    /// dictionary DYID_GEOIP_PROVIDER_TYPES) and runs the form's requests: each calls its server
-    /// method, reads the providers again and answers through the bean's UpdateGUIAfter* handler.
+    /// Opens the providers form, loads the server's GeoIP providers and offers every type of the
+    /// session dictionary DYID_GEOIP_PROVIDER_TYPES (a type with no provider yet is set up by
+    /// saving it) and runs the form's requests: each calls its server method, reads the providers
+    /// again and answers through the bean's UpdateGUIAfter* handler.
     /// </summary>
     internal class GeoIPListActionLogic
     {
@@ -28,7 +32,8 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Common.GeoIP
                 Save = Save,
                 ActivateProvider = ActivateProvider,
                 CheckIP = CheckIP,
-                UpdateDB = UpdateDB
+                UpdateDB = UpdateDB,
+                GeoIpProviderTypes = new BLGeoIpProviderTypes(SessionDataCache.Instance[server].Dictionaries.GetDictionary("DYID_GEOIP_PROVIDER_TYPES"))
             };
         }
 
@@ -42,8 +47,8 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Common.GeoIP
             var isLoaded = await LoadProviders();
             if (isLoaded)
             {
-                var names = SessionDataCache.Instance[server].Dictionaries.GetDictionary("DYID_GEOIP_PROVIDER_TYPES");
-                bean.ProviderTypes = providers.ToDictionary(provider => provider.Type, provider => names.TryGetValue(provider.Type, out var name) ? name : provider.Type.Value);
+                var names = bean.GeoIpProviderTypes.Names;
+                bean.ProviderTypes = names.Keys.Concat(providers.Select(provider => provider.Type)).Distinct().ToDictionary(type => type, type => names.TryGetValue(type, out var name) ? name : type.Value);
                 bean.SelectedProviderType = (providers.FirstOrDefault(provider => provider.Active) ?? providers.FirstOrDefault())?.Type;
                 SelectProvider();
             }
@@ -65,7 +70,16 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Common.GeoIP
 
         private void SelectProvider()
         {
-            bean.SelectedProvider = providers.FirstOrDefault(provider => provider.Type.Equals(bean.SelectedProviderType));
+            bean.SelectedProvider = providers.FirstOrDefault(provider => provider.Type.Equals(bean.SelectedProviderType)) ?? NewProvider(bean.SelectedProviderType);
+        }
+
+        /// <summary>
+        /// A provider of a type the server has none of yet: not active until saved and activated.
+        /// </summary>
+        private BLGeoIpProvider NewProvider(BLBaseGUID type)
+        {
+            return type == null ? null : (BLGeoIpProvider)Activator.CreateInstance(typeof(BLGeoIpProvider), BindingFlags.Instance | BindingFlags.NonPublic, null,
+                new object[] { new TGeoIpProvider { type = type.PrepareGuid() }, server }, null);
         }
 
         /// <summary>

@@ -5,6 +5,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Windows.Forms;
 using Com.Torsatra.ServiceManager.BizLogic;
+using Com.Torsatra.ServiceManager.Helpers;
 using Com.Torsatra.ServiceManager.Reports.Common.GUI;
 using Com.Torsatra.ServiceManager.UIComponents.BaseUIC;
 using DevExpress.XtraEditors;
@@ -58,9 +59,9 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Common.GeoIP
             EnableButtons(false);
 
             bean.UpdateGUIAfterLoading = OnLoad;
-            bean.UpdateGUIAfterSaving = OnProviderChanged;
-            bean.UpdateGUIAfterActivationProvider = OnProviderChanged;
-            bean.UpdateGUIAfterUpdateDb = OnProviderChanged;
+            bean.UpdateGUIAfterSaving = isDone => OnProviderChanged(isDone, "The provider was not saved.");
+            bean.UpdateGUIAfterActivationProvider = isDone => OnProviderChanged(isDone, "The provider was not activated.");
+            bean.UpdateGUIAfterUpdateDb = isDone => OnProviderChanged(isDone, "The provider's database was not updated.");
             bean.UpdateGUIAfterIpChecking = OnIpChecked;
             saveSimpleButton.Click += saveSimpleButton_Click;
             activateSimpleButton.Click += (sender, e) => Run(bean.ActivateProvider);
@@ -95,9 +96,16 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Common.GeoIP
             }));
         }
 
-        private void OnProviderChanged(bool isDone)
+        private void OnProviderChanged(bool isDone, string failure)
         {
-            Invoke(new MethodInvoker(() => ShowProvider(true)));
+            Invoke(new MethodInvoker(() =>
+            {
+                ShowProvider(true);
+                if (!isDone)
+                {
+                    MessageHelper.ShowErrorMessage(failure);
+                }
+            }));
         }
 
         private void OnIpChecked(bool isChecked)
