@@ -18,7 +18,7 @@ namespace Com.Torsatra.ServiceManager.UIComponents.WPF
 
         protected BaseSaveViewModel()
         {
-            SaveCommand = new AsyncCommand(TrySave);
+            SaveCommand = new AsyncCommand(TrySave, () => CanSave);
             CloseCommand = new DelegateCommand(Close);
         }
 
@@ -32,6 +32,11 @@ namespace Com.Torsatra.ServiceManager.UIComponents.WPF
         public ICommand SaveCommand { get; }
 
         public ICommand CloseCommand { get; }
+
+        /// <summary>
+        /// Whether the window offers saving at all (a window that only shows does not).
+        /// </summary>
+        protected virtual bool CanSave => true;
 
         protected void OnSave(bool isSaved)
         {

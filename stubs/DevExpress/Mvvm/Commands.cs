@@ -68,8 +68,8 @@ namespace DevExpress.Mvvm
 
     public class AsyncCommand<T> : DelegateCommand<T>, IAsyncCommand
     {
-        public AsyncCommand(Func<T, Task> execute)
-            : base(async parameter => await execute(parameter))
+        public AsyncCommand(Func<T, Task> execute, Func<T, bool> canExecute = null)
+            : base(async parameter => await execute(parameter), canExecute)
         {
         }
     }
@@ -78,6 +78,11 @@ namespace DevExpress.Mvvm
     {
         public AsyncCommand(Func<Task> execute)
             : base(_ => execute())
+        {
+        }
+
+        public AsyncCommand(Func<Task> execute, Func<bool> canExecute)
+            : base(_ => execute(), _ => canExecute())
         {
         }
     }

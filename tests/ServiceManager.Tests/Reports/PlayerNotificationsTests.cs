@@ -219,6 +219,17 @@ namespace ServiceManager.Tests
         }
 
         [Fact]
+        public async Task ViewedNotificationIsNotSentAgain()
+        {
+            var server = await LogIn();
+            var messenger = new DevExpress.Mvvm.Messenger();
+            var service = new PlayerNotificationService(server, messenger);
+
+            Assert.False(PlayerNotificationViewModel.ViewNotification(messenger, new SessionContext(server), service, new BLBaseGUID("n1")).SaveCommand.CanExecute(null));
+            Assert.True(PlayerNotificationViewModel.EditNotification(messenger, new SessionContext(server), service, new BLBaseGUID("n1")).SaveCommand.CanExecute(null));
+        }
+
+        [Fact]
         public async Task EditedNotificationShowsItsRuleAndWarnsOfSessionConditionsForPush()
         {
             var server = await LogIn();

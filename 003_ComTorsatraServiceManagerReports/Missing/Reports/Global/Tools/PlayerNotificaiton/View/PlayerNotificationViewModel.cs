@@ -5,6 +5,11 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Global.Tools.PlayerNotific
     internal partial class PlayerNotificationViewModel
     {
         /// <summary>
+        /// A notification opened to view is not sent again.
+        /// </summary>
+        protected override bool CanSave => !IsView;
+
+        /// <summary>
         /// The images are offered for the types that show them, as their hints say: the icon for
         /// in-app and web push messages, the big image for push messages.
         /// </summary>
