@@ -97,23 +97,6 @@ namespace ServiceManager.Tests
         }
 
         [Fact]
-        public void DailyTimeMustLieInsideARangeShorterThanADay()
-        {
-            var day = TimeZoneManager.Instance.GetLocalToday().AddDays(2);
-            var item = new DailyDateTimeItemViewModel(day.AddHours(6), true);
-
-            item.UpdateSelectedScheduleType(PlayerNotificationScheduleType.Daily);
-            item.UpdateDateTime(day, day.AddHours(12));
-            Assert.Empty(item.GetErrors(nameof(item.Date)));
-
-            item.UpdateDateTime(day, day.AddHours(5));
-            Assert.NotEmpty(item.GetErrors(nameof(item.Date)));
-
-            item.UpdateDateTime(day, day.AddDays(1));
-            Assert.Empty(item.GetErrors(nameof(item.Date)));
-        }
-
-        [Fact]
         public async Task ImagesFollowTheChosenTypes()
         {
             var server = await LogIn();

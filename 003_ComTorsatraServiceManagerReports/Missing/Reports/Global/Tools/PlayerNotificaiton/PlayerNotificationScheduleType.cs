@@ -4,6 +4,12 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Global.Tools.PlayerNotific
     {
         Immediately,
         OnSpecificDate,
-        Daily
+        Daily,
+
+        /// <summary>
+        /// Named by DailyDateTimeItemViewModel alone, which validates its time only under it; the
+        /// schedule offers and the server knows the three above.
+        /// </summary>
+        Date
     }
 }

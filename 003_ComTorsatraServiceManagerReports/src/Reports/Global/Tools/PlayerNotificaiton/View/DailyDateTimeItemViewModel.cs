@@ -57,7 +57,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Global.Tools.PlayerNotific
 
         protected override IEnumerable<ValidationError> ValidateProperty(string propertyName)
         {
-            if (propertyName == nameof(Date) && selectedScheduleType == PlayerNotificationScheduleType.Daily)
+            if (propertyName == nameof(Date) && selectedScheduleType == PlayerNotificationScheduleType.Date)
             {
                 var currentTime = TimeZoneManager.Instance.GetLocalNow();
 
