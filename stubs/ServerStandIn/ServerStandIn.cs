@@ -57,7 +57,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
 
         public ServerStandIn(string seedPath)
         {
-            var seed = JObject.Parse(File.ReadAllText(seedPath));
+            var seed = JObject.Parse(File.ReadAllText(seedPath), new JsonLoadSettings { DuplicatePropertyNameHandling = DuplicatePropertyNameHandling.Error });
 
             operators = seed["operators"]?.ToObject<List<Operator>>() ?? new List<Operator>();
             features = seed["features"]?.ToObject<List<string>>() ?? new List<string>();
