@@ -49,7 +49,7 @@ namespace ServiceManager.Tests
         }
 
         [Fact]
-        public void ActionWindowEditsTheBonusAmountThroughTheBonusSettings()
+        public void ActionWindowGivesOneBonusWithItsAmountThroughTheBonusSettings()
         {
             using var context = WinFormsContext.Install();
             var server = PlayerGroupsTests.LoggedIn(WriteSeed());
@@ -65,8 +65,8 @@ namespace ServiceManager.Tests
                 var types = (CheckedListBox)PlayerGroupsTests.Find<Control>(window, "bonusSettingsControl").Controls[0];
                 types.SelectedIndex = 0;
                 Assert.Equal(25m, PlayerGroupsTests.Find<SpinEdit>(window, "bonusAmountSpinEdit").EditValue);
-                types.SetItemChecked(0, false);
                 types.SetItemChecked(1, true);
+                Assert.False(types.GetItemChecked(0));
                 types.SelectedIndex = 1;
                 PlayerGroupsTests.Find<SpinEdit>(window, "bonusAmountSpinEdit").EditValue = 40m;
                 PlayerGroupsTests.Find<SimpleButton>(window, "okSimpleButton").PerformClick();

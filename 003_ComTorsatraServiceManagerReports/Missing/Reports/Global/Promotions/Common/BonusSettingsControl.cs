@@ -9,7 +9,8 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Global.Promotions.Common
 {
     /// <summary>
     /// The bonuses to give: one check box per offered bonus type and the amount of the selected
-    /// type; Save writes the choice back into the bean's settings.
+    /// type; Save writes the choice back into the bean's settings. With SingleChoice checking a type
+    /// unchecks the others.
     /// </summary>
     public class BonusSettingsControl : XtraUserControl
     {
@@ -24,6 +25,16 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Global.Promotions.Common
             Controls.Add(typesListBox);
             Controls.Add(amountSpinEdit);
             typesListBox.SelectedIndexChanged += (sender, e) => ShowAmount();
+            typesListBox.ItemCheck += (sender, e) =>
+            {
+                for (var index = 0; SingleChoice && e.NewValue == CheckState.Checked && index < typesListBox.Items.Count; index++)
+                {
+                    if (index != e.Index && typesListBox.GetItemChecked(index))
+                    {
+                        typesListBox.SetItemChecked(index, false);
+                    }
+                }
+            };
             amountSpinEdit.EditValueChanged += (sender, e) =>
             {
                 if (SelectedType != null)
@@ -32,6 +43,11 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Global.Promotions.Common
                 }
             };
         }
+
+        /// <summary>
+        /// One bonus at most, for an owner that holds one.
+        /// </summary>
+        public bool SingleChoice { get; set; }
 
         private BLBaseGUID SelectedType => (typesListBox.SelectedItem as ComboDictionaryItem<BLBaseGUID>)?.Key;
 

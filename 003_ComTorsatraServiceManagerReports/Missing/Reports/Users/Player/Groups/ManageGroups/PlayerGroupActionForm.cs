@@ -30,7 +30,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Groups.Manage
         private readonly ComboBoxEdit actionTypeComboBoxEdit = new ComboBoxEdit { Name = "actionTypeComboBoxEdit" };
         private readonly ComboBoxEdit valueComboBoxEdit = new ComboBoxEdit { Name = "valueComboBoxEdit" };
         private readonly SpinEdit amountSpinEdit = new SpinEdit { Name = "amountSpinEdit" };
-        private readonly BonusSettingsControl bonusSettingsControl = new BonusSettingsControl { Name = "bonusSettingsControl", Height = 80 };
+        private readonly BonusSettingsControl bonusSettingsControl = new BonusSettingsControl { Name = "bonusSettingsControl", Height = 80, SingleChoice = true };
         private readonly XtraConditionsControl conditionsControl = new XtraConditionsControl { Name = "conditionsControl", Height = 60 };
         private readonly DXErrorProvider dxErrorProvider = new DXErrorProvider();
         private readonly TableLayoutPanel layoutPanel = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, Padding = new Padding(8) };
@@ -149,7 +149,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Groups.Manage
         }
 
         /// <summary>
-        /// Writes the chosen value into the action; a bonus action takes the first checked bonus.
+        /// Writes the chosen value into the action; a bonus action takes the one checked bonus.
         /// </summary>
         private void SetValue(BLPlayerGroupTriggerAction action, BLBaseGUID choice)
         {
