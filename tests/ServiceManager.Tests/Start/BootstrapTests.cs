@@ -226,7 +226,7 @@ namespace ServiceManager.Tests
 
             var form = Application.OpenForms.OfType<ManagePlayerGroupsForm>().Single();
             WinFormsContext.WaitFor(() => PlayerGroupsTests.Find<SimpleButton>(form, "saveSimpleButton").Enabled);
-            Assert.Equal("New group 1", PlayerGroupsTests.Find<TextEdit>(form, "groupNameTextEdit").EditValue);
+            Assert.Equal("VIP", PlayerGroupsTests.Find<TextEdit>(form, "groupNameTextEdit").EditValue);
             form.Close();
         }
 
