@@ -207,9 +207,10 @@ namespace Com.Torsatra.ServiceManager.ReportsBase
 
         /// <summary>
         /// Loads the report of every report node of the current server into a list of its own and
-        /// waits for them; returns an error for each one that did not load.
+        /// waits for them; returns an error for each one that did not load. Each loaded list is
+        /// handed to loaded, with its report's path, before it is cleared.
         /// </summary>
-        public IEnumerable<Exception> LoadAllReports()
+        public IEnumerable<Exception> LoadAllReports(Action<string, BLViewListBase> loaded = null)
         {
             var server = CurrentServer;
             var errors = new List<Exception>();
@@ -249,6 +250,8 @@ namespace Com.Torsatra.ServiceManager.ReportsBase
                 {
                     errors.Add(new TorsatraException("Report " + load.Key + " did not load"));
                 }
+
+                loaded?.Invoke(load.Key, load.Value);
 
                 load.Value.Clear();
             }

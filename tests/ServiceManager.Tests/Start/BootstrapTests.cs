@@ -260,5 +260,21 @@ namespace ServiceManager.Tests
             Tool(controller, "Logout").ClickCommand.Execute(false);
             Assert.Empty(root.TreeNode.Nodes);
         }
+
+        [Fact]
+        public async Task EveryServerExplorerReportFindsRowsInTheShippedSeed()
+        {
+            settings.StandInSeed = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "seed.json");
+            var controller = Bootstrap.Start(new ServerExplorerDescriptor());
+            var server = Assert.Single(controller.Servers);
+            var rows = new Dictionary<string, int>();
+
+            Assert.True(await controller.Login(server, "admin", "admin"));
+            controller.SelectNode(controller.GetRootNode(server));
+
+            Assert.Empty(controller.LoadAllReports((path, list) => rows.Add(path, list.Count)));
+            Assert.Contains(@"Server Explorer>Player control>Players", rows.Keys);
+            Assert.Empty(rows.Where(row => row.Value == 0).Select(row => row.Key));
+        }
     }
 }
