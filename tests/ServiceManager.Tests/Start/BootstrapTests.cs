@@ -226,7 +226,7 @@ namespace ServiceManager.Tests
 
             var form = Application.OpenForms.OfType<ManagePlayerGroupsForm>().Single();
             WinFormsContext.WaitFor(() => PlayerGroupsTests.Find<SimpleButton>(form, "saveSimpleButton").Enabled);
-            Assert.Equal("New group 1", PlayerGroupsTests.Find<TextEdit>(form, "groupNameTextEdit").EditValue);
+            Assert.Equal("VIP", PlayerGroupsTests.Find<TextEdit>(form, "groupNameTextEdit").EditValue);
             form.Close();
         }
 
@@ -259,6 +259,22 @@ namespace ServiceManager.Tests
             Assert.Empty(controller.Grid.ToolItems);
             Tool(controller, "Logout").ClickCommand.Execute(false);
             Assert.Empty(root.TreeNode.Nodes);
+        }
+
+        [Fact]
+        public async Task EveryServerExplorerReportFindsRowsInTheShippedSeed()
+        {
+            settings.StandInSeed = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "seed.json");
+            var controller = Bootstrap.Start(new ServerExplorerDescriptor());
+            var server = Assert.Single(controller.Servers);
+            var rows = new Dictionary<string, int>();
+
+            Assert.True(await controller.Login(server, "admin", "admin"));
+            controller.SelectNode(controller.GetRootNode(server));
+
+            Assert.Empty(controller.LoadAllReports((path, list) => rows.Add(path, list.Count)));
+            Assert.Contains(@"Server Explorer>Player control>Players", rows.Keys);
+            Assert.Empty(rows.Where(row => row.Value == 0).Select(row => row.Key));
         }
     }
 }
