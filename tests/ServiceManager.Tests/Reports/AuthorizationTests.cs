@@ -25,7 +25,7 @@ namespace ServiceManager.Tests
                   "operators": [ { "user": "admin", "password": "secret" } ],
                   "objects": {
                     "TSessionConstant": [ { "group": "UserTypes", "name": "Player", "id": { "id": "t1" } } ],
-                    "TDictionary": [ {{Dictionary("DYID_USER_TYPES", "t1=Player", "t2=Agent")}} ],
+                    "TDictionary": [ {{Dictionary("DYID_USER_TYPE", "t1=Player", "t2=Agent")}} ],
                     "TUser": [ { "guid": { "id": "p1" }, "name": "ann", "userType": { "id": "t1" } }, { "guid": { "id": "a1" }, "name": "bob", "userType": { "id": "t2" } } ]
                   }
                 }
