@@ -1137,30 +1137,39 @@ namespace Com.Torsatra.ServiceManager.StandIn
                     listener.Prefixes.Add(address);
                     listener.Start();
                     Served.Add(address, standIns = new List<ServerStandIn>());
-                    Task.Run(() => Answer(listener, standIns));
+                    Task.Run(() => Listen(listener, standIns));
                 }
 
                 standIns.Add(this);
             }
         }
 
-        private static async Task Answer(HttpListener listener, List<ServerStandIn> standIns)
+        private static async Task Listen(HttpListener listener, List<ServerStandIn> standIns)
         {
             while (true)
             {
                 var context = await listener.GetContextAsync();
-                var id = Uri.UnescapeDataString(context.Request.Url.Segments.Last());
-                byte[] bytes;
 
-                lock (Served)
-                {
-                    bytes = standIns.Select(standIn => standIn.FileBytes(id)).LastOrDefault(found => found != null);
-                }
-
-                context.Response.StatusCode = bytes == null ? 404 : 200;
-                context.Response.OutputStream.Write(bytes ?? new byte[0], 0, bytes?.Length ?? 0);
-                context.Response.Close();
+                _ = Task.Run(() => Answer(context, standIns));
             }
+        }
+
+        /// <summary>
+        /// A request the client gives up fails alone.
+        /// </summary>
+        private static void Answer(HttpListenerContext context, List<ServerStandIn> standIns)
+        {
+            var id = Uri.UnescapeDataString(context.Request.Url.Segments.Last());
+            byte[] bytes;
+
+            lock (Served)
+            {
+                bytes = standIns.Select(standIn => standIn.FileBytes(id)).LastOrDefault(found => found != null);
+            }
+
+            context.Response.StatusCode = bytes == null ? 404 : 200;
+            context.Response.OutputStream.Write(bytes ?? new byte[0], 0, bytes?.Length ?? 0);
+            context.Response.Close();
         }
 
         /// <summary>
