@@ -126,7 +126,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "GET_RUMMY_TABLE_HISTORY", List("TRummyTable") },
                 { "GET_RUMMY_HANDS_HISTORY", List("TRummyHand") },
                 { "LIST_COMP_POINTS_LEVELS", List("TCompPointsLevel") },
-                { "GET_PREDEFINED_AVATARS_SETTINGS", List("TPredefinedAvatarsSettingsPack") },
+                { "GET_PREDEFINED_AVATARS_SETTINGS", p => Objects("TPredefinedAvatarsSettingsPack").Select(item => Stored(Id(item), Packs).Select(Predefined).FirstOrDefault() ?? item) },
                 { "GET_AVATARS_USAGE_STATISTICS", List("TAvatarUsageStats") },
                 { "GET_GAME_CLIENTS_APPEARANCE_SETTINGS", List("TGameClientAppearance") },
                 { "GET_USED_TAGS", List("String") },
@@ -973,20 +973,24 @@ namespace Com.Torsatra.ServiceManager.StandIn
         /// </summary>
         private IEnumerable<object> SetPredefinedAvatars(object[] p)
         {
-            var type = FindType("TPredefinedAvatarsSettingsPack");
-            var settings = Keys(Member(p[0], "packIds")).SelectMany(id => Stored(id, Packs)).Select(pack =>
-            {
-                var item = JToken.FromObject(pack).ToObject(type);
+            var settings = Keys(Member(p[0], "packIds")).SelectMany(id => Stored(id, Packs)).Select(Predefined).ToList();
 
-                Put(item, "total", (Member(pack, "avatars") as Array)?.Length ?? 0);
-
-                return item;
-            }).ToList();
-
-            Objects(type.Name).Clear();
-            Objects(type.Name).AddRange(settings);
+            Objects("TPredefinedAvatarsSettingsPack").Clear();
+            Objects("TPredefinedAvatarsSettingsPack").AddRange(settings);
 
             return settings;
+        }
+
+        /// <summary>
+        /// A stored pack as a predefined one (the predefined packs show the packs as they are now).
+        /// </summary>
+        private static object Predefined(object pack)
+        {
+            var item = JToken.FromObject(pack).ToObject(FindType("TPredefinedAvatarsSettingsPack"));
+
+            Put(item, "total", (Member(pack, "avatars") as Array)?.Length ?? 0);
+
+            return item;
         }
 
         /// <summary>
