@@ -5,8 +5,10 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.Text.RegularExpressions;
+using System.Threading.Tasks;
 using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.CommManagers;
 using Com.Torsatra.ServiceManager.TransportLayer;
@@ -55,9 +57,32 @@ namespace Com.Torsatra.ServiceManager.StandIn
         /// </summary>
         private readonly List<object> notice = new List<object>();
 
+        /// <summary>
+        /// The files the server keeps (TFileStorageItem as JSON), by the ids of the files.
+        /// </summary>
+        private readonly Dictionary<string, JObject> files = new Dictionary<string, JObject>();
+
+        /// <summary>
+        /// The stand-ins whose files are served at an address ("&lt;url&gt;/storage/"), by address.
+        /// </summary>
+        private static readonly Dictionary<string, List<ServerStandIn>> Served = new Dictionary<string, List<ServerStandIn>>();
+
+        /// <summary>
+        /// A server at an address of this machine (url) also serves its files over HTTP at
+        /// &lt;url&gt;/storage/&lt;clientFileId&gt;.
+        /// </summary>
+        public ServerStandIn(string seedPath, string url)
+            : this(seedPath)
+        {
+            if (Uri.TryCreate(url, UriKind.Absolute, out var address) && address.IsLoopback)
+            {
+                Serve(url.TrimEnd('/') + "/storage/");
+            }
+        }
+
         public ServerStandIn(string seedPath)
         {
-            var seed = JObject.Parse(File.ReadAllText(seedPath));
+            var seed = JObject.Parse(File.ReadAllText(seedPath), new JsonLoadSettings { DuplicatePropertyNameHandling = DuplicatePropertyNameHandling.Error });
 
             operators = seed["operators"]?.ToObject<List<Operator>>() ?? new List<Operator>();
             features = seed["features"]?.ToObject<List<string>>() ?? new List<string>();
@@ -66,7 +91,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
             {
                 var type = FindType(property.Name);
 
-                Objects(type.Name).AddRange(property.Value.Select(item => item.ToObject(type, Json)));
+                Objects(type.Name).AddRange(property.Value.Select(item => KeepFiles(item.ToObject(type, Json))));
             }
 
             table = new Dictionary<string, Func<object[], IEnumerable<object>>>
@@ -101,7 +126,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "GET_RUMMY_TABLE_HISTORY", List("TRummyTable") },
                 { "GET_RUMMY_HANDS_HISTORY", List("TRummyHand") },
                 { "LIST_COMP_POINTS_LEVELS", List("TCompPointsLevel") },
-                { "GET_PREDEFINED_AVATARS_SETTINGS", List("TPredefinedAvatarsSettingsPack") },
+                { "GET_PREDEFINED_AVATARS_SETTINGS", p => Objects("TPredefinedAvatarsSettingsPack").Select(item => Stored(Id(item), Packs).Select(Predefined).FirstOrDefault() ?? item) },
                 { "GET_AVATARS_USAGE_STATISTICS", List("TAvatarUsageStats") },
                 { "GET_GAME_CLIENTS_APPEARANCE_SETTINGS", List("TGameClientAppearance") },
                 { "GET_USED_TAGS", List("String") },
@@ -110,22 +135,22 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "GET_PLAYER_NOTIFICATIONS", List("TPlayerNotificationListItem") },
                 { "GET_PLAYER_GROUPS", List("TPlayerGroup") },
                 { "GET_PLAYER_GROUP_USAGES", List("TPlayerGroupUsage") },
-                { "GET_ONE_TIME_AUTHORIZATION_INFO", List("TOneTimeAuthorizationInfo") },
+                { "GET_ONE_TIME_AUTHORIZATION_INFO", OneTimeAuthorization },
                 { "GET_PLAYER_NOTIFICATION", Get("TPlayerNotification") },
                 { "GET_ACCESS_RULES", p => Objects("TAccessRuleItem").Where(rule => Key(Member(rule, "userType")) == Key(p[0]) && Keys(Member(rule, "accessAreas")).Intersect(Keys(p[1])).Any()) },
                 { "GET_PLAYER_NOTIFICATION_SENDING_HISTORY", p => Objects("TPlayerNotificationSendingHistoryItem").Where(obj => TryGet(obj, "notification", out var id) && Key(id) == Key(p[0])) },
                 { "GET_AVATARS_PACK_FOR_EDIT", p => Stored(p[0], Packs).Select(PackForEdit) },
                 { "GET_AVATARS_PACKS_LIST", ListPacks },
                 { "GET_AVATARS_PACK_COMBO_CONTENT", FindPacks },
-                { "GET_CASINO_GAMES", List("TCasinoGameConfigAndStats") },
+                { "GET_CASINO_GAMES", p => List("TCasinoGameConfigAndStats")(p).Select(GameRow) },
                 { "GET_GAME_SESSIONS", List("TPlayerGameSession") },
                 { "GET_CASINO_GAME_SETTINGS", Get("TCasinoGameSettings") },
-                { "RESET_GAME_MACHINES", Told(ResetGameMachines) },
+                { "RESET_GAME_MACHINES", Told(p => ResetGameMachines(p).Select(GameRow)) },
                 { "GET_REMOTE_GAME", Get("TRemoteGameSettings") },
                 { "GET_GAME_CLIENT_APPEARANCE_GAMES_LISTS", GamesLists },
-                { "GET_GAME_CLIENT_APPEARANCE_GAMES_LIST_CONFIG", ByFace("TGamesClientAppearanceGamesListConfig") },
-                { "GET_GAME_CLIENT_APPEARANCE_SELECT_GAMES", ByFace("TGameClientAppearanceSelectGames") },
-                { "GET_GAME_CLIENT_APPEARANCE_GAME", p => ((IEnumerable)Member(p[0], "ids")).Cast<object>().SelectMany(id => Objects("TGameClientAppearanceGame").Where(game => SameGame(game, JObject.FromObject(id)))) },
+                { "GET_GAME_CLIENT_APPEARANCE_GAMES_LIST_CONFIG", p => ByFace("TGamesClientAppearanceGamesListConfig")(p).Select(config => WithGames(JObject.FromObject(config)).ToObject(config.GetType())) },
+                { "GET_GAME_CLIENT_APPEARANCE_SELECT_GAMES", SelectGames },
+                { "GET_GAME_CLIENT_APPEARANCE_GAME", p => ((IEnumerable)Member(p[0], "ids")).Cast<object>().SelectMany(id => LobbyGames().Select(game => game.Game).Where(game => SameGame(game, JObject.FromObject(id)))) },
                 { "SET_CASINO_GAME_SETTINGS", SetCasinoGameSettings },
                 { "SET_REMOTE_GAME", SetRemoteGame },
                 { "SET_EXTERNAL_REMOTE_GAME", SetRemoteGame },
@@ -142,14 +167,14 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "SET_COMMON_GAME_CONFIG", SetSingle },
                 { "UPDATE_COMP_POINTS_LEVELS_AND_RECALCULATE_PLAYERS", p => ((IEnumerable)p[0]).Cast<object>().SelectMany(level => Set(new[] { level })).ToList() },
                 { "SET_GAME_CLIENTS_APPEARANCE_SETTINGS", SetAppearance },
-                { "GET_PROMOTION_PAYOUT_DETAILS", p => Objects("TPlayerLevelPayoutDetails").Where(obj => Id(obj) == Key(p[1])) },
+                { "GET_PROMOTION_PAYOUT_DETAILS", LevelPayoutDetails },
                 { "DELETE_PLAYER_COMMENT", Told(Delete("TPlayerComment")) },
                 { "DELETE_AVATARS_PACKS", Told(Delete(Packs)) },
-                { "GET_SMS_PROVIDERS", List("TSmsProviderListItem") },
+                { "GET_SMS_PROVIDERS", SmsProviders },
                 { "GET_SMS_PROVIDER", Get("TSmsProvider") },
                 { "SET_SMS_PROVIDER", SetSmsProvider },
                 { "GET_GEOIP_PROVIDERS", List("TGeoIpProvider") },
-                { "SET_GEOIP_PROVIDER", p => Stored(Member(p[0], "guid"), "TGeoIpProvider").Select(provider => { Put(provider, "updatePeriodDays", Member(p[0], "updatePeriodDays")); return provider; }).ToList() },
+                { "SET_GEOIP_PROVIDER", SetGeoIpProvider },
                 { "ACTIVATE_GEOIP_PROVIDER", ActivateGeoIpProvider },
                 { "UPDATE_GEOIP_DB", p => GeoIpProviders(p[0]).Select(provider => { Put(provider, "lastUpdateDate", DateTime.UtcNow); return provider; }).ToList() },
                 { "CHECK_IP_LOCATION", CheckIpLocation },
@@ -512,7 +537,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
 
         private IEnumerable<object> Set(object[] p)
         {
-            var obj = Copy(p[0]);
+            var obj = KeepFiles(p[0]);
             var objects = Objects(obj.GetType().Name);
             var transport = obj as TBaseObject;
 
@@ -575,7 +600,29 @@ namespace Com.Torsatra.ServiceManager.StandIn
             SetField(item, "startedDate", immediately ? DateTime.UtcNow : (object)null);
             item.objectStatus = ((TBaseObject)notification).objectStatus;
 
+            if (immediately)
+            {
+                Sent(notification, item);
+            }
+
             return new[] { item };
+        }
+
+        /// <summary>
+        /// A sending of the notification is added to its history, and counted in its list item.
+        /// </summary>
+        private void Sent(object notification, object item)
+        {
+            var history = Objects("TPlayerNotificationSendingHistoryItem");
+            var filter = Member(notification, "filter");
+
+            history.Add(JObject.FromObject(new
+            {
+                notification = Member(notification, "guid"), startedDate = DateTime.UtcNow, types = Member(notification, "types"),
+                players = Keys(((IEnumerable)Member(filter, "players"))?.Cast<object>().Select(player => Member(player, "name"))).Select(login => new { login }),
+                ruleName = Member(filter, "ruleName"), images = Member(notification, "images"), texts = Member(notification, "texts")
+            }).ToObject(FindType("TPlayerNotificationSendingHistoryItem")));
+            SetField(item, "numberOfSendings", history.Count(sent => Key(Member(sent, "notification")) == Id(notification)));
         }
 
         /// <summary>
@@ -596,10 +643,37 @@ namespace Com.Torsatra.ServiceManager.StandIn
         }
 
         /// <summary>
-        /// The provider of the type becomes the one active provider.
+        /// A stored provider takes the sent update period; one of a type not stored yet is stored,
+        /// not active.
+        /// </summary>
+        private IEnumerable<object> SetGeoIpProvider(object[] p)
+        {
+            var stored = Stored(Member(p[0], "guid"), "TGeoIpProvider");
+
+            if (stored.Count == 0 && GeoIpProviders(Member(p[0], "type")).Count == 0)
+            {
+                var provider = Set(p).Single();
+
+                Put(provider, "active", false);
+                return new[] { provider };
+            }
+
+            stored.ForEach(provider => Put(provider, "updatePeriodDays", Member(p[0], "updatePeriodDays")));
+
+            return stored;
+        }
+
+        /// <summary>
+        /// The provider of the type becomes the one active provider; a type with no provider set up
+        /// cannot be activated.
         /// </summary>
         private IEnumerable<object> ActivateGeoIpProvider(object[] p)
         {
+            if (GeoIpProviders(p[0]).Count == 0)
+            {
+                throw new InvalidOperationException("No GeoIP provider of this type is set up.");
+            }
+
             foreach (var provider in Objects("TGeoIpProvider"))
             {
                 Put(provider, "active", Key(Member(provider, "type")) == Key(p[0]));
@@ -899,20 +973,24 @@ namespace Com.Torsatra.ServiceManager.StandIn
         /// </summary>
         private IEnumerable<object> SetPredefinedAvatars(object[] p)
         {
-            var type = FindType("TPredefinedAvatarsSettingsPack");
-            var settings = Keys(Member(p[0], "packIds")).SelectMany(id => Stored(id, Packs)).Select(pack =>
-            {
-                var item = JToken.FromObject(pack).ToObject(type);
+            var settings = Keys(Member(p[0], "packIds")).SelectMany(id => Stored(id, Packs)).Select(Predefined).ToList();
 
-                Put(item, "total", (Member(pack, "avatars") as Array)?.Length ?? 0);
-
-                return item;
-            }).ToList();
-
-            Objects(type.Name).Clear();
-            Objects(type.Name).AddRange(settings);
+            Objects("TPredefinedAvatarsSettingsPack").Clear();
+            Objects("TPredefinedAvatarsSettingsPack").AddRange(settings);
 
             return settings;
+        }
+
+        /// <summary>
+        /// A stored pack as a predefined one (the predefined packs show the packs as they are now).
+        /// </summary>
+        private static object Predefined(object pack)
+        {
+            var item = JToken.FromObject(pack).ToObject(FindType("TPredefinedAvatarsSettingsPack"));
+
+            Put(item, "total", (Member(pack, "avatars") as Array)?.Length ?? 0);
+
+            return item;
         }
 
         /// <summary>
@@ -989,7 +1067,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
         /// </summary>
         private IEnumerable<object> SetAppearance(object[] p)
         {
-            var settings = ((IEnumerable)Member(p[0], "settings")).Cast<object>().Select(Copy).ToList();
+            var settings = ((IEnumerable)Member(p[0], "settings")).Cast<object>().Select(KeepFiles).ToList();
 
             Objects("TGameClientAppearance").Clear();
             Objects("TGameClientAppearance").AddRange(settings);
@@ -1011,14 +1089,119 @@ namespace Com.Torsatra.ServiceManager.StandIn
         /// <summary>
         /// Stores sent image bytes as a new file of the object; no bytes keep the image it has.
         /// </summary>
-        private static void PutImage(object obj, object bytes)
+        private void PutImage(object obj, object bytes)
         {
-            var id = Guid.NewGuid().ToString();
-
             if (bytes != null)
             {
-                Put(obj, "image", new { guid = new TGuid { id = id }, clientFileId = id, bytes });
+                Put(obj, "image", KeepFile(JObject.FromObject(new { guid = (object)null, clientFileId = (object)null, bytes })));
             }
+        }
+
+        /// <summary>
+        /// A copy of the object whose files (TFileStorageItem) the server keeps.
+        /// </summary>
+        private object KeepFiles(object obj)
+        {
+            var json = JToken.FromObject(obj, Json);
+
+            foreach (var file in json.SelectTokens("$..clientFileId").Select(id => id.Parent.Parent).OfType<JObject>().Where(file => file.ContainsKey("bytes")).ToList())
+            {
+                KeepFile(file);
+            }
+
+            return json.ToObject(obj.GetType(), Json);
+        }
+
+        /// <summary>
+        /// A sent file (its bytes) becomes a file of the server, which gives it an id (unless it has
+        /// one) and that id as its client file id (unless it has one); a file named by its id alone
+        /// becomes the kept file of that id.
+        /// </summary>
+        private JObject KeepFile(JObject file)
+        {
+            if (file["guid"]?.Type != JTokenType.Object)
+            {
+                file["guid"] = JObject.FromObject(new TGuid { id = Guid.NewGuid().ToString() });
+            }
+
+            var id = (string)file["guid"]["id"];
+
+            if (file["clientFileId"]?.Type != JTokenType.String)
+            {
+                file["clientFileId"] = id;
+            }
+
+            if (file["bytes"]?.Type == JTokenType.Bytes)
+            {
+                files[id] = (JObject)file.DeepClone();
+            }
+            else if (files.TryGetValue(id, out var kept))
+            {
+                file.Merge(kept);
+            }
+
+            return file;
+        }
+
+        /// <summary>
+        /// The bytes of the kept file of the client file id; null when there is none.
+        /// </summary>
+        private byte[] FileBytes(string clientFileId)
+        {
+            lock (store)
+            {
+                return files.Values.FirstOrDefault(file => (string)file["clientFileId"] == clientFileId)?["bytes"].ToObject<byte[]>();
+            }
+        }
+
+        /// <summary>
+        /// Serves the files of this stand-in, and of the others of the address, over HTTP at the
+        /// address: GET &lt;address&gt;&lt;clientFileId&gt; answers the file's bytes, else 404.
+        /// </summary>
+        private void Serve(string address)
+        {
+            lock (Served)
+            {
+                if (!Served.TryGetValue(address, out var standIns))
+                {
+                    var listener = new HttpListener();
+
+                    listener.Prefixes.Add(address);
+                    listener.Start();
+                    Served.Add(address, standIns = new List<ServerStandIn>());
+                    Task.Run(() => Listen(listener, standIns));
+                }
+
+                standIns.Add(this);
+            }
+        }
+
+        private static async Task Listen(HttpListener listener, List<ServerStandIn> standIns)
+        {
+            while (true)
+            {
+                var context = await listener.GetContextAsync();
+
+                _ = Task.Run(() => Answer(context, standIns));
+            }
+        }
+
+        /// <summary>
+        /// A request the client gives up fails alone.
+        /// </summary>
+        private static void Answer(HttpListenerContext context, List<ServerStandIn> standIns)
+        {
+            var id = Uri.UnescapeDataString(context.Request.Url.Segments.Last());
+            byte[] bytes;
+
+            lock (Served)
+            {
+                bytes = standIns.Select(standIn => standIn.FileBytes(id)).LastOrDefault(found => found != null);
+            }
+
+            context.Response.StatusCode = bytes == null ? 404 : 200;
+            context.Response.OutputStream.Write(bytes ?? new byte[0], 0, bytes?.Length ?? 0);
+            context.Response.Close();
         }
 
         /// <summary>
@@ -1110,7 +1293,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
         {
             var type = FindType("TGameClientAppearanceGamesListItem");
 
-            return Objects("TGamesClientAppearanceGamesListConfig").Select(JObject.FromObject).SelectMany(config =>
+            return Objects("TGamesClientAppearanceGamesListConfig").Select(JObject.FromObject).Select(WithGames).SelectMany(config =>
                 (config["tabs"] as JArray ?? new JArray()).Select(list => (list, kind: "LobbyTab")).Append((list: config["banners"], kind: "TableBanners"))
                     .Where(item => item.list is JObject)
                     .Select(item =>
@@ -1136,19 +1319,141 @@ namespace Com.Torsatra.ServiceManager.StandIn
         private IEnumerable<object> SetGamesListConfig(object[] p)
         {
             var type = FindType("TGamesClientAppearanceGamesListConfig");
-            var json = JObject.FromObject(GiveIds(p[0], "tabs[*]", "banners"));
+            var config = WithGames(JObject.FromObject(GiveIds(p[0], "tabs[*]", "banners"))).ToObject(type);
 
-            foreach (var games in json.SelectTokens("tabs[*].games").Concat(json.SelectTokens("banners.games")).OfType<JArray>().ToList())
-            {
-                games.Replace(new JArray(games.SelectMany(id => Objects("TGameClientAppearanceGame").Where(game => SameGame(game, id))).Select(JObject.FromObject)));
-            }
-
-            var config = json.ToObject(type);
-
-            Objects(type.Name).RemoveAll(old => (string)Member(old, "face") == (string)json["face"]);
+            Objects(type.Name).RemoveAll(old => (string)Member(old, "face") == (string)Member(config, "face"));
             Objects(type.Name).Add(config);
 
             return new[] { config };
+        }
+
+        /// <summary>
+        /// The config (as JSON) whose tabs and banners hold the lobby's games of their ids and
+        /// types as they are stored now.
+        /// </summary>
+        private JObject WithGames(JObject config)
+        {
+            var games = LobbyGames().Select(game => game.Game).ToList();
+
+            foreach (var list in config.SelectTokens("tabs[*].games").Concat(config.SelectTokens("banners.games")).OfType<JArray>().ToList())
+            {
+                list.Replace(new JArray(list.SelectMany(id => games.Where(game => SameGame(game, id))).Select(JObject.FromObject)));
+            }
+
+            return config;
+        }
+
+        /// <summary>
+        /// The games a lobby can offer, made from the stored casino games (in the group Casino, of
+        /// their face, none: of every face) and remote games (in the group of their remote system,
+        /// of every face), with their names, images and, for a remote game, its state.
+        /// </summary>
+        private List<(string Face, string Group, object Game)> LobbyGames()
+        {
+            var type = FindType("TGameClientAppearanceGame");
+            var systems = Objects("TGamesConfig").SelectMany(config => ((IEnumerable)Member(config, "remoteSystems"))?.Cast<object>() ?? new object[0]).ToList();
+            var casino = Objects("TCasinoGameSettings").Select(game => ((string)Member(game, "face"), "Casino", JObject.FromObject(new
+            {
+                id = Id(game), type = Constant("GameClientAppearanceGameTypeId", "Casino").id, name = Member(game, "name"), category = Member(game, "category"), image = Member(game, "image")
+            }).ToObject(type)));
+            var remote = Objects("TRemoteGameSettings").Select(game =>
+            {
+                var system = (string)Member(systems.FirstOrDefault(item => Id(item) == Key(Member(game, "remoteSystemId"))), "name");
+                var external = Key(Member(game, "remoteGameType")) == Constant("RemoteGameTypeIds", "External").id.id;
+
+                return ((string)null, system, JObject.FromObject(new
+                {
+                    id = Id(game), type = Constant("GameClientAppearanceGameTypeId", external ? "External" : "Remote").id, name = Member(game, "name"),
+                    remoteSystemName = system, enabled = Member(game, "enabled"), image = Member(game, "image")
+                }).ToObject(type));
+            });
+
+            return casino.Concat(remote).ToList();
+        }
+
+        /// <summary>
+        /// The lobby's games of the face (p[0]) by group, to choose from.
+        /// </summary>
+        private IEnumerable<object> SelectGames(object[] p)
+        {
+            var face = (string)p[0];
+            var groups = LobbyGames().Where(game => game.Face == null || game.Face == face).GroupBy(game => game.Group)
+                .Select(group => new { groupName = group.Key, games = group.Select(game => new { id = Member(game.Game, "id"), caption = Member(game.Game, "name"), type = Member(game.Game, "type"), face }) });
+
+            return new[] { JObject.FromObject(new { face, groups }).ToObject(FindType("TGameClientAppearanceSelectGames")) };
+        }
+
+        /// <summary>
+        /// A row of the games list with the image of its game's settings and the payout percent
+        /// they hold for its wallet, if any.
+        /// </summary>
+        private object GameRow(object row)
+        {
+            var settings = Stored(Id(row), "TCasinoGameSettings").FirstOrDefault();
+
+            if (settings == null)
+            {
+                return row;
+            }
+
+            var group = ((IEnumerable)Member(settings, "parameters") ?? new object[0]).Cast<object>().FirstOrDefault(item => Key(Member(item, "walletType")) == Key(Member(row, "wallet")));
+
+            var payout = Member(group, "payoutPercent");
+
+            row = Copy(row);
+            Put(row, "image", Member(settings, "image"));
+            Put(row, "usePayoutPercent", payout != null);
+            Put(row, "payoutPercent", payout == null ? 0 : (int)Member(payout, "value") / 100.0);
+
+            return row;
+        }
+
+        /// <summary>
+        /// A row for each stored provider (its faces, those of its configs and statistics; its
+        /// sendings, the successes and failures of its statistics) and the stored rows of no
+        /// provider (the row of disabled SMS notifications).
+        /// </summary>
+        private IEnumerable<object> SmsProviders(object[] p)
+        {
+            var type = FindType("TSmsProviderListItem");
+            var providers = Objects("TSmsProvider").Select(provider =>
+            {
+                var statistics = ((IEnumerable)Member(provider, "faceStatistics"))?.Cast<object>().ToList() ?? new List<object>();
+                var days = statistics.SelectMany(face => ((IEnumerable)Member(face, "days"))?.Cast<object>() ?? new object[0]).ToList();
+                var failed = days.Sum(day => (int)Member(day, "failures"));
+                var faces = (((IEnumerable)Member(provider, "faceConfigs"))?.Cast<object>() ?? new object[0]).Concat(statistics).Select(face => (string)Member(face, "face")).Distinct();
+
+                return JObject.FromObject(new
+                {
+                    guid = Member(provider, "guid"), type = Member(provider, "type"), faces, sendingStatsFailed = failed,
+                    sendingStatsTotal = failed + days.SelectMany(day => ((IEnumerable)Member(day, "successes"))?.Cast<object>() ?? new object[0]).Sum(success => (int)Member(success, "count"))
+                }).ToObject(type);
+            }).ToList();
+
+            return providers.Concat(Objects(type.Name).Where(row => Stored(Id(row), "TSmsProvider").Count == 0));
+        }
+
+        /// <summary>
+        /// The payout details of a stored level (p[1]) for the kind asked (p[0]): those stored for
+        /// it, else empty totals.
+        /// </summary>
+        private IEnumerable<object> LevelPayoutDetails(object[] p)
+        {
+            var type = FindType("TPlayerLevelPayoutDetails");
+
+            return Stored(p[1], "TCompPointsLevel").Select(level => Stored(p[1], type.Name).FirstOrDefault()
+                ?? JObject.FromObject(new { guid = Member(level, "guid"), playersCount = 0, promoBonusCounters = new object[0] }).ToObject(type));
+        }
+
+        /// <summary>
+        /// A new one-time password for the stored user of the type asked, named by its id or login.
+        /// </summary>
+        private IEnumerable<object> OneTimeAuthorization(object[] p)
+        {
+            return Objects("TUser").Where(user => Key(Member(user, "userType")) == Key(Member(p[0], "userType"))
+                && (Member(p[0], "user") == null ? (string)Member(user, "name") == (string)Member(p[0], "login") : Id(user) == Key(Member(p[0], "user"))))
+                .Select(user => JObject.FromObject(new { userType = Member(user, "userType"), user = Member(user, "guid"), login = Member(user, "name"), password = Guid.NewGuid().ToString("N").Substring(0, 10) })
+                    .ToObject(FindType("TOneTimeAuthorizationInfo")));
         }
 
         private IEnumerable<object> Login(object[] p)

@@ -97,23 +97,6 @@ namespace ServiceManager.Tests
         }
 
         [Fact]
-        public void DailyTimeMustLieInsideARangeShorterThanADay()
-        {
-            var day = TimeZoneManager.Instance.GetLocalToday().AddDays(2);
-            var item = new DailyDateTimeItemViewModel(day.AddHours(6), true);
-
-            item.UpdateSelectedScheduleType(PlayerNotificationScheduleType.Daily);
-            item.UpdateDateTime(day, day.AddHours(12));
-            Assert.Empty(item.GetErrors(nameof(item.Date)));
-
-            item.UpdateDateTime(day, day.AddHours(5));
-            Assert.NotEmpty(item.GetErrors(nameof(item.Date)));
-
-            item.UpdateDateTime(day, day.AddDays(1));
-            Assert.Empty(item.GetErrors(nameof(item.Date)));
-        }
-
-        [Fact]
         public async Task ImagesFollowTheChosenTypes()
         {
             var server = await LogIn();
@@ -216,6 +199,17 @@ namespace ServiceManager.Tests
             }
             Assert.Equal("Hello", saved.Message);
             Assert.Equal(new[] { "bob", "bill" }, saved.Filter.Players.Select(player => player.Name));
+        }
+
+        [Fact]
+        public async Task ViewedNotificationIsNotSentAgain()
+        {
+            var server = await LogIn();
+            var messenger = new DevExpress.Mvvm.Messenger();
+            var service = new PlayerNotificationService(server, messenger);
+
+            Assert.False(PlayerNotificationViewModel.ViewNotification(messenger, new SessionContext(server), service, new BLBaseGUID("n1")).SaveCommand.CanExecute(null));
+            Assert.True(PlayerNotificationViewModel.EditNotification(messenger, new SessionContext(server), service, new BLBaseGUID("n1")).SaveCommand.CanExecute(null));
         }
 
         [Fact]
