@@ -1346,7 +1346,8 @@ namespace Com.Torsatra.ServiceManager.StandIn
         /// <summary>
         /// The games a lobby can offer, made from the stored casino games (in the group Casino, of
         /// their face, none: of every face) and remote games (in the group of their remote system,
-        /// of every face), with their names, images and, for a remote game, its state.
+        /// of every face), with their names, images, the settings they show and, for a remote game,
+        /// its state.
         /// </summary>
         private List<(string Face, string Group, object Game)> LobbyGames()
         {
@@ -1354,7 +1355,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
             var systems = Objects("TGamesConfig").SelectMany(config => ((IEnumerable)Member(config, "remoteSystems"))?.Cast<object>() ?? new object[0]).ToList();
             var casino = Objects("TCasinoGameSettings").Select(game => ((string)Member(game, "face"), "Casino", JObject.FromObject(new
             {
-                id = Id(game), type = Constant("GameClientAppearanceGameTypeId", "Casino").id, name = Member(game, "name"), category = Member(game, "category"), image = Member(game, "image")
+                id = Id(game), type = Constant("GameClientAppearanceGameTypeId", "Casino").id, referenceId = Member(game, "guid"), name = Member(game, "name"), category = Member(game, "category"), image = Member(game, "image")
             }).ToObject(type)));
             var remote = Objects("TRemoteGameSettings").Select(game =>
             {
@@ -1363,7 +1364,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
 
                 return ((string)null, system, JObject.FromObject(new
                 {
-                    id = Id(game), type = Constant("GameClientAppearanceGameTypeId", external ? "External" : "Remote").id, name = Member(game, "name"),
+                    id = Id(game), type = Constant("GameClientAppearanceGameTypeId", external ? "External" : "Remote").id, referenceId = Member(game, "guid"), name = Member(game, "name"),
                     remoteSystemName = system, enabled = Member(game, "enabled"), image = Member(game, "image")
                 }).ToObject(type));
             });

@@ -89,7 +89,7 @@ namespace ServiceManager.Tests
             return result.Objects.Cast<CasinoGamesReport>().ToList();
         }
 
-        private static async Task Save(GameSettingsViewModel viewModel)
+        internal static async Task Save(GameSettingsViewModel viewModel)
         {
             var saved = new TaskCompletionSource<bool>();
 

@@ -9,9 +9,9 @@ using Com.Torsatra.ServiceManager.UIComponents.WPF.Validation;
 namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Games.View
 {
     /// <summary>
-    /// Settings of one game: a casino game's parameters for one wallet (payout percent, double-up,
-    /// reel spin time, autoplay when the game has it), whether a remote game is enabled, an
-    /// external game's name and id; the image is kept as loaded.
+    /// Settings of one game: a casino game's parameters for each wallet it is edited for (payout
+    /// percent, double-up, reel spin time, autoplay when the game has it), whether a remote game is
+    /// enabled, an external game's name and id; the image is kept as loaded.
     /// </summary>
     internal class GameSettingsViewModel : AsyncValidateSaveViewModel, IAsyncLoadViewModel
     {
@@ -20,7 +20,8 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Game
         private readonly CasinoGamesSettingsRepository casinoRepository;
         private readonly RemoteGamesRepository remoteRepository;
         private CasinoGameSettings casinoSettings;
-        private CasinoGameSettingsParameter parameter;
+        private IReadOnlyList<CasinoGameSettingsParameter> wallets;
+        private CasinoGameSettingsParameter selectedWallet;
         private RemoteGameSettings remoteSettings;
         private string caption;
         private string gameName;
@@ -74,6 +75,33 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Game
         {
             get { return enabled; }
             set { SetPropertyValue(ref enabled, value); }
+        }
+
+        /// <summary>
+        /// The given wallet's parameters, or without a wallet those of each wallet the game has
+        /// parameters for.
+        /// </summary>
+        public IReadOnlyList<CasinoGameSettingsParameter> Wallets
+        {
+            get { return wallets; }
+            private set { SetPropertyValue(ref wallets, value); }
+        }
+
+        /// <summary>
+        /// The wallet whose parameters are shown; choosing another keeps the edits of the one left.
+        /// </summary>
+        public CasinoGameSettingsParameter SelectedWallet
+        {
+            get
+            {
+                return selectedWallet;
+            }
+            set
+            {
+                StoreParameters();
+                SetPropertyValue(ref selectedWallet, value);
+                ShowParameters();
+            }
         }
 
         public IReadOnlyList<int> PayoutPercents
@@ -131,26 +159,10 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Game
             if (IsCasino)
             {
                 casinoSettings = (await casinoRepository.GetCasinoGameSettings(id)).Value;
-                parameter = casinoSettings?.Parameters.FirstOrDefault(item => Equals(item.WalletType, wallet));
                 Caption = casinoSettings?.Name;
                 Image = casinoSettings?.Image;
-
-                if (parameter != null)
-                {
-                    PayoutPercents = parameter.AvailablePayoutPercent;
-                    PayoutPercent = parameter.PayoutPercent;
-                    DoubleUp = parameter.DoubleUp;
-                    MinimumReelSpinTime = parameter.MinimumReelSpinTime;
-
-                    if (parameter.Autoplay != null)
-                    {
-                        AutoplayEnabled = parameter.Autoplay.Enabled;
-                        MaximumSpins = new AutoplayItemViewModel(parameter.Autoplay.MaximumSpins);
-                        SingleWinLimits = new AutoplayLimitItemViewModel(parameter.Autoplay.SingleWinLimits ?? new CasinoAutoplayLimit(false, null));
-                        TotalLossLimits = new AutoplayLimitItemViewModel(parameter.Autoplay.TotalLossLimits ?? new CasinoAutoplayLimit(false, null));
-                        TotalLossLimits.ShowCurrency = SingleWinLimits.ShowCurrency = true;
-                    }
-                }
+                Wallets = casinoSettings?.Parameters.Where(item => wallet == null ? item.HasAnyParams() : Equals(item.WalletType, wallet)).ToList();
+                SelectedWallet = Wallets?.FirstOrDefault();
             }
             else
             {
@@ -177,8 +189,39 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Game
             }
         }
 
+        private void ShowParameters()
+        {
+            var autoplay = selectedWallet?.Autoplay;
+
+            PayoutPercents = selectedWallet?.AvailablePayoutPercent;
+            PayoutPercent = selectedWallet?.PayoutPercent;
+            DoubleUp = selectedWallet?.DoubleUp;
+            MinimumReelSpinTime = selectedWallet?.MinimumReelSpinTime;
+            AutoplayEnabled = autoplay?.Enabled ?? false;
+            MaximumSpins = autoplay == null ? null : new AutoplayItemViewModel(autoplay.MaximumSpins);
+            SingleWinLimits = autoplay == null ? null : new AutoplayLimitItemViewModel(autoplay.SingleWinLimits ?? new CasinoAutoplayLimit(false, null));
+            TotalLossLimits = autoplay == null ? null : new AutoplayLimitItemViewModel(autoplay.TotalLossLimits ?? new CasinoAutoplayLimit(false, null));
+        }
+
+        private void StoreParameters()
+        {
+            if (selectedWallet == null)
+            {
+                return;
+            }
+
+            selectedWallet.PayoutPercent = PayoutPercent;
+            selectedWallet.DoubleUp = DoubleUp;
+            selectedWallet.MinimumReelSpinTime = MinimumReelSpinTime;
+
+            if (selectedWallet.Autoplay != null)
+            {
+                selectedWallet.Autoplay = new CasinoAutoplayParameters { Enabled = AutoplayEnabled, MaximumSpins = MaximumSpins.GetValues(), SingleWinLimits = SingleWinLimits.GetLimit(), TotalLossLimits = TotalLossLimits.GetLimit() };
+            }
+        }
+
         /// <summary>
-        /// A casino game is saved with all its wallets' parameters, this wallet's as edited.
+        /// A casino game is saved with all its wallets' parameters, the shown wallet's as edited.
         /// </summary>
         protected override async Task Save()
         {
@@ -186,18 +229,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Game
 
             if (casinoSettings != null)
             {
-                if (parameter != null)
-                {
-                    parameter.PayoutPercent = PayoutPercent;
-                    parameter.DoubleUp = DoubleUp;
-                    parameter.MinimumReelSpinTime = MinimumReelSpinTime;
-
-                    if (parameter.Autoplay != null)
-                    {
-                        parameter.Autoplay = new CasinoAutoplayParameters { Enabled = AutoplayEnabled, MaximumSpins = MaximumSpins.GetValues(), SingleWinLimits = SingleWinLimits.GetLimit(), TotalLossLimits = TotalLossLimits.GetLimit() };
-                    }
-                }
-
+                StoreParameters();
                 saved = await casinoRepository.SetCasinoGameSettings(new CasinoGameSettings(casinoSettings.Id, Image, casinoSettings.Parameters));
             }
             else if (remoteSettings is ExternalRemoteGameSettings external)

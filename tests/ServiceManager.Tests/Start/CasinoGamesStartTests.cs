@@ -1,0 +1,94 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Com.Torsatra.ServiceManager;
+using Com.Torsatra.ServiceManager.BizLogic;
+using Com.Torsatra.ServiceManager.CommManagers;
+using Com.Torsatra.ServiceManager.Reports.Common;
+using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Games;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Games.CasinoGamesAppearance;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Games.CasinoGamesAppearance.View;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Games.View;
+using Com.Torsatra.ServiceManager.ReportsBase;
+using Com.Torsatra.ServiceManager.ReportsBase.Nodes;
+using Xunit;
+
+namespace ServiceManager.Tests
+{
+    /// <summary>
+    /// Casino and remote games jobs from the start with the shipped seed.
+    /// </summary>
+    [Collection("WinForms windows")]
+    public class CasinoGamesStartTests : IDisposable
+    {
+        private readonly ExplorerController controller;
+
+        public CasinoGamesStartTests()
+        {
+            StandInLogin.Configure(File.ReadAllText(StandInLogin.ShippedSeed));
+            controller = Bootstrap.Start(new ServerExplorerDescriptor());
+        }
+
+        private ServerConnect Server => controller.Servers.Single();
+
+        public void Dispose()
+        {
+            WinFormsContext.UnbindMainManager();
+        }
+
+        /// <summary>
+        /// Logs in as the shipped operator and opens the report of the path: its rows.
+        /// </summary>
+        private async Task<List<T>> Open<T>(string path)
+        {
+            Assert.True(Server.IsAuthorized || await controller.Login(Server, "admin", "admin"));
+            var node = (BLReportNode)controller.GetRootNode(Server).GetByPath(path);
+            var loaded = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+
+            node.List.CompleteLoad += (list, isLoaded) => loaded.TrySetResult(isLoaded);
+            controller.SelectNode(node);
+            Assert.True(await loaded.Task);
+
+            return node.List.Cast<T>().ToList();
+        }
+
+        /// <summary>
+        /// The lobby tab's editor as Edit settings opens it; Edit opens its selected game's settings.
+        /// </summary>
+        private async Task<GameSettingsViewModel> EditLobbyGame(CasinoGameAppearanceReport tab, string game)
+        {
+            var lobby = new ManageCasinoTabViewModel(tab.Face, tab.CasinoTab, new SessionContext(Server), new CasinoGameAppearancesRepository(Server), new GameSettingsViewModelFactory(Server));
+            GameSettingsViewModel settings = null;
+
+            lobby.GameSettingsOpened += opened => settings = opened;
+            await lobby.Load();
+            lobby.SelectedGame = lobby.Games.Single(item => item.Name == game);
+            lobby.EditGameCommand.Execute(null);
+            await settings.Load();
+
+            return settings;
+        }
+
+        [Fact]
+        public async Task LobbyGameIsEditedForEachOfItsWallets()
+        {
+            var tab = (await Open<CasinoGameAppearanceReport>(@"Casino games\Casino games appearance")).First(row => row.CasinoTab.Caption == "Top games");
+            var settings = await EditLobbyGame(tab, "Lucky 7");
+
+            Assert.Equal(new[] { ("EUR", 92), ("USD", 95) }, settings.Wallets.Select(wallet => (wallet.CurrencyCode, wallet.PayoutPercent.Value)));
+            Assert.Equal(92, settings.PayoutPercent);
+
+            settings.PayoutPercent = 94;
+            settings.SelectedWallet = settings.Wallets[1];
+            Assert.Equal((95, true), (settings.PayoutPercent, settings.DoubleUp));
+            settings.PayoutPercent = 90;
+            await CasinoGamesTests.Save(settings);
+
+            settings = await EditLobbyGame(tab, "Lucky 7");
+            Assert.Equal(new[] { 94, 90 }, settings.Wallets.Select(wallet => wallet.PayoutPercent.Value));
+        }
+    }
+}
