@@ -8,6 +8,8 @@ using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.CommManagers;
 using Com.Torsatra.ServiceManager.Reports.Common;
 using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.History.RemoteGamesList;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.History.RemoteSystem;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Games;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Games.CasinoGamesAppearance;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Games.CasinoGamesAppearance.View;
@@ -89,6 +91,25 @@ namespace ServiceManager.Tests
 
             settings = await EditLobbyGame(tab, "Lucky 7");
             Assert.Equal(new[] { 94, 90 }, settings.Wallets.Select(wallet => wallet.PayoutPercent.Value));
+        }
+
+        [Fact]
+        public async Task ExternalGameCreatedForARemoteSystemIsListedInRemoteGames()
+        {
+            var system = (await Open<RemoteSystemReport>(@"Remote systems\Remote systems")).First();
+            var settings = new GameSettingsViewModelFactory(Server).CreateExternal(system.Guid.GetBase());
+
+            await settings.Load();
+            Assert.Equal("Acme Games", settings.RemoteSystem?.Name);
+            settings.GameName = "Crash";
+            Assert.False(settings.Validate());
+
+            settings.ExternalGameId = "crash-1";
+            await CasinoGamesTests.Save(settings);
+
+            var game = (await Open<RemoteGamesReport>(@"Remote systems\Remote games")).Single(row => row.Name == "Crash");
+
+            Assert.Equal((RemoteGameType.External, "Acme Games", false), (game.Type, game.RemoteSystem, game.Enabled));
         }
     }
 }

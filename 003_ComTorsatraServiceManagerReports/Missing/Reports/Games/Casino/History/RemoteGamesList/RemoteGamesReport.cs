@@ -88,11 +88,18 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.History.Remot
         }
     }
 
-    public class CreateExternalGameTreeAction : PlaceholderAction
+    /// <summary>
+    /// Opens the game settings window for a new external game of a remote system to choose.
+    /// </summary>
+    public class CreateExternalGameTreeAction : ServerTreeAction
     {
-        public CreateExternalGameTreeAction()
-            : base("Create external game")
+        public override string GetCaption() => "Create external game";
+
+        protected override string Permission => "Create external game";
+
+        protected override void Execute(IServer server)
         {
+            new GameSettingsWindow(new GameSettingsViewModelFactory(server).CreateExternal(null)).Show();
         }
     }
 

@@ -1,5 +1,8 @@
 using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.Reports.Registrators;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Games.CasinoGamesAppearance.View;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Games.View;
+using Com.Torsatra.ServiceManager.ReportsBase;
 using Com.Torsatra.ServiceManager.TransportLayer;
 
 namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.History.RemoteSystem
@@ -20,11 +23,18 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.History.Remot
         }
     }
 
-    public class CreateExternalGameAction : PlaceholderRowAction
+    /// <summary>
+    /// Opens the game settings window for a new external game of the selected remote system.
+    /// </summary>
+    public class CreateExternalGameAction : SingleSelectionAction
     {
-        public CreateExternalGameAction()
-            : base("Create external game")
+        public override string GetCaption() => "Create external game";
+
+        protected override string Permission => "Create external game";
+
+        protected override void Execute(BLBase selectedObject)
         {
+            new GameSettingsWindow(new GameSettingsViewModelFactory(selectedObject.Server).CreateExternal(selectedObject.Guid.GetBase())).Show();
         }
     }
 }

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Com.Torsatra.ServiceManager.BizLogic;
+using Com.Torsatra.ServiceManager.Reports.Common.Games;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Games.CasinoGamesAppearance;
 using Com.Torsatra.ServiceManager.UIComponents.WPF;
 using Com.Torsatra.ServiceManager.UIComponents.WPF.Validation;
@@ -11,7 +12,8 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Game
     /// <summary>
     /// Settings of one game: a casino game's parameters for each wallet it is edited for (payout
     /// percent, double-up, reel spin time, autoplay when the game has it), whether a remote game is
-    /// enabled, an external game's name and id; the image is kept as loaded.
+    /// enabled, an external game's name and id; the image is kept as loaded. Without an id it
+    /// creates an external game of the chosen remote system.
     /// </summary>
     internal class GameSettingsViewModel : AsyncValidateSaveViewModel, IAsyncLoadViewModel
     {
@@ -27,6 +29,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Game
         private string gameName;
         private string externalGameId;
         private bool enabled;
+        private BLRemoteSystemGames remoteSystem;
         private IReadOnlyList<int> payoutPercents;
         private int? payoutPercent;
         private bool? doubleUp;
@@ -45,7 +48,28 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Game
             this.remoteRepository = remoteRepository;
         }
 
+        /// <summary>
+        /// A new external game, of the given remote system when there is one.
+        /// </summary>
+        public GameSettingsViewModel(IReadOnlyList<BLRemoteSystemGames> remoteSystems, BLBaseGUID remoteSystemId, RemoteGamesRepository remoteRepository)
+            : this(CasinoGameClientAppearanceType.External, null, null, null, remoteRepository)
+        {
+            RemoteSystems = remoteSystems;
+            RemoteSystem = remoteSystems.FirstOrDefault(system => Equals(system.Guid, remoteSystemId));
+            Caption = "Create external game";
+        }
+
         public CasinoGameClientAppearanceType Type { get; }
+
+        public bool IsCreateMode => id == null;
+
+        public IReadOnlyList<BLRemoteSystemGames> RemoteSystems { get; }
+
+        public BLRemoteSystemGames RemoteSystem
+        {
+            get { return remoteSystem; }
+            set { SetPropertyValue(ref remoteSystem, value); }
+        }
 
         public bool IsCasino => Type == CasinoGameClientAppearanceType.Casino;
 
@@ -164,7 +188,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Game
                 Wallets = casinoSettings?.Parameters.Where(item => wallet == null ? item.HasAnyParams() : Equals(item.WalletType, wallet)).ToList();
                 SelectedWallet = Wallets?.FirstOrDefault();
             }
-            else
+            else if (!IsCreateMode)
             {
                 remoteSettings = IsExternal ? (await remoteRepository.GetExternalRemoteGameSettings(id)).Value : (await remoteRepository.GetRemoteGameSettings(id)).Value;
                 Caption = GameName = remoteSettings?.GameName;
@@ -186,6 +210,11 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Game
             if (IsExternal && (propertyName == nameof(GameName) && string.IsNullOrWhiteSpace(GameName) || propertyName == nameof(ExternalGameId) && string.IsNullOrWhiteSpace(ExternalGameId)))
             {
                 yield return new ValidationError("Value can't be empty");
+            }
+
+            if (propertyName == nameof(RemoteSystem) && IsCreateMode && RemoteSystem == null)
+            {
+                yield return new ValidationError("Choose the remote system");
             }
         }
 
@@ -231,6 +260,10 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Game
             {
                 StoreParameters();
                 saved = await casinoRepository.SetCasinoGameSettings(new CasinoGameSettings(casinoSettings.Id, Image, casinoSettings.Parameters));
+            }
+            else if (IsCreateMode)
+            {
+                saved = await remoteRepository.SetExternalRemoteGameSettings(new ExternalRemoteGameSettings(GameName, RemoteSystem.Guid, ExternalGameId, Image));
             }
             else if (remoteSettings is ExternalRemoteGameSettings external)
             {

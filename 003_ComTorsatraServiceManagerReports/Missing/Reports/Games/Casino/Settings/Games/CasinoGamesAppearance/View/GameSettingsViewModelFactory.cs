@@ -1,4 +1,6 @@
+using System.Linq;
 using Com.Torsatra.ServiceManager.BizLogic;
+using Com.Torsatra.ServiceManager.Reports.Common;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Games.View;
 
 namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Games.CasinoGamesAppearance.View
@@ -18,6 +20,14 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Game
         public GameSettingsViewModel Create(CasinoGameClientAppearanceType type, BLBaseGUID id, BLBaseGUID wallet)
         {
             return new GameSettingsViewModel(type, id, wallet, new CasinoGamesSettingsRepository(server), new RemoteGamesRepository(server));
+        }
+
+        /// <summary>
+        /// The settings of a new external game, of the given remote system when there is one.
+        /// </summary>
+        public GameSettingsViewModel CreateExternal(BLBaseGUID remoteSystemId)
+        {
+            return new GameSettingsViewModel(SessionDataCache.Instance[server].GamesConfig.RemoteSystemGamesDictionary.Values.ToList(), remoteSystemId, new RemoteGamesRepository(server));
         }
     }
 }
