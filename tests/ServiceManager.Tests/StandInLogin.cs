@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading.Tasks;
 using Com.Torsatra.ServiceManager.CommManagers;
 using Com.Torsatra.ServiceManager.Config.Settings;
@@ -15,6 +17,23 @@ namespace ServiceManager.Tests
         /// The seed the program ships, beside the tests.
         /// </summary>
         public static readonly string ShippedSeed = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "seed.json");
+
+        /// <summary>
+        /// An address of this machine at a port free when first asked, where the stand-ins serve
+        /// their files: one for all tests, as the client keeps the first address of a host.
+        /// </summary>
+        public static readonly string LocalUrl = FreeLocalUrl();
+
+        private static string FreeLocalUrl()
+        {
+            var port = new TcpListener(IPAddress.Loopback, 0);
+
+            port.Start();
+            var url = "http://localhost:" + ((IPEndPoint)port.LocalEndpoint).Port;
+            port.Stop();
+
+            return url;
+        }
 
         /// <summary>
         /// A server of its own over the stand-in seeded from the file, logged in as the seed's admin.

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
@@ -30,7 +32,7 @@ namespace ServiceManager.Tests
 
         public CasinoGamesStartTests()
         {
-            StandInLogin.Configure(File.ReadAllText(StandInLogin.ShippedSeed));
+            StandInLogin.Configure(File.ReadAllText(StandInLogin.ShippedSeed), StandInLogin.LocalUrl);
             controller = Bootstrap.Start(new ServerExplorerDescriptor());
         }
 
@@ -55,6 +57,15 @@ namespace ServiceManager.Tests
             Assert.True(await loaded.Task);
 
             return node.List.Cast<T>().ToList();
+        }
+
+        internal static byte[] Png()
+        {
+            var image = new MemoryStream();
+
+            new Bitmap(30, 20).Save(image, ImageFormat.Png);
+
+            return image.ToArray();
         }
 
         /// <summary>
@@ -110,6 +121,32 @@ namespace ServiceManager.Tests
             var game = (await Open<RemoteGamesReport>(@"Remote systems\Remote games")).Single(row => row.Name == "Crash");
 
             Assert.Equal((RemoteGameType.External, "Acme Games", false), (game.Type, game.RemoteSystem, game.Enabled));
+        }
+
+        [Fact]
+        public async Task GameImageSavedFromTheGamesListIsShownWhenTheGameOpensAgain()
+        {
+            var row = (await Open<CasinoGamesReport>(@"Casino games\Games list")).First(game => game.Caption == "Lucky 7");
+            var file = Path.GetTempFileName();
+
+            File.WriteAllBytes(file, Png());
+
+            foreach (var save in new[] { true, false })
+            {
+                var settings = new GameSettingsViewModelFactory(Server).Create(CasinoGameClientAppearanceType.Casino, row.Guid, row.Wallet);
+
+                await settings.Load();
+
+                if (save)
+                {
+                    settings.ImageViewModel.SetImageFromFile(file);
+                    await CasinoGamesTests.Save(settings);
+                }
+                else
+                {
+                    Assert.Equal(File.ReadAllBytes(file), settings.ImageViewModel.Image);
+                }
+            }
         }
     }
 }

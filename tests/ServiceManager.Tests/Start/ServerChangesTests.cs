@@ -3,8 +3,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -64,7 +62,7 @@ namespace ServiceManager.Tests
                 Assert.True(row.Image.IsEmpty);
                 await viewModel.Load();
                 viewModel.PayoutPercent = 90;
-                viewModel.GetType().GetProperty(nameof(viewModel.Image)).SetValue(viewModel, new byte[] { 1, 2 });
+                viewModel.ImageViewModel.Image = CasinoGamesStartTests.Png();
                 viewModel.Saved += saved.SetResult;
                 viewModel.SaveCommand.Execute(null);
                 Assert.True(await saved.Task);
@@ -108,16 +106,10 @@ namespace ServiceManager.Tests
         [Fact]
         public void LevelIconIsShownWhenManageLevelsOpensAgain()
         {
-            var port = new TcpListener(IPAddress.Loopback, 0);
-
-            port.Start();
-            var url = "http://localhost:" + ((IPEndPoint)port.LocalEndpoint).Port;
-            port.Stop();
-
             RunOnUiThread(async () =>
             {
                 var controller = await Open(File.ReadAllText(LevelsTests.FormSeedPath)
-                    .Replace("\"Manage levels\" ] } ]", "\"Manage levels\", \"Levels (Server Explorer)\" ] } ], \"features\": [ \"GENERAL\" ]"), @"Comppoints\Levels", url);
+                    .Replace("\"Manage levels\" ] } ]", "\"Manage levels\", \"Levels (Server Explorer)\" ] } ], \"features\": [ \"GENERAL\" ]"), @"Comppoints\Levels", StandInLogin.LocalUrl);
                 var icon = new MemoryStream();
 
                 new Bitmap(40, 40).Save(icon, ImageFormat.Png);

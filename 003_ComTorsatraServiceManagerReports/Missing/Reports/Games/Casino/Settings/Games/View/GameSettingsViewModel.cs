@@ -3,6 +3,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.Reports.Common.Games;
+using Com.Torsatra.ServiceManager.Reports.Reports.Common.UploadImageControl;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Games.CasinoGamesAppearance;
 using Com.Torsatra.ServiceManager.UIComponents.WPF;
 using Com.Torsatra.ServiceManager.UIComponents.WPF.Validation;
@@ -12,8 +13,8 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Game
     /// <summary>
     /// Settings of one game: a casino game's parameters for each wallet it is edited for (payout
     /// percent, double-up, reel spin time, autoplay when the game has it), whether a remote game is
-    /// enabled, an external game's name and id; the image is kept as loaded. Without an id it
-    /// creates an external game of the chosen remote system.
+    /// enabled, an external game's name and id, and its image (UploadImageViewModel). Without an
+    /// id it creates an external game of the chosen remote system.
     /// </summary>
     internal class GameSettingsViewModel : AsyncValidateSaveViewModel, IAsyncLoadViewModel
     {
@@ -39,8 +40,9 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Game
         private AutoplayLimitItemViewModel singleWinLimits;
         private AutoplayLimitItemViewModel totalLossLimits;
 
-        public GameSettingsViewModel(CasinoGameClientAppearanceType type, BLBaseGUID id, BLBaseGUID wallet, CasinoGamesSettingsRepository casinoRepository, RemoteGamesRepository remoteRepository)
+        public GameSettingsViewModel(CasinoGameClientAppearanceType type, BLBaseGUID id, BLBaseGUID wallet, CasinoGamesSettingsRepository casinoRepository, RemoteGamesRepository remoteRepository, string serverUrl)
         {
+            ImageViewModel = new UploadImageViewModel(serverUrl);
             Type = type;
             this.id = id;
             this.wallet = wallet;
@@ -51,8 +53,8 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Game
         /// <summary>
         /// A new external game, of the given remote system when there is one.
         /// </summary>
-        public GameSettingsViewModel(IReadOnlyList<BLRemoteSystemGames> remoteSystems, BLBaseGUID remoteSystemId, RemoteGamesRepository remoteRepository)
-            : this(CasinoGameClientAppearanceType.External, null, null, null, remoteRepository)
+        public GameSettingsViewModel(IReadOnlyList<BLRemoteSystemGames> remoteSystems, BLBaseGUID remoteSystemId, RemoteGamesRepository remoteRepository, string serverUrl)
+            : this(CasinoGameClientAppearanceType.External, null, null, null, remoteRepository, serverUrl)
         {
             RemoteSystems = remoteSystems;
             RemoteSystem = remoteSystems.FirstOrDefault(system => Equals(system.Guid, remoteSystemId));
@@ -75,7 +77,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Game
 
         public bool IsExternal => Type == CasinoGameClientAppearanceType.External;
 
-        public byte[] Image { get; private set; }
+        public UploadImageViewModel ImageViewModel { get; }
 
         public string Caption
         {
@@ -184,7 +186,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Game
             {
                 casinoSettings = (await casinoRepository.GetCasinoGameSettings(id)).Value;
                 Caption = casinoSettings?.Name;
-                Image = casinoSettings?.Image;
+                ImageViewModel.Image = casinoSettings?.Image;
                 Wallets = casinoSettings?.Parameters.Where(item => wallet == null ? item.HasAnyParams() : Equals(item.WalletType, wallet)).ToList();
                 SelectedWallet = Wallets?.FirstOrDefault();
             }
@@ -193,7 +195,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Game
                 remoteSettings = IsExternal ? (await remoteRepository.GetExternalRemoteGameSettings(id)).Value : (await remoteRepository.GetRemoteGameSettings(id)).Value;
                 Caption = GameName = remoteSettings?.GameName;
                 ExternalGameId = (remoteSettings as ExternalRemoteGameSettings)?.ExternalGameId;
-                Image = remoteSettings?.Image;
+                ImageViewModel.Image = remoteSettings?.Image;
                 Enabled = remoteSettings?.Enable ?? false;
             }
 
@@ -259,19 +261,19 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Game
             if (casinoSettings != null)
             {
                 StoreParameters();
-                saved = await casinoRepository.SetCasinoGameSettings(new CasinoGameSettings(casinoSettings.Id, Image, casinoSettings.Parameters));
+                saved = await casinoRepository.SetCasinoGameSettings(new CasinoGameSettings(casinoSettings.Id, ImageViewModel.Image, casinoSettings.Parameters));
             }
             else if (IsCreateMode)
             {
-                saved = await remoteRepository.SetExternalRemoteGameSettings(new ExternalRemoteGameSettings(GameName, RemoteSystem.Guid, ExternalGameId, Image));
+                saved = await remoteRepository.SetExternalRemoteGameSettings(new ExternalRemoteGameSettings(GameName, RemoteSystem.Guid, ExternalGameId, ImageViewModel.Image));
             }
             else if (remoteSettings is ExternalRemoteGameSettings external)
             {
-                saved = await remoteRepository.SetExternalRemoteGameSettings(new ExternalRemoteGameSettings(external.Id, GameName, external.RemoteSystemId, ExternalGameId, Image, Enabled));
+                saved = await remoteRepository.SetExternalRemoteGameSettings(new ExternalRemoteGameSettings(external.Id, GameName, external.RemoteSystemId, ExternalGameId, ImageViewModel.Image, Enabled));
             }
             else
             {
-                saved = remoteSettings != null && await remoteRepository.SetRemoteGameSettings(new RemoteGameSettings(remoteSettings.Id, Image, Enabled));
+                saved = remoteSettings != null && await remoteRepository.SetRemoteGameSettings(new RemoteGameSettings(remoteSettings.Id, ImageViewModel.Image, Enabled));
             }
 
             OnSave(saved);

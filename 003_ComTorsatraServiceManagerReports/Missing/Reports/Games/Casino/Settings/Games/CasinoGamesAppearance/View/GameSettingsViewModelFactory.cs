@@ -19,7 +19,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Game
         /// </summary>
         public GameSettingsViewModel Create(CasinoGameClientAppearanceType type, BLBaseGUID id, BLBaseGUID wallet)
         {
-            return new GameSettingsViewModel(type, id, wallet, new CasinoGamesSettingsRepository(server), new RemoteGamesRepository(server));
+            return new GameSettingsViewModel(type, id, wallet, new CasinoGamesSettingsRepository(server), new RemoteGamesRepository(server), server.Url);
         }
 
         /// <summary>
@@ -27,7 +27,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Game
         /// </summary>
         public GameSettingsViewModel CreateExternal(BLBaseGUID remoteSystemId)
         {
-            return new GameSettingsViewModel(SessionDataCache.Instance[server].GamesConfig.RemoteSystemGamesDictionary.Values.ToList(), remoteSystemId, new RemoteGamesRepository(server));
+            return new GameSettingsViewModel(SessionDataCache.Instance[server].GamesConfig.RemoteSystemGamesDictionary.Values.ToList(), remoteSystemId, new RemoteGamesRepository(server), server.Url);
         }
     }
 }
