@@ -118,7 +118,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "GET_REQUESTED_REPORTS", List("TRequestedReport") },
                 { "LIST_PLAYER_STATISTICS", List("TPlayerStatistics") },
                 { "GET_REMOTE_SYSTEMS", List("TRemoteSystem") },
-                { "GET_REMOTE_GAMES_LIST", p => List("TRemoteGameSettings")(p).Select(game => JObject.FromObject(game).ToObject(FindType("TRemoteGame"))) },
+                { "GET_REMOTE_GAMES_LIST", p => List("TRemoteGameSettings")(p).Select(RemoteGameRow) },
                 { "GET_REMOTE_GAME_SESSIONS", List("TRemoteGameSession") },
                 { "GET_REMOTE_ACTIVITY_SUMMARY", List("TRemoteActivitySummary") },
                 { "GET_REMOTE_ACTIVITY_HISTORY", List("TRemoteActivityHistory") },
@@ -151,9 +151,9 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "GET_GAME_CLIENT_APPEARANCE_GAMES_LIST_CONFIG", p => ByFace("TGamesClientAppearanceGamesListConfig")(p).Select(config => WithGames(JObject.FromObject(config)).ToObject(config.GetType())) },
                 { "GET_GAME_CLIENT_APPEARANCE_SELECT_GAMES", SelectGames },
                 { "GET_GAME_CLIENT_APPEARANCE_GAME", p => ((IEnumerable)Member(p[0], "ids")).Cast<object>().SelectMany(id => LobbyGames().Select(game => game.Game).Where(game => SameGame(game, JObject.FromObject(id)))) },
-                { "SET_CASINO_GAME_SETTINGS", SetCasinoGameSettings },
-                { "SET_REMOTE_GAME", SetRemoteGame },
-                { "SET_EXTERNAL_REMOTE_GAME", SetRemoteGame },
+                { "SET_CASINO_GAME_SETTINGS", p => Telling(p, SetCasinoGameSettings(p), game => Stored(Id(game), "TCasinoGameConfigAndStats").Select(GameRow)) },
+                { "SET_REMOTE_GAME", p => Telling(p, SetRemoteGame(p), game => new[] { RemoteGameRow(game) }) },
+                { "SET_EXTERNAL_REMOTE_GAME", p => Telling(p, SetRemoteGame(p), game => new[] { RemoteGameRow(game) }) },
                 { "SET_GAME_CLIENT_APPEARANCE_GAMES_LIST_CONFIG", SetGamesListConfig },
                 { "DELETE_EXTERNAL_REMOTE_GAME", Delete("TRemoteGameSettings") },
                 { "SET_PLAYER_NOTIFICATION", SetPlayerNotification },
@@ -268,6 +268,28 @@ namespace Com.Torsatra.ServiceManager.StandIn
 
                 return new object[0];
             };
+        }
+
+        /// <summary>
+        /// The stored objects a set call answers, whose list rows (made by rows) the server tells
+        /// of in its change notice: as new when the sent object (p[0]) has no id, else as modified.
+        /// </summary>
+        private List<object> Telling(object[] p, IEnumerable<object> answer, Func<object, IEnumerable<object>> rows)
+        {
+            var stored = answer.ToList();
+
+            foreach (var row in stored.SelectMany(rows).Select(Copy).Cast<TBaseObject>())
+            {
+                row.objectStatus = string.IsNullOrEmpty(Id(p[0])) ? ObjectStatus.New : ObjectStatus.Modified;
+                notice.Add(row);
+            }
+
+            return stored;
+        }
+
+        private static object RemoteGameRow(object game)
+        {
+            return JObject.FromObject(game).ToObject(FindType("TRemoteGame"));
         }
 
         /// <summary>

@@ -44,9 +44,9 @@ namespace ServiceManager.Tests
         }
 
         /// <summary>
-        /// Logs in as the shipped operator and opens the report of the path: its rows.
+        /// Logs in as the shipped operator and opens the report of the path: its list of rows.
         /// </summary>
-        private async Task<List<T>> Open<T>(string path)
+        private async Task<BLViewListBase> Open(string path)
         {
             Assert.True(Server.IsAuthorized || await controller.Login(Server, "admin", "admin"));
             var node = (BLReportNode)controller.GetRootNode(Server).GetByPath(path);
@@ -56,7 +56,20 @@ namespace ServiceManager.Tests
             controller.SelectNode(node);
             Assert.True(await loaded.Task);
 
-            return node.List.Cast<T>().ToList();
+            return node.List;
+        }
+
+        /// <summary>
+        /// Waits until the condition holds, as an open list changes when the server tells of it.
+        /// </summary>
+        private static async Task Until(Func<bool> condition)
+        {
+            for (var tries = 0; tries < 100 && !condition(); tries++)
+            {
+                await Task.Delay(50);
+            }
+
+            Assert.True(condition());
         }
 
         internal static byte[] Png()
@@ -88,7 +101,7 @@ namespace ServiceManager.Tests
         [Fact]
         public async Task LobbyGameIsEditedForEachOfItsWallets()
         {
-            var tab = (await Open<CasinoGameAppearanceReport>(@"Casino games\Casino games appearance")).First(row => row.CasinoTab.Caption == "Top games");
+            var tab = (await Open(@"Casino games\Casino games appearance")).Cast<CasinoGameAppearanceReport>().First(row => row.CasinoTab.Caption == "Top games");
             var settings = await EditLobbyGame(tab, "Lucky 7");
 
             Assert.Equal(new[] { ("EUR", 92), ("USD", 95) }, settings.Wallets.Select(wallet => (wallet.CurrencyCode, wallet.PayoutPercent.Value)));
@@ -105,9 +118,10 @@ namespace ServiceManager.Tests
         }
 
         [Fact]
-        public async Task ExternalGameCreatedForARemoteSystemIsListedInRemoteGames()
+        public async Task ExternalGameCreatedForARemoteSystemShowsInTheOpenRemoteGamesList()
         {
-            var system = (await Open<RemoteSystemReport>(@"Remote systems\Remote systems")).First();
+            var games = await Open(@"Remote systems\Remote games");
+            var system = (await Open(@"Remote systems\Remote systems")).Cast<RemoteSystemReport>().First();
             var settings = new GameSettingsViewModelFactory(Server).CreateExternal(system.Guid.GetBase());
 
             await settings.Load();
@@ -118,15 +132,17 @@ namespace ServiceManager.Tests
             settings.ExternalGameId = "crash-1";
             await CasinoGamesTests.Save(settings);
 
-            var game = (await Open<RemoteGamesReport>(@"Remote systems\Remote games")).Single(row => row.Name == "Crash");
+            await Until(() => games.Cast<RemoteGamesReport>().Any(row => row.Name == "Crash"));
+            var game = games.Cast<RemoteGamesReport>().Single(row => row.Name == "Crash");
 
             Assert.Equal((RemoteGameType.External, "Acme Games", false), (game.Type, game.RemoteSystem, game.Enabled));
         }
 
         [Fact]
-        public async Task GameImageSavedFromTheGamesListIsShownWhenTheGameOpensAgain()
+        public async Task GameImageSavedFromTheGamesListShowsInTheOpenListAndWhenTheGameOpensAgain()
         {
-            var row = (await Open<CasinoGamesReport>(@"Casino games\Games list")).First(game => game.Caption == "Lucky 7");
+            var games = await Open(@"Casino games\Games list");
+            var row = games.Cast<CasinoGamesReport>().First(game => game.Caption == "Lucky 7");
             var file = Path.GetTempFileName();
 
             File.WriteAllBytes(file, Png());
@@ -141,6 +157,7 @@ namespace ServiceManager.Tests
                 {
                     settings.ImageViewModel.SetImageFromFile(file);
                     await CasinoGamesTests.Save(settings);
+                    await Until(() => games.Cast<CasinoGamesReport>().Single(game => game.Caption == "Lucky 7").Image.Url != row.Image.Url);
                 }
                 else
                 {
