@@ -5,12 +5,14 @@ using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.BizLogic.BusinessObjects;
 using Com.Torsatra.ServiceManager.Config.Settings;
 using Com.Torsatra.ServiceManager.Logging;
+using Com.Torsatra.ServiceManager.Reports.Base;
 using Com.Torsatra.ServiceManager.Reports.Registrators;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Common;
 using Com.Torsatra.ServiceManager.Reports.Reports.Common.Filters;
 using Com.Torsatra.ServiceManager.ReportsBase;
 using Com.Torsatra.ServiceManager.ReportsBase.Descriptors;
 using Com.Torsatra.ServiceManager.ReportsBase.Preferences;
+using Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators;
 
 namespace Com.Torsatra.ServiceManager
 {
@@ -33,6 +35,7 @@ namespace Com.Torsatra.ServiceManager
             // The managers the reports and actions share, made before the first node.
             _ = new object[] { ActionManager.Instance, FilterManager.Instance, PreferenceManager.Instance, ReloadNotifyManager.Instance };
             FilterManager.Instance.FieldEditors = FilterFieldEditors.Create;
+            ReportColumn.ShownColumns = BLReportBase.GetShownProperties;
 
             var controller = new ExplorerController(explorer, settings);
 

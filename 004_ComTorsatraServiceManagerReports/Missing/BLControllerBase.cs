@@ -350,7 +350,7 @@ namespace Com.Torsatra.ServiceManager.ReportsBase
             }
             else
             {
-                Grid.ShowList(list, list.TypeObject ?? typeof(object));
+                Grid.ShowList(list, list.TypeObject ?? typeof(object), server: CurrentServer);
             }
         }
 

@@ -1,5 +1,11 @@
+using System;
+using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
 using Com.Torsatra.ServiceManager.BizLogic;
+using Com.Torsatra.ServiceManager.Reports.Registrators;
 using Com.Torsatra.ServiceManager.Reports.Common;
 using Com.Torsatra.ServiceManager.Reports.Common.ServerConstants;
 using Com.Torsatra.ServiceManager.TransportLayer;
@@ -59,5 +65,25 @@ namespace Com.Torsatra.ServiceManager.Reports.Base
         /// Names of the properties shown, in column order.
         /// </summary>
         public abstract string[] GetOrderProperties();
+
+        /// <summary>
+        /// The columns of a row type in its order (every property when it names none) but those
+        /// whose features are off for the server; null for a type that is no report row.
+        /// </summary>
+        public static IReadOnlyList<string> GetShownProperties(Type rowType, IServer server)
+        {
+            if (!typeof(BLReportBase).IsAssignableFrom(rowType) || rowType.IsAbstract)
+            {
+                return null;
+            }
+
+            // The order is the type's: a row made without its constructor gives it.
+            var order = ((BLReportBase)FormatterServices.GetUninitializedObject(rowType)).GetOrderProperties();
+            var properties = rowType.GetProperties().ToLookup(property => property.Name);
+
+            return (order.Length > 0 ? order : properties.Select(property => property.Key))
+                .Where(name => server == null || properties[name].All(property => property.GetCustomAttributes<Feature>(true).All(feature => FeatureManager.Instance.HasFeature(feature, server))))
+                .ToList();
+        }
     }
 }

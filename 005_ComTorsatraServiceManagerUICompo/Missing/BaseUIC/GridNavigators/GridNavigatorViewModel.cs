@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
+using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators.Base.MasterDetail;
 using Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators.Grid.Wpf;
 using Com.Torsatra.ServiceManager.UIComponents.BaseUIC.TooItems;
@@ -128,15 +129,15 @@ namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators
             }
         }
 
-        public void ShowList(IEnumerable rows, Type rowType, IEnumerable<string> hiddenColumns = null)
+        public void ShowList(IEnumerable rows, Type rowType, IEnumerable<string> hiddenColumns = null, IServer server = null)
         {
             SetCard(null);
-            ReportGrid.ShowRows(rows, rowType, hiddenColumns);
+            ReportGrid.ShowRows(rows, rowType, hiddenColumns, server);
         }
 
         public void ShowCard(object row, IEnumerable<string> hiddenProperties = null)
         {
-            CardFields = ReportColumn.FromType(row.GetType(), hiddenProperties)
+            CardFields = ReportColumn.FromType(row.GetType(), hiddenProperties, (row as BLBase)?.Server)
                 .Where(column => column.Visible)
                 .Select(column => new KeyValuePair<string, object>(column.Caption, column.GetValue(row)))
                 .ToList();

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Reflection;
 using Com.Torsatra.ServiceManager.BaseUI;
 using Com.Torsatra.ServiceManager.BaseUI.Property;
+using Com.Torsatra.ServiceManager.BizLogic;
 
 namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators
 {
@@ -29,6 +30,12 @@ namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators
             Caption = property.GetCustomAttribute<DisplayTextAttribute>()?.ToString() ?? property.Name;
             Visible = visible;
         }
+
+        /// <summary>
+        /// The names of a row type's shown columns in their order for the server's session, or null
+        /// when every property shows; set by the start.
+        /// </summary>
+        public static Func<Type, IServer, IReadOnlyList<string>> ShownColumns { get; set; }
 
         public string FieldName { get; }
 
@@ -67,15 +74,18 @@ namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators
 
         /// <summary>
         /// Every readable public instance property of the type but those marked Browsable(false),
-        /// captioned by its DisplayText when it has one; the named ones are hidden.
+        /// captioned by its DisplayText when it has one; the named ones are hidden, and so are those
+        /// ShownColumns leaves out for the server, which orders the shown ones first.
         /// </summary>
-        public static IReadOnlyList<ReportColumn> FromType(Type rowType, IEnumerable<string> hiddenColumns = null)
+        public static IReadOnlyList<ReportColumn> FromType(Type rowType, IEnumerable<string> hiddenColumns = null, IServer server = null)
         {
             var hidden = new HashSet<string>(hiddenColumns ?? Enumerable.Empty<string>());
+            var shown = ShownColumns?.Invoke(rowType, server)?.ToList();
             var descriptor = Descriptors.GetOrAdd(rowType, FindDescriptor);
             return rowType.GetProperties(BindingFlags.Instance | BindingFlags.Public)
                 .Where(property => property.CanRead && property.GetIndexParameters().Length == 0 && property.GetCustomAttribute<BrowsableAttribute>()?.Browsable != false)
-                .Select(property => new ReportColumn(property, !hidden.Contains(property.Name), descriptor?.GetObjectPropertyDescriptor(property.Name)))
+                .OrderBy(property => shown == null || shown.Contains(property.Name) ? shown?.IndexOf(property.Name) : int.MaxValue)
+                .Select(property => new ReportColumn(property, !hidden.Contains(property.Name) && shown?.Contains(property.Name) != false, descriptor?.GetObjectPropertyDescriptor(property.Name)))
                 .ToList();
         }
 

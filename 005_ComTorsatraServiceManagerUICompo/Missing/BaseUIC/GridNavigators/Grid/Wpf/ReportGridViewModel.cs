@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.UIComponents.WPF;
 
 namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators.Grid.Wpf
@@ -45,11 +46,11 @@ namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators.Grid.W
 
         /// <summary>
         /// Shows the rows with a column for each property of rowType; the columns are set first,
-        /// and the selection is emptied.
+        /// shown as the session of the rows' server says, and the selection is emptied.
         /// </summary>
-        public void ShowRows(IEnumerable rows, Type rowType, IEnumerable<string> hiddenColumns = null)
+        public void ShowRows(IEnumerable rows, Type rowType, IEnumerable<string> hiddenColumns = null, IServer server = null)
         {
-            Columns = ReportColumn.FromType(rowType, hiddenColumns);
+            Columns = ReportColumn.FromType(rowType, hiddenColumns, server);
             Rows = rows.Cast<object>().ToList();
             SelectedRows = null;
         }

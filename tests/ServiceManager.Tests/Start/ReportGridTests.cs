@@ -1,0 +1,59 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Com.Torsatra.ServiceManager;
+using Com.Torsatra.ServiceManager.CommManagers;
+using Com.Torsatra.ServiceManager.Config.Settings;
+using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer;
+using Com.Torsatra.ServiceManager.ReportsBase.Preferences;
+using Xunit;
+using static ServiceManager.Tests.WinFormsContext;
+
+namespace ServiceManager.Tests
+{
+    /// <summary>
+    /// The report grid of the program started on the shipped seed.
+    /// </summary>
+    [Collection("WinForms windows")]
+    public class ReportGridTests
+    {
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "sm-grid-" + Guid.NewGuid());
+
+        public ReportGridTests()
+        {
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "Servers.xml"), "<servers><server name=\"Main\" url=\"http://main/\" /></servers>");
+            ClientSettingsConfig.Instance.StandInSeed = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "seed.json");
+            ClientSettingsConfig.Instance.UserSettingsPath = Path.Combine(folder, "Servers.xml");
+            PreferenceManager.Instance.Folder = folder;
+        }
+
+        /// <summary>
+        /// Starts the Server Explorer, logs in as the shipped admin and opens the report.
+        /// </summary>
+        private static async Task<(ExplorerController Controller, ServerConnect Server)> Open(string path)
+        {
+            var controller = Bootstrap.Start(new ServerExplorerDescriptor());
+            var server = controller.Servers.Single();
+
+            Assert.True(await controller.Login(server, "admin", "admin"));
+            controller.SelectNode(controller.GetRootNode(server).GetByPath(path));
+            WaitFor(() => !controller.Grid.IsLoading && controller.Grid.ReportGrid.Columns.Any());
+
+            return (controller, server);
+        }
+
+        [Fact]
+        public void GamesListShowsTheRowsColumnsInTheirOrderWithoutTheGameBankOfNaturalGames()
+        {
+            RunOnUiThread(async () =>
+            {
+                var (controller, _) = await Open(@"Casino games\Games list");
+
+                Assert.Equal(new[] { "Image", "Caption", "Category", "Face", "CurrencyCode", "SessionsCount", "PayoutPercent", "Bet", "Win", "JPWin", "GainLossAmount", "RealPayoutPercent" },
+                    controller.Grid.ReportGrid.Columns.Where(column => column.Visible).Select(column => column.FieldName));
+            });
+        }
+    }
+}
