@@ -14,7 +14,9 @@ namespace Com.Torsatra.ServiceManager.BaseUI.Property
     }
 
     /// <summary>
-    /// How a property of an object is shown: its text, its colour, or a template of a resource.
+    /// How a property of an object is shown: its text (marked up when IsHtml, on several lines
+    /// when IsMemo), its colour, its tooltip (marked up when IsValueDescriptionHtml), its icon
+    /// (right of the text when IsRightIcon), or a template of a resource.
     /// </summary>
     public interface IObjectPropertyDescriptor
     {
@@ -22,8 +24,20 @@ namespace Com.Torsatra.ServiceManager.BaseUI.Property
 
         string ValueTemplateKey { get; }
 
+        bool IsHtml { get; }
+
+        bool IsMemo { get; }
+
+        bool IsValueDescriptionHtml { get; }
+
+        bool IsRightIcon { get; }
+
         object FormatValue(object value, object owner);
 
         Color? GetColor(object value, object owner);
+
+        string FormatDescription(object value, object owner);
+
+        Image GetIcon(object value);
     }
 }

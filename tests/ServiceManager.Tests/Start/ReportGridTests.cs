@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
@@ -7,6 +9,7 @@ using Com.Torsatra.ServiceManager.CommManagers;
 using Com.Torsatra.ServiceManager.Config.Settings;
 using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer;
 using Com.Torsatra.ServiceManager.ReportsBase.Preferences;
+using Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators;
 using Xunit;
 using static ServiceManager.Tests.WinFormsContext;
 
@@ -54,6 +57,26 @@ namespace ServiceManager.Tests
                 Assert.Equal(new[] { "Image", "Caption", "Category", "Face", "CurrencyCode", "SessionsCount", "PayoutPercent", "Bet", "Win", "JPWin", "GainLossAmount", "RealPayoutPercent" },
                     controller.Grid.ReportGrid.Columns.Where(column => column.Visible).Select(column => column.FieldName));
             });
+        }
+
+        [Fact]
+        public void SuspiciousHandsShowTheHerosMarkedUpNicknameAndPocketCardsAsColouredText()
+        {
+            RunOnUiThread(async () =>
+            {
+                var (controller, _) = await Open(@"Poker games\Suspicious poker hands");
+                WaitFor(() => controller.Grid.ReportGrid.Rows.Any());
+                var row = controller.Grid.ReportGrid.Rows.Single();
+                var columns = controller.Grid.ReportGrid.Columns.ToDictionary(column => column.FieldName);
+
+                Assert.Equal(new[] { "Shark:", " New:#EEC472" }, Runs(columns["HeroNicknameLink"], row));
+                Assert.Equal(new[] { "A:", "\u2665:Red", "K\u2660:" }, Runs(columns["PocketCards"], row));
+            });
+        }
+
+        private static IEnumerable<string> Runs(ReportColumn column, object row)
+        {
+            return column.GetRuns(row).Select(run => run.Text + ":" + (run.Color == null ? null : run.Color.Value.IsNamedColor ? run.Color.Value.Name : ColorTranslator.ToHtml(run.Color.Value)));
         }
     }
 }

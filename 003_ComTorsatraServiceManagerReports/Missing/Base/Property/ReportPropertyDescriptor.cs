@@ -15,7 +15,6 @@ namespace Com.Torsatra.ServiceManager.Reports.Base.Property
         private Func<T, TReport, object> valueFormatter;
         private Func<T, TReport, string> descriptionFormatter;
         private Func<T, TReport, Color?> colorFormatter;
-        private Func<TReport, Color?> backgroundFormatter;
         private Func<T, Image> iconFormatter;
 
         public string ResourceName { get; private set; }
@@ -70,12 +69,11 @@ namespace Com.Torsatra.ServiceManager.Reports.Base.Property
         }
 
         /// <summary>
-        /// Colours from the whole row: the text and the background; either may be null.
+        /// The text's colour from the whole row; the grid keeps its background (no row gives one).
         /// </summary>
         public ReportPropertyDescriptor<T, TReport> HasColorFormatter(Func<TReport, Color?> formatter, Func<TReport, Color?> backgroundFormatter)
         {
             colorFormatter = formatter == null ? null : (value, report) => formatter(report);
-            this.backgroundFormatter = backgroundFormatter;
             return this;
         }
 
@@ -126,7 +124,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Base.Property
             return valueFormatter == null ? value : valueFormatter((T)value, (TReport)report);
         }
 
-        string IReportPropertyDescriptor.FormatDescription(object value, BLReportBase report)
+        string IObjectPropertyDescriptor.FormatDescription(object value, object report)
         {
             return descriptionFormatter?.Invoke((T)value, (TReport)report);
         }
@@ -134,11 +132,6 @@ namespace Com.Torsatra.ServiceManager.Reports.Base.Property
         public Color? GetColor(object value, object report)
         {
             return colorFormatter?.Invoke((T)value, (TReport)report);
-        }
-
-        public Color? GetBackgroundColor(BLReportBase report)
-        {
-            return backgroundFormatter?.Invoke((TReport)report);
         }
 
         public Image GetIcon(object value)
@@ -155,22 +148,9 @@ namespace Com.Torsatra.ServiceManager.Reports.Base.Property
     }
 
     /// <summary>
-    /// What the grid asks of a column description.
+    /// A column description of a report: what the grid asks of it is its IObjectPropertyDescriptor.
     /// </summary>
     public interface IReportPropertyDescriptor : IObjectPropertyDescriptor
     {
-        bool IsHtml { get; }
-
-        bool IsMemo { get; }
-
-        bool IsValueDescriptionHtml { get; }
-
-        bool IsRightIcon { get; }
-
-        string FormatDescription(object value, BLReportBase report);
-
-        Color? GetBackgroundColor(BLReportBase report);
-
-        Image GetIcon(object value);
     }
 }

@@ -57,6 +57,21 @@ namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators
 
         public bool IsDescribed => descriptor != null;
 
+        /// <summary>
+        /// The cell's text goes on several lines.
+        /// </summary>
+        public bool IsMemo => descriptor?.IsMemo == true;
+
+        /// <summary>
+        /// The tooltip is marked up as MarkupText reads.
+        /// </summary>
+        public bool IsValueDescriptionHtml => descriptor?.IsValueDescriptionHtml == true;
+
+        /// <summary>
+        /// The icon stands right of the text, not left.
+        /// </summary>
+        public bool IsRightIcon => descriptor?.IsRightIcon == true;
+
         public object GetValue(object row)
         {
             var value = property.GetValue(row);
@@ -70,6 +85,33 @@ namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators
         public Color? GetColor(object row)
         {
             return descriptor?.GetColor(property.GetValue(row), row);
+        }
+
+        /// <summary>
+        /// The cell's text: its markup read when the descriptor says it is marked up, else the
+        /// whole text in the cell's colour.
+        /// </summary>
+        public IReadOnlyList<MarkupRun> GetRuns(object row)
+        {
+            var text = GetValue(row)?.ToString();
+
+            return descriptor?.IsHtml == true ? MarkupText.Parse(text) : new[] { new MarkupRun(text, GetColor(row), false) };
+        }
+
+        /// <summary>
+        /// The cell's tooltip; null when it has none.
+        /// </summary>
+        public string GetDescription(object row)
+        {
+            return descriptor?.FormatDescription(property.GetValue(row), row);
+        }
+
+        /// <summary>
+        /// The icon beside the cell's text; null when it has none.
+        /// </summary>
+        public Image GetIcon(object row)
+        {
+            return descriptor?.GetIcon(property.GetValue(row));
         }
 
         /// <summary>

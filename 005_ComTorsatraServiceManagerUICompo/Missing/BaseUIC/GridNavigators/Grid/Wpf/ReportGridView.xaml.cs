@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
 using System.IO;
@@ -8,9 +9,10 @@ using System.Resources;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
+using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
-using System.Windows.Media;
+using System.Windows.Media.Imaging;
 using DevExpress.Xpf.Grid;
 
 namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators.Grid.Wpf
@@ -71,7 +73,7 @@ namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators.Grid.W
 
         /// <summary>
         /// A described column's cell: the template of its resource over the formatted value, else
-        /// the formatted text in its colour; null shows the value as it is.
+        /// the formatted text's runs with its icon and tooltip; null shows the value as it is.
         /// </summary>
         private static DataTemplate CellTemplate(ReportColumn column)
         {
@@ -90,12 +92,67 @@ namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators.Grid.W
             }
             else
             {
-                cell = new FrameworkElementFactory(typeof(TextBlock));
-                cell.SetBinding(TextBlock.TextProperty, new Binding(nameof(GridCellData.Data)) { Converter = new CellConverter(row => column.GetValue(row)?.ToString()) });
-                cell.SetBinding(TextBlock.ForegroundProperty, new Binding(nameof(GridCellData.Data)) { Converter = new CellConverter(row => ToBrush(column.GetColor(row))) });
+                var icon = new FrameworkElementFactory(typeof(Image));
+                var text = new FrameworkElementFactory(typeof(ContentPresenter));
+
+                cell = new FrameworkElementFactory(typeof(DockPanel));
+                icon.SetValue(DockPanel.DockProperty, column.IsRightIcon ? Dock.Right : Dock.Left);
+                icon.SetValue(Image.StretchProperty, Stretch.None);
+                icon.SetBinding(Image.SourceProperty, CellBinding(row => ToImageSource(column.GetIcon(row))));
+                text.SetBinding(ContentPresenter.ContentProperty, CellBinding(row => ToTextBlock(column.GetRuns(row), column.IsMemo)));
+                cell.SetBinding(ToolTipProperty, CellBinding(row => column.GetDescription(row) is string description && column.IsValueDescriptionHtml
+                    ? ToTextBlock(MarkupText.Parse(description), true) : (object)column.GetDescription(row)));
+                cell.AppendChild(icon);
+                cell.AppendChild(text);
             }
 
             return new DataTemplate { VisualTree = cell };
+        }
+
+        private static Binding CellBinding(Func<object, object> convert)
+        {
+            return new Binding(nameof(GridCellData.Data)) { Converter = new CellConverter(convert) };
+        }
+
+        /// <summary>
+        /// The runs of a text, each in its colour and weight.
+        /// </summary>
+        private static TextBlock ToTextBlock(IEnumerable<MarkupRun> runs, bool wrap)
+        {
+            var block = new TextBlock { TextWrapping = wrap ? TextWrapping.Wrap : TextWrapping.NoWrap };
+
+            foreach (var run in runs)
+            {
+                var inline = new Run(run.Text) { FontWeight = run.IsBold ? FontWeights.Bold : FontWeights.Normal };
+
+                if (run.Color != null)
+                {
+                    inline.Foreground = (Brush)ToBrush(run.Color);
+                }
+                block.Inlines.Add(inline);
+            }
+
+            return block;
+        }
+
+        private static ImageSource ToImageSource(System.Drawing.Image image)
+        {
+            if (image == null)
+            {
+                return null;
+            }
+
+            var stream = new MemoryStream();
+            var source = new BitmapImage();
+
+            image.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
+            stream.Position = 0;
+            source.BeginInit();
+            source.CacheOption = BitmapCacheOption.OnLoad;
+            source.StreamSource = stream;
+            source.EndInit();
+
+            return source;
         }
 
         /// <summary>
