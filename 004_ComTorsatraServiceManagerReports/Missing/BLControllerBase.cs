@@ -294,7 +294,7 @@ namespace Com.Torsatra.ServiceManager.ReportsBase
 
         public bool IsRootObject(ILinkValue value)
         {
-            return Equals(value, GetRootObject());
+            return value is IExplorerLink link && link.Explorer == ExplorerId && Equals(link.Guid, GetRootObject());
         }
 
         /// <summary>

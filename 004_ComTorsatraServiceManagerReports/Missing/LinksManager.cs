@@ -3,14 +3,15 @@ using System.Reflection;
 using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.General;
 using Com.Torsatra.ServiceManager.ReportsBase.Nodes;
+using Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators;
 
 namespace Com.Torsatra.ServiceManager.ReportsBase
 {
     /// <summary>
-    /// Follows a link. When the key names a property of the first object that holds an explorer
-    /// link, that object opens in its explorer; otherwise the key (or the property's ShowLinkButton
-    /// key) is the path of a report under the root of the objects' server, which is opened for
-    /// those objects.
+    /// Follows a link; one not enabled, or to the explorer's own root object, is not followed.
+    /// When the key names a property of the first object that holds an explorer link, that object
+    /// opens in its explorer; otherwise the key (or the property's ShowLinkButton key) is the path
+    /// of a report under the root of the objects' server, which is opened for those objects.
     /// </summary>
     public class LinksManager : ILinksManager
     {
@@ -24,8 +25,14 @@ namespace Com.Torsatra.ServiceManager.ReportsBase
         public void Goto(IReadOnlyList<BLBase> objects, string linkKey)
         {
             var property = objects[0].GetType().GetProperty(linkKey);
+            var value = property?.GetValue(objects[0]);
 
-            if (property?.GetValue(objects[0]) is IExplorerLink link)
+            if (value is ILinkValue linkValue && (!linkValue.IsEnabled || controller.IsRootObject(linkValue)))
+            {
+                return;
+            }
+
+            if (value is IExplorerLink link)
             {
                 controller.OpenExplorer(link);
                 return;

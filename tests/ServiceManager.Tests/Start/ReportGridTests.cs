@@ -7,7 +7,10 @@ using System.Threading.Tasks;
 using Com.Torsatra.ServiceManager;
 using Com.Torsatra.ServiceManager.CommManagers;
 using Com.Torsatra.ServiceManager.Config.Settings;
+using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.PlayerExplorer;
 using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer;
+using Com.Torsatra.ServiceManager.ReportsBase;
+using Com.Torsatra.ServiceManager.ReportsBase.Descriptors;
 using Com.Torsatra.ServiceManager.ReportsBase.Preferences;
 using Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators;
 using Xunit;
@@ -35,9 +38,9 @@ namespace ServiceManager.Tests
         /// <summary>
         /// Starts the Server Explorer, logs in as the shipped admin and opens the report.
         /// </summary>
-        private static async Task<(ExplorerController Controller, ServerConnect Server)> Open(string path)
+        private static async Task<(ExplorerController Controller, ServerConnect Server)> Open(string path, params ExplorerDescriptor[] linked)
         {
-            var controller = Bootstrap.Start(new ServerExplorerDescriptor());
+            var controller = Bootstrap.Start(new ServerExplorerDescriptor(), linked);
             var server = controller.Servers.Single();
 
             Assert.True(await controller.Login(server, "admin", "admin"));
@@ -71,6 +74,26 @@ namespace ServiceManager.Tests
 
                 Assert.Equal(new[] { "Shark:", " New:#EEC472" }, Runs(columns["HeroNicknameLink"], row));
                 Assert.Equal(new[] { "A:", "\u2665:Red", "K\u2660:" }, Runs(columns["PocketCards"], row));
+            });
+        }
+
+        [Fact]
+        public void PlayersOwnLinkInThePlayerExplorerOpensNoSecondExplorer()
+        {
+            RunOnUiThread(async () =>
+            {
+                var (controller, server) = await Open(@"Poker games\Suspicious poker hands", new PlayerExplorerDescriptor());
+                var opened = new List<BLControllerBase>();
+
+                controller.ExplorerOpened += opened.Add;
+                WaitFor(() => controller.Grid.ReportGrid.Rows.Any());
+                controller.Grid.ReportGrid.OnCellClick(controller.Grid.ReportGrid.Rows[0], "HeroNicknameLink");
+                var player = Assert.Single(opened);
+
+                player.SelectNode(player.GetRootNode(server).GetByPath("Game sessions"));
+                WaitFor(() => player.Grid.ReportGrid.Rows.Any());
+                player.Grid.ReportGrid.OnCellClick(player.Grid.ReportGrid.Rows[0], "PlayerLogin");
+                Assert.Single(opened);
             });
         }
 

@@ -1,9 +1,10 @@
 namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators
 {
     /// <summary>
-    /// A value that links to another object.
+    /// A value that links to another object; one not enabled only shows.
     /// </summary>
     public interface ILinkValue
     {
+        bool IsEnabled { get; }
     }
 }
