@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using Com.Torsatra.ServiceManager.BizLogic;
+using Com.Torsatra.ServiceManager.BizLogic.Interfaces;
 using Com.Torsatra.ServiceManager.General;
 using Com.Torsatra.ServiceManager.Helpers;
 
@@ -86,6 +87,14 @@ namespace Com.Torsatra.ServiceManager.CommManagers
             return MethodId.Caption;
         }
 
+        /// <summary>
+        /// A filter that has a transport (a report's filter) is sent as that transport filter.
+        /// </summary>
+        private static object ToTransport(object parameter)
+        {
+            return parameter is BLBaseFilter && parameter is ITransportable transportable ? transportable.GetTransport() : parameter;
+        }
+
         private void Run()
         {
             Exception error = null;
@@ -97,7 +106,7 @@ namespace Com.Torsatra.ServiceManager.CommManagers
                 for (var i = 0; i < servers.Count; i++)
                 {
                     var server = servers[i];
-                    var reply = ((ServerConnect)server).Transport.Call(MethodId.Name, (object[])Parameters);
+                    var reply = ((ServerConnect)server).Transport.Call(MethodId.Name, ((object[])Parameters).Select(ToTransport).ToArray());
 
                     objects.AddRange(returnTypes == null ? reply.Objects : reply.Objects.Select(obj => Convert(obj, server)));
                     TotalRecords += reply.TotalRecords;

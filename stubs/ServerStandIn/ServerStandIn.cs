@@ -404,13 +404,13 @@ namespace Com.Torsatra.ServiceManager.StandIn
 
         /// <summary>
         /// The stored objects whose member (an id, or an object with one) is one of the ids of the
-        /// filter (p[0]); all of them when it names none.
+        /// transport filter (p[0]); all of them when it names none.
         /// </summary>
         private Func<object[], IEnumerable<object>> OfIds(string type, string member)
         {
             return p =>
             {
-                var ids = p.Length == 0 ? null : Member(p[0], "Ids");
+                var ids = p.Length == 0 ? null : Member(p[0], "ids");
 
                 return ids == null ? Objects(type) : Objects(type).Where(obj => Keys(ids).Contains(Key(Member(obj, member)) ?? Id(Member(obj, member))));
             };
@@ -752,13 +752,11 @@ namespace Com.Torsatra.ServiceManager.StandIn
 
         /// <summary>
         /// The packs whose name contains the filter's name, of the filter's statuses if it names any;
-        /// the report's filter reaches the server as its transport filter (GetTransport).
+        /// the filter is the report's transport filter.
         /// </summary>
         private IEnumerable<object> ListPacks(object[] p)
         {
             var filter = p.FirstOrDefault();
-
-            filter = filter?.GetType().GetMethod("GetTransport", Type.EmptyTypes)?.Invoke(filter, null) ?? filter;
             var statuses = Keys(Member(filter, "statuses"));
 
             return PacksNamed((string)Member(filter, "name")).Where(pack => statuses.Count == 0 || statuses.Contains(Key(Member(pack, "status"))));
@@ -895,11 +893,11 @@ namespace Com.Torsatra.ServiceManager.StandIn
 
         /// <summary>
         /// The suspicious hands of the filter's faces (none named: all) whose hero's login and
-        /// nickname fit its masks; the filter is taken as its transport.
+        /// nickname fit its masks.
         /// </summary>
         private IEnumerable<object> SuspiciousHands(object[] p)
         {
-            var filter = p.Length == 0 ? null : p[0]?.GetType().GetMethod("GetTransport")?.Invoke(p[0], null) ?? p[0];
+            var filter = p.FirstOrDefault();
             var faces = Keys(Member(filter, "faces"));
 
             return Objects("TSuspiciousPokerHand").Where(hand => (faces.Count == 0 || faces.Contains(Key(Member(hand, "face"))))

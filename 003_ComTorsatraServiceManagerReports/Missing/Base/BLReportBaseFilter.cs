@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.Serialization;
 using Com.Torsatra.ServiceManager.BizLogic;
+using Com.Torsatra.ServiceManager.BizLogic.Interfaces;
 using Com.Torsatra.ServiceManager.TransportLayer;
 
 namespace Com.Torsatra.ServiceManager.Reports.Base
@@ -9,7 +10,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Base
     /// Filter of a report loaded with a transport filter built from it.
     /// </summary>
     [Serializable]
-    public abstract class BLReportBaseFilter : BLBaseFilter
+    public abstract class BLReportBaseFilter : BLBaseFilter, ITransportable
     {
         protected BLReportBaseFilter()
         {

@@ -7,4 +7,12 @@ namespace Com.Torsatra.ServiceManager.TransportLayer
     {
         public string queryId;
     }
+
+    /// <summary>
+    /// A transport filter of the objects of the given ids.
+    /// </summary>
+    public class TGuidListFilter : TBaseFilter
+    {
+        public TGuid[] ids;
+    }
 }

@@ -7,10 +7,14 @@ using System.Threading.Tasks;
 using Com.Torsatra.ServiceManager;
 using Com.Torsatra.ServiceManager.CommManagers;
 using Com.Torsatra.ServiceManager.Config.Settings;
+using Com.Torsatra.ServiceManager.Reports.Common.UploadFilter;
 using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.PlayerExplorer;
 using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer;
 using Com.Torsatra.ServiceManager.ReportsBase;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.History.Fraud.SuspiciousHands;
+using Com.Torsatra.ServiceManager.Reports.Reports.Users.Common;
 using Com.Torsatra.ServiceManager.ReportsBase.Descriptors;
+using Com.Torsatra.ServiceManager.ReportsBase.Nodes;
 using Com.Torsatra.ServiceManager.ReportsBase.Preferences;
 using Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators;
 using Xunit;
@@ -69,7 +73,7 @@ namespace ServiceManager.Tests
             {
                 var (controller, _) = await Open(@"Poker games\Suspicious poker hands");
                 WaitFor(() => controller.Grid.ReportGrid.Rows.Any());
-                var row = controller.Grid.ReportGrid.Rows.Single();
+                var row = controller.Grid.ReportGrid.Rows.Cast<SuspiciousPokerHandReport>().Single(hand => hand.HeroNickname == "Shark");
                 var columns = controller.Grid.ReportGrid.Columns.ToDictionary(column => column.FieldName);
 
                 Assert.Equal(new[] { "Shark:", " New:#EEC472" }, Runs(columns["HeroNicknameLink"], row));
@@ -94,6 +98,22 @@ namespace ServiceManager.Tests
                 WaitFor(() => player.Grid.ReportGrid.Rows.Any());
                 player.Grid.ReportGrid.OnCellClick(player.Grid.ReportGrid.Rows[0], "PlayerLogin");
                 Assert.Single(opened);
+            });
+        }
+
+        [Fact]
+        public void SuspiciousHandsOfTheFiltersLoginMaskReachTheGridThroughItsTransportFilter()
+        {
+            RunOnUiThread(async () =>
+            {
+                var (controller, server) = await Open(@"Poker games\Suspicious poker hands");
+                var filter = (SuspiciousPokerHandReportFilter)((BLReportNode)controller.CurrentNode).Filter;
+
+                WaitFor(() => controller.Grid.ReportGrid.Rows.Count == 2);
+                filter.PlayerLogin = new UploadFilterData<string>(QueryFilterTypeKey.HistoryGamerLogin, server) { Value = "SH*" };
+                controller.Grid.ApplyFilterCommand.Execute(null);
+                WaitFor(() => controller.Grid.ReportGrid.Rows.Count == 1);
+                Assert.Equal("Shark", ((SuspiciousPokerHandReport)controller.Grid.ReportGrid.Rows[0]).HeroNickname);
             });
         }
 

@@ -4,6 +4,7 @@ using System.Runtime.Serialization;
 using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.CommManagers;
 using Com.Torsatra.ServiceManager.Reports.Base;
+using Com.Torsatra.ServiceManager.Reports.Common;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.History.GameSessions;
 using Com.Torsatra.ServiceManager.Reports.Reports.Global.Tools.PlayerNotificaiton;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Common.Authorization;
@@ -129,7 +130,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.PlayerExp
 
     /// <summary>
     /// The filter of the Player Explorer's reports: the ids of the explorer's player, set from the
-    /// report's context; they are not saved with the filter.
+    /// report's context and sent in its transport; they are not saved with the filter.
     /// </summary>
     [Serializable]
     public class BLPlayerExplorerFilter : BLReportBaseFilter, IGUIDListFilter
@@ -159,7 +160,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.PlayerExp
 
         public override object GetTransport()
         {
-            var transport = new TBaseFilter();
+            var transport = new TGuidListFilter { ids = ids?.PrepareGUIDArray() };
 
             InitFilter(transport);
 
