@@ -50,9 +50,14 @@ namespace Com.Torsatra.ServiceManager.StandIn
 
         private Operator current;
 
+        /// <summary>
+        /// The objects changed or deleted by the call being answered, which the server tells of in a change notice.
+        /// </summary>
+        private readonly List<object> notice = new List<object>();
+
         public ServerStandIn(string seedPath)
         {
-            var seed = JObject.Parse(File.ReadAllText(seedPath));
+            var seed = JObject.Parse(File.ReadAllText(seedPath), new JsonLoadSettings { DuplicatePropertyNameHandling = DuplicatePropertyNameHandling.Error });
 
             operators = seed["operators"]?.ToObject<List<Operator>>() ?? new List<Operator>();
             features = seed["features"]?.ToObject<List<string>>() ?? new List<string>();
@@ -115,7 +120,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "GET_CASINO_GAMES", List("TCasinoGameConfigAndStats") },
                 { "GET_GAME_SESSIONS", List("TPlayerGameSession") },
                 { "GET_CASINO_GAME_SETTINGS", Get("TCasinoGameSettings") },
-                { "RESET_GAME_MACHINES", ResetGameMachines },
+                { "RESET_GAME_MACHINES", Told(ResetGameMachines) },
                 { "GET_REMOTE_GAME", Get("TRemoteGameSettings") },
                 { "GET_GAME_CLIENT_APPEARANCE_GAMES_LISTS", GamesLists },
                 { "GET_GAME_CLIENT_APPEARANCE_GAMES_LIST_CONFIG", ByFace("TGamesClientAppearanceGamesListConfig") },
@@ -128,23 +133,23 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "DELETE_EXTERNAL_REMOTE_GAME", Delete("TRemoteGameSettings") },
                 { "SET_PLAYER_NOTIFICATION", SetPlayerNotification },
                 { "CANCEL_PLAYER_NOTIFICATION", CancelPlayerNotification },
-                { "SET_STANDARD_AVATARS_PACK", p => SetPack(p[0], false) },
-                { "SET_SYSTEM_AVATARS_PACK", p => SetPack(p[0], true) },
-                { "PUBLISH_AVATARS_PACKS", PublishPacks },
-                { "ARCHIVE_AVATARS_PACKS", p => SetPacksStatus(p[0], "Archived") },
-                { "MERGE_AVATARS_PACK", MergePacks },
+                { "SET_STANDARD_AVATARS_PACK", Told(p => SetPack(p[0], false)) },
+                { "SET_SYSTEM_AVATARS_PACK", Told(p => SetPack(p[0], true)) },
+                { "PUBLISH_AVATARS_PACKS", Told(PublishPacks) },
+                { "ARCHIVE_AVATARS_PACKS", Told(p => SetPacksStatus(p[0], "Archived")) },
+                { "MERGE_AVATARS_PACK", Told(MergePacks) },
                 { "SET_PREDEFINED_AVATARS_SETTINGS", SetPredefinedAvatars },
                 { "SET_COMMON_GAME_CONFIG", SetSingle },
                 { "UPDATE_COMP_POINTS_LEVELS_AND_RECALCULATE_PLAYERS", p => ((IEnumerable)p[0]).Cast<object>().SelectMany(level => Set(new[] { level })).ToList() },
                 { "SET_GAME_CLIENTS_APPEARANCE_SETTINGS", SetAppearance },
                 { "GET_PROMOTION_PAYOUT_DETAILS", p => Objects("TPlayerLevelPayoutDetails").Where(obj => Id(obj) == Key(p[1])) },
-                { "DELETE_PLAYER_COMMENT", Delete("TPlayerComment") },
-                { "DELETE_AVATARS_PACKS", Delete(Packs) },
+                { "DELETE_PLAYER_COMMENT", Told(Delete("TPlayerComment")) },
+                { "DELETE_AVATARS_PACKS", Told(Delete(Packs)) },
                 { "GET_SMS_PROVIDERS", List("TSmsProviderListItem") },
                 { "GET_SMS_PROVIDER", Get("TSmsProvider") },
                 { "SET_SMS_PROVIDER", SetSmsProvider },
                 { "GET_GEOIP_PROVIDERS", List("TGeoIpProvider") },
-                { "SET_GEOIP_PROVIDER", p => Stored(Member(p[0], "guid"), "TGeoIpProvider").Select(provider => { Put(provider, "updatePeriodDays", Member(p[0], "updatePeriodDays")); return provider; }).ToList() },
+                { "SET_GEOIP_PROVIDER", SetGeoIpProvider },
                 { "ACTIVATE_GEOIP_PROVIDER", ActivateGeoIpProvider },
                 { "UPDATE_GEOIP_DB", p => GeoIpProviders(p[0]).Select(provider => { Put(provider, "lastUpdateDate", DateTime.UtcNow); return provider; }).ToList() },
                 { "CHECK_IP_LOCATION", CheckIpLocation },
@@ -161,7 +166,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "APPROVE_PLAYER_TO_PLAYER_TRANSFER", p => SetTransferStatus(p[0], "Approved") },
                 { "CANCEL_PLAYER_TO_PLAYER_TRANSFER", p => SetTransferStatus(p[0], "Cancelled") },
                 { "GET_CUSTOM_AVATARS", List("TCustomAvatar") },
-                { "SET_CUSTOM_AVATAR_STATUS", p => Stored(p[1], "TCustomAvatar").Select(avatar => { Put(avatar, "status", new TGuid { id = Key(p[0]) }); return avatar; }).ToList() },
+                { "SET_CUSTOM_AVATAR_STATUS", Told(p => Stored(p[1], "TCustomAvatar").Select(avatar => { Put(avatar, "status", new TGuid { id = Key(p[0]) }); return Changing(avatar); }).ToList()) },
                 { "MAKE_PLAYER_WALLET_PREFERRED", MakeWalletPreferred },
                 { "MAKE_AGENT_WALLET_PREFERRED", MakeWalletPreferred },
                 { "GET_UNPAID_REVENUE", p => Objects("TUnpaidRevenue").Where(revenue => Key(Member(revenue, "user")) == Key(p[0])) },
@@ -192,6 +197,8 @@ namespace Com.Torsatra.ServiceManager.StandIn
             };
         }
 
+        public event Action<IReadOnlyList<object>> Changed;
+
         public TransportReply Call(string methodName, object[] parameters)
         {
             if (!table.TryGetValue(methodName, out var method))
@@ -199,12 +206,43 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 throw new NotSupportedException("The server has no method " + methodName + ".");
             }
 
+            List<object> objects, changed;
+
             lock (store)
             {
-                var objects = method(parameters).Select(Copy).ToList();
-
-                return new TransportReply(objects, objects.Count);
+                objects = method(parameters).Select(Copy).ToList();
+                changed = notice.ToList();
+                notice.Clear();
             }
+
+            if (changed.Count > 0)
+            {
+                Changed?.Invoke(changed);
+            }
+
+            return new TransportReply(objects, objects.Count);
+        }
+
+        /// <summary>
+        /// A call the server answers with no objects: those it changed or deleted go out in its
+        /// change notice instead, a changed one as modified.
+        /// </summary>
+        private Func<object[], IEnumerable<object>> Told(Func<object[], IEnumerable<object>> method)
+        {
+            return p =>
+            {
+                foreach (var obj in method(p).Select(Copy))
+                {
+                    if (obj is TBaseObject transport && transport.objectStatus == ObjectStatus.Changed)
+                    {
+                        transport.objectStatus = ObjectStatus.Modified;
+                    }
+
+                    notice.Add(obj);
+                }
+
+                return new object[0];
+            };
         }
 
         /// <summary>
@@ -558,10 +596,37 @@ namespace Com.Torsatra.ServiceManager.StandIn
         }
 
         /// <summary>
-        /// The provider of the type becomes the one active provider.
+        /// A stored provider takes the sent update period; one of a type not stored yet is stored,
+        /// not active.
+        /// </summary>
+        private IEnumerable<object> SetGeoIpProvider(object[] p)
+        {
+            var stored = Stored(Member(p[0], "guid"), "TGeoIpProvider");
+
+            if (stored.Count == 0 && GeoIpProviders(Member(p[0], "type")).Count == 0)
+            {
+                var provider = Set(p).Single();
+
+                Put(provider, "active", false);
+                return new[] { provider };
+            }
+
+            stored.ForEach(provider => Put(provider, "updatePeriodDays", Member(p[0], "updatePeriodDays")));
+
+            return stored;
+        }
+
+        /// <summary>
+        /// The provider of the type becomes the one active provider; a type with no provider set up
+        /// cannot be activated.
         /// </summary>
         private IEnumerable<object> ActivateGeoIpProvider(object[] p)
         {
+            if (GeoIpProviders(p[0]).Count == 0)
+            {
+                throw new InvalidOperationException("No GeoIP provider of this type is set up.");
+            }
+
             foreach (var provider in Objects("TGeoIpProvider"))
             {
                 Put(provider, "active", Key(Member(provider, "type")) == Key(p[0]));
@@ -692,6 +757,16 @@ namespace Com.Torsatra.ServiceManager.StandIn
             return items;
         }
 
+        /// <summary>
+        /// The stored object, marked changed.
+        /// </summary>
+        private static object Changing(object obj)
+        {
+            ((TBaseObject)obj).objectStatus = ObjectStatus.Changed;
+
+            return obj;
+        }
+
         private static void SetField(object obj, string name, object value)
         {
             obj.GetType().GetField(name, Members).SetValue(obj, value);
@@ -718,7 +793,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
 
             packs.ForEach(pack => Put(pack, "status", PackStatus(status)));
 
-            return packs;
+            return packs.Select(Changing).ToList();
         }
 
         private static DateTimeZone Zone(object timezone)
@@ -838,9 +913,10 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 Put(packs[0], "avatars", packs.SelectMany(pack => (IEnumerable<object>)Member(pack, "avatars") ?? new object[0]).ToList());
                 Put(packs[0], "total", packs.Sum(pack => (int?)Member(pack, "total") ?? 0));
                 Objects(Packs).RemoveAll(packs.Skip(1).Contains);
+                packs.Skip(1).Cast<TBaseObject>().ToList().ForEach(pack => pack.objectStatus = ObjectStatus.Deleted);
             }
 
-            return Stored(ids.FirstOrDefault(), Packs);
+            return packs.Take(1).Select(Changing).Concat(packs.Skip(1));
         }
 
         /// <summary>
@@ -989,7 +1065,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 tables.ForEach(table => Put(Member(table, "gameBank"), "amount", 0m));
             }
 
-            return tables;
+            return tables.Select(Changing).ToList();
         }
 
         /// <summary>

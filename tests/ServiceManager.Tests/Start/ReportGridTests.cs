@@ -73,11 +73,11 @@ namespace ServiceManager.Tests
             {
                 var (controller, _) = await Open(@"Poker games\Suspicious poker hands");
                 WaitFor(() => controller.Grid.ReportGrid.Rows.Any());
-                var row = controller.Grid.ReportGrid.Rows.Cast<SuspiciousPokerHandReport>().Single(hand => hand.HeroNickname == "Shark");
+                var row = controller.Grid.ReportGrid.Rows.Cast<SuspiciousPokerHandReport>().Single(hand => hand.HeroNickname == "Bobby");
                 var columns = controller.Grid.ReportGrid.Columns.ToDictionary(column => column.FieldName);
 
-                Assert.Equal(new[] { "Shark:", " New:#EEC472" }, Runs(columns["HeroNicknameLink"], row));
-                Assert.Equal(new[] { "A:", "\u2665:Red", "K\u2660:" }, Runs(columns["PocketCards"], row));
+                Assert.Equal(new[] { "Bobby:", " New:#EEC472" }, Runs(columns["HeroNicknameLink"], row));
+                Assert.Equal(new[] { "7:", "\u2665:Red", "2:", "\u2666:Red" }, Runs(columns["PocketCards"], row));
             });
         }
 
@@ -109,11 +109,11 @@ namespace ServiceManager.Tests
                 var (controller, server) = await Open(@"Poker games\Suspicious poker hands");
                 var filter = (SuspiciousPokerHandReportFilter)((BLReportNode)controller.CurrentNode).Filter;
 
-                WaitFor(() => controller.Grid.ReportGrid.Rows.Count == 2);
-                filter.PlayerLogin = new UploadFilterData<string>(QueryFilterTypeKey.HistoryGamerLogin, server) { Value = "SH*" };
+                WaitFor(() => controller.Grid.ReportGrid.Rows.Count == 3);
+                filter.PlayerLogin = new UploadFilterData<string>(QueryFilterTypeKey.HistoryGamerLogin, server) { Value = "BO*" };
                 controller.Grid.ApplyFilterCommand.Execute(null);
                 WaitFor(() => controller.Grid.ReportGrid.Rows.Count == 1);
-                Assert.Equal("Shark", ((SuspiciousPokerHandReport)controller.Grid.ReportGrid.Rows[0]).HeroNickname);
+                Assert.Equal("Bobby", ((SuspiciousPokerHandReport)controller.Grid.ReportGrid.Rows[0]).HeroNickname);
             });
         }
 
