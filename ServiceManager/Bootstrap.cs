@@ -7,6 +7,7 @@ using Com.Torsatra.ServiceManager.Config.Settings;
 using Com.Torsatra.ServiceManager.Logging;
 using Com.Torsatra.ServiceManager.Reports.Base;
 using Com.Torsatra.ServiceManager.Reports.Registrators;
+using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer.CasinoGames;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Common;
 using Com.Torsatra.ServiceManager.Reports.Reports.Common.Filters;
 using Com.Torsatra.ServiceManager.ReportsBase;
@@ -36,6 +37,7 @@ namespace Com.Torsatra.ServiceManager
             _ = new object[] { ActionManager.Instance, FilterManager.Instance, PreferenceManager.Instance, ReloadNotifyManager.Instance };
             FilterManager.Instance.FieldEditors = FilterFieldEditors.Create;
             ReportColumn.ShownColumns = BLReportBase.GetShownProperties;
+            LinksManager.LinkReports["GO_TO_SESSION"] = typeof(GameSessionsDescriptor);
 
             var controller = new ExplorerController(explorer, settings);
 

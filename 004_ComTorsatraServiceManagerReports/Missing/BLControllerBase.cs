@@ -473,7 +473,7 @@ namespace Com.Torsatra.ServiceManager.ReportsBase
             }
         }
 
-        private static IEnumerable<BLNode> GetDescendants(BLNode node)
+        internal static IEnumerable<BLNode> GetDescendants(BLNode node)
         {
             foreach (var child in node.TreeNode.Nodes.Select(treeNode => (BLNode)treeNode.Data).ToList())
             {

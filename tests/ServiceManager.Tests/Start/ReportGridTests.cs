@@ -4,6 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using System.Windows.Forms;
 using Com.Torsatra.ServiceManager;
 using Com.Torsatra.ServiceManager.CommManagers;
 using Com.Torsatra.ServiceManager.Config.Settings;
@@ -11,6 +12,8 @@ using Com.Torsatra.ServiceManager.Reports.Common.UploadFilter;
 using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.PlayerExplorer;
 using Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExplorer;
 using Com.Torsatra.ServiceManager.ReportsBase;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.History.GameSessions;
+using Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Games;
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.History.Fraud.SuspiciousHands;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Common;
 using Com.Torsatra.ServiceManager.ReportsBase.Descriptors;
@@ -98,6 +101,42 @@ namespace ServiceManager.Tests
                 WaitFor(() => player.Grid.ReportGrid.Rows.Any());
                 player.Grid.ReportGrid.OnCellClick(player.Grid.ReportGrid.Rows[0], "PlayerLogin");
                 Assert.Single(opened);
+            });
+        }
+
+        [Fact]
+        public void SessionCountOfAGamesListRowOpensTheSessionsOfItsTableAndWalletUnlessItHasNone()
+        {
+            RunOnUiThread(async () =>
+            {
+                var (controller, _) = await Open(@"Casino games\Games list");
+                var list = controller.CurrentNode;
+                CasinoGamesReport Row(string wallet) => controller.Grid.ReportGrid.Rows.Cast<CasinoGamesReport>().Single(game => game.Caption == "Lucky 7" && game.Wallet.Value == wallet);
+
+                WaitFor(() => controller.Grid.ReportGrid.Rows.Any());
+                controller.Grid.ReportGrid.OnCellClick(Row("eur"), "SessionsCount");
+                Assert.Same(list, controller.CurrentNode);
+
+                controller.Grid.ReportGrid.OnCellClick(Row("usd"), "SessionsCount");
+                Assert.Equal("Game sessions", controller.CurrentNode.TreeNode.Name);
+                WaitFor(() => controller.Grid.ReportGrid.Rows.OfType<BLGameSession>().Any());
+                Assert.Equal(new[] { "Lucky 7" }, controller.Grid.ReportGrid.Rows.Cast<BLGameSession>().Select(session => session.GameTable));
+            });
+        }
+
+        [Fact]
+        public void SitNGoNameLinkShowsThatItsExplorerIsNotInTheProgram()
+        {
+            RunOnUiThread(async () =>
+            {
+                var (controller, _) = await Open(@"Poker games\Sit'n'go history");
+
+                WaitFor(() => controller.Grid.ReportGrid.Rows.Any());
+                var logged = TestLog.ReadMain().Length;
+
+                AnswerNextMessage(DialogResult.OK);
+                controller.Grid.ReportGrid.OnCellClick(controller.Grid.ReportGrid.Rows[0], "NameLink");
+                Assert.Contains("ERROR The SitNGoExplorer cannot be opened from the Server Explorer.", TestLog.ReadMain().Substring(logged));
             });
         }
 

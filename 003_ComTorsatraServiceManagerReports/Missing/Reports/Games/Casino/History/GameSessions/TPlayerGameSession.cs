@@ -61,4 +61,14 @@ namespace Com.Torsatra.ServiceManager.TransportLayer
 
         public string[] operatingSystems;
     }
+
+    /// <summary>
+    /// The sessions at the named table in the wallet; either left empty does not filter.
+    /// </summary>
+    public class TGameSessionsFilter : TBaseFilter
+    {
+        public string gameTable;
+
+        public TGuid wallet;
+    }
 }
