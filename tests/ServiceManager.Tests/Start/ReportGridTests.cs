@@ -76,7 +76,7 @@ namespace ServiceManager.Tests
             {
                 var (controller, _) = await Open(@"Poker games\Suspicious poker hands");
                 WaitFor(() => controller.Grid.ReportGrid.Rows.Any());
-                var row = controller.Grid.ReportGrid.Rows.Cast<SuspiciousPokerHandReport>().Single(hand => hand.HeroNickname == "Bobby");
+                var row = controller.Grid.ReportGrid.Rows.Cast<SuspiciousPokerHandReport>().Single(hand => hand.PocketCards == "7h2d");
                 var columns = controller.Grid.ReportGrid.Columns.ToDictionary(column => column.FieldName);
 
                 Assert.Equal(new[] { "Bobby:", " New:#EEC472" }, Runs(columns["HeroNicknameLink"], row));
@@ -148,11 +148,13 @@ namespace ServiceManager.Tests
                 var (controller, server) = await Open(@"Poker games\Suspicious poker hands");
                 var filter = (SuspiciousPokerHandReportFilter)((BLReportNode)controller.CurrentNode).Filter;
 
-                WaitFor(() => controller.Grid.ReportGrid.Rows.Count == 3);
-                filter.PlayerLogin = new UploadFilterData<string>(QueryFilterTypeKey.HistoryGamerLogin, server) { Value = "BO*" };
+                WaitFor(() => controller.Grid.ReportGrid.Rows.Any());
+                var all = controller.Grid.ReportGrid.Rows.Count;
+
+                filter.PlayerLogin = new UploadFilterData<string>(QueryFilterTypeKey.HistoryGamerLogin, server) { Value = "AL*" };
                 controller.Grid.ApplyFilterCommand.Execute(null);
-                WaitFor(() => controller.Grid.ReportGrid.Rows.Count == 1);
-                Assert.Equal("Bobby", ((SuspiciousPokerHandReport)controller.Grid.ReportGrid.Rows[0]).HeroNickname);
+                WaitFor(() => controller.Grid.ReportGrid.Rows.Count < all);
+                Assert.Equal(new[] { "Ally" }, controller.Grid.ReportGrid.Rows.Cast<SuspiciousPokerHandReport>().Select(hand => hand.HeroNickname).Distinct());
             });
         }
 
