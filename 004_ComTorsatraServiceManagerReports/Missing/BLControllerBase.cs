@@ -41,7 +41,7 @@ namespace Com.Torsatra.ServiceManager.ReportsBase
             TreeNavigator.OnClick += OnNodeClick;
             Grid.RowDoubleClick += row => (CurrentNode as BLReportNode)?.DefaultAction?.Call(Args);
             Grid.LinkClick += OnLinkClick;
-            Grid.FilterApplied += () => CurrentReportContext?.ReloadReport();
+            Grid.FilterApplied += OnFilterApplied;
             Grid.PropertyChanged += (sender, e) =>
             {
                 if (e.PropertyName == nameof(Grid.SelectedRows))
@@ -382,6 +382,18 @@ namespace Com.Torsatra.ServiceManager.ReportsBase
                 Grid.SetLoading(null);
                 Grid.ShowList(new object[0], typeof(object));
             }
+        }
+
+        /// <summary>
+        /// The applied filter is saved for the next start, then the report loads with it.
+        /// </summary>
+        private void OnFilterApplied()
+        {
+            if (CurrentNode is BLReportNode node)
+            {
+                BLNodeManager.SavePreferences(node, this, CurrentServer);
+            }
+            CurrentReportContext?.ReloadReport();
         }
 
         private void OnLinkClick(object row, string fieldName)

@@ -158,6 +158,21 @@ namespace ServiceManager.Tests
             });
         }
 
+        [Fact]
+        public void FilterAppliedIsBackAtTheNextStart()
+        {
+            RunOnUiThread(async () =>
+            {
+                var (controller, server) = await Open(@"Poker games\Suspicious poker hands");
+
+                ((SuspiciousPokerHandReportFilter)((BLReportNode)controller.CurrentNode).Filter).PlayerLogin = new UploadFilterData<string>(QueryFilterTypeKey.HistoryGamerLogin, server) { Value = "AL*" };
+                controller.Grid.ApplyFilterCommand.Execute(null);
+
+                (controller, _) = await Open(@"Poker games\Suspicious poker hands");
+                Assert.Equal("AL*", ((SuspiciousPokerHandReportFilter)((BLReportNode)controller.CurrentNode).Filter).PlayerLogin.Value);
+            });
+        }
+
         private static IEnumerable<string> Runs(ReportColumn column, object row)
         {
             return column.GetRuns(row).Select(run => run.Text + ":" + (run.Color == null ? null : run.Color.Value.IsNamedColor ? run.Color.Value.Name : ColorTranslator.ToHtml(run.Color.Value)));
