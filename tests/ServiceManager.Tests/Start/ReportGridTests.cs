@@ -70,17 +70,23 @@ namespace ServiceManager.Tests
         }
 
         [Fact]
-        public void SuspiciousHandsShowTheHerosMarkedUpNicknameAndPocketCardsAsColouredText()
+        public void SuspiciousHandsShowMarkedUpCardsAsColouredTextAndSitNGoHistoryItsFeesAsTooltip()
         {
             RunOnUiThread(async () =>
             {
-                var (controller, _) = await Open(@"Poker games\Suspicious poker hands");
+                var (controller, server) = await Open(@"Poker games\Suspicious poker hands");
                 WaitFor(() => controller.Grid.ReportGrid.Rows.Any());
                 var row = controller.Grid.ReportGrid.Rows.Cast<SuspiciousPokerHandReport>().Single(hand => hand.PocketCards == "7h2d");
                 var columns = controller.Grid.ReportGrid.Columns.ToDictionary(column => column.FieldName);
 
                 Assert.Equal(new[] { "Bobby:", " New:#EEC472" }, Runs(columns["HeroNicknameLink"], row));
                 Assert.Equal(new[] { "7:", "\u2665:Red", "2:", "\u2666:Red" }, Runs(columns["PocketCards"], row));
+
+                controller.SelectNode(controller.GetRootNode(server).GetByPath(@"Poker games\Sit'n'go history"));
+                WaitFor(() => controller.Grid.ReportGrid.Rows.Any(game => game.GetType().Name == "BLSitNGoHistory"));
+                var fees = controller.Grid.ReportGrid.Columns.Single(column => column.FieldName == "ActualFees");
+
+                Assert.StartsWith("House's actual income from the tournament.", fees.GetDescription(controller.Grid.ReportGrid.Rows[0]));
             });
         }
 
