@@ -337,22 +337,22 @@ namespace Com.Torsatra.ServiceManager.StandIn
         }
 
         /// <summary>
-        /// The filter's set values (not null, empty or default) against the same-named members of
-        /// the object; a member the object lacks is not compared, a collection matches any item.
-        /// A period (a range of dates) keeps the objects whose date lies in it.
+        /// The transport filter's set values (not null, empty or default) against the same-named
+        /// members of the object; a member the object lacks is not compared, a collection matches
+        /// any item. A period (from, to) keeps the objects whose date lies in it.
         /// </summary>
         private static bool Matches(object filter, object obj)
         {
             var type = filter.GetType();
-            var values = type.GetFields(Members).Select(field => (field.Name, field.DeclaringType, Value: field.GetValue(filter)))
+            var values = type.GetFields(Members).Select(field => (field.Name, Value: field.GetValue(filter)))
                 .Concat(type.GetProperties(Members).Where(property => property.CanRead && property.GetIndexParameters().Length == 0)
-                    .Select(property => (property.Name, property.DeclaringType, Value: property.GetValue(filter))));
+                    .Select(property => (property.Name, Value: property.GetValue(filter))));
 
-            foreach (var (name, owner, value) in values)
+            foreach (var (name, value) in values)
             {
-                if (value is BLDateTimeRange period)
+                if (name == "from" || name == "to")
                 {
-                    if (TryGet(obj, "date", out var date) && date is DateTime day && (day < period.From || day > period.To))
+                    if (value is DateTime bound && TryGet(obj, "date", out var date) && date is DateTime day && (name == "from" ? day < bound : day > bound))
                     {
                         return false;
                     }
@@ -362,7 +362,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
 
                 var wanted = Keys(value);
 
-                if (owner != typeof(BLBaseFilter) && wanted.Count > 0 && TryGet(obj, name, out var stored) && !wanted.Contains(Key(stored)))
+                if (wanted.Count > 0 && TryGet(obj, name, out var stored) && !wanted.Contains(Key(stored)))
                 {
                     return false;
                 }

@@ -1,3 +1,5 @@
+using System;
+
 namespace Com.Torsatra.ServiceManager.TransportLayer
 {
     /// <summary>
@@ -14,5 +16,15 @@ namespace Com.Torsatra.ServiceManager.TransportLayer
     public class TGuidListFilter : TBaseFilter
     {
         public TGuid[] ids;
+    }
+
+    /// <summary>
+    /// A transport filter of the objects dated in the period; an open end does not bound it.
+    /// </summary>
+    public class TReportPeriodFilter : TBaseFilter
+    {
+        public DateTime? from;
+
+        public DateTime? to;
     }
 }
