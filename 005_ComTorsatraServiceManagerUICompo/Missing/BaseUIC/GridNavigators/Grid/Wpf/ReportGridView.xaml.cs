@@ -100,8 +100,7 @@ namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators.Grid.W
                 icon.SetValue(Image.StretchProperty, Stretch.None);
                 icon.SetBinding(Image.SourceProperty, CellBinding(row => ToImageSource(column.GetIcon(row))));
                 text.SetBinding(ContentPresenter.ContentProperty, CellBinding(row => ToTextBlock(column.GetRuns(row), column.IsMemo)));
-                cell.SetBinding(ToolTipProperty, CellBinding(row => column.GetDescription(row) is string description && column.IsValueDescriptionHtml
-                    ? ToTextBlock(MarkupText.Parse(description), true) : (object)column.GetDescription(row)));
+                cell.SetBinding(ToolTipProperty, CellBinding(row => ToToolTip(column.GetDescription(row), column.IsValueDescriptionHtml)));
                 cell.AppendChild(icon);
                 cell.AppendChild(text);
             }
@@ -112,6 +111,14 @@ namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators.Grid.W
         private static Binding CellBinding(Func<object, object> convert)
         {
             return new Binding(nameof(GridCellData.Data)) { Converter = new CellConverter(convert) };
+        }
+
+        /// <summary>
+        /// A marked-up description as its runs, else as it is; none gives no tooltip.
+        /// </summary>
+        private static object ToToolTip(string description, bool isMarkedUp)
+        {
+            return description != null && isMarkedUp ? ToTextBlock(MarkupText.Parse(description), true) : description;
         }
 
         /// <summary>
