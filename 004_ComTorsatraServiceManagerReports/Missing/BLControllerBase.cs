@@ -362,6 +362,12 @@ namespace Com.Torsatra.ServiceManager.ReportsBase
             var context = linkContext;
 
             linkContext = null;
+            // The rows of the report left go first: the new node's actions are not checked on them.
+            if (CurrentNode != treeNode.Data)
+            {
+                Grid.ShowList(new object[0], typeof(object));
+            }
+
             CurrentNode = (BLNode)treeNode.Data;
             CurrentReportContext = null;
             Grid.MasterDetail = null;
@@ -380,7 +386,6 @@ namespace Com.Torsatra.ServiceManager.ReportsBase
             {
                 Grid.FilterFields = new FilterFieldViewModel[0];
                 Grid.SetLoading(null);
-                Grid.ShowList(new object[0], typeof(object));
             }
         }
 

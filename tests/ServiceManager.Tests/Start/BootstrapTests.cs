@@ -276,5 +276,25 @@ namespace ServiceManager.Tests
             Assert.Contains(@"Server Explorer>Player control>Players", rows.Keys);
             Assert.Empty(rows.Where(row => row.Value == 0).Select(row => row.Key));
         }
+
+        [Fact]
+        public async Task ReportOpenedWithRowsOfAnotherSelectedChecksItsActionsWithoutThem()
+        {
+            settings.StandInSeed = StandInLogin.ShippedSeed;
+            var controller = Bootstrap.Start(new ServerExplorerDescriptor());
+            var server = Assert.Single(controller.Servers);
+            var loaded = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+
+            Assert.True(await controller.Login(server, "admin", "admin"));
+            var players = (BLReportNode)controller.GetRootNode(server).GetByPath(@"Player control\Players");
+            players.List.CompleteLoad += (list, isLoaded) => loaded.TrySetResult(isLoaded);
+            controller.SelectNode(players);
+            Assert.True(await loaded.Task);
+            controller.Grid.ReportGrid.SelectedRows = controller.Grid.ReportGrid.Rows;
+            var logged = TestLog.ReadMain().Length;
+
+            controller.SelectNode(controller.GetRootNode(server).GetByPath(@"Player control\Player comments"));
+            Assert.DoesNotContain("State of Delete comment failed", TestLog.ReadMain().Substring(logged));
+        }
     }
 }
