@@ -41,7 +41,7 @@ namespace Com.Torsatra.ServiceManager.ReportsBase
             TreeNavigator.OnClick += OnNodeClick;
             Grid.RowDoubleClick += row => (CurrentNode as BLReportNode)?.DefaultAction?.Call(Args);
             Grid.LinkClick += OnLinkClick;
-            Grid.FilterApplied += () => CurrentReportContext?.ReloadReport();
+            Grid.FilterApplied += OnFilterApplied;
             Grid.PropertyChanged += (sender, e) =>
             {
                 if (e.PropertyName == nameof(Grid.SelectedRows))
@@ -297,7 +297,7 @@ namespace Com.Torsatra.ServiceManager.ReportsBase
 
         public bool IsRootObject(ILinkValue value)
         {
-            return Equals(value, GetRootObject());
+            return value is IExplorerLink link && link.Explorer == ExplorerId && Equals(link.Guid, GetRootObject());
         }
 
         /// <summary>
@@ -353,7 +353,7 @@ namespace Com.Torsatra.ServiceManager.ReportsBase
             }
             else
             {
-                Grid.ShowList(list, list.TypeObject ?? typeof(object));
+                Grid.ShowList(list, list.TypeObject ?? typeof(object), server: CurrentServer);
             }
         }
 
@@ -362,6 +362,12 @@ namespace Com.Torsatra.ServiceManager.ReportsBase
             var context = linkContext;
 
             linkContext = null;
+            // The rows of the report left go first: the new node's actions are not checked on them.
+            if (CurrentNode != treeNode.Data)
+            {
+                Grid.ShowList(new object[0], typeof(object));
+            }
+
             CurrentNode = (BLNode)treeNode.Data;
             CurrentReportContext = null;
             Grid.MasterDetail = null;
@@ -380,8 +386,19 @@ namespace Com.Torsatra.ServiceManager.ReportsBase
             {
                 Grid.FilterFields = new FilterFieldViewModel[0];
                 Grid.SetLoading(null);
-                Grid.ShowList(new object[0], typeof(object));
             }
+        }
+
+        /// <summary>
+        /// The applied filter is saved for the next start, then the report loads with it.
+        /// </summary>
+        private void OnFilterApplied()
+        {
+            if (CurrentNode is BLReportNode node)
+            {
+                BLNodeManager.SavePreferences(node, this, CurrentServer);
+            }
+            CurrentReportContext?.ReloadReport();
         }
 
         private void OnLinkClick(object row, string fieldName)
@@ -476,7 +493,7 @@ namespace Com.Torsatra.ServiceManager.ReportsBase
             }
         }
 
-        private static IEnumerable<BLNode> GetDescendants(BLNode node)
+        internal static IEnumerable<BLNode> GetDescendants(BLNode node)
         {
             foreach (var child in node.TreeNode.Nodes.Select(treeNode => (BLNode)treeNode.Data).ToList())
             {

@@ -359,22 +359,22 @@ namespace Com.Torsatra.ServiceManager.StandIn
         }
 
         /// <summary>
-        /// The filter's set values (not null, empty or default) against the same-named members of
-        /// the object; a member the object lacks is not compared, a collection matches any item.
-        /// A period (a range of dates) keeps the objects whose date lies in it.
+        /// The transport filter's set values (not null, empty or default) against the same-named
+        /// members of the object; a member the object lacks is not compared, a collection matches
+        /// any item. A period (from, to) keeps the objects whose date lies in it.
         /// </summary>
         private static bool Matches(object filter, object obj)
         {
             var type = filter.GetType();
-            var values = type.GetFields(Members).Select(field => (field.Name, field.DeclaringType, Value: field.GetValue(filter)))
+            var values = type.GetFields(Members).Select(field => (field.Name, Value: field.GetValue(filter)))
                 .Concat(type.GetProperties(Members).Where(property => property.CanRead && property.GetIndexParameters().Length == 0)
-                    .Select(property => (property.Name, property.DeclaringType, Value: property.GetValue(filter))));
+                    .Select(property => (property.Name, Value: property.GetValue(filter))));
 
-            foreach (var (name, owner, value) in values)
+            foreach (var (name, value) in values)
             {
-                if (value is BLDateTimeRange period)
+                if (name == "from" || name == "to")
                 {
-                    if (TryGet(obj, "date", out var date) && date is DateTime day && (day < period.From || day > period.To))
+                    if (value is DateTime bound && TryGet(obj, "date", out var date) && date is DateTime day && (name == "from" ? day < bound : day > bound))
                     {
                         return false;
                     }
@@ -384,7 +384,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
 
                 var wanted = Keys(value);
 
-                if (owner != typeof(BLBaseFilter) && wanted.Count > 0 && TryGet(obj, name, out var stored) && !wanted.Contains(Key(stored)))
+                if (wanted.Count > 0 && TryGet(obj, name, out var stored) && !wanted.Contains(Key(stored)))
                 {
                     return false;
                 }
@@ -489,13 +489,13 @@ namespace Com.Torsatra.ServiceManager.StandIn
 
         /// <summary>
         /// The stored objects whose member (an id, or an object with one) is one of the ids of the
-        /// filter (p[0]); all of them when it names none.
+        /// transport filter (p[0]); all of them when it names none.
         /// </summary>
         private Func<object[], IEnumerable<object>> OfIds(string type, string member)
         {
             return p =>
             {
-                var ids = p.Length == 0 ? null : Member(p[0], "Ids");
+                var ids = p.Length == 0 ? null : Member(p[0], "ids");
 
                 return ids == null ? Objects(type) : Objects(type).Where(obj => Keys(ids).Contains(Key(Member(obj, member)) ?? Id(Member(obj, member))));
             };
@@ -896,13 +896,11 @@ namespace Com.Torsatra.ServiceManager.StandIn
 
         /// <summary>
         /// The packs whose name contains the filter's name, of the filter's statuses if it names any;
-        /// the report's filter reaches the server as its transport filter (GetTransport).
+        /// the filter is the report's transport filter.
         /// </summary>
         private IEnumerable<object> ListPacks(object[] p)
         {
             var filter = p.FirstOrDefault();
-
-            filter = filter?.GetType().GetMethod("GetTransport", Type.EmptyTypes)?.Invoke(filter, null) ?? filter;
             var statuses = Keys(Member(filter, "statuses"));
 
             return PacksNamed((string)Member(filter, "name")).Where(pack => statuses.Count == 0 || statuses.Contains(Key(Member(pack, "status"))));
@@ -1046,11 +1044,11 @@ namespace Com.Torsatra.ServiceManager.StandIn
         /// The suspicious hands of the filter's faces (none named: all) whose hero's login and
         /// nickname fit its masks, dated in its period, of its game types, wallets (of the bets) and
         /// seats, at high stakes when it asks so, with bets (the hero's loss) and rake of at least
-        /// its amounts and with any of its attributes; the filter is taken as its transport.
+        /// its amounts and with any of its attributes.
         /// </summary>
         private IEnumerable<object> SuspiciousHands(object[] p)
         {
-            var filter = p.Length == 0 ? null : p[0]?.GetType().GetMethod("GetTransport")?.Invoke(p[0], null) ?? p[0];
+            var filter = p.FirstOrDefault();
             var faces = Keys(Member(filter, "faces"));
 
             return Objects("TSuspiciousPokerHand").Where(hand => (faces.Count == 0 || faces.Contains(Key(Member(hand, "face"))))

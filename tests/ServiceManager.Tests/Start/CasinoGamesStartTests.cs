@@ -157,7 +157,7 @@ namespace ServiceManager.Tests
                 {
                     settings.ImageViewModel.SetImageFromFile(file);
                     await CasinoGamesTests.Save(settings);
-                    await Until(() => games.Cast<CasinoGamesReport>().Single(game => game.Caption == "Lucky 7").Image.Url != row.Image.Url);
+                    await Until(() => games.Cast<CasinoGamesReport>().Count(game => game.Caption == "Lucky 7" && game.Image.Url != row.Image.Url) == 2);
                 }
                 else
                 {

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Reflection;
 using Com.Torsatra.ServiceManager.BaseUI;
 using Com.Torsatra.ServiceManager.BaseUI.Property;
+using Com.Torsatra.ServiceManager.BizLogic;
 
 namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators
 {
@@ -30,6 +31,12 @@ namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators
             Visible = visible;
         }
 
+        /// <summary>
+        /// The names of a row type's shown columns in their order for the server's session, or null
+        /// when every property shows; set by the start.
+        /// </summary>
+        public static Func<Type, IServer, IReadOnlyList<string>> ShownColumns { get; set; }
+
         public string FieldName { get; }
 
         public string Caption { get; }
@@ -50,6 +57,21 @@ namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators
 
         public bool IsDescribed => descriptor != null;
 
+        /// <summary>
+        /// The cell's text goes on several lines.
+        /// </summary>
+        public bool IsMemo => descriptor?.IsMemo == true;
+
+        /// <summary>
+        /// The tooltip is marked up as MarkupText reads.
+        /// </summary>
+        public bool IsValueDescriptionHtml => descriptor?.IsValueDescriptionHtml == true;
+
+        /// <summary>
+        /// The icon stands right of the text, not left.
+        /// </summary>
+        public bool IsRightIcon => descriptor?.IsRightIcon == true;
+
         public object GetValue(object row)
         {
             var value = property.GetValue(row);
@@ -66,16 +88,46 @@ namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.GridNavigators
         }
 
         /// <summary>
-        /// Every readable public instance property of the type but those marked Browsable(false),
-        /// captioned by its DisplayText when it has one; the named ones are hidden.
+        /// The cell's text: its markup read when the descriptor says it is marked up, else the
+        /// whole text in the cell's colour.
         /// </summary>
-        public static IReadOnlyList<ReportColumn> FromType(Type rowType, IEnumerable<string> hiddenColumns = null)
+        public IReadOnlyList<MarkupRun> GetRuns(object row)
+        {
+            var text = GetValue(row)?.ToString();
+
+            return descriptor?.IsHtml == true ? MarkupText.Parse(text) : new[] { new MarkupRun(text, GetColor(row), false) };
+        }
+
+        /// <summary>
+        /// The cell's tooltip; null when it has none.
+        /// </summary>
+        public string GetDescription(object row)
+        {
+            return descriptor?.FormatDescription(property.GetValue(row), row);
+        }
+
+        /// <summary>
+        /// The icon beside the cell's text; null when it has none.
+        /// </summary>
+        public Image GetIcon(object row)
+        {
+            return descriptor?.GetIcon(property.GetValue(row));
+        }
+
+        /// <summary>
+        /// Every readable public instance property of the type but those marked Browsable(false),
+        /// captioned by its DisplayText when it has one; the named ones are hidden, and so are those
+        /// ShownColumns leaves out for the server, which orders the shown ones first.
+        /// </summary>
+        public static IReadOnlyList<ReportColumn> FromType(Type rowType, IEnumerable<string> hiddenColumns = null, IServer server = null)
         {
             var hidden = new HashSet<string>(hiddenColumns ?? Enumerable.Empty<string>());
+            var shown = ShownColumns?.Invoke(rowType, server)?.ToList();
             var descriptor = Descriptors.GetOrAdd(rowType, FindDescriptor);
             return rowType.GetProperties(BindingFlags.Instance | BindingFlags.Public)
                 .Where(property => property.CanRead && property.GetIndexParameters().Length == 0 && property.GetCustomAttribute<BrowsableAttribute>()?.Browsable != false)
-                .Select(property => new ReportColumn(property, !hidden.Contains(property.Name), descriptor?.GetObjectPropertyDescriptor(property.Name)))
+                .OrderBy(property => shown == null || shown.Contains(property.Name) ? shown?.IndexOf(property.Name) : int.MaxValue)
+                .Select(property => new ReportColumn(property, !hidden.Contains(property.Name) && shown?.Contains(property.Name) != false, descriptor?.GetObjectPropertyDescriptor(property.Name)))
                 .ToList();
         }
 

@@ -23,6 +23,11 @@ namespace Com.Torsatra.ServiceManager.Reports.Registrators.Descriptors.ServerExp
 
         public override PermissionsInfo PermissionsInfo => new PermissionsInfo("Games list (Server Explorer)");
 
+        /// <summary>
+        /// The rows of a game table, one a wallet, share its id, so a change reloads the list.
+        /// </summary>
+        public override bool FullReloadByChangedObjects => true;
+
         public override Type DefaultActionType => typeof(EditGameAction);
 
         public override IList<ITreeConfigActionItem> ActionTree => new ITreeConfigActionItem[]
