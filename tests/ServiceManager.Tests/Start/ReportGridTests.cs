@@ -105,6 +105,7 @@ namespace ServiceManager.Tests
 
                 player.SelectNode(player.GetRootNode(server).GetByPath("Game sessions"));
                 WaitFor(() => player.Grid.ReportGrid.Rows.Any());
+                Assert.Equal(new[] { "bob" }, player.Grid.ReportGrid.Rows.Cast<BLGameSession>().Select(session => session.PlayerLogin.ToString()).Distinct());
                 player.Grid.ReportGrid.OnCellClick(player.Grid.ReportGrid.Rows[0], "PlayerLogin");
                 Assert.Single(opened);
             });
