@@ -104,7 +104,8 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.History.Remot
     }
 
     /// <summary>
-    /// Edits the remote or external game in the game settings window.
+    /// Edits the remote or external game in the game settings window; the server's change notice
+    /// shows the saved game in the open list.
     /// </summary>
     public class EditGameAction : SingleSelectionAction
     {
@@ -117,19 +118,13 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.History.Remot
             var game = (RemoteGamesReport)selectedObject;
             var viewModel = new GameSettingsViewModelFactory(game.Server).Create(game.IsExternal ? CasinoGameClientAppearanceType.External : CasinoGameClientAppearanceType.Remote, game.Guid, null);
 
-            viewModel.Saved += saved =>
-            {
-                if (saved)
-                {
-                    controller.CurrentReportContext?.Reload();
-                }
-            };
             new GameSettingsWindow(viewModel).Show();
         }
     }
 
     /// <summary>
-    /// Disables an enabled game and enables a disabled one; the list reloads once the server has it.
+    /// Disables an enabled game and enables a disabled one; the server's change notice shows it in
+    /// the open list.
     /// </summary>
     public class EnableDisableRemoteGameAction : SingleSelectionAction
     {
@@ -142,13 +137,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.History.Remot
             var game = (RemoteGamesReport)selectedObject;
             var repository = new RemoteGamesRepository(game.Server);
 
-            ReloadWhenDone(game.IsExternal ? repository.SetExternalRemoteGameSettings(game.Guid, !game.Enabled) : repository.SetRemoteGameSettings(game.Guid, !game.Enabled), controller);
-        }
-
-        internal static async void ReloadWhenDone(Task call, IController controller)
-        {
-            await call;
-            controller.CurrentReportContext?.Reload();
+            _ = game.IsExternal ? repository.SetExternalRemoteGameSettings(game.Guid, !game.Enabled) : repository.SetRemoteGameSettings(game.Guid, !game.Enabled);
         }
     }
 
@@ -167,8 +156,14 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.History.Remot
         {
             if (Helpers.MessageHelper.ShowQuestionMessage("Delete the external game " + ((RemoteGamesReport)selectedObject).Name + "?") == System.Windows.Forms.DialogResult.Yes)
             {
-                EnableDisableRemoteGameAction.ReloadWhenDone(new RemoteGamesRepository(selectedObject.Server).DeleteExternalGame(selectedObject.Guid), controller);
+                ReloadWhenDone(new RemoteGamesRepository(selectedObject.Server).DeleteExternalGame(selectedObject.Guid), controller);
             }
+        }
+
+        private static async void ReloadWhenDone(Task call, IController controller)
+        {
+            await call;
+            controller.CurrentReportContext?.Reload();
         }
     }
 }
