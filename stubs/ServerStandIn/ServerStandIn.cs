@@ -1107,13 +1107,14 @@ namespace Com.Torsatra.ServiceManager.StandIn
         }
 
         /// <summary>
-        /// Stores sent image bytes as a new file of the object; no bytes keep the image it has.
+        /// Stores sent image bytes as a new file of the object, and empty bytes as no image; no
+        /// bytes keep the image it has.
         /// </summary>
         private void PutImage(object obj, object bytes)
         {
             if (bytes != null)
             {
-                Put(obj, "image", KeepFile(JObject.FromObject(new { guid = (object)null, clientFileId = (object)null, bytes })));
+                Put(obj, "image", ((byte[])bytes).Length == 0 ? null : KeepFile(JObject.FromObject(new { guid = (object)null, clientFileId = (object)null, bytes })));
             }
         }
 

@@ -139,31 +139,40 @@ namespace ServiceManager.Tests
         }
 
         [Fact]
-        public async Task GameImageSavedFromTheGamesListShowsInTheOpenListAndWhenTheGameOpensAgain()
+        public async Task GameImageSavedFromTheGamesListShowsInTheOpenListKeepsItsFileWhenUnchangedAndGoesWhenCleared()
         {
             var games = await Open(@"Casino games\Games list");
             var row = games.Cast<CasinoGamesReport>().First(game => game.Caption == "Lucky 7");
             var file = Path.GetTempFileName();
 
-            File.WriteAllBytes(file, Png());
-
-            foreach (var save in new[] { true, false })
+            async Task<GameSettingsViewModel> Edit()
             {
                 var settings = new GameSettingsViewModelFactory(Server).Create(CasinoGameClientAppearanceType.Casino, row.Guid, row.Wallet);
 
                 await settings.Load();
 
-                if (save)
-                {
-                    settings.ImageViewModel.SetImageFromFile(file);
-                    await CasinoGamesTests.Save(settings);
-                    await Until(() => games.Cast<CasinoGamesReport>().Count(game => game.Caption == "Lucky 7" && game.Image.Url != row.Image.Url) == 2);
-                }
-                else
-                {
-                    Assert.Equal(File.ReadAllBytes(file), settings.ImageViewModel.Image);
-                }
+                return settings;
             }
+
+            File.WriteAllBytes(file, Png());
+            var edit = await Edit();
+
+            edit.ImageViewModel.SetImageFromFile(file);
+            await CasinoGamesTests.Save(edit);
+            await Until(() => games.Cast<CasinoGamesReport>().Count(game => game.Caption == "Lucky 7" && game.Image.Url != row.Image.Url) == 2);
+
+            var url = games.Cast<CasinoGamesReport>().First(game => game.Caption == "Lucky 7").Image.Url;
+
+            edit = await Edit();
+            Assert.Equal(File.ReadAllBytes(file), edit.ImageViewModel.Image);
+            edit.PayoutPercent = 90;
+            await CasinoGamesTests.Save(edit);
+            await Until(() => games.Cast<CasinoGamesReport>().Any(game => game.PayoutPercent == "90.0" && game.Image.Url == url));
+
+            edit = await Edit();
+            edit.ImageViewModel.ClearCommand.Execute(null);
+            await CasinoGamesTests.Save(edit);
+            await Until(() => games.Cast<CasinoGamesReport>().Count(game => game.Caption == "Lucky 7" && game.Image.IsEmpty) == 2);
         }
     }
 }

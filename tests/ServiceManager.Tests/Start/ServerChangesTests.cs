@@ -59,17 +59,14 @@ namespace ServiceManager.Tests
                 var viewModel = new GameSettingsViewModelFactory(row.Server).Create(CasinoGameClientAppearanceType.Casino, row.Guid, row.Wallet);
                 var saved = new TaskCompletionSource<bool>();
 
-                Assert.True(row.Image.IsEmpty);
                 await viewModel.Load();
                 viewModel.PayoutPercent = 90;
-                viewModel.ImageViewModel.Image = CasinoGamesStartTests.Png();
                 viewModel.Saved += saved.SetResult;
                 viewModel.SaveCommand.Execute(null);
                 Assert.True(await saved.Task);
 
                 controller.SelectNode(controller.GetRootNode(row.Server).GetByPath(@"Casino games\Games list"));
                 WaitFor(() => controller.Grid.ReportGrid.Rows.Cast<CasinoGamesReport>().Single(game => game.Caption == "Lucky 7").PayoutPercent == "90.0");
-                Assert.Contains("/storage/", controller.Grid.ReportGrid.Rows.Cast<CasinoGamesReport>().Single(game => game.Caption == "Lucky 7").Image.Url);
             });
         }
 

@@ -79,6 +79,12 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Game
 
         public UploadImageViewModel ImageViewModel { get; }
 
+        /// <summary>
+        /// The image as Save sends it: none while unchanged (the server keeps the game's file),
+        /// empty bytes once cleared.
+        /// </summary>
+        private byte[] SentImage => ImageViewModel.ImageChanged ? ImageViewModel.Image ?? new byte[0] : null;
+
         public string Caption
         {
             get { return caption; }
@@ -261,19 +267,19 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Game
             if (casinoSettings != null)
             {
                 StoreParameters();
-                saved = await casinoRepository.SetCasinoGameSettings(new CasinoGameSettings(casinoSettings.Id, ImageViewModel.Image, casinoSettings.Parameters));
+                saved = await casinoRepository.SetCasinoGameSettings(new CasinoGameSettings(casinoSettings.Id, SentImage, casinoSettings.Parameters));
             }
             else if (IsCreateMode)
             {
-                saved = await remoteRepository.SetExternalRemoteGameSettings(new ExternalRemoteGameSettings(GameName, RemoteSystem.Guid, ExternalGameId, ImageViewModel.Image));
+                saved = await remoteRepository.SetExternalRemoteGameSettings(new ExternalRemoteGameSettings(GameName, RemoteSystem.Guid, ExternalGameId, SentImage));
             }
             else if (remoteSettings is ExternalRemoteGameSettings external)
             {
-                saved = await remoteRepository.SetExternalRemoteGameSettings(new ExternalRemoteGameSettings(external.Id, GameName, external.RemoteSystemId, ExternalGameId, ImageViewModel.Image, Enabled));
+                saved = await remoteRepository.SetExternalRemoteGameSettings(new ExternalRemoteGameSettings(external.Id, GameName, external.RemoteSystemId, ExternalGameId, SentImage, Enabled));
             }
             else
             {
-                saved = remoteSettings != null && await remoteRepository.SetRemoteGameSettings(new RemoteGameSettings(remoteSettings.Id, ImageViewModel.Image, Enabled));
+                saved = remoteSettings != null && await remoteRepository.SetRemoteGameSettings(new RemoteGameSettings(remoteSettings.Id, SentImage, Enabled));
             }
 
             OnSave(saved);
