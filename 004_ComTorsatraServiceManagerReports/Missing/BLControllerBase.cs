@@ -336,7 +336,8 @@ namespace Com.Torsatra.ServiceManager.ReportsBase
         }
 
         /// <summary>
-        /// Shows the list in the grid, as a card for a card report, if it is the current node's.
+        /// Shows the list in the grid, as a card for a card report, if it is the current node's;
+        /// rows the server deleted are left out.
         /// </summary>
         internal void ShowReport(BLViewListBase list)
         {
@@ -353,7 +354,7 @@ namespace Com.Torsatra.ServiceManager.ReportsBase
             }
             else
             {
-                Grid.ShowList(list, list.TypeObject ?? typeof(object), server: CurrentServer);
+                Grid.ShowList(list.Where(row => row.StatusState != ObjectStatus.Deleted), list.TypeObject ?? typeof(object), server: CurrentServer);
             }
         }
 

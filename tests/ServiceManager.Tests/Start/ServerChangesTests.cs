@@ -31,16 +31,16 @@ namespace ServiceManager.Tests
     public class ServerChangesTests
     {
         /// <summary>
-        /// Starts with the seed and the server's address, logs in and opens the report of the path.
+        /// Starts with the seed (null: the shipped one) and the server's address, logs in and opens the report of the path.
         /// </summary>
         private static async Task<BLControllerBase> Open(string seed, string reportPath, string url = "http://main/")
         {
-            StandInLogin.Configure(seed, url);
+            StandInLogin.Configure(seed ?? File.ReadAllText(StandInLogin.ShippedSeed), url);
 
             var controller = Bootstrap.Start(new ServerExplorerDescriptor());
             var server = controller.Servers.Single();
 
-            Assert.True(await controller.Login(server, "admin", "secret"));
+            Assert.True(await controller.Login(server, "admin", seed == null ? "admin" : "secret"));
             controller.SelectNode(controller.GetRootNode(server).GetByPath(reportPath));
             WaitFor(() => controller.Grid.ReportGrid.Rows.Count > 0);
 
@@ -95,6 +95,36 @@ namespace ServiceManager.Tests
                 Tool(controller, "Approve avatar").ClickCommand.Execute(false);
 
                 WaitFor(() => ((CustomAvatarsReport)controller.Grid.ReportGrid.Rows.Single()).Status.Value == "Approved");
+            });
+        }
+
+        [Fact]
+        public void DeletedCommentLeavesTheOpenList()
+        {
+            RunOnUiThread(async () =>
+            {
+                var controller = await Open(null, @"Player control\Player comments");
+                var count = controller.Grid.ReportGrid.Rows.Count;
+
+                controller.Grid.ReportGrid.SelectedRows = controller.Grid.ReportGrid.Rows.Take(1).ToList();
+                AnswerNextMessage(DialogResult.Yes);
+                Tool(controller, "Delete comment").ClickCommand.Execute(false);
+
+                WaitFor(() => controller.Grid.ReportGrid.Rows.Count == count - 1);
+            });
+        }
+
+        [Fact]
+        public void EveryCellOfTheShippedPlayerNotificationsIsRead()
+        {
+            RunOnUiThread(async () =>
+            {
+                var controller = await Open(null, @"News & notifications\Player notifications");
+
+                foreach (var row in controller.Grid.ReportGrid.Rows)
+                {
+                    controller.Grid.ReportGrid.Columns.Select(column => (column.GetRuns(row), column.GetDescription(row), column.GetIcon(row))).ToList();
+                }
             });
         }
 

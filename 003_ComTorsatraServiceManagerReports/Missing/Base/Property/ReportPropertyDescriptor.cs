@@ -7,7 +7,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Base.Property
 {
     /// <summary>
     /// How a report column shows a value of type T in a row of type TReport; a value without a
-    /// formatter is shown as it is.
+    /// formatter is shown as it is, and a null value is an empty cell no formatter is asked of.
     /// </summary>
     public class ReportPropertyDescriptor<T, TReport> : IReportPropertyDescriptor
         where TReport : BLReportBase
@@ -121,22 +121,22 @@ namespace Com.Torsatra.ServiceManager.Reports.Base.Property
 
         public object FormatValue(object value, object report)
         {
-            return valueFormatter == null ? value : valueFormatter((T)value, (TReport)report);
+            return value == null || valueFormatter == null ? value : valueFormatter((T)value, (TReport)report);
         }
 
         string IObjectPropertyDescriptor.FormatDescription(object value, object report)
         {
-            return descriptionFormatter?.Invoke((T)value, (TReport)report);
+            return value == null ? null : descriptionFormatter?.Invoke((T)value, (TReport)report);
         }
 
         public Color? GetColor(object value, object report)
         {
-            return colorFormatter?.Invoke((T)value, (TReport)report);
+            return value == null ? null : colorFormatter?.Invoke((T)value, (TReport)report);
         }
 
         public Image GetIcon(object value)
         {
-            return iconFormatter?.Invoke((T)value);
+            return value == null ? null : iconFormatter?.Invoke((T)value);
         }
     }
 
