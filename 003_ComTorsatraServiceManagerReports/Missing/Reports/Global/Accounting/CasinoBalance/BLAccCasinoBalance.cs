@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.Serialization;
+using Com.Torsatra.ServiceManager.BaseUI;
 using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.Reports.Registrators;
 using Com.Torsatra.ServiceManager.Reports.Reports.Common.Filters;
@@ -19,6 +20,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Global.Accounting.CasinoBa
             ExpenseOrRevenue = transport.expenseOrRevenue;
         }
 
+        [DisplayText("Expense/Revenue")]
         public string ExpenseOrRevenue { get; }
     }
 

@@ -20,6 +20,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Cashier.Summa
 
         public BLBaseGUID UserId { get; }
 
+        [DisplayText("Wallet type")]
         public BLBaseGUID WalletType { get; }
 
         [DisplayText("Preferred")]
@@ -32,7 +33,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Cashier.Summa
 
         public override string[] GetOrderProperties()
         {
-            return new string[0];
+            return new[] { nameof(WalletType), nameof(Preferred) };
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Com.Torsatra.ServiceManager.BaseUI;
 using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.CommManagers;
 using Com.Torsatra.ServiceManager.Reports.Base;
@@ -153,6 +154,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Sett
 
         public string Name { get; }
 
+        [DisplayText("Game type")]
         public string GameType { get; }
 
         public bool Enabled { get; }

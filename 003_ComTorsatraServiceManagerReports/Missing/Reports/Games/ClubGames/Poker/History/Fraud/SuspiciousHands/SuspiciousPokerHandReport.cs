@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Com.Torsatra.ServiceManager.BaseUI;
 using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.Reports.Base;
 using Com.Torsatra.ServiceManager.Reports.Common;
@@ -40,6 +41,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Hist
 
         public string HeroNickname { get; }
 
+        [DisplayText("Hero")]
         public NewSuspiciousGamerExplorerLink HeroNicknameLink { get; }
 
         public string Face { get; }
@@ -48,20 +50,25 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Hist
 
         public GameInfo Game { get; }
 
+        [DisplayText("Pocket cards")]
         public string PocketCards { get; }
 
+        [DisplayText("Winner's pocket cards")]
         public string OpponentPocketCards { get; }
 
         public IReadOnlyList<PlayerHandAttributeType> PlayerHandAttributes { get; }
 
+        [DisplayText("Suspicions")]
         public IReadOnlyList<string> PlayerHandAttributeNames => PlayerHandAttributes.Select(attribute => attribute.ToString()).ToList();
 
         public decimal Equity { get; }
 
+        [DisplayText("Need to call %")]
         public decimal NeedToCallPercent { get; }
 
         public Money NeedToCall { get; }
 
+        [DisplayText("Stack lost %")]
         public decimal StackLostPercent { get; }
 
         public Money Bets { get; }
