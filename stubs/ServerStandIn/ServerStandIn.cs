@@ -374,7 +374,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
             {
                 if (name == "from" || name == "to")
                 {
-                    if (value is DateTime bound && TryGet(obj, "date", out var date) && date is DateTime day && (name == "from" ? day < bound : day > bound))
+                    if (value is DateTime bound && TryGet(obj, "date", out var date) && !InPeriod(date, name == "from" ? bound : null, name == "to" ? bound : null))
                     {
                         return false;
                     }
@@ -391,6 +391,15 @@ namespace Com.Torsatra.ServiceManager.StandIn
             }
 
             return true;
+        }
+
+        /// <summary>
+        /// Whether a date lies in a period, from its start up to (not including) its end; an open
+        /// side or no date does not leave it out.
+        /// </summary>
+        private static bool InPeriod(object date, object from, object to)
+        {
+            return !((DateTime?)date < (DateTime?)from) && !((DateTime?)date >= (DateTime?)to);
         }
 
         private static bool TryGet(object obj, string name, out object value)
@@ -1054,7 +1063,7 @@ namespace Com.Torsatra.ServiceManager.StandIn
             return Objects("TSuspiciousPokerHand").Where(hand => (faces.Count == 0 || faces.Contains(Key(Member(hand, "face"))))
                 && Fits(Member(Member(filter, "playerLogin"), "mask"), Member(Member(hand, "heroGamer"), "login"))
                 && Fits(Member(Member(filter, "playerNickname"), "mask"), Member(hand, "heroNickname"))
-                && !((DateTime?)Member(hand, "date") < (DateTime?)Member(filter, "from")) && !((DateTime?)Member(hand, "date") >= (DateTime?)Member(filter, "to"))
+                && InPeriod(Member(hand, "date"), Member(filter, "from"), Member(filter, "to"))
                 && AnyOf(Member(filter, "gameTypes"), Member(Member(hand, "game"), "gameType"))
                 && (!Equals(Member(filter, "highStake"), true) || Equals(Member(Member(hand, "game"), "highStake"), true))
                 && AnyOf(Member(filter, "wallets"), Member(Member(hand, "bets"), "wallet"))

@@ -105,13 +105,19 @@ namespace ServiceManager.Tests
         }
 
         [Fact]
-        public async Task SuspiciousHandsFilterKeepsTheHandsOfItsGameAtHighStakesLosingAtLeastItsAmount()
+        public async Task SuspiciousHandsFilterKeepsTheHandsOfItsDaysAndGameAtHighStakesLosingAtLeastItsAmount()
         {
             ClientSettingsConfig.Instance.StandInSeed = StandInLogin.ShippedSeed;
             var (hands, panel) = await OpenReport(@"Poker games\Suspicious poker hands", "admin");
 
             Assert.Equal(4, hands.List.Count);
             Assert.Equal(new[] { "Date:", "Game:", "High stake:", "Wallets:", "Seats:", "Loss at least:", "Rake at least:", "Suspicions:" }, panel.Controls.OfType<Label>().Select(label => label.Text));
+
+            var days = panel.Controls[1].Controls.OfType<DateTimePicker>().ToList();
+
+            (days[0].Value, days[0].Checked, days[1].Value, days[1].Checked) = (new DateTime(2026, 12, 12), true, new DateTime(2026, 12, 14), true);
+            await Apply(hands, panel);
+            Assert.Equal(new[] { "sh-2", "sh-3", "sh-4" }, hands.List.Cast<BLBase>().Select(hand => hand.Guid.Value));
 
             var game = panel.Controls.OfType<CheckedListBox>().First();
 

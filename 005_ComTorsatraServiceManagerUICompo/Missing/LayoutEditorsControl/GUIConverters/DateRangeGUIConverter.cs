@@ -6,7 +6,8 @@ namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.LayoutEditorsControl.
 {
     /// <summary>
     /// Editor of a filter's period: a start and an end date, each left open while unchecked;
-    /// reading the value writes both into the period it was given.
+    /// reading the value writes both into the period it was given, which ends at the midnight
+    /// after the end date, so that its last day is in it.
     /// </summary>
     public class DateRangeGUIConverter
     {
@@ -28,7 +29,7 @@ namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.LayoutEditorsControl.
             get
             {
                 range.From = from.Checked ? from.Value.Date : (DateTime?)null;
-                range.To = to.Checked ? to.Value.Date : (DateTime?)null;
+                range.To = to.Checked ? to.Value.Date.AddDays(1) : (DateTime?)null;
 
                 return range;
             }
@@ -36,7 +37,7 @@ namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.LayoutEditorsControl.
             {
                 range = (BLDateTimeRange)value ?? new BLDateTimeRange();
                 Show(from, range.From);
-                Show(to, range.To);
+                Show(to, range.To?.AddTicks(-1).Date);
             }
         }
 
