@@ -175,14 +175,17 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Hist
 
         public decimal Equity { get; }
 
+        [DisplayText("Need to call")]
         public Money NeedToCall { get; }
 
+        [DisplayText("Need to call %")]
         public decimal NeedToCallPercent { get; }
 
         public Money Bets { get; }
 
         public Money Stack { get; }
 
+        [DisplayText("Stack lost %")]
         public decimal StackLostPercent { get; }
 
         public override string GetCaption()
@@ -212,10 +215,13 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Hist
 
         public string Role { get; }
 
+        [DisplayText("New player")]
         public bool NewPlayer { get; }
 
+        [DisplayText("Visible equity")]
         public decimal VisibleEquity { get; }
 
+        [DisplayText("Real equity")]
         public decimal RealEquity { get; }
 
         public string Combinations { get; }
