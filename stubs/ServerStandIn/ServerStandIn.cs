@@ -103,9 +103,9 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "GET_SESSION_CONSTANTS", List("TSessionConstant") },
                 { "GET_DICTIONARIES", List("TDictionary") },
                 { "FIND_USERS_BY_LOGIN", FindUsers },
-                { "GET_GAMES_CONFIG", List("TGamesConfig") },
+                { "GET_GAMES_CONFIG", p => Objects("TGamesConfig").Select(GamesConfig) },
                 { "GET_CLUB_GAMES", p => Objects("TClubGame").Where(game => Keys(Member(game, "wallets")).Contains(Key(p[0]))) },
-                { "GET_PLAYER_LEVEL_NAMES", List("TPlayerLevelNames") },
+                { "GET_PLAYER_LEVEL_NAMES", LevelNames },
                 { "GET_ACC_CLUB_GAMES_BALANCE", List("TAccCasinoBalance") },
                 { "GET_ACC_SUMMARY", List("TAccSummary") },
                 { "GET_ACC_CASINO_BALANCE", List("TAccCasinoBalance") },
@@ -126,12 +126,11 @@ namespace Com.Torsatra.ServiceManager.StandIn
                 { "GET_RUMMY_TABLE_HISTORY", List("TRummyTable") },
                 { "GET_RUMMY_HANDS_HISTORY", List("TRummyHand") },
                 { "LIST_COMP_POINTS_LEVELS", List("TCompPointsLevel") },
-                { "GET_PREDEFINED_AVATARS_SETTINGS", p => Objects("TPredefinedAvatarsSettingsPack").Select(item => Stored(Id(item), Packs).Select(Predefined).FirstOrDefault() ?? item) },
+                { "GET_PREDEFINED_AVATARS_SETTINGS", p => Objects("TPredefinedAvatarsSettingsPack").SelectMany(item => Stored(Id(item), Packs)).Select(Predefined) },
                 { "GET_AVATARS_USAGE_STATISTICS", List("TAvatarUsageStats") },
                 { "GET_GAME_CLIENTS_APPEARANCE_SETTINGS", List("TGameClientAppearance") },
                 { "GET_USED_TAGS", List("String") },
                 { "GET_COMMON_GAME_CONFIG", List("TCommonGameConfig") },
-                { "GET_EXTERNAL_REMOTE_GAMES_FOR_FILTER", List("TExternalRemoteSystemGames") },
                 { "GET_PLAYER_NOTIFICATIONS", List("TPlayerNotificationListItem") },
                 { "GET_PLAYER_GROUPS", List("TPlayerGroup") },
                 { "GET_PLAYER_GROUP_USAGES", List("TPlayerGroupUsage") },
@@ -989,16 +988,18 @@ namespace Com.Torsatra.ServiceManager.StandIn
         }
 
         /// <summary>
-        /// The predefined packs become the stored packs of the given ids, in that order.
+        /// The predefined packs become the stored packs of the given ids, in that order; the server
+        /// keeps only their ids, the packs themselves being in the packs store.
         /// </summary>
         private IEnumerable<object> SetPredefinedAvatars(object[] p)
         {
-            var settings = Keys(Member(p[0], "packIds")).SelectMany(id => Stored(id, Packs)).Select(Predefined).ToList();
+            var packs = Keys(Member(p[0], "packIds")).SelectMany(id => Stored(id, Packs)).ToList();
+            var type = FindType("TPredefinedAvatarsSettingsPack");
 
-            Objects("TPredefinedAvatarsSettingsPack").Clear();
-            Objects("TPredefinedAvatarsSettingsPack").AddRange(settings);
+            Objects(type.Name).Clear();
+            Objects(type.Name).AddRange(packs.Select(pack => JObject.FromObject(new { guid = Member(pack, "guid") }).ToObject(type)));
 
-            return settings;
+            return packs.Select(Predefined).ToList();
         }
 
         /// <summary>
@@ -1364,6 +1365,26 @@ namespace Com.Torsatra.ServiceManager.StandIn
         }
 
         /// <summary>
+        /// The games config whose remote systems hold the stored remote games of their ids (the one
+        /// store of remote games): each by its name, as a remote game, in its wallet.
+        /// </summary>
+        private object GamesConfig(object config)
+        {
+            var json = JObject.FromObject(config);
+            var remote = Constant("GameMetaTypes", "Remote").id;
+
+            foreach (var system in (json["remoteSystems"] as JArray ?? new JArray()).OfType<JObject>())
+            {
+                system["games"] = JArray.FromObject(Objects("TRemoteGameSettings").Where(game => Key(Member(game, "remoteSystemId")) == (string)system["guid"]?["id"]).Select(game => new
+                {
+                    guid = Member(game, "guid"), caption = Member(game, "name"), metaTypes = new[] { remote }, wallets = Member(game, "walletType") is TGuid wallet ? new[] { wallet } : new TGuid[0]
+                }));
+            }
+
+            return json.ToObject(config.GetType());
+        }
+
+        /// <summary>
         /// The games a lobby can offer, made from the stored casino games (in the group Casino, of
         /// their face, none: of every face) and remote games (in the group of their remote system,
         /// of every face), with their names, images, the settings they show and, for a remote game,
@@ -1455,14 +1476,30 @@ namespace Com.Torsatra.ServiceManager.StandIn
         }
 
         /// <summary>
-        /// The payout details of a stored level (p[1]) for the kind asked (p[0]): those stored for
-        /// it, else empty totals.
+        /// The names of the stored levels, each in the default language (else its first name).
+        /// </summary>
+        private IEnumerable<object> LevelNames(object[] p)
+        {
+            var language = Constant("Options", "DefaultLanguageCode").id.id;
+            var names = Objects("TCompPointsLevel").Select(level =>
+            {
+                var localized = ((IEnumerable)Member(level, "name") ?? new object[0]).Cast<object>().ToList();
+
+                return new { id = Member(level, "guid"), value = Member(localized.FirstOrDefault(name => (string)Member(Member(name, "language"), "code") == language) ?? localized.FirstOrDefault(), "value") };
+            });
+
+            return new[] { JObject.FromObject(new { compPointsLevelNames = names }).ToObject(FindType("TPlayerLevelNames")) };
+        }
+
+        /// <summary>
+        /// The payout details of a stored level (p[1]) when the kind asked (p[0]) is a level's
+        /// benefits: those stored for it, else empty totals.
         /// </summary>
         private IEnumerable<object> LevelPayoutDetails(object[] p)
         {
             var type = FindType("TPlayerLevelPayoutDetails");
 
-            return Stored(p[1], "TCompPointsLevel").Select(level => Stored(p[1], type.Name).FirstOrDefault()
+            return Stored(p[1], "TCompPointsLevel").Where(level => Key(p[0]) == Constant("PromotionPayoutDetailsTypeIds", "LevelBenefit").id.id).Select(level => Stored(p[1], type.Name).FirstOrDefault()
                 ?? JObject.FromObject(new { guid = Member(level, "guid"), playersCount = 0, promoBonusCounters = new object[0] }).ToObject(type));
         }
 

@@ -9,10 +9,6 @@ using Com.Torsatra.ServiceManager.CommManagers;
 using Com.Torsatra.ServiceManager.Reports.Common;
 using Com.Torsatra.ServiceManager.Reports.Common.Games;
 using Com.Torsatra.ServiceManager.Reports.Reports.Common.GameFilterItem;
-using Com.Torsatra.ServiceManager.Reports.Reports.Common.LevelsFilter;
-using Com.Torsatra.ServiceManager.Reports.Reports.Common.LevelsFilter.View;
-using Com.Torsatra.ServiceManager.Reports.Reports.Users.Common;
-using Com.Torsatra.ServiceManager.UIComponents.BaseUIC.LayoutItems.Value;
 using Com.Torsatra.ServiceManager.UIComponents.UserGUI.GroupedCheckedListBoxControl;
 using Com.Torsatra.ServiceManager.ReportsBase.Selectors;
 using Com.Torsatra.ServiceManager.Reports.Reports.Common.Filters;
@@ -60,15 +56,14 @@ namespace ServiceManager.Tests
                       { "guid": { "id": "2" }, "name": "bob", "userType": { "id": "u1" } },
                       { "guid": { "id": "3" }, "name": "Bill", "userType": { "id": "u1" } },
                       { "guid": { "id": "4" }, "name": "ben", "userType": { "id": "u2" } } ],
-                    "TPlayerLevelNames": [ { "compPointsLevelNames": [ { "id": { "id": "l1" }, "value": "Bronze" }, { "id": { "id": "l2" }, "value": "Silver" } ] } ],
                     "TGamesConfig": [ {
                       "casinoGames": [ { "guid": { "id": "c1" }, "name": "slots", "caption": "Slots", "metaTypes": [ { "id": "mc" } ] } ],
-                      "remoteSystems": [
-                        { "guid": { "id": "s1" }, "name": "Beta", "games": [
-                          { "guid": { "id": "r1" }, "caption": "Dice", "metaTypes": [ { "id": "mr" } ], "wallets": [ { "id": "w1" } ] },
-                          { "guid": { "id": "r2" }, "caption": "Dice", "wallets": [ { "id": "w2" } ] } ] },
-                        { "guid": { "id": "s2" }, "name": "Alpha", "games": [ { "guid": { "id": "r3" }, "caption": "Wheel", "wallets": [ { "id": "w1" }, { "id": "w2" } ] } ] } ]
-                    } ]
+                      "remoteSystems": [ { "guid": { "id": "s1" }, "name": "Beta" }, { "guid": { "id": "s2" }, "name": "Alpha" } ]
+                    } ],
+                    "TRemoteGameSettings": [
+                      { "guid": { "id": "r1" }, "name": "Dice", "walletType": { "id": "w1" }, "remoteSystemId": { "id": "s1" } },
+                      { "guid": { "id": "r2" }, "name": "Dice", "walletType": { "id": "w2" }, "remoteSystemId": { "id": "s1" } },
+                      { "guid": { "id": "r3" }, "name": "Wheel", "walletType": { "id": "w1" }, "remoteSystemId": { "id": "s2" } } ]
                   }
                 }
                 """);
@@ -166,21 +161,6 @@ namespace ServiceManager.Tests
             list.Groups[1].Nodes[0].Checked = false;
             Assert.Same(filter, converter.Value);
             Assert.Equal(Ids("r3"), filter.GetSelectedIds());
-        }
-    
-        [Fact]
-        public async Task LevelsSelectorLoadsLevelNamesAndKeepsKnownSelection()
-        {
-            var server = await LoggedIn();
-            var filter = new LevelsFilter(new SelectorParameters(new LevelSelectorAttribute(true), server));
-            var model = new PlayerLevelsSelectorLayoutItemValueViewModel(new PlayerLevelRepository(server)) { Value = filter };
-
-            filter.SelectItems(new[] { new BLBaseGUID("l2"), new BLBaseGUID("gone") });
-            Assert.True(await ((IAsyncLoadItemValueViewModel)model).Load());
-
-            Assert.Equal(new[] { "N/A", "Bronze", "Silver" }, filter.Items.Values);
-            Assert.Equal(new[] { new BLBaseGUID("l2") }, filter.GetSelectedIds());
-            Assert.Equal("Silver", filter.ToString());
         }
     }
 }

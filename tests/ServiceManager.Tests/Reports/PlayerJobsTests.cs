@@ -55,7 +55,7 @@ namespace ServiceManager.Tests
                         { "id": { "id": "s2" }, "value": "Archived" }, { "id": { "id": "s3" }, "value": "Deleted" } ] } ],
                     "TAvatarsPackListItem": [ { "guid": { "id": "p1" }, "name": "Animals", "status": { "id": "s1" }, "timezone": { "id": "Europe/Paris" }, "publishDate": "2024-05-01T08:00:00", "plannedPublishDate": "2024-05-01T06:00:00Z", "avatars": [] },
                       { "guid": { "id": "p2" }, "name": "Cars", "status": { "id": "s0" }, "timezone": { "id": "Europe/Paris" }, "publishDate": "2024-05-01T08:00:00", "plannedPublishDate": "2024-05-01T06:00:00Z", "avatars": [] } ],
-                    "TPredefinedAvatarsSettingsPack": [ { "guid": { "id": "p1" }, "name": "Animals", "status": { "id": "s1" }, "avatars": [] } ],
+                    "TPredefinedAvatarsSettingsPack": [ { "guid": { "id": "p1" } } ],
                     "TUser": [
                       { "guid": { "id": "u-admin" }, "name": "admin" },
                       { "guid": { "id": "u-bob" }, "name": "bob", "shortId": 42 } ],

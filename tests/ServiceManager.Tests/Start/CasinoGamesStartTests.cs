@@ -18,6 +18,7 @@ using Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Games.Ca
 using Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Games.View;
 using Com.Torsatra.ServiceManager.ReportsBase;
 using Com.Torsatra.ServiceManager.ReportsBase.Nodes;
+using Com.Torsatra.ServiceManager.ReportsBase.Selectors;
 using Xunit;
 
 namespace ServiceManager.Tests
@@ -118,7 +119,7 @@ namespace ServiceManager.Tests
         }
 
         [Fact]
-        public async Task ExternalGameCreatedForARemoteSystemShowsInTheOpenRemoteGamesList()
+        public async Task ExternalGameCreatedForARemoteSystemShowsInTheOpenRemoteGamesListAndAmongItsSystemsGames()
         {
             var games = await Open(@"Remote systems\Remote games");
             var system = (await Open(@"Remote systems\Remote systems")).Cast<RemoteSystemReport>().First();
@@ -136,6 +137,13 @@ namespace ServiceManager.Tests
             var game = games.Cast<RemoteGamesReport>().Single(row => row.Name == "Crash");
 
             Assert.Equal((RemoteGameType.External, "Acme Games", false), (game.Type, game.RemoteSystem, game.Enabled));
+
+            await controller.Logout(Server);
+            Assert.True(await controller.Login(Server, "admin", "admin"));
+            IGroupedMultiSelector filter = new Com.Torsatra.ServiceManager.Reports.Reports.Common.GameFilterItem.RemoteGamesFilter(new SelectorParameters(null, Server));
+
+            Assert.Equal(new[] { "Bingo 75", "Crash", "Keno" }, filter.Dictionary["Acme Games"].Select(item => item.ToString()));
+            Assert.Contains("Crash", new GameSettingsViewModelFactory(Server).CreateExternal(null).RemoteSystems.Single(item => item.Name == "Acme Games").Games.Values.Select(item => item.Caption));
         }
 
         [Fact]

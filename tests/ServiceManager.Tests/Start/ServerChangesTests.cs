@@ -17,6 +17,14 @@ using Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Games.Vi
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.LevelsControl.PlayerLevels;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Avatars.Custom;
 using Com.Torsatra.ServiceManager.ReportsBase;
+using Com.Torsatra.ServiceManager.BizLogic;
+using Com.Torsatra.ServiceManager.Reports.Common.Languages;
+using Com.Torsatra.ServiceManager.Reports.Reports.Common.LevelsFilter;
+using Com.Torsatra.ServiceManager.Reports.Reports.Common.LevelsFilter.View;
+using Com.Torsatra.ServiceManager.Reports.Reports.Users.Common;
+using Com.Torsatra.ServiceManager.ReportsBase.Selectors;
+using Com.Torsatra.ServiceManager.UIComponents.BaseUIC.LayoutItems.Value;
+using DevExpress.XtraTab;
 using DevExpress.XtraEditors;
 using Xunit;
 using static ServiceManager.Tests.BootstrapTests;
@@ -165,6 +173,34 @@ namespace ServiceManager.Tests
                         form.Close();
                     }
                 }
+            });
+        }
+
+        [Fact]
+        public void LevelRenamedInManageLevelsIsListedByItsNewName()
+        {
+            RunOnUiThread(async () =>
+            {
+                var controller = await Open(null, @"Comppoints\Levels");
+                var bronze = controller.Grid.ReportGrid.Rows.Cast<BLCompPointsLevelsReport>().Single(level => level.Name == "Bronze");
+
+                controller.Grid.ReportGrid.SelectedRows = new[] { bronze };
+                Tool(controller, "Manage levels").ClickCommand.Execute(false);
+                WaitFor(() => Application.OpenForms.OfType<CompPointsLevelsForm>().Any());
+                var form = Application.OpenForms.OfType<CompPointsLevelsForm>().Single();
+
+                WaitFor(() => Field<CompPointsLevel>(form, "currentLevel") != null);
+                ((ContentTabPage<LanguageCode, CompPointsLevelLocalizedNameControl>)Field<XtraTabControl>(form, "localizationTabControl").SelectedTabPage).Content.LevelName = "Copper";
+                form.GetType().GetMethod("saveButton_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+                WaitFor(() => form.IsDisposed);
+
+                var filter = new LevelsFilter(new SelectorParameters(new LevelSelectorAttribute(true), bronze.Server));
+                var model = new PlayerLevelsSelectorLayoutItemValueViewModel(new PlayerLevelRepository(bronze.Server)) { Value = filter };
+
+                filter.SelectItems(new[] { new BLBaseGUID("lvl-silver"), new BLBaseGUID("gone") });
+                Assert.True(await ((IAsyncLoadItemValueViewModel)model).Load());
+                Assert.Equal(new[] { "N/A", "Copper", "Silver", "Gold" }, filter.Items.Values);
+                Assert.Equal(new[] { new BLBaseGUID("lvl-silver") }, filter.GetSelectedIds());
             });
         }
     }
