@@ -17,6 +17,14 @@ using Com.Torsatra.ServiceManager.Reports.Reports.Games.Casino.Settings.Games.Vi
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.LevelsControl.PlayerLevels;
 using Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Avatars.Custom;
 using Com.Torsatra.ServiceManager.ReportsBase;
+using Com.Torsatra.ServiceManager.BizLogic;
+using Com.Torsatra.ServiceManager.Reports.Common.Languages;
+using Com.Torsatra.ServiceManager.Reports.Reports.Common.LevelsFilter;
+using Com.Torsatra.ServiceManager.Reports.Reports.Common.LevelsFilter.View;
+using Com.Torsatra.ServiceManager.Reports.Reports.Users.Common;
+using Com.Torsatra.ServiceManager.ReportsBase.Selectors;
+using Com.Torsatra.ServiceManager.UIComponents.BaseUIC.LayoutItems.Value;
+using DevExpress.XtraTab;
 using DevExpress.XtraEditors;
 using Xunit;
 using static ServiceManager.Tests.BootstrapTests;
@@ -31,16 +39,16 @@ namespace ServiceManager.Tests
     public class ServerChangesTests
     {
         /// <summary>
-        /// Starts with the seed and the server's address, logs in and opens the report of the path.
+        /// Starts with the seed (null: the shipped one) and the server's address, logs in and opens the report of the path.
         /// </summary>
         private static async Task<BLControllerBase> Open(string seed, string reportPath, string url = "http://main/")
         {
-            StandInLogin.Configure(seed, url);
+            StandInLogin.Configure(seed ?? File.ReadAllText(StandInLogin.ShippedSeed), url);
 
             var controller = Bootstrap.Start(new ServerExplorerDescriptor());
             var server = controller.Servers.Single();
 
-            Assert.True(await controller.Login(server, "admin", "secret"));
+            Assert.True(await controller.Login(server, "admin", seed == null ? "admin" : "secret"));
             controller.SelectNode(controller.GetRootNode(server).GetByPath(reportPath));
             WaitFor(() => controller.Grid.ReportGrid.Rows.Count > 0);
 
@@ -95,6 +103,36 @@ namespace ServiceManager.Tests
             });
         }
 
+        [Fact]
+        public void DeletedCommentLeavesTheOpenList()
+        {
+            RunOnUiThread(async () =>
+            {
+                var controller = await Open(null, @"Player control\Player comments");
+                var count = controller.Grid.ReportGrid.Rows.Count;
+
+                controller.Grid.ReportGrid.SelectedRows = controller.Grid.ReportGrid.Rows.Take(1).ToList();
+                AnswerNextMessage(DialogResult.Yes);
+                Tool(controller, "Delete comment").ClickCommand.Execute(false);
+
+                WaitFor(() => controller.Grid.ReportGrid.Rows.Count == count - 1);
+            });
+        }
+
+        [Fact]
+        public void EveryCellOfTheShippedPlayerNotificationsIsRead()
+        {
+            RunOnUiThread(async () =>
+            {
+                var controller = await Open(null, @"News & notifications\Player notifications");
+
+                foreach (var row in controller.Grid.ReportGrid.Rows)
+                {
+                    controller.Grid.ReportGrid.Columns.Select(column => (column.GetRuns(row), column.GetDescription(row), column.GetIcon(row))).ToList();
+                }
+            });
+        }
+
         private static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
@@ -132,6 +170,34 @@ namespace ServiceManager.Tests
                         form.Close();
                     }
                 }
+            });
+        }
+
+        [Fact]
+        public void LevelRenamedInManageLevelsIsListedByItsNewName()
+        {
+            RunOnUiThread(async () =>
+            {
+                var controller = await Open(null, @"Comppoints\Levels");
+                var bronze = controller.Grid.ReportGrid.Rows.Cast<BLCompPointsLevelsReport>().Single(level => level.Name == "Bronze");
+
+                controller.Grid.ReportGrid.SelectedRows = new[] { bronze };
+                Tool(controller, "Manage levels").ClickCommand.Execute(false);
+                WaitFor(() => Application.OpenForms.OfType<CompPointsLevelsForm>().Any());
+                var form = Application.OpenForms.OfType<CompPointsLevelsForm>().Single();
+
+                WaitFor(() => Field<CompPointsLevel>(form, "currentLevel") != null);
+                ((ContentTabPage<LanguageCode, CompPointsLevelLocalizedNameControl>)Field<XtraTabControl>(form, "localizationTabControl").SelectedTabPage).Content.LevelName = "Copper";
+                form.GetType().GetMethod("saveButton_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+                WaitFor(() => form.IsDisposed);
+
+                var filter = new LevelsFilter(new SelectorParameters(new LevelSelectorAttribute(true), bronze.Server));
+                var model = new PlayerLevelsSelectorLayoutItemValueViewModel(new PlayerLevelRepository(bronze.Server)) { Value = filter };
+
+                filter.SelectItems(new[] { new BLBaseGUID("lvl-silver"), new BLBaseGUID("gone") });
+                Assert.True(await ((IAsyncLoadItemValueViewModel)model).Load());
+                Assert.Equal(new[] { "N/A", "Copper", "Silver", "Gold" }, filter.Items.Values);
+                Assert.Equal(new[] { new BLBaseGUID("lvl-silver") }, filter.GetSelectedIds());
             });
         }
     }
