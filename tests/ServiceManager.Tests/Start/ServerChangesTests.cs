@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -138,6 +139,27 @@ namespace ServiceManager.Tests
             return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
+        /// <summary>
+        /// Manage levels of the rows, once its level is shown.
+        /// </summary>
+        private static CompPointsLevelsForm OpenManageLevels(BLControllerBase controller, IReadOnlyList<object> rows)
+        {
+            controller.Grid.ReportGrid.SelectedRows = rows;
+            Tool(controller, "Manage levels").ClickCommand.Execute(false);
+            WaitFor(() => Application.OpenForms.OfType<CompPointsLevelsForm>().Any());
+            var form = Application.OpenForms.OfType<CompPointsLevelsForm>().Single();
+
+            WaitFor(() => Field<CompPointsLevel>(form, "currentLevel") != null);
+
+            return form;
+        }
+
+        private static void Save(CompPointsLevelsForm form)
+        {
+            form.GetType().GetMethod("saveButton_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+            WaitFor(() => form.IsDisposed);
+        }
+
         [Fact]
         public void LevelIconIsShownWhenManageLevelsOpensAgain()
         {
@@ -151,18 +173,12 @@ namespace ServiceManager.Tests
 
                 foreach (var save in new[] { true, false })
                 {
-                    controller.Grid.ReportGrid.SelectedRows = controller.Grid.ReportGrid.Rows.Take(1).ToList();
-                    Tool(controller, "Manage levels").ClickCommand.Execute(false);
-                    WaitFor(() => Application.OpenForms.OfType<CompPointsLevelsForm>().Any());
-                    var form = Application.OpenForms.OfType<CompPointsLevelsForm>().Single();
-
-                    WaitFor(() => Field<CompPointsLevel>(form, "currentLevel") != null);
+                    var form = OpenManageLevels(controller, controller.Grid.ReportGrid.Rows.Take(1).ToList());
 
                     if (save)
                     {
                         Field<ImageHelper>(form, "iconHelper").InitImage(new FileStorageItem(icon.ToArray()));
-                        form.GetType().GetMethod("saveButton_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
-                        WaitFor(() => form.IsDisposed);
+                        Save(form);
                     }
                     else
                     {
@@ -181,15 +197,10 @@ namespace ServiceManager.Tests
                 var controller = await Open(null, @"Comppoints\Levels");
                 var bronze = controller.Grid.ReportGrid.Rows.Cast<BLCompPointsLevelsReport>().Single(level => level.Name == "Bronze");
 
-                controller.Grid.ReportGrid.SelectedRows = new[] { bronze };
-                Tool(controller, "Manage levels").ClickCommand.Execute(false);
-                WaitFor(() => Application.OpenForms.OfType<CompPointsLevelsForm>().Any());
-                var form = Application.OpenForms.OfType<CompPointsLevelsForm>().Single();
+                var form = OpenManageLevels(controller, new[] { bronze });
 
-                WaitFor(() => Field<CompPointsLevel>(form, "currentLevel") != null);
                 ((ContentTabPage<LanguageCode, CompPointsLevelLocalizedNameControl>)Field<XtraTabControl>(form, "localizationTabControl").SelectedTabPage).Content.LevelName = "Copper";
-                form.GetType().GetMethod("saveButton_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
-                WaitFor(() => form.IsDisposed);
+                Save(form);
 
                 var filter = new LevelsFilter(new SelectorParameters(new LevelSelectorAttribute(true), bronze.Server));
                 var model = new PlayerLevelsSelectorLayoutItemValueViewModel(new PlayerLevelRepository(bronze.Server)) { Value = filter };
