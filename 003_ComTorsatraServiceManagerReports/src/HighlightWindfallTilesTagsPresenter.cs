@@ -26,10 +26,11 @@ namespace
       }
 
       /// <summary>
-      /// Type is not copied back, so the returned row leaves it unset whatever the view model held.
+      /// Type is copied back along with the tag and icon data.
       /// </summary>
       protected override TileImagesRow ConvertBack(WindfallTileAppearanceViewModel viewModel) {
         return new TileImagesRow {
+          Type = viewModel.Type,
           Tag = viewModel.Tag,
           DesktopIconData = viewModel.DesktopIconData,
           MobileIconData = viewModel.MobileIconData
@@ -37,10 +38,13 @@ namespace
       }
 
       /// <summary>
-      /// The type and tag arguments are ignored, so a new tag starts as an empty view model.
+      /// A new tag starts as a view model holding the given type and tag.
       /// </summary>
       protected override WindfallTileAppearanceViewModel CreateTag(TagType type, string tag) {
-        return new WindfallTileAppearanceViewModel();
+        return new WindfallTileAppearanceViewModel {
+          Type = type,
+          Tag = tag
+        };
       }
     }
 }
