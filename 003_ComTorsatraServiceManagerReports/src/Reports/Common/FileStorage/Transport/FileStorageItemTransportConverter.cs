@@ -58,9 +58,9 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Common.FileStorage.Transpo
             var id = TLConverterBase.GetBaseGUID(transport.guid);
             var name = transport.fileName;
             var client = clients[clientId];
-            // A relative path, so it resolves against BaseAddress; if the server URL has a path
-            // without a trailing slash, its last segment is replaced.
-            var uri = "storage/" + transport.clientFileId;
+            // An absolute address built the same way as the image URL, so any path in the server
+            // URL is kept as is.
+            var uri = server.Url + "/storage/" + transport.clientFileId;
 
             try
             {
