@@ -35,9 +35,23 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Common.Filters
 
         private AliasSelector(AliasSelector selector)
         {
-            // Shares the same value object rather than copying it, so changes made through the
-            // clone also affect the source.
-            Value = selector.Value ?? new BLAliasFilterValue();
+            // Copies the value object, so changes made through the clone leave the source as it is.
+            Value = CopyValue(selector.Value);
+        }
+
+        private static BLAliasFilterValue CopyValue(BLAliasFilterValue source)
+        {
+            var copy = new BLAliasFilterValue();
+            if (source?.AliasIsSet != null)
+            {
+                copy.SetIsSet(source.AliasIsSet.Value);
+            }
+            else if (source?.AliasMask != null)
+            {
+                copy.SetMask(source.AliasMask);
+            }
+
+            return copy;
         }
 
         public BLAliasFilterValue Value { get; private set; }
