@@ -175,6 +175,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Common.ImageLoader {
     /// own no-image label.
     /// </summary>
     private void SetImageProperties(Image image, string text=" ", string error = null) {
+      pictureEdit.SvgImage = null;
       pictureEdit.Image = image;
 
       // The loading placeholder and null are not stored, so Item keeps only real pictures.
@@ -270,6 +271,12 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Common.ImageLoader {
         }
 
       } catch(Exception ex) {
+        // A download cancelled in favour of another action leaves the current state untouched.
+        if(ex is OperationCanceledException
+           || (ex as WebException)?.Status == WebExceptionStatus.RequestCanceled) {
+          return;
+        }
+
         // On failure Item is cleared so the failed link does not keep an earlier picture.
         Item = null;
         SetImageError(ex.Message);
