@@ -22,7 +22,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Common.ImageLoader
                     {
                         // Anything whose media type does not contain "image" is refused, for
                         // example text/html.
-                        if (!response.Content.Headers.ContentType.MediaType.Contains("image"))
+                        if (!(response.Content.Headers.ContentType?.MediaType?.Contains("image") ?? false))
                         {
                             return Result.Fail<byte[]>("downloaded content isn't image");
                         }
@@ -42,6 +42,10 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Common.ImageLoader
                     exception.InnerException is null
                         ? exception.Message
                         : exception.InnerException.Message);
+            }
+            catch (Exception exception) when (exception is TaskCanceledException || exception is InvalidOperationException)
+            {
+                return Result.Fail<byte[]>(exception.Message);
             }
         }
     }
