@@ -96,6 +96,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Common.UploadImageControl
             CopyCommand.RaiseCanExecuteChanged();
             PasteCommand.RaiseCanExecuteChanged();
             ClearCommand.RaiseCanExecuteChanged();
+            ExportToFileCommand.RaiseCanExecuteChanged();
             UpdateImageTooltipMaxSize();
             // Raised so bound views re-read the validation state after the image changes.
             OnPropertyChanged(nameof(HasErrors));
