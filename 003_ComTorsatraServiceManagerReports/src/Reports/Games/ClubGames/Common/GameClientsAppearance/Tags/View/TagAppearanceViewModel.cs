@@ -13,11 +13,11 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Common.Gam
             false;
 
         /// <summary>
-        /// Copies only Weight and does not call the base CopyState, so the base colour state is not
-        /// copied here.
+        /// Copies Weight and calls the base CopyState, so the base colour state is copied as well.
         /// </summary>
         public override void CopyState(AppearanceViewModel viewModel)
         {
+            base.CopyState(viewModel);
             var concreteViewModel = (TagAppearanceViewModel) viewModel;
             Weight = concreteViewModel.Weight;
         }
