@@ -265,10 +265,10 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Common.T
          IsScheduleChanged = false;
          if (message.IsValid && IsLoadPlannedEnabled)
          {
-            // Start dates are local times in the selected zone. InZoneStrictly throws for a time
-            // that is skipped or ambiguous at a clock change.
+            // Start dates are local times in the selected zone. InZoneLeniently shifts a time that
+            // is skipped at a clock change forward and takes the earlier of an ambiguous time.
             var events = message.StartDates.Select(date =>
-               new TimelineEvent(date.InZoneStrictly(timeZone).ToInstant(), false));
+               new TimelineEvent(date.InZoneLeniently(timeZone).ToInstant(), false));
             AddPlanned(events);
          }
          else
@@ -463,7 +463,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.Tournaments.Common.T
          {
             var onceSchedule = (BLOnceSchedule)schedule;
             var events = onceSchedule.StartDates.Select(date =>
-               new TimelineEvent(date.InZoneStrictly(onceSchedule.TimeZone).ToInstant(), false));
+               new TimelineEvent(date.InZoneLeniently(onceSchedule.TimeZone).ToInstant(), false));
             AddPlanned(events);
             UpdateTooltips();
             return;
