@@ -185,6 +185,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Global.Tools.PlayerNotific
                     this.DailyDateTimeList = new ObservableCollection<DailyDateTimeItemViewModel>(
                         dateTimes.Select(date => new DailyDateTimeItemViewModel(date, date == dateTimes.Last()))
                     );
+                    this.OnScheduleTypeChanged(this.ScheduleType);
                     // Start is set before end, so the end-date validation triggered here sees the
                     // loaded start.
                     this.DailyStartDate = this.timeZoneManager.GetLocal(schedule.StartDate);
