@@ -16,6 +16,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Global.Tools.SmsProviders
 
         private SmsProviderFaceConfig()
         {
+            properties = new Dictionary<string, string>();
         }
 
         public SmsProviderFaceConfig(string face, bool enabled, IDictionary<string, string> properties)

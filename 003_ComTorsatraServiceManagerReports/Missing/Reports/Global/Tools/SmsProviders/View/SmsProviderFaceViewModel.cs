@@ -17,7 +17,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Global.Tools.SmsProviders.
             this.config = config;
             Face = face;
             enabled = config.Enabled;
-            Properties = (config == SmsProviderFaceConfig.Empty ? new Dictionary<string, string>() : config.Properties).Select(pair => new SmsProviderProperty(pair.Key, pair.Value)).ToList();
+            Properties = config.Properties.Select(pair => new SmsProviderProperty(pair.Key, pair.Value)).ToList();
             Statistics = statistics == null
                 ? new List<string>()
                 : statistics.DayStatistics
