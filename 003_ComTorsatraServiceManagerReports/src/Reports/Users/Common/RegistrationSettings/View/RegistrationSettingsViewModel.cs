@@ -294,8 +294,8 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Common.RegistrationS
                 // otherwise the dictionary lookup throws KeyNotFoundException and Init stops with
                 // IsLoading still true.
                 RandomAvatarPacks = settings.AvatarsPacks
-                    .Select(pack => avatarPackViewModels[pack.Id])
-                    .ToList();
+                    ?.Select(pack => avatarPackViewModels[pack.Id])
+                    .ToList() ?? new List<AvatarPackViewModel>();
 
                 // Derived from the stored list rather than kept separately, so a saved empty or
                 // null pack list reloads with random avatars turned off; this assignment also
