@@ -703,9 +703,9 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.LevelsControl
     /// </summary>
     private void saveButton_Click(object sender, EventArgs e)
     {
-      // Saving is ignored while the image is still loading, so a half-loaded image is never
+      // Saving is ignored while the icon or image is still loading, so a half-loaded one is never
       // stored.
-      if (imageHelper.ImageIsLoading)
+      if (iconHelper.ImageIsLoading || imageHelper.ImageIsLoading)
       {
         return;
       }
