@@ -99,6 +99,8 @@ namespace Com.Torsatra.ServiceManager.ReportsBase
 
          if (LoadingMethodId == null)
          {
+            IsLoad = true;
+
             return;
          }
 
