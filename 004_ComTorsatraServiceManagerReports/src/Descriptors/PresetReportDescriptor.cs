@@ -75,7 +75,7 @@ namespace Com.Torsatra.ServiceManager.ReportsBase.Descriptors
         /// </summary>
         public override string ToString()
         {
-            return ownerType.GetType()?.ToString() + "\\%PRESET%\\" + title.GetHashCode() + explorerId.GetHashCode() + ownerType.DefaultFolder.GetHashCode();
+            return ownerType.GetType()?.ToString() + "\\%PRESET%\\" + title.GetHashCode() + explorerId.GetHashCode() + ownerType.DefaultFolder?.GetHashCode();
         }
     }
 }
