@@ -132,6 +132,10 @@ namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.TreeNavigator
                 {
                     RemoveChildNodes(navigatorNode);
                 }
+                else
+                {
+                    navigatorNode.ClearToolsInGrid();
+                }
             }
 
             node.Nodes.Clear();
