@@ -128,6 +128,8 @@ namespace ServiceManager.Tests
                 gamesInList.Tags.Single().DesktopColor = Color.Red;
                 gamesInList.ShowTagsMenu();
                 Assert.Equal(new[] { "CustomTag" }, menu.Items.Cast<ToolStripItem>().Select(item => item.Text));
+                PlayerGroupsTests.Find<AppearanceTagsControl<WindfallTileAppearanceViewModel, TileImagesRow>>(form, "windfallTilesTagsControl").Presenter.ShowTagsMenu();
+                ((ToolStripMenuItem)menu.Items[0]).DropDownItems[0].PerformClick();
                 menu.Close();
 
                 form.Save();
@@ -143,6 +145,7 @@ namespace ServiceManager.Tests
             Assert.Equal(new[] { "#00FF00", null }, brand.myGamesHighlighting.formats.Select(format => format.color));
             Assert.Equal(new[] { ("turbo", "#FF0000"), ("turbo", null) }, brand.gamesInListHighlighting.tableAttributes.Select(tag => (tag.tag, tag.color)));
             Assert.False(saved.Single(face => face.face == "North").myGamesHighlighting.enabled);
+            Assert.Equal(new[] { ("hot", "d"), ("hot", "m") }, brand.tileImageHighlighting.tags.Select(tag => (tag.tag, tag.clientType.id)));
         }
     }
 }
