@@ -33,12 +33,12 @@ namespace Com.Torsatra.ServiceManager.ReportsBase.Descriptors
         {
             get
             {
-                var lAlLActionTree = new List<ITreeConfigActionItem>();
-                lAlLActionTree.AddRange(TopActionTree);
-                lAlLActionTree.Add(new ActionSeparator());
-                lAlLActionTree.AddRange(ActionTree);
-                lAlLActionTree.AddRange(BottomActionTree);
-                return lAlLActionTree;
+                var allActionTree = new List<ITreeConfigActionItem>();
+                allActionTree.AddRange(TopActionTree);
+                allActionTree.Add(new ActionSeparator());
+                allActionTree.AddRange(ActionTree);
+                allActionTree.AddRange(BottomActionTree);
+                return allActionTree;
             }
         }
     }

@@ -77,21 +77,21 @@ namespace Com.Torsatra.ServiceManager.ReportsBase.Descriptors
         /// </summary>
         public string GetPath(string explorerName)
         {
-            var lnStringBuilder = new StringBuilder();
-            lnStringBuilder.Append(explorerName);
+            var pathBuilder = new StringBuilder();
+            pathBuilder.Append(explorerName);
             if (!string.IsNullOrEmpty(DefaultFolder))
             {
-                lnStringBuilder.Append('>');
-                lnStringBuilder.Append(RemoveFolderSeparator(DefaultFolder).Replace('\\', '>'));
+                pathBuilder.Append('>');
+                pathBuilder.Append(RemoveFolderSeparator(DefaultFolder).Replace('\\', '>'));
             }
 
             if (!string.IsNullOrEmpty(Title))
             {
-                lnStringBuilder.Append('>');
-                lnStringBuilder.Append(Title);
+                pathBuilder.Append('>');
+                pathBuilder.Append(Title);
             }
 
-            return lnStringBuilder.ToString();
+            return pathBuilder.ToString();
         }
     }
 }

@@ -93,15 +93,15 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Common.LocalizedText
             // Empty texts go after filled ones; for example, an empty French text sorts after a
             // filled German one even though "de" only settles ties between two filled or two empty
             // texts.
-            var largerIsEmpty = string.IsNullOrEmpty(first.Value);
-            var smallerIsEmpty = string.IsNullOrEmpty(next.Value);
+            var firstIsEmpty = string.IsNullOrEmpty(first.Value);
+            var nextIsEmpty = string.IsNullOrEmpty(next.Value);
 
-            if (largerIsEmpty && !smallerIsEmpty)
+            if (firstIsEmpty && !nextIsEmpty)
             {
                 return 1;
             }
 
-            if (!largerIsEmpty && smallerIsEmpty)
+            if (!firstIsEmpty && nextIsEmpty)
             {
                 return -1;
             }

@@ -21,7 +21,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Common.ImageLoader.View {
 
     private string sourceUrl;
     private byte[] image;
-    private bool isIsError;
+    private bool isError;
     private string errorString;
     private bool canValidate;
 
@@ -97,8 +97,8 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Common.ImageLoader.View {
     /// Признак ошибки при преобразовании.
     /// </summary>
     public bool IsError {
-      get { return isIsError; }
-      set { SetPropertyValue(ref isIsError, value); }
+      get { return isError; }
+      set { SetPropertyValue(ref isError, value); }
     }
 
     /// <summary>

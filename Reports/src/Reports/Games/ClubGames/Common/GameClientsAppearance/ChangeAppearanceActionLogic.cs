@@ -97,18 +97,18 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Common.Gam
 
         private async Task Load()
         {
-            var acea = await SimplifiedServiceCall.AsyncCallTask(MethodIdCM.GET_GAME_CLIENTS_APPEARANCE_SETTINGS, server,
+            var appearances = await SimplifiedServiceCall.AsyncCallTask(MethodIdCM.GET_GAME_CLIENTS_APPEARANCE_SETTINGS, server,
                 typeof(GameClientAppearanceTransportConverter));
             // On failure FaceSettingsList and DefaultSettings stay null, and OnDataLoaded is still
             // raised afterwards.
-            if (!acea.IsLoaded)
+            if (!appearances.IsLoaded)
             {
                 return;
             }
 
             // A fresh dictionary on each load, so entries from an earlier load never stay behind.
             bean.FaceSettingsList = new Dictionary<string, BLGameClientAppearance>();
-            var faces = await Task.WhenAll(acea.Objects.Cast<GameClientAppearanceTransportConverter>()
+            var faces = await Task.WhenAll(appearances.Objects.Cast<GameClientAppearanceTransportConverter>()
                 .Select(converter => converter.CreateAsync()));
             foreach (var face in faces)
             {

@@ -267,14 +267,14 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Global.Tools.PlayerNotific
 
             IReadOnlyList<PlayerNotificationType> notificationTypes = SendMessageTypeGroupViewModel.GetNotificationTypes();
             PlayerNotificationSchedule notificationSchedule = ScheduleViewModel.GetScheduleDates();
-            IReadOnlyList<PlayerNotificationText> notitficationMessages = MessageContentViewModel.GetMessages();
+            IReadOnlyList<PlayerNotificationText> notificationMessages = MessageContentViewModel.GetMessages();
 
             FileStorageItem notificationIcon = new FileStorageItem(MessageIconViewModel.Image);
             FileStorageItem notificationPicture = new FileStorageItem(BigImageViewModel.Image);
 
             // A null id means a new notification, as for Create and Resend.
             var playerNotification = new PlayerNotification(playerNotificationId, notificationTypes, playerFilter,
-                notificationSchedule, notificationIcon, notificationPicture, notitficationMessages);
+                notificationSchedule, notificationIcon, notificationPicture, notificationMessages);
 
             // The result of the repository call decides what OnSave reports.
             OnSave(await SetPlayerNotification(playerNotification));

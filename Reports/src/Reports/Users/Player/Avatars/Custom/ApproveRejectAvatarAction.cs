@@ -13,13 +13,13 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Avatars.Custo
     /// <exclude />
     internal abstract class ApproveRejectAvatarAction : MultiSelectionReportAction
     {
-        protected void Execute( IList<BLBase> selectedObjects, IServer server, BLBaseGUID status, string messsageFormat )
+        protected void Execute( IList<BLBase> selectedObjects, IServer server, BLBaseGUID status, string messageFormat )
         {
             var objectCount = selectedObjects.Count;
 
             // The format receives the selected count, for example 3 when three avatars are
             // selected.
-            var resultMessage = MessageHelper.ShowQuestionMessage( string.Format( messsageFormat, objectCount ) );
+            var resultMessage = MessageHelper.ShowQuestionMessage( string.Format( messageFormat, objectCount ) );
 
             // Only an explicit No cancels; any other dialog result goes on to send the status.
             if( resultMessage == System.Windows.Forms.DialogResult.No )

@@ -50,15 +50,15 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Users.Player.Avatars.Pack
 		public override Object GetTransport()
 		{
 			// Builds the request object sent to the server from the current filter values.
-			var ft = new TransportLayer.TAvatarsPackListFilter() 
+			var transport = new TransportLayer.TAvatarsPackListFilter() 
 			{
 				name = TLConverter.PrepareString(PackName),
 				statuses = TLConverter.PrepareGUIDArray(status)
 			};
 
-			InitFilter(ft);
+			InitFilter(transport);
 
-			return ft;
+			return transport;
 		}
 
 		public override string[] GetOrderProperties()

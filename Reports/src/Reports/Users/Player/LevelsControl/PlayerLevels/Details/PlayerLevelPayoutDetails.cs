@@ -29,15 +29,15 @@ public class PlayerLevelPayoutDetailsAction : SingleSelectionAction
       return false;
     }
 
-    var plevel = (BLCompPointsLevelsReport)selectedObject;
-    return !plevel.Manual && !plevel.Default;
+    var level = (BLCompPointsLevelsReport)selectedObject;
+    return !level.Manual && !level.Default;
   }
 
   protected override void Execute(BLBase selectedObject)
   {
-    var plevel = (BLCompPointsLevelsReport)selectedObject;
-    var logic = new PlayerLevelPayoutDetailsActionLogic(plevel.Server);
-    logic.Call(plevel.Name, plevel.Guid);
+    var level = (BLCompPointsLevelsReport)selectedObject;
+    var logic = new PlayerLevelPayoutDetailsActionLogic(level.Server);
+    logic.Call(level.Name, level.Guid);
   }
 }
 
