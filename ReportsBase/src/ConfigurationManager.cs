@@ -240,7 +240,7 @@ namespace Com.Torsatra.ServiceManager.ReportsBase
             // applies only to the children.
             if (path != string.Empty)
             {
-               path += "\\";
+               path += PATH_SEPARATOR;
             }
 
             path += nodeName;
