@@ -14,8 +14,7 @@ namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.TreeNavigator
         public override DataTemplate SelectTemplate(object item, DependencyObject container)
         {
             if (!(item is GridCellData gridCellData)) return null;
-            var nodeWithSeparator = GetNodeTemplate(gridCellData);
-            return nodeWithSeparator;
+            return GetNodeTemplate(gridCellData);
         }
 
         private DataTemplate GetNodeTemplate(GridCellData gridCellData)

@@ -240,7 +240,7 @@ namespace ServiceManager.Tests
             viewModel.Enabled = true;
             await Save(viewModel);
 
-            var saved = (ExternalRemoteGameSettings)(await new RemoteGamesRepository(server).GetExternalRemoteGameSettings(new BLBaseGUID("ext1"))).Value;
+            var saved = (await new RemoteGamesRepository(server).GetExternalRemoteGameSettings(new BLBaseGUID("ext1"))).Value;
 
             Assert.Equal(("Dice 2", "d-2", true), (saved.GameName, saved.ExternalGameId, saved.Enable));
         }

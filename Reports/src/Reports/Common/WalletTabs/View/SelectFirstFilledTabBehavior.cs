@@ -1,6 +1,5 @@
 namespace Com.Torsatra.ServiceManager.Reports.Reports.Common.WalletTabs.View
 {
-    using System.Collections;
     using System.Collections.Specialized;
     using System.Windows;
     using DevExpress.Mvvm.UI.Interactivity;
@@ -29,8 +28,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Common.WalletTabs.View
         {
             // The cast throws if any item does not implement IWalletTab. When no tab is filled,
             // the current selection is kept.
-            var itemsSource = AssociatedObject.ItemsSource as IEnumerable;
-            var firstFilledTab = itemsSource?.Cast<IWalletTab>().FirstOrDefault(tab => tab.IsFilled);
+            var firstFilledTab = AssociatedObject.ItemsSource?.Cast<IWalletTab>().FirstOrDefault(tab => tab.IsFilled);
 
             if (firstFilledTab != null)
             {

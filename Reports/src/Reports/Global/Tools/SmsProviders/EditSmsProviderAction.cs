@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Com.Torsatra.ServiceManager.BizLogic;
@@ -26,15 +25,15 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Global.Tools.SmsProviders
 
         protected override bool CheckState(BLBase selectedObject)
         {
-            var rep = (SmsProviderReport) selectedObject;
-            return !rep.NotificationDisabled;
+            var provider = (SmsProviderReport) selectedObject;
+            return !provider.NotificationDisabled;
         }
         
         protected override void Execute(BLBase selectedObject, IController controller)
         {
             // All editable providers in the view are passed along with the selected one, and
             // disabled rows are skipped.
-            var selectedProviders = ((IEnumerable) controller.CurrentReportContext.GetObjectsFromView())
+            var selectedProviders = controller.CurrentReportContext.GetObjectsFromView()
                 .Cast<SmsProviderReport>()
                 .Where(provider => !provider.NotificationDisabled)
                 .ToList();

@@ -145,8 +145,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Global.Tools.PlayerNotific
         return new[] { PlayerNotificationType.Tables };
       var constants = SessionDataCache.Instance[server].Constants;
       var idConverter = new PlayerNotificationTypeEnumConverter(constants.PlayerNotificationType);
-      var enumList = idConverter.CreateEnumList(types);
-      return enumList;
+      return idConverter.CreateEnumList(types);
     }
 
     public static TPlayerNotification ConvertToTransport(PlayerNotification playerNotification, IServer server)

@@ -41,7 +41,7 @@ public static class AvatarsPackExtensions {
     TAvatarsPack transport = new() {
         guid = pack.Id.PrepareGuid(), name = pack.Name.PrepareString(), publishDate = schedule.PublishDate.ConvertToTransport(),
         archiveDate = schedule.ArchiveDate.ConvertToTransport(), timezone = schedule.TimeZone.ConvertToTransport(),
-        avatars = ((IEnumerable<AvatarContent>) pack.Avatars).ConvertToTransport(),
+        avatars = pack.Avatars.ConvertToTransport(),
     };
     return transport;
   }
@@ -58,13 +58,12 @@ public static class AvatarsPackExtensions {
     LocalDateTime publishDate = report.PlannedPublishInstant.InZone(timeZone).LocalDateTime;
     LocalDateTime? archiveDate = report.PlannedArchiveInstant?.InZone(timeZone).LocalDateTime;
     Schedule schedule = new(publishDate, archiveDate, timeZone);
-    AvatarsPack pack = new(report.AvatarsPackId, report.Status, report.AvatarsPackName, schedule);
-    return pack;
+    return new AvatarsPack(report.AvatarsPackId, report.Status, report.AvatarsPackName, schedule);
   }
 
   public static TPublishAvatarsPacksArgs ConvertToTransport(this PublishAvatarPacksArgs args) {
     return new TPublishAvatarsPacksArgs {
-        guids = ((IEnumerable<BLBaseGUID>) args.Ids).Select(TLConverter.PrepareGuid).ToArray(), archiveDate = args.ArchiveDate.ConvertToTransport(),
+        guids = args.Ids.Select(TLConverter.PrepareGuid).ToArray(), archiveDate = args.ArchiveDate.ConvertToTransport(),
         timezone = args.TimeZone.ConvertToTransport(),
     };
   }

@@ -46,7 +46,7 @@ abstract class ApproveCancelP2PTransferAction : ReportsBase.SingleSelectionActio
       : MethodIdCM.CANCEL_PLAYER_TO_PLAYER_TRANSFER;
 
     // When Type is null, null is passed as the second argument.
-    var type = (BLBaseGUID)transfer.Type?.Selected;
+    var type = transfer.Type?.Selected;
 
     // The result is typed as the transfer's own runtime type.
     SimplifiedServiceCall.AsyncCall(methodId, transfer.Server, new object[]

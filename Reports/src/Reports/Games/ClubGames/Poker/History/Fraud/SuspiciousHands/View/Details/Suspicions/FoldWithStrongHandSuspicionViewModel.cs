@@ -16,12 +16,7 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Hist
 		{
 			// Built once from a snapshot of the list; later changes to the source are not
 			// reflected.
-			Combinations = new ObservableCollection<CardsCombinationViewModel>(cardsCombinations.Combinations.Select(cardsCombination =>
-			{
-				var cardsCombinationViewModels = new CardsCombinationViewModel(cardsCombination);
-
-				return cardsCombinationViewModels;
-			}));
+			Combinations = new ObservableCollection<CardsCombinationViewModel>(cardsCombinations.Combinations.Select(cardsCombination => new CardsCombinationViewModel(cardsCombination)));
 		}
 	}
 }
