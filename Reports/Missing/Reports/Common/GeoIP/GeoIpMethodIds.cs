@@ -3,7 +3,7 @@ using Com.Torsatra.ServiceManager.CommManagers;
 namespace Com.Torsatra.ServiceManager.Reports.Reports.Common.GeoIP
 {
     /// <summary>
-    /// The server methods of the GeoIP providers; the first commit names none, so MethodIdCM lacks them.
+    /// The server methods of the GeoIP providers, beside those of MethodIdCM.
     /// </summary>
     public static class GeoIpMethodIds
     {

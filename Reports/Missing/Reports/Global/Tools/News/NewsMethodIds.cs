@@ -3,7 +3,7 @@ using Com.Torsatra.ServiceManager.CommManagers;
 namespace Com.Torsatra.ServiceManager.Reports.Reports.Global.Tools.News
 {
     /// <summary>
-    /// The server methods of the news; the first commit names none, so MethodIdCM lacks them.
+    /// The server methods of the news, beside those of MethodIdCM.
     /// </summary>
     public static class NewsMethodIds
     {

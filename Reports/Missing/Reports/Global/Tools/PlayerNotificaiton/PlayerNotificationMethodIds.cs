@@ -3,7 +3,7 @@ using Com.Torsatra.ServiceManager.CommManagers;
 namespace Com.Torsatra.ServiceManager.Reports.Reports.Global.Tools.PlayerNotificaiton
 {
     /// <summary>
-    /// The list of notifications; the first commit names no method for it, so MethodIdCM lacks it.
+    /// The server method of the list of notifications, beside those of MethodIdCM.
     /// </summary>
     public static class PlayerNotificationMethodIds
     {

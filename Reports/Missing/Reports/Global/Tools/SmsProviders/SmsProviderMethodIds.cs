@@ -3,7 +3,7 @@ using Com.Torsatra.ServiceManager.CommManagers;
 namespace Com.Torsatra.ServiceManager.Reports.Reports.Global.Tools.SmsProviders
 {
     /// <summary>
-    /// The server methods of the SMS providers; the first commit names none, so MethodIdCM lacks them.
+    /// The server methods of the SMS providers, beside those of MethodIdCM.
     /// </summary>
     public static class SmsProviderMethodIds
     {
