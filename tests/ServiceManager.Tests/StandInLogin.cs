@@ -20,7 +20,7 @@ namespace ServiceManager.Tests
 
         /// <summary>
         /// An address of this machine at a port free when first asked, where the stand-ins serve
-        /// their files: one for all tests, as the client keeps the first address of a host.
+        /// their files.
         /// </summary>
         public static readonly string LocalUrl = FreeLocalUrl();
 
