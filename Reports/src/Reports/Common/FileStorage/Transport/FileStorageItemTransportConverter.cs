@@ -3,7 +3,6 @@ using Com.Torsatra.ServiceManager.BizLogic;
 using Com.Torsatra.ServiceManager.Reports.Common;
 using Com.Torsatra.ServiceManager.TransportLayer;
 using System;
-using System.Collections.Generic;
 using System.Net.Http;
 using System.Threading.Tasks;
 
@@ -12,10 +11,10 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Common.FileStorage.Transpo
     public static class FileStorageItemTransportConverter
     {
         /// <summary>
-        /// One HttpClient per server host, kept for the process lifetime; the first URI seen for a
-        /// host fixes its BaseAddress.
+        /// One HttpClient for every server, kept for the process lifetime; each download gives the
+        /// server's full address.
         /// </summary>
-        private static readonly Dictionary<string, HttpClient> clients = new Dictionary<string, HttpClient>();
+        private static readonly HttpClient client = new HttpClient();
 
         public static ImageData ToImageData(this TFileStorageItem transport, IServer server)
         {
@@ -42,25 +41,10 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Common.FileStorage.Transpo
                 return cachedItem;
             }
 
-            var serverUri = new Uri(server.Url);
-            var clientId = serverUri.Host;
-
-            // The dictionary is not synchronised, so this check and add assume calls from a single
-            // thread.
-            if (!clients.ContainsKey(clientId))
-            {
-                clients.Add(clientId, new HttpClient()
-                {
-                    BaseAddress = serverUri,
-                });
-            }
-
             var id = TLConverterBase.GetBaseGUID(transport.guid);
             var name = transport.fileName;
-            var client = clients[clientId];
-            // An absolute address built the same way as the image URL, so any path in the server
-            // URL is kept as is.
-            var uri = server.Url + "/storage/" + transport.clientFileId;
+            // The image URL's address, so any path in the server URL is kept as is.
+            var uri = transport.ToImageData(server).Url;
 
             try
             {
