@@ -25,9 +25,9 @@ namespace Com.Torsatra.ServiceManager.UIComponents.BaseUIC.TooItems
                 case PopUpToolItemViewModel _:
                     return SubItemTemplate;
                 case OptionCheckToolItemViewModel _:
-                    return CheckItemTemplate;
-                case CheckToolItemViewModel _:
                     return OptionCheckItemTemplate;
+                case CheckToolItemViewModel _:
+                    return CheckItemTemplate;
                 case ActionToolItemViewModel _:
                     return ItemTemplate;
                 default:
