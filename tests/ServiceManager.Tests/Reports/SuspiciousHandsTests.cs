@@ -35,7 +35,8 @@ namespace ServiceManager.Tests
             Assert.Equal((ExplorerType.PLAYER_EXPLORER_ID, "u1", "Shark"), (link.Explorer, link.Guid.Value, link.ToString()));
             Assert.Equal("Player note on b&amp;b: <color=red>\u25A0</color> bluffs &lt;often&gt;" + Environment.NewLine + "b&amp;b note on player:  tight", descriptor.FormatDescription(link, null));
             Assert.NotNull(descriptor.GetIcon(link));
-            Assert.Null(descriptor.GetIcon(new PlayerNotesGamerExplorerLink(gamer, "Shark", new PlayerNotes(null, notes.OpponentNote, "b&b"))));
+            Assert.NotNull(descriptor.GetIcon(new PlayerNotesGamerExplorerLink(gamer, "Shark", new PlayerNotes(null, notes.OpponentNote, "b&b"))));
+            Assert.Null(descriptor.GetIcon(new PlayerNotesGamerExplorerLink(gamer, "Shark", new PlayerNotes(null, null, "b&b"))));
         }
 
         [Fact]

@@ -99,12 +99,11 @@ namespace Com.Torsatra.ServiceManager.Reports.Reports.Games.ClubGames.Poker.Hist
         }
 
         /// <summary>
-        /// The icon appears only when both notes exist; with just one, the note text still shows in
-        /// the description.
+        /// The icon appears when either note exists, so it marks every non-empty description.
         /// </summary>
         public static Image FormatIcon(PlayerNotes playerNotes)
         {
-            if (playerNotes.OpponentNote == null || playerNotes.PlayerNote == null)
+            if (playerNotes.OpponentNote == null && playerNotes.PlayerNote == null)
             {
                 return null;
             }
